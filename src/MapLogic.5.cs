@@ -1,0 +1,754 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang;
+using UnityEngine;
+
+public partial class MapLogic : MonoBehaviour
+{
+	internal sealed partial class dny : GenericGenerator<WaitForSeconds>
+	{
+		internal sealed partial class dnz : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			public override bool MoveNext()
+			{
+				// Generator state: 0 runs the code after the switch, 1 means finished, and each
+				// Yield stores the state resumed after its wait.
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					// Stop before Play restarts the clip from its first frame, even when it is
+					// already playing.
+					mtw.settingAnim.Stop("Map_SettingMoveIn");
+					mtw.settingAnim.Play("Map_SettingMoveIn");
+					mtu = 0;
+					mtv = mtw.settingRootTrans.localPosition;
+					mtv.x = mtu;
+					mtw.settingRootTrans.localPosition = mtv;
+					return Yield(3, new WaitForSeconds(0.4f));
+				case 3:
+					// settingDrag is set only after the 0.4 s slide-in. The close routine needs
+					// mapDrag false and settingDrag true, so a close request during the slide-in
+					// is ignored.
+					mtw.settingDrag = true;
+					mtw.detector.minDragDistance = 5;
+					YieldDefault(1);
+					return false;
+				}
+				// Entry guard. The panel opens only while the map is draggable and no other panel
+				// flag is set. Otherwise the enumerator ends at once without yielding, so repeated
+				// taps do nothing.
+				if (!mtw.mapDrag || mtw.skillDrag || mtw.statsDrag || mtw.weaponsDrag || mtw.trophyDrag || mtw.settingDrag || mtw.iapDrag || mtw.petsDrag)
+				{
+					YieldDefault(1);
+					return false;
+				}
+				// Clearing mapDrag first closes the guard above at once. A second open request in
+				// the same frame is refused, even though settingDrag is set only 0.4 s later.
+				mtw.mapDrag = false;
+				mtw.dragCam.CamZoomIn();
+				mtw.MainButtonOut();
+				mtw.fadeBG.StopCoroutine("FadeOut");
+				mtw.fadeBG.StopCoroutine("FadeIn");
+				mtw.fadeBG.StartCoroutine("FadeIn");
+				iTween.Stop(mtw.gameObject);
+				iTween.ValueTo(mtw.gameObject, new Hash
+				{
+					{ "from", 0 },
+					{ "to", 1 },
+					{ "time", 0.25f },
+					{ "onupdate", "UpdateUiAlpha" },
+					{ "easetype", iTween.EaseType.linear }
+				});
+				iTween.ValueTo(mtw.gameObject, new Hash
+				{
+					{ "from", 0 },
+					{ "to", 1 },
+					{ "time", 0.25f },
+					{ "onupdate", "UpdateFontAlpha" },
+					{ "easetype", iTween.EaseType.linear }
+				});
+				// The short 0.015 s wait lets the zoom and fades begin before the panel is placed
+				// and slides in.
+				return Yield(2, new WaitForSeconds(0.015f));
+			}
+		}
+	}
+
+	/// <summary>
+	/// Closes the settings panel: zoom out, fade the interface, bring the main buttons back, then
+	/// park the settings and credits roots.
+	/// </summary>
+	[Serializable]
+	internal sealed class doa : GenericGenerator<WaitForSeconds>
+	{
+		/// <summary>
+		/// The MapLogic whose panels, flags and camera the enumerator drives.
+		/// </summary>
+		internal MapLogic owner;
+
+		public doa(MapLogic self_)
+		{
+			owner = self_;
+		}
+
+		/// <summary>
+		/// Each enumeration gets a fresh enumerator, so every started coroutine runs its own state
+		/// from the entry guard.
+		/// </summary>
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new dob(owner);
+		}
+
+		[Serializable]
+		internal sealed class dob : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal int settingX;
+
+			internal Vector3 settingPosition;
+
+			internal int creditsX;
+
+			internal Vector3 creditsPosition;
+
+			internal MapLogic owner;
+
+			public dob(MapLogic self_)
+			{
+				owner = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					owner.MainButtonIn();
+					// The buttons start moving in 0.07 s before the background fade-out begins.
+					return Yield(3, new WaitForSeconds(0.07f));
+				case 3:
+					// Both fade coroutines are stopped before one is started, so a half-finished
+					// fade from a quick open and close cannot run against the new one.
+					owner.fadeBG.StopCoroutine("FadeOut");
+					owner.fadeBG.StopCoroutine("FadeIn");
+					owner.fadeBG.StartCoroutine("FadeOut");
+					// The 0.3 s wait lets the background fade finish before the panels jump off
+					// screen.
+					return Yield(4, new WaitForSeconds(0.3f));
+				case 4:
+					// Settings and credits roots are parked at different off-screen x values,
+					// -3000 and -4000, so they never overlap while hidden.
+					settingX = -3000;
+					settingPosition = owner.settingRootTrans.localPosition;
+					settingPosition.x = settingX;
+					owner.settingRootTrans.localPosition = settingPosition;
+					creditsX = -4000;
+					creditsPosition = owner.creditsRootTrans.localPosition;
+					creditsPosition.x = creditsX;
+					owner.creditsRootTrans.localPosition = creditsPosition;
+					// mapDrag is restored last, after both roots are moved off screen. A new open
+					// therefore cannot start while the old panel is still visible. The map is
+					// freed 0.08 + 0.07 + 0.3 = 0.45 s after the close began.
+					owner.mapDrag = true;
+					// Drag threshold 30 on the open map and 5 while a panel is open. The smaller
+					// value lets panel content scroll with short swipes.
+					owner.detector.minDragDistance = 30;
+					YieldDefault(1);
+					return false;
+				}
+				// Close runs only when a settings panel is fully open: mapDrag is false and
+				// settingDrag is true. This ignores a close during the open animation or while the
+				// map is free.
+				if (owner.mapDrag || !owner.settingDrag)
+				{
+					YieldDefault(1);
+					return false;
+				}
+				// Clearing the flag first makes a repeated close request fail the guard above.
+				owner.settingDrag = false;
+				owner.dragCam.CamZoomOut();
+				// Cancels any alpha tween still running on this object, for example an unfinished
+				// open fade. Without it the two tweens would both drive UpdateUiAlpha and
+				// UpdateFontAlpha.
+				iTween.Stop(owner.gameObject);
+				iTween.ValueTo(owner.gameObject, new Hash
+				{
+					{ "from", 1 },
+					{ "to", 0 },
+					{ "time", 0.25f },
+					{ "onupdate", "UpdateUiAlpha" },
+					{ "easetype", iTween.EaseType.linear }
+				});
+				iTween.ValueTo(owner.gameObject, new Hash
+				{
+					{ "from", 1 },
+					{ "to", 0 },
+					{ "time", 0.25f },
+					{ "onupdate", "UpdateFontAlpha" },
+					{ "easetype", iTween.EaseType.linear }
+				});
+				// The 0.08 s wait lets the interface fade begin before the main buttons return.
+				return Yield(2, new WaitForSeconds(0.08f));
+			}
+		}
+	}
+
+	/// <summary>
+	/// Opens the store panel in the same sequence as the settings open.
+	/// </summary>
+	[Serializable]
+	internal sealed class doc : GenericGenerator<WaitForSeconds>
+	{
+		internal MapLogic owner;
+
+		public doc(MapLogic self_)
+		{
+			owner = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new dod(owner);
+		}
+
+		[Serializable]
+		internal sealed class dod : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal int iapX;
+
+			internal Vector3 iapPosition;
+
+			internal MapLogic owner;
+
+			public dod(MapLogic self_)
+			{
+				owner = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					owner.iapAnim.Stop("Map_SettingMoveIn");
+					owner.iapAnim.Play("Map_SettingMoveIn");
+					iapX = 0;
+					iapPosition = owner.iapRootTrans.localPosition;
+					iapPosition.x = iapX;
+					owner.iapRootTrans.localPosition = iapPosition;
+					return Yield(3, new WaitForSeconds(0.4f));
+				case 3:
+					// iapDrag is set after the 0.4 s slide-in, so the store close guard refuses a
+					// close until the panel has arrived.
+					owner.iapDrag = true;
+					owner.detector.minDragDistance = 5;
+					YieldDefault(1);
+					return false;
+				}
+				// Same entry guard as the settings panel. The store opens only from the free map
+				// with no panel flag set.
+				if (!owner.mapDrag || owner.skillDrag || owner.statsDrag || owner.weaponsDrag || owner.trophyDrag || owner.settingDrag || owner.iapDrag || owner.petsDrag)
+				{
+					YieldDefault(1);
+					return false;
+				}
+				owner.mapDrag = false;
+				owner.dragCam.CamZoomIn();
+				owner.MainButtonOut();
+				owner.fadeBG.StopCoroutine("FadeOut");
+				owner.fadeBG.StopCoroutine("FadeIn");
+				owner.fadeBG.StartCoroutine("FadeIn");
+				iTween.Stop(owner.gameObject);
+				iTween.ValueTo(owner.gameObject, new Hash
+				{
+					{ "from", 0 },
+					{ "to", 1 },
+					{ "time", 0.25f },
+					{ "onupdate", "UpdateUiAlpha" },
+					{ "easetype", iTween.EaseType.linear }
+				});
+				iTween.ValueTo(owner.gameObject, new Hash
+				{
+					{ "from", 0 },
+					{ "to", 1 },
+					{ "time", 0.25f },
+					{ "onupdate", "UpdateFontAlpha" },
+					{ "easetype", iTween.EaseType.linear }
+				});
+				return Yield(2, new WaitForSeconds(0.015f));
+			}
+		}
+	}
+
+	/// <summary>
+	/// Closes the store panel in the same sequence as the settings close, parking only the store
+	/// root.
+	/// </summary>
+	[Serializable]
+	internal sealed class doe : GenericGenerator<WaitForSeconds>
+	{
+		internal MapLogic owner;
+
+		public doe(MapLogic self_)
+		{
+			owner = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new dof(owner);
+		}
+
+		[Serializable]
+		internal sealed class dof : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal int iapX;
+
+			internal Vector3 iapPosition;
+
+			internal MapLogic owner;
+
+			public dof(MapLogic self_)
+			{
+				owner = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					owner.MainButtonIn();
+					return Yield(3, new WaitForSeconds(0.07f));
+				case 3:
+					owner.fadeBG.StopCoroutine("FadeOut");
+					owner.fadeBG.StopCoroutine("FadeIn");
+					owner.fadeBG.StartCoroutine("FadeOut");
+					return Yield(4, new WaitForSeconds(0.3f));
+				case 4:
+					iapX = -3000;
+					iapPosition = owner.iapRootTrans.localPosition;
+					iapPosition.x = iapX;
+					owner.iapRootTrans.localPosition = iapPosition;
+					// Map dragging returns only after the store root is parked at x -3000.
+					owner.mapDrag = true;
+					owner.detector.minDragDistance = 30;
+					YieldDefault(1);
+					return false;
+				}
+				// Store close requires the store open flag and a locked map, in the same way as
+				// the settings close.
+				if (owner.mapDrag || !owner.iapDrag)
+				{
+					YieldDefault(1);
+					return false;
+				}
+				owner.iapDrag = false;
+				owner.dragCam.CamZoomOut();
+				iTween.Stop(owner.gameObject);
+				iTween.ValueTo(owner.gameObject, new Hash
+				{
+					{ "from", 1 },
+					{ "to", 0 },
+					{ "time", 0.25f },
+					{ "onupdate", "UpdateUiAlpha" },
+					{ "easetype", iTween.EaseType.linear }
+				});
+				iTween.ValueTo(owner.gameObject, new Hash
+				{
+					{ "from", 1 },
+					{ "to", 0 },
+					{ "time", 0.25f },
+					{ "onupdate", "UpdateFontAlpha" },
+					{ "easetype", iTween.EaseType.linear }
+				});
+				return Yield(2, new WaitForSeconds(0.08f));
+			}
+		}
+	}
+
+	/// <summary>
+	/// Opens the level-info panel for the level group numbered index.
+	/// </summary>
+	[Serializable]
+	internal sealed class dok : GenericGenerator<WaitForSeconds>
+	{
+		internal int index;
+
+		internal MapLogic owner;
+
+		/// <summary>
+		/// index picks the level group to reveal; the owner supplies the transforms and flags.
+		/// </summary>
+		public dok(int index, MapLogic self_)
+		{
+			this.index = index;
+			owner = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new dol(index, owner);
+		}
+
+		[Serializable]
+		internal sealed class dol : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal int levelInfoY;
+
+			internal Vector3 levelInfoPosition;
+
+			internal int group01Y;
+
+			internal Vector3 group01Position;
+
+			internal int group02Y;
+
+			internal Vector3 group02Position;
+
+			internal int group03Y;
+
+			internal Vector3 group03Position;
+
+			internal int group04Y;
+
+			internal Vector3 group04Position;
+
+			internal int group05Y;
+
+			internal Vector3 group05Position;
+
+			internal int group06Y;
+
+			internal Vector3 group06Position;
+
+			internal int group07Y;
+
+			internal Vector3 group07Position;
+
+			internal int group08Y;
+
+			internal Vector3 group08Position;
+
+			internal int group09Y;
+
+			internal Vector3 group09Position;
+
+			internal int group10Y;
+
+			internal Vector3 group10Position;
+
+			internal int group11Y;
+
+			internal Vector3 group11Position;
+
+			internal int group1001Y;
+
+			internal Vector3 group1001Position;
+
+			internal int group1002Y;
+
+			internal Vector3 group1002Position;
+
+			internal int group1003Y;
+
+			internal Vector3 group1003Position;
+
+			internal int group1004Y;
+
+			internal Vector3 group1004Position;
+
+			internal int index;
+
+			internal MapLogic owner;
+
+			public dol(int index, MapLogic self_)
+			{
+				this.index = index;
+				owner = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					// The root always moves on screen. An index matching no group below still
+					// shows the empty root, plays the sound and sets levelSelect.
+					levelInfoY = 0;
+					levelInfoPosition = owner.levelInfoRootTrans.localPosition;
+					levelInfoPosition.y = levelInfoY;
+					owner.levelInfoRootTrans.localPosition = levelInfoPosition;
+					// Only the group whose number equals index is shown and started. Valid values
+					// are 1 to 11 and 1001 to 1004.
+					if (index == 1)
+					{
+						// DontRequireReceiver makes a group without a PlayStart handler skip the
+						// call silently instead of logging an error.
+						owner.levelGroup01Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						// Groups use different resting heights: group 1 at y 0, group 3 at -16,
+						// all others at -12.
+						group01Y = 0;
+						group01Position = owner.levelGroup01Trans.localPosition;
+						group01Position.y = group01Y;
+						owner.levelGroup01Trans.localPosition = group01Position;
+					}
+					if (index == 2)
+					{
+						owner.levelGroup02Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group02Y = -12;
+						group02Position = owner.levelGroup02Trans.localPosition;
+						group02Position.y = group02Y;
+						owner.levelGroup02Trans.localPosition = group02Position;
+					}
+					if (index == 3)
+					{
+						owner.levelGroup03Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group03Y = -16;
+						group03Position = owner.levelGroup03Trans.localPosition;
+						group03Position.y = group03Y;
+						owner.levelGroup03Trans.localPosition = group03Position;
+					}
+					if (index == 4)
+					{
+						owner.levelGroup04Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group04Y = -12;
+						group04Position = owner.levelGroup04Trans.localPosition;
+						group04Position.y = group04Y;
+						owner.levelGroup04Trans.localPosition = group04Position;
+					}
+					if (index == 5)
+					{
+						owner.levelGroup05Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group05Y = -12;
+						group05Position = owner.levelGroup05Trans.localPosition;
+						group05Position.y = group05Y;
+						owner.levelGroup05Trans.localPosition = group05Position;
+					}
+					if (index == 6)
+					{
+						owner.levelGroup06Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group06Y = -12;
+						group06Position = owner.levelGroup06Trans.localPosition;
+						group06Position.y = group06Y;
+						owner.levelGroup06Trans.localPosition = group06Position;
+					}
+					if (index == 7)
+					{
+						owner.levelGroup07Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group07Y = -12;
+						group07Position = owner.levelGroup07Trans.localPosition;
+						group07Position.y = group07Y;
+						owner.levelGroup07Trans.localPosition = group07Position;
+					}
+					if (index == 8)
+					{
+						owner.levelGroup08Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group08Y = -12;
+						group08Position = owner.levelGroup08Trans.localPosition;
+						group08Position.y = group08Y;
+						owner.levelGroup08Trans.localPosition = group08Position;
+					}
+					if (index == 9)
+					{
+						owner.levelGroup09Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group09Y = -12;
+						group09Position = owner.levelGroup09Trans.localPosition;
+						group09Position.y = group09Y;
+						owner.levelGroup09Trans.localPosition = group09Position;
+					}
+					if (index == 10)
+					{
+						owner.levelGroup10Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group10Y = -12;
+						group10Position = owner.levelGroup10Trans.localPosition;
+						group10Position.y = group10Y;
+						owner.levelGroup10Trans.localPosition = group10Position;
+					}
+					if (index == 11)
+					{
+						owner.levelGroup11Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group11Y = -12;
+						group11Position = owner.levelGroup11Trans.localPosition;
+						group11Position.y = group11Y;
+						owner.levelGroup11Trans.localPosition = group11Position;
+					}
+					if (index == 1001)
+					{
+						owner.levelGroup1001Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group1001Y = -12;
+						group1001Position = owner.levelGroup1001Trans.localPosition;
+						group1001Position.y = group1001Y;
+						owner.levelGroup1001Trans.localPosition = group1001Position;
+					}
+					if (index == 1002)
+					{
+						owner.levelGroup1002Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group1002Y = -12;
+						group1002Position = owner.levelGroup1002Trans.localPosition;
+						group1002Position.y = group1002Y;
+						owner.levelGroup1002Trans.localPosition = group1002Position;
+					}
+					if (index == 1003)
+					{
+						owner.levelGroup1003Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group1003Y = -12;
+						group1003Position = owner.levelGroup1003Trans.localPosition;
+						group1003Position.y = group1003Y;
+						owner.levelGroup1003Trans.localPosition = group1003Position;
+					}
+					if (index == 1004)
+					{
+						owner.levelGroup1004Trans.SendMessage("PlayStart", SendMessageOptions.DontRequireReceiver);
+						group1004Y = -12;
+						group1004Position = owner.levelGroup1004Trans.localPosition;
+						group1004Position.y = group1004Y;
+						owner.levelGroup1004Trans.localPosition = group1004Position;
+					}
+					AudioController.Play("PaperOpen");
+					return Yield(3, new WaitForSeconds(0.4f));
+				case 3:
+					// levelSelect blocks a second level-info open until it is cleared elsewhere.
+					// It is set only after the 0.4 s reveal.
+					owner.levelSelect = true;
+					owner.detector.minDragDistance = 5;
+					YieldDefault(1);
+					return false;
+				}
+				// The level-info guard checks mapDrag, skillDrag, statsDrag, weaponsDrag and
+				// levelSelect only. A set trophy, setting, store or pets flag does not block it.
+				if (!owner.mapDrag || owner.skillDrag || owner.statsDrag || owner.weaponsDrag || owner.levelSelect)
+				{
+					YieldDefault(1);
+					return false;
+				}
+				owner.mapDrag = false;
+				owner.dragCam.CamZoomIn();
+				owner.MainButtonOut();
+				owner.fadeBG.StopCoroutine("FadeOut");
+				owner.fadeBG.StopCoroutine("FadeIn");
+				owner.fadeBG.StartCoroutine("FadeIn");
+				iTween.Stop(owner.gameObject);
+				iTween.ValueTo(owner.gameObject, new Hash
+				{
+					{ "from", 0 },
+					{ "to", 1 },
+					{ "time", 0.25f },
+					{ "onupdate", "UpdateUiAlpha" },
+					{ "easetype", iTween.EaseType.linear }
+				});
+				iTween.ValueTo(owner.gameObject, new Hash
+				{
+					{ "from", 0 },
+					{ "to", 1 },
+					{ "time", 0.25f },
+					{ "onupdate", "UpdateFontAlpha" },
+					{ "easetype", iTween.EaseType.linear }
+				});
+				return Yield(2, new WaitForSeconds(0.015f));
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed partial class dom : GenericGenerator<WaitForSeconds>
+	{
+		internal MapLogic owner;
+
+		public dom(MapLogic self_)
+		{
+			owner = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new don(owner);
+		}
+
+		[Serializable]
+		internal sealed partial class don : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal int mwi;
+
+			internal Vector3 mwj;
+
+			internal int mwk;
+
+			internal Vector3 mwl;
+
+			internal int mwm;
+
+			internal Vector3 mwn;
+
+			internal int mwo;
+
+			internal Vector3 mwp;
+
+			internal int mwq;
+
+			internal Vector3 mwr;
+
+			internal int mws;
+
+			internal Vector3 mwt;
+
+			internal int mwu;
+
+			internal Vector3 mwv;
+
+			internal int mww;
+
+			internal Vector3 mwx;
+
+			internal int mwy;
+
+			internal Vector3 mwz;
+
+			internal int mxa;
+
+			internal Vector3 mxb;
+
+			internal int mxc;
+
+			internal Vector3 mxd;
+
+			internal int mxe;
+
+			internal Vector3 mxf;
+
+			internal int mxg;
+
+			internal Vector3 mxh;
+
+			internal int mxi;
+
+			internal Vector3 mxj;
+
+			internal int mxk;
+
+			internal Vector3 mxl;
+
+			internal int mxm;
+
+			internal Vector3 mxn;
+
+			internal MapLogic mxo;
+
+			public don(MapLogic self_)
+			{
+				mxo = self_;
+			}
+		}
+	}
+}

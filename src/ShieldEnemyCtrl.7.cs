@@ -1,0 +1,1283 @@
+using UnityEngine;
+using System.Collections;
+
+public partial class ShieldEnemyCtrl : MonoBehaviour
+{
+	internal sealed partial class alf : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	{
+		internal sealed partial class alg : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		{
+			/// <summary>
+			/// Runs one thrown knockback. State 0 is the first step, 2 resumes after the 0.8 s
+			/// wait, and 1 means finished, so later calls return false without doing anything.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				// Yield(n, …) stores n as the state to resume from, and YieldDefault(1) marks the
+				// routine done. Renumbering a case means changing the matching Yield call too.
+				switch (_state)
+				{
+					case 1:
+					{
+						return false;
+					}
+					case 2:
+					{
+						// Runs only after the 0.8 s wait. Layer 14 holds until another routine,
+						// such as the recovery one, sets a different layer.
+						gee.gameObject.layer = 14;
+						YieldDefault(1);
+						return false;
+					}
+					case 0:
+					{
+						// Every knockback field is reset before the new values are picked, so a
+						// hit that lands during an earlier knockback starts from a known state.
+						gee.fallCount = 0;
+						gee.testTime = 0;
+						gee.ai = false;
+						gee.fallDead = false;
+						gee.fallAlive = true;
+						gee.fall = true;
+						gee.fallSpeedx = Random.Range(0.5f, 0.6f);
+						// The int overload of Random.Range excludes the upper bound, so f is 0, 1
+						// or 2 and the tables below always assign fallCount.
+						gee.f = Random.Range(0, 3);
+						// A grounded hit gets 5, 3 or 4 falls and an airborne hit gets 2, 3 or 2.
+						// Both tables must cover every value f can take, or fallCount stays at 0.
+						if (gee.isGround)
+						{
+							if (gee.f == 0)
+							{
+								gee.fallCount = 5;
+							}
+							if (gee.f == 1)
+							{
+								gee.fallCount = 3;
+							}
+							if (gee.f == 2)
+							{
+								gee.fallCount = 4;
+							}
+						}
+						// This is tested separately rather than as an else. isGround is read again
+						// here, so the two tables never both apply only as long as nothing between
+						// them changes it.
+						if (!(gee.isGround))
+						{
+							if (gee.f == 0)
+							{
+								gee.fallCount = 2;
+							}
+							if (gee.f == 1)
+							{
+								gee.fallCount = 3;
+							}
+							if (gee.f == 2)
+							{
+								gee.fallCount = 2;
+							}
+						}
+						// Called after fallSpeedx and fallCount are set, in case the launch uses
+						// them.
+						gee.FirstJumpSpeedThrow();
+						if (!(gee.isGround))
+						{
+							gee.jumpAir = true;
+						}
+						gee.fallAnim = true;
+						// The knockback direction follows the facing sign. Scale x of 0 or more
+						// gives +fallSpeedx, for example 0.55; a negative scale gives -0.55.
+						if (!(gee.thisAnimTrans.localScale.x >= 0))
+						{
+							gee.fallX = -gee.fallSpeedx;
+						}
+						else
+						{
+							gee.fallX = gee.fallSpeedx;
+						}
+						if (gee.thisAnim.IsPlaying("Defense"))
+						{
+							gee.thisAnim.Stop("Defense");
+						}
+						if (gee.thisAnim.IsPlaying("Hurt01"))
+						{
+							gee.thisAnim.Stop("Hurt01");
+						}
+						if (gee.thisAnim.IsPlaying("Jump"))
+						{
+							gee.thisAnim.Stop("Jump");
+						}
+						if (gee.thisAnim.IsPlaying("JumpBuffter"))
+						{
+							gee.thisAnim.Stop("JumpBuffter");
+						}
+						// Hurt02 to Hurt04 are checked only when JumpBuffter_Def is not playing.
+						// If it is playing, a hurt clip that is also playing keeps running.
+						if (gee.thisAnim.IsPlaying("JumpBuffter_Def"))
+						{
+							gee.thisAnim.Stop("JumpBuffter_Def");
+						}
+						else
+						{
+							if (gee.thisAnim.IsPlaying("Hurt02"))
+							{
+								gee.thisAnim.Stop("Hurt02");
+							}
+							else
+							{
+								if (gee.thisAnim.IsPlaying("Hurt03"))
+								{
+									gee.thisAnim.Stop("Hurt03");
+								}
+								else
+								{
+									if (gee.thisAnim.IsPlaying("Hurt04"))
+									{
+										gee.thisAnim.Stop("Hurt04");
+									}
+								}
+							}
+						}
+						if (gee.thisAnim.IsPlaying("HurtR"))
+						{
+							gee.thisAnim.Stop("HurtR");
+						}
+						// The cast truncates toward zero, so 12.9 shows as 12.
+						gee.DamageTextThrow((int)ged);
+						gee.par.emissionRate = 40;
+						gee.par.startSize = Random.Range(0.04f, 0.05f);
+						gee.par.Play();
+						// The attack coroutines are stopped by name. This only affects coroutines
+						// that were started with those same string names.
+						gee.StopCoroutine("Attack01");
+						gee.StopCoroutine("Attack02");
+						gee.StopCoroutine("Attack03");
+						gee.StopCoroutine("Throw");
+						// Control returns here after 0.8 s, and resumes at case 2.
+						return Yield(2, new UnityEngine.WaitForSeconds(0.8f));
+					}
+				}
+				
+				return false;
+			}
+		}
+	}
+	
+	[System.Serializable]
+	internal sealed class alh : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	{
+		internal int damage;
+		
+		[System.Serializable]
+		internal sealed class ali : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		{
+			internal int damage;
+			internal ShieldEnemyCtrl owner;
+			
+			public ali(int damage, ShieldEnemyCtrl self_)
+			{
+				this.damage = damage;
+				owner = self_;
+			}
+			
+			/// <summary>
+			/// Runs the knockback for a hit from a thrown object. It uses a slower drift of 0.2 to
+			/// 0.3 than the 0.5 to 0.6 thrown path, and adds a pooled hit effect and a sound.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+					{
+						return false;
+					}
+					case 2:
+					{
+						owner.gameObject.layer = 14;
+						YieldDefault(1);
+						return false;
+					}
+					case 0:
+					{
+						owner.fallCount = 0;
+						owner.testTime = 0;
+						owner.ai = false;
+						owner.fallDead = false;
+						owner.fallAlive = true;
+						owner.fall = true;
+						owner.fallSpeedx = Random.Range(0.2f, 0.3f);
+						owner.f = Random.Range(0, 3);
+						// In this variant the grounded and airborne tables are the same, 2, 3 or
+						// 2, so being on the ground does not lengthen the fall.
+						if (owner.isGround)
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 3;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 2;
+							}
+						}
+						if (!(owner.isGround))
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 3;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 2;
+							}
+						}
+						owner.FirstJumpSpeedThrow();
+						if (!(owner.isGround))
+						{
+							owner.jumpAir = true;
+						}
+						owner.fallAnim = true;
+						// The sign is the reverse of the routine above. A positive scale gives
+						// -fallSpeedx, and a scale of 0 or less gives +fallSpeedx.
+						if (!(owner.thisAnimTrans.localScale.x <= 0))
+						{
+							owner.fallX = -owner.fallSpeedx;
+						}
+						else
+						{
+							owner.fallX = owner.fallSpeedx;
+						}
+						if (owner.thisAnim.IsPlaying("Defense"))
+						{
+							owner.thisAnim.Stop("Defense");
+						}
+						if (owner.thisAnim.IsPlaying("Hurt01"))
+						{
+							owner.thisAnim.Stop("Hurt01");
+						}
+						if (owner.thisAnim.IsPlaying("Jump"))
+						{
+							owner.thisAnim.Stop("Jump");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter"))
+						{
+							owner.thisAnim.Stop("JumpBuffter");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter_Def"))
+						{
+							owner.thisAnim.Stop("JumpBuffter_Def");
+						}
+						else
+						{
+							if (owner.thisAnim.IsPlaying("Hurt02"))
+							{
+								owner.thisAnim.Stop("Hurt02");
+							}
+							else
+							{
+								if (owner.thisAnim.IsPlaying("Hurt03"))
+								{
+									owner.thisAnim.Stop("Hurt03");
+								}
+								else
+								{
+									if (owner.thisAnim.IsPlaying("Hurt04"))
+									{
+										owner.thisAnim.Stop("Hurt04");
+									}
+								}
+							}
+						}
+						if (owner.thisAnim.IsPlaying("HurtR"))
+						{
+							owner.thisAnim.Stop("HurtR");
+						}
+						// The effect is spawned 0.1 above the enemy with no rotation, then
+						// resized, because a pooled instance may keep its scale from an earlier
+						// use.
+						owner.hitInstance = PathologicalGames.PoolManager.Pools["PublicPool"].Spawn(owner.hitPrefab, owner.thisTransform.position + new Vector3(0, 0.1f, 0), Quaternion.Euler(0, 0, 0));
+						owner.hitInstance.localScale = new Vector3(0.52f, 0.52f, 0.52f);
+						AudioController.Play("ThrowHit");
+						// The despawn is queued right away with a 0.165 s delay. hitInstance
+						// should not be used after that delay, because the pool may hand it out
+						// again.
+						PathologicalGames.PoolManager.Pools["PublicPool"].Despawn(owner.hitInstance, 0.165f);
+						owner.DamageTextThrow(damage);
+						owner.par.emissionRate = 40;
+						owner.par.startSize = Random.Range(0.04f, 0.05f);
+						owner.par.Play();
+						owner.StopCoroutine("Attack01");
+						owner.StopCoroutine("Attack02");
+						owner.StopCoroutine("Attack03");
+						owner.StopCoroutine("Throw");
+						return Yield(2, new UnityEngine.WaitForSeconds(0.8f));
+					}
+				}
+				
+				return false;
+			}
+		}
+		
+		public alh(int damage, ShieldEnemyCtrl self_)
+		{
+			this.damage = damage;
+			owner = self_;
+		}
+		
+		/// <summary>
+		/// Each enumeration gets a new enumerator with its own copy of damage and owner, so
+		/// starting the routine again always begins at state 0.
+		/// </summary>
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+		{
+			return new ShieldEnemyCtrl.alh.ali(damage, owner);
+		}
+		
+		internal ShieldEnemyCtrl owner;
+	}
+	
+	[System.Serializable]
+	internal sealed class alj : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	{
+		[System.Serializable]
+		internal sealed class alk : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		{
+			internal ShieldEnemyCtrl owner;
+			
+			public alk(ShieldEnemyCtrl self_)
+			{
+				owner = self_;
+			}
+			
+			/// <summary>
+			/// Knockback from a normal hit. It shows no damage text and no particles, and it uses
+			/// FirstJumpSpeed instead of the throw launch.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+					{
+						return false;
+					}
+					case 2:
+					{
+						owner.gameObject.layer = 14;
+						YieldDefault(1);
+						return false;
+					}
+					case 0:
+					{
+						owner.fallCount = 0;
+						owner.testTime = 0;
+						owner.ai = false;
+						owner.fallDead = false;
+						owner.fallAlive = true;
+						owner.fall = true;
+						owner.fallSpeedx = Random.Range(0.2f, 0.3f);
+						owner.f = Random.Range(0, 3);
+						if (owner.isGround)
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 5;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 3;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 4;
+							}
+						}
+						if (!(owner.isGround))
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 3;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 2;
+							}
+						}
+						owner.FirstJumpSpeed();
+						if (!(owner.isGround))
+						{
+							owner.jumpAir = true;
+						}
+						owner.fallAnim = true;
+						// The direction is taken from the position of targetTrans rather than from
+						// facing. An enemy at or right of the target is pushed in +x, and one left
+						// of it in -x. targetTrans must be assigned before this runs.
+						if (!(owner.thisAnimTrans.position.x < owner.targetTrans.position.x))
+						{
+							owner.fallX = owner.fallSpeedx;
+						}
+						else
+						{
+							owner.fallX = -owner.fallSpeedx;
+						}
+						if (owner.thisAnim.IsPlaying("Defense"))
+						{
+							owner.thisAnim.Stop("Defense");
+						}
+						if (owner.thisAnim.IsPlaying("Hurt01"))
+						{
+							owner.thisAnim.Stop("Hurt01");
+						}
+						if (owner.thisAnim.IsPlaying("Jump"))
+						{
+							owner.thisAnim.Stop("Jump");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter"))
+						{
+							owner.thisAnim.Stop("JumpBuffter");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter_Def"))
+						{
+							owner.thisAnim.Stop("JumpBuffter_Def");
+						}
+						else
+						{
+							if (owner.thisAnim.IsPlaying("Hurt02"))
+							{
+								owner.thisAnim.Stop("Hurt02");
+							}
+							else
+							{
+								if (owner.thisAnim.IsPlaying("Hurt03"))
+								{
+									owner.thisAnim.Stop("Hurt03");
+								}
+								else
+								{
+									if (owner.thisAnim.IsPlaying("Hurt04"))
+									{
+										owner.thisAnim.Stop("Hurt04");
+									}
+								}
+							}
+						}
+						if (owner.thisAnim.IsPlaying("HurtR"))
+						{
+							owner.thisAnim.Stop("HurtR");
+						}
+						owner.StopCoroutine("Attack01");
+						owner.StopCoroutine("Attack02");
+						owner.StopCoroutine("Attack03");
+						owner.StopCoroutine("Throw");
+						return Yield(2, new UnityEngine.WaitForSeconds(0.8f));
+					}
+				}
+				
+				return false;
+			}
+		}
+		
+		public alj(ShieldEnemyCtrl self_)
+		{
+			owner = self_;
+		}
+		
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+		{
+			return new ShieldEnemyCtrl.alj.alk(owner);
+		}
+		
+		internal ShieldEnemyCtrl owner;
+	}
+	
+	[System.Serializable]
+	internal sealed class all : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	{
+		[System.Serializable]
+		internal sealed class alm : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		{
+			internal ShieldEnemyCtrl owner;
+			
+			public alm(ShieldEnemyCtrl self_)
+			{
+				owner = self_;
+			}
+			
+			/// <summary>
+			/// The dying knockback. fallDead is set and fallAlive is cleared, so the fall ends in
+			/// death rather than recovery.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+					{
+						return false;
+					}
+					case 2:
+					{
+						owner.gameObject.layer = 14;
+						YieldDefault(1);
+						return false;
+					}
+					case 0:
+					{
+						owner.fallCount = 0;
+						owner.testTime = 0;
+						owner.ai = false;
+						owner.fallAlive = false;
+						owner.fallDead = true;
+						owner.fall = true;
+						// A beheaded enemy flies slightly faster and may drift ±0.05 in z.
+						// Otherwise the z speed is set to exactly 0, so no z drift is left over
+						// from an earlier beheaded fall.
+						if (owner.behead)
+						{
+							owner.fallSpeedx = Random.Range(0.3f, 0.32f);
+							owner.fallSpeedz = Random.Range(-0.05f, 0.05f);
+						}
+						else
+						{
+							owner.fallSpeedx = Random.Range(0.15f, 0.3f);
+							owner.fallSpeedz = 0;
+						}
+						owner.f = Random.Range(0, 3);
+						if (owner.isGround)
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 5;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 3;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 4;
+							}
+						}
+						// Airborne deaths always get 2 falls, whatever f is.
+						if (!(owner.isGround))
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 2;
+							}
+						}
+						owner.FirstJumpSpeed();
+						if (!(owner.isGround))
+						{
+							owner.jumpAir = true;
+						}
+						owner.fallAnim = true;
+						if (!(owner.thisAnimTrans.position.x < owner.targetTrans.position.x))
+						{
+							owner.fallX = owner.fallSpeedx;
+						}
+						else
+						{
+							owner.fallX = -owner.fallSpeedx;
+						}
+						if (owner.thisAnim.IsPlaying("Defense"))
+						{
+							owner.thisAnim.Stop("Defense");
+						}
+						if (owner.thisAnim.IsPlaying("Hurt01"))
+						{
+							owner.thisAnim.Stop("Hurt01");
+						}
+						if (owner.thisAnim.IsPlaying("Jump"))
+						{
+							owner.thisAnim.Stop("Jump");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter"))
+						{
+							owner.thisAnim.Stop("JumpBuffter");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter_Def"))
+						{
+							owner.thisAnim.Stop("JumpBuffter_Def");
+						}
+						else
+						{
+							if (owner.thisAnim.IsPlaying("Hurt02"))
+							{
+								owner.thisAnim.Stop("Hurt02");
+							}
+							else
+							{
+								if (owner.thisAnim.IsPlaying("Hurt03"))
+								{
+									owner.thisAnim.Stop("Hurt03");
+								}
+								else
+								{
+									if (owner.thisAnim.IsPlaying("Hurt04"))
+									{
+										owner.thisAnim.Stop("Hurt04");
+									}
+								}
+							}
+						}
+						if (owner.thisAnim.IsPlaying("HurtR"))
+						{
+							owner.thisAnim.Stop("HurtR");
+						}
+						owner.StopCoroutine("Attack01");
+						owner.StopCoroutine("Attack02");
+						owner.StopCoroutine("Attack03");
+						owner.StopCoroutine("Throw");
+						return Yield(2, new UnityEngine.WaitForSeconds(0.8f));
+					}
+				}
+				
+				return false;
+			}
+		}
+		
+		public all(ShieldEnemyCtrl self_)
+		{
+			owner = self_;
+		}
+		
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+		{
+			return new ShieldEnemyCtrl.all.alm(owner);
+		}
+		
+		internal ShieldEnemyCtrl owner;
+	}
+	
+	[System.Serializable]
+	internal sealed class alp : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	{
+		[System.Serializable]
+		internal sealed class alq : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		{
+			internal float rollChance;
+			internal ShieldEnemyCtrl owner;
+			
+			public alq(ShieldEnemyCtrl self_)
+			{
+				owner = self_;
+			}
+			
+			/// <summary>
+			/// Recovery after a living knockback. It waits 0.9 s, may roll, waits 0.46 s more, then
+			/// gives control back to the AI.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+					{
+						return false;
+					}
+					case 0:
+					{
+						// The first call does nothing except start the 0.9 s wait.
+						return Yield(2, new UnityEngine.WaitForSeconds(0.9f));
+					}
+					case 2:
+					{
+						// Random.value is in [0, 1], so a roll happens with a probability of
+						// roughly rollRate. For example, a rollRate of 0.3 rolls about 30% of the
+						// time. A rollRate of 0 never rolls, and a rollRate above 1 always does.
+						rollChance = Random.value;
+						if (!(rollChance >= owner.rollRate))
+						{
+							// Roll runs as its own coroutine. The 0.46 s wait below runs alongside
+							// it and does not wait for Roll to end.
+							owner.StartCoroutine(owner.Roll());
+						}
+						return Yield(3, new UnityEngine.WaitForSeconds(0.46f));
+					}
+					case 3:
+					{
+						// ai is turned back on at the same time as the layer is restored to 9, so
+						// the enemy can act and be hit normally again together.
+						owner.fall = false;
+						owner.ai = true;
+						owner.gameObject.layer = 9;
+						YieldDefault(1);
+						return false;
+					}
+				}
+				
+				return false;
+			}
+		}
+		
+		public alp(ShieldEnemyCtrl self_)
+		{
+			owner = self_;
+		}
+		
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+		{
+			return new ShieldEnemyCtrl.alp.alq(owner);
+		}
+		
+		internal ShieldEnemyCtrl owner;
+	}
+	
+	[System.Serializable]
+	internal sealed class alr : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	{
+		[System.Serializable]
+		internal sealed class als : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		{
+			internal ShieldEnemyCtrl owner;
+			
+			public als(ShieldEnemyCtrl self_)
+			{
+				owner = self_;
+			}
+			
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+					{
+						return false;
+					}
+					case 2:
+					{
+						owner.gameObject.layer = 14;
+						YieldDefault(1);
+						return false;
+					}
+					case 0:
+					{
+						// Layer 28 applies only for the 0.8 s flight. Case 2 then replaces it with
+						// 14.
+						owner.gameObject.layer = 28;
+						owner.fallCount = 0;
+						owner.testTime = 0;
+						owner.ai = false;
+						owner.fallAlive = false;
+						owner.fallDead = true;
+						owner.fall = true;
+						if (owner.behead)
+						{
+							owner.fallSpeedx = Random.Range(0.3f, 0.32f);
+							owner.fallSpeedz = Random.Range(-0.05f, 0.05f);
+						}
+						else
+						{
+							owner.fallSpeedx = Random.Range(0.15f, 0.3f);
+							owner.fallSpeedz = 0;
+						}
+						owner.f = Random.Range(0, 3);
+						if (owner.isGround)
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 5;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 3;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 4;
+							}
+						}
+						if (!(owner.isGround))
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 2;
+							}
+						}
+						owner.FirstJumpSpeed();
+						if (!(owner.isGround))
+						{
+							owner.jumpAir = true;
+						}
+						owner.fallAnim = true;
+						if (!(owner.thisAnimTrans.position.x < owner.targetTrans.position.x))
+						{
+							owner.fallX = owner.fallSpeedx;
+						}
+						else
+						{
+							owner.fallX = -owner.fallSpeedx;
+						}
+						if (owner.thisAnim.IsPlaying("Defense"))
+						{
+							owner.thisAnim.Stop("Defense");
+						}
+						if (owner.thisAnim.IsPlaying("Hurt01"))
+						{
+							owner.thisAnim.Stop("Hurt01");
+						}
+						if (owner.thisAnim.IsPlaying("Jump"))
+						{
+							owner.thisAnim.Stop("Jump");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter"))
+						{
+							owner.thisAnim.Stop("JumpBuffter");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter_Def"))
+						{
+							owner.thisAnim.Stop("JumpBuffter_Def");
+						}
+						else
+						{
+							if (owner.thisAnim.IsPlaying("Hurt02"))
+							{
+								owner.thisAnim.Stop("Hurt02");
+							}
+							else
+							{
+								if (owner.thisAnim.IsPlaying("Hurt03"))
+								{
+									owner.thisAnim.Stop("Hurt03");
+								}
+								else
+								{
+									if (owner.thisAnim.IsPlaying("Hurt04"))
+									{
+										owner.thisAnim.Stop("Hurt04");
+									}
+								}
+							}
+						}
+						if (owner.thisAnim.IsPlaying("HurtR"))
+						{
+							owner.thisAnim.Stop("HurtR");
+						}
+						owner.par.emissionRate = 40;
+						owner.par.startSize = Random.Range(0.04f, 0.05f);
+						owner.par.Play();
+						owner.StopCoroutine("Attack01");
+						owner.StopCoroutine("Attack02");
+						owner.StopCoroutine("Attack03");
+						owner.StopCoroutine("Throw");
+						return Yield(2, new UnityEngine.WaitForSeconds(0.8f));
+					}
+				}
+				
+				return false;
+			}
+		}
+		
+		public alr(ShieldEnemyCtrl self_)
+		{
+			owner = self_;
+		}
+		
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+		{
+			return new ShieldEnemyCtrl.alr.als(owner);
+		}
+		
+		internal ShieldEnemyCtrl owner;
+	}
+	
+	[System.Serializable]
+	internal sealed class alt : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	{
+		[System.Serializable]
+		internal sealed class alu : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		{
+			internal ShieldEnemyCtrl owner;
+			
+			public alu(ShieldEnemyCtrl self_)
+			{
+				owner = self_;
+			}
+			
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+					{
+						return false;
+					}
+					case 2:
+					{
+						owner.gameObject.layer = 14;
+						YieldDefault(1);
+						return false;
+					}
+					case 0:
+					{
+						owner.fallCount = 0;
+						owner.testTime = 0;
+						owner.ai = false;
+						owner.fallAlive = false;
+						owner.fallDead = true;
+						owner.fall = true;
+						if (owner.behead)
+						{
+							owner.fallSpeedx = Random.Range(0.3f, 0.32f);
+							owner.fallSpeedz = Random.Range(-0.05f, 0.05f);
+						}
+						else
+						{
+							owner.fallSpeedx = Random.Range(0.15f, 0.3f);
+							owner.fallSpeedz = 0;
+						}
+						owner.f = Random.Range(0, 3);
+						if (owner.isGround)
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 5;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 3;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 4;
+							}
+						}
+						if (!(owner.isGround))
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 2;
+							}
+						}
+						owner.FirstJumpSpeed();
+						if (!(owner.isGround))
+						{
+							owner.jumpAir = true;
+						}
+						owner.fallAnim = true;
+						// In this death variant the direction follows the facing sign like the
+						// thrown routines: a positive scale gives -fallSpeedx. The routines above
+						// use the target position instead.
+						if (!(owner.thisAnimTrans.localScale.x <= 0))
+						{
+							owner.fallX = -owner.fallSpeedx;
+						}
+						else
+						{
+							owner.fallX = owner.fallSpeedx;
+						}
+						if (owner.thisAnim.IsPlaying("Defense"))
+						{
+							owner.thisAnim.Stop("Defense");
+						}
+						if (owner.thisAnim.IsPlaying("Hurt01"))
+						{
+							owner.thisAnim.Stop("Hurt01");
+						}
+						if (owner.thisAnim.IsPlaying("Jump"))
+						{
+							owner.thisAnim.Stop("Jump");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter"))
+						{
+							owner.thisAnim.Stop("JumpBuffter");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter_Def"))
+						{
+							owner.thisAnim.Stop("JumpBuffter_Def");
+						}
+						else
+						{
+							if (owner.thisAnim.IsPlaying("Hurt02"))
+							{
+								owner.thisAnim.Stop("Hurt02");
+							}
+							else
+							{
+								if (owner.thisAnim.IsPlaying("Hurt03"))
+								{
+									owner.thisAnim.Stop("Hurt03");
+								}
+								else
+								{
+									if (owner.thisAnim.IsPlaying("Hurt04"))
+									{
+										owner.thisAnim.Stop("Hurt04");
+									}
+								}
+							}
+						}
+						if (owner.thisAnim.IsPlaying("HurtR"))
+						{
+							owner.thisAnim.Stop("HurtR");
+						}
+						owner.par.emissionRate = 40;
+						owner.par.startSize = Random.Range(0.04f, 0.05f);
+						owner.par.Play();
+						owner.StopCoroutine("Attack01");
+						owner.StopCoroutine("Attack02");
+						owner.StopCoroutine("Attack03");
+						owner.StopCoroutine("Throw");
+						return Yield(2, new UnityEngine.WaitForSeconds(0.8f));
+					}
+				}
+				
+				return false;
+			}
+		}
+		
+		public alt(ShieldEnemyCtrl self_)
+		{
+			owner = self_;
+		}
+		
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+		{
+			return new ShieldEnemyCtrl.alt.alu(owner);
+		}
+		
+		internal ShieldEnemyCtrl owner;
+	}
+	
+	[System.Serializable]
+	internal sealed class alv : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	{
+		internal float damage;
+		
+		[System.Serializable]
+		internal sealed class alw : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		{
+			internal float damage;
+			internal ShieldEnemyCtrl owner;
+			
+			public alw(float damage, ShieldEnemyCtrl self_)
+			{
+				this.damage = damage;
+				owner = self_;
+			}
+			
+			/// <summary>
+			/// A death from a thrown hit. It uses the fast 0.5 to 0.6 drift and the throw launch,
+			/// and takes damage as a float that is truncated for display.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+					{
+						return false;
+					}
+					case 2:
+					{
+						owner.gameObject.layer = 14;
+						YieldDefault(1);
+						return false;
+					}
+					case 0:
+					{
+						owner.fallCount = 0;
+						owner.testTime = 0;
+						owner.ai = false;
+						owner.fallAlive = false;
+						owner.fallDead = true;
+						owner.fall = true;
+						owner.fallSpeedx = Random.Range(0.5f, 0.6f);
+						owner.f = Random.Range(0, 3);
+						if (owner.isGround)
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 5;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 3;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 4;
+							}
+						}
+						if (!(owner.isGround))
+						{
+							if (owner.f == 0)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 1)
+							{
+								owner.fallCount = 2;
+							}
+							if (owner.f == 2)
+							{
+								owner.fallCount = 2;
+							}
+						}
+						owner.FirstJumpSpeedThrow();
+						if (!(owner.isGround))
+						{
+							owner.jumpAir = true;
+						}
+						owner.fallAnim = true;
+						if (!(owner.thisAnimTrans.localScale.x <= 0))
+						{
+							owner.fallX = -owner.fallSpeedx;
+						}
+						else
+						{
+							owner.fallX = owner.fallSpeedx;
+						}
+						if (owner.thisAnim.IsPlaying("Defense"))
+						{
+							owner.thisAnim.Stop("Defense");
+						}
+						if (owner.thisAnim.IsPlaying("Hurt01"))
+						{
+							owner.thisAnim.Stop("Hurt01");
+						}
+						if (owner.thisAnim.IsPlaying("Jump"))
+						{
+							owner.thisAnim.Stop("Jump");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter"))
+						{
+							owner.thisAnim.Stop("JumpBuffter");
+						}
+						if (owner.thisAnim.IsPlaying("JumpBuffter_Def"))
+						{
+							owner.thisAnim.Stop("JumpBuffter_Def");
+						}
+						else
+						{
+							if (owner.thisAnim.IsPlaying("Hurt02"))
+							{
+								owner.thisAnim.Stop("Hurt02");
+							}
+							else
+							{
+								if (owner.thisAnim.IsPlaying("Hurt03"))
+								{
+									owner.thisAnim.Stop("Hurt03");
+								}
+								else
+								{
+									if (owner.thisAnim.IsPlaying("Hurt04"))
+									{
+										owner.thisAnim.Stop("Hurt04");
+									}
+								}
+							}
+						}
+						if (owner.thisAnim.IsPlaying("HurtR"))
+						{
+							owner.thisAnim.Stop("HurtR");
+						}
+						owner.DamageTextThrow((int)damage);
+						owner.par.emissionRate = 40;
+						owner.par.startSize = Random.Range(0.04f, 0.05f);
+						owner.par.Play();
+						owner.StopCoroutine("Attack01");
+						owner.StopCoroutine("Attack02");
+						owner.StopCoroutine("Attack03");
+						owner.StopCoroutine("Throw");
+						return Yield(2, new UnityEngine.WaitForSeconds(0.8f));
+					}
+				}
+				
+				return false;
+			}
+		}
+		
+		public alv(float damage, ShieldEnemyCtrl self_)
+		{
+			this.damage = damage;
+			owner = self_;
+		}
+		
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+		{
+			return new ShieldEnemyCtrl.alv.alw(damage, owner);
+		}
+		
+		internal ShieldEnemyCtrl owner;
+	}
+	
+	[System.Serializable]
+	internal sealed partial class alx : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	{
+		/// <summary>
+		/// Holds the damage value so each enumerator created below starts with the same value.
+		/// </summary>
+		internal float gfb;
+		
+		[System.Serializable]
+		internal sealed partial class aly : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		{
+			internal float gfd;
+			internal ShieldEnemyCtrl gfe;
+			
+			/// <summary>
+			/// Stores the damage and the owner for one run. Nothing else is set up until the first
+			/// step.
+			/// </summary>
+			public aly(float damage, ShieldEnemyCtrl self_)
+			{
+				gfd = damage;
+				gfe = self_;
+			}
+		}
+		
+		public alx(float damage, ShieldEnemyCtrl self_)
+		{
+			gfb = damage;
+			gfc = self_;
+		}
+		
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+		{
+			return new ShieldEnemyCtrl.alx.aly(gfb, gfc);
+		}
+		
+		internal ShieldEnemyCtrl gfc;
+	}
+}
