@@ -314,4 +314,73 @@ public partial class BigEnemyCtrl : MonoBehaviour
 	}
 	
 
+	public virtual IEnumerator Attack01() 
+	{		
+		dash = false;
+		
+		dashDir = false;
+		
+		atkMode = false;
+		
+		nearMode = false;
+		
+		thisAnim.Stop("Hurt");
+		
+		thisAnim.Stop("Hurt02");
+		
+		thisAnim.Play("Attack01R",PlayMode.StopAll);
+
+		// Wind-up lasts the clip length scaled by atkAnimSpeed. For example, a 1.2 s clip at speed
+		// 2 waits 0.6 s.
+		yield return new WaitForSeconds(thisAnim["Attack01R"].length / atkAnimSpeed);	
+
+		// rushAtk is true only for the 0.67 s from here to the RushBuffer wait. Knockbacks and
+		// jumps clear it early.
+		rushAtk = true;
+		
+		// The dash effect spawns on the side behind the facing direction and is parented to the
+		// animation transform, so it turns with it.
+		if(thisAnimTrans.localScale.x < 0)			
+			dashEfxInstance = (Transform)PathologicalGames.PoolManager.Pools["GamePool"].Spawn(dashEfxPrefab, thisTransform.position + new Vector3(0.1385357f, 0.1223526f, 0.0671043f), 
+                 Quaternion.Euler(new Vector3(35f, 0f, 0f)), thisAnimTrans);
+		
+		else			
+			dashEfxInstance = (Transform)PathologicalGames.PoolManager.Pools["GamePool"].Spawn(dashEfxPrefab, thisTransform.position + new Vector3(-0.1385357f, 0.1223526f, 0.0671043f), 
+                 Quaternion.Euler(new Vector3(35f, 0f, 0f)), thisAnimTrans);		
+
+		dashEfxInstance.localScale = new Vector3(-1.227542f, dashEfxInstance.localScale.y, dashEfxInstance.localScale.z);	
+		
+		dashEfxInstance.localScale = new Vector3(dashEfxInstance.localScale.x, 1.327542f, dashEfxInstance.localScale.z);	
+		
+		cameraCtrl.Shake04();
+		
+		thisAnim.Play("Rush");
+		
+		AudioController.Play("BigEnemyRoar");
+
+		yield return new WaitForSeconds(0.6f);
+		
+		thisAnim.Stop("Rush");
+		
+		thisAnim.Play("RushBuffer");
+		
+		yield return new WaitForSeconds(0.07f);
+		
+		rushAtk = false;
+		
+		// State returns to Wander before the effect is cleaned up 0.02 s later.
+		state = "Wander";
+
+		yield return new WaitForSeconds(0.02f);
+
+		if(dashEfxInstance != null)
+		{
+			if(dashEfxInstance.gameObject.active == true)
+			{
+				PathologicalGames.PoolManager.Pools["GamePool"].Despawn(dashEfxInstance);
+
+				dashEfxInstance = null;
+			}
+		}
+	}		
 }

@@ -12,7 +12,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	/// Handles a hit that knocks the enemy down. A running jump attack or dash is cancelled first,
 	/// so the hurt and fall coroutines below don't compete with movement state.
 	/// </summary>
-	public override void ProcessHpFall(int damage)
+	public virtual void ProcessHpFall(int damage)
 	{
 		if(jumpAtk)
 		{
@@ -346,7 +346,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	/// Handles a hit from a throw. There is no defense roll and no freeze break here. The death
 	/// path uses FirstDeadDoNoBehead instead of FirstDeadDo.
 	/// </summary>
-	public override void ProcessHpFallThrow(int damage)
+	public virtual void ProcessHpFallThrow(int damage)
 	{
 		if(jumpAtk)
 		{
@@ -406,7 +406,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	/// Runs on every normal or critical hit. The skill and outfit drops are rolled independently,
 	/// so one hit can produce both.
 	/// </summary>
-	public override void Steal()
+	public virtual void Steal()
 	{
 		float rand;
 		float randNumTwo;
@@ -495,7 +495,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	/// Shows a normal damage number and its hit effects. The receiver is assumed to have a
 	/// tk2dTextMesh, and Commit is needed before the new text is drawn.
 	/// </summary>
-	public override void DamageText(int damage)
+	public virtual void DamageText(int damage)
 	{
 		if(sfxRoar != null)
 		{
@@ -576,7 +576,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	}
 
 	//Highlight the damage text if it's a critical shot
-	public override void DamageTextCri(int damage)
+	public virtual void DamageTextCri(int damage)
 	{
 		if(sfxRoar != null)
 		{
@@ -655,7 +655,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	}
 
 	//Let blood have certain chance to display when the enemy is hit
-	public override void DamageBlood()
+	public virtual void DamageBlood()
 	{
 		float rand = UnityEngine.Random.value;
 		
@@ -667,7 +667,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	}
 
 	//Blood always displays, either once or three times with some delay
-	public override void DamageBloodCri()
+	public virtual void DamageBloodCri()
 	{
 		float rand = UnityEngine.Random.value;
 
@@ -683,7 +683,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 		}
 	}
 	
-	public override void DamageBlood01()
+	public virtual void DamageBlood01()
 	{		
 		bloodInstance = PathologicalGames.PoolManager.Pools["PublicPool"].Spawn(bloodPrefab, thisTransform.position + new Vector3(0 ,UnityEngine.Random.Range(0.038f, 0.12f), 0.0167f), Quaternion.Euler(35, 0, UnityEngine.Random.Range(130, -130)));
 
@@ -710,7 +710,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 		}
 	}
 	
-	public override IEnumerator DamageBlood02()
+	public virtual IEnumerator DamageBlood02()
 	{
 		// i runs from 0 to 2, so there are three bursts 0.1 s apart, covering 0.2 s in all.
 		for (int i = 0; i <= 2; i++)
@@ -721,7 +721,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	}
 
 	//Beheading phase
-	public override void ProcessHpAdd(int damage)
+	public virtual void ProcessHpAdd(int damage)
 	{
 		if(jumpAtk)
 		{
@@ -786,7 +786,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	/// Damage taken while frozen. The freeze is broken only when the hit kills the enemy; otherwise
 	/// the enemy stays frozen.
 	/// </summary>
-	public override void ProcessHpFreeze(int damage)
+	public virtual void ProcessHpFreeze(int damage)
 	{
 		if(jumpAtk)
 		{
@@ -840,7 +840,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	/// <summary>
 	/// Electric damage starts no hurt or death coroutine. At zero hp only FirstDeadDoNoBehead runs.
 	/// </summary>
-	public override void ProcessHpElectric(int damage)
+	public virtual void ProcessHpElectric(int damage)
 	{
 		if(jumpAtk)
 		{
@@ -872,7 +872,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 		}
 	}
 
-	public override void Electric(int damage)
+	public virtual void Electric(int damage)
 	{
 		FreezeBreak();
 		// electricTime is reset so each new shock starts its effect timing from zero.
@@ -886,7 +886,7 @@ public partial class BombEnemyCtrl : MonoBehaviour
 	/// The damage number for throw, freeze, electric and beheading hits has no flash, blood, steal
 	/// or attack roll.
 	/// </summary>
-	public override void DamageTextThrow(int damage)
+	public virtual void DamageTextThrow(int damage)
 	{
 		reBound = true;
 		

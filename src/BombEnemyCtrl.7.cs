@@ -347,69 +347,6 @@ public partial class BombEnemyCtrl : MonoBehaviour
 		}
 	}
 	
-	public virtual IEnumerator Fall ()
-	{
-		fallCount=0;
-		testTime=0;
-		ai=false;
-		
-		fallDead=false;
-		fallAlive=true;
-		fall=true;
-		
-		fallSpeedx=Random.Range(0.15f,0.3f);
-		// The int overload gives 0 to 2. On the ground the fall lasts 3 to 5 counts, in the air 2
-		// to 3.
-		f=Random.Range(0,3);
-		if(isGround)
-		{
-			if(f==0) fallCount=5;
-			if(f==1) fallCount=3;
-			if(f==2) fallCount=4;
-		}
-		if(!isGround)
-		{
-			if(f==0) fallCount=2;
-			if(f==1) fallCount=3;
-			if(f==2) fallCount=2;
-		}
-		
-		FirstJumpSpeed();
-		if(!isGround) jumpAir=true;
-		fallAnim=true;
-		
-		// The enemy is knocked away from the target. A tie in x counts as the enemy standing to
-		// the right.
-		if(thisAnimTrans.position.x>=targetTrans.position.x)
-			fallX=fallSpeedx;
-		else 
-			fallX=-fallSpeedx;
-		
-		if(thisAnim.IsPlaying("Defense")) thisAnim.Stop("Defense");
-		if(thisAnim.IsPlaying("Hurt01")) thisAnim.Stop("Hurt01");
-		if(thisAnim.IsPlaying("Jump")) thisAnim.Stop("Jump");
-		// Hurt02 to Hurt04 are only checked when JumpBuffter is not playing.
-		if(thisAnim.IsPlaying("JumpBuffter")) thisAnim.Stop("JumpBuffter");
-		else if(thisAnim.IsPlaying("Hurt02")) thisAnim.Stop("Hurt02");
-		else if(thisAnim.IsPlaying("Hurt03")) thisAnim.Stop("Hurt03");
-		else if(thisAnim.IsPlaying("Hurt04")) thisAnim.Stop("Hurt04");
-		if(thisAnim.IsPlaying("HurtR")) thisAnim.Stop("HurtR");
-		
-		// The dust burst uses size 0.04 to 0.05. FallThrow skips this burst.
-		par.emissionRate=40;
-		par.startSize=Random.Range(0.04f,0.05f);
-		par.Play();
-		
-		StopCoroutine("Attack01");
-		StopCoroutine("Attack02");
-		StopCoroutine("Attack03");
-		StopCoroutine("Magic");
-		StopCoroutine("Throw");
-		
-		// The change to layer 14 is delayed 0.8 s, so early fall frames keep the previous layer.
-		yield return new WaitForSeconds(0.8f);
-		gameObject.layer =14;    
-	}
 	
 	public virtual IEnumerator FallHead(float damage )
 	{
@@ -532,60 +469,6 @@ public partial class BombEnemyCtrl : MonoBehaviour
 		gameObject.layer =14;  
 	}
 	
-	public virtual IEnumerator FallThrow ()
-	{
-		
-		
-		fallCount=0;
-		testTime=0;
-		ai=false;
-		
-		fallDead=false;
-		fallAlive=true;
-		fall=true;
-		
-		fallSpeedx=Random.Range(0.2f,0.3f);
-		f=Random.Range(0,3);
-		if(isGround)
-		{
-			if(f==0) fallCount=5;
-			if(f==1) fallCount=3;
-			if(f==2) fallCount=4;
-		}
-		if(!isGround)
-		{
-			if(f==0) fallCount=2;
-			if(f==1) fallCount=3;
-			if(f==2) fallCount=2;
-		}
-		
-		FirstJumpSpeed();
-		if(!isGround) jumpAir=true;
-		fallAnim=true;
-		
-		if(thisAnimTrans.position.x>=targetTrans.position.x)
-			fallX=fallSpeedx;
-		else 
-			fallX=-fallSpeedx;
-		
-		if(thisAnim.IsPlaying("Defense")) thisAnim.Stop("Defense");
-		if(thisAnim.IsPlaying("Hurt01")) thisAnim.Stop("Hurt01");
-		if(thisAnim.IsPlaying("Jump")) thisAnim.Stop("Jump");
-		if(thisAnim.IsPlaying("JumpBuffter")) thisAnim.Stop("JumpBuffter");
-		else if(thisAnim.IsPlaying("Hurt02")) thisAnim.Stop("Hurt02");
-		else if(thisAnim.IsPlaying("Hurt03")) thisAnim.Stop("Hurt03");
-		else if(thisAnim.IsPlaying("Hurt04")) thisAnim.Stop("Hurt04");
-		if(thisAnim.IsPlaying("HurtR")) thisAnim.Stop("HurtR");
-
-		StopCoroutine("Attack01");
-		StopCoroutine("Attack02");
-		StopCoroutine("Attack03");
-		StopCoroutine("Magic");
-		StopCoroutine("Throw");
-		
-		yield return new WaitForSeconds(0.8f);
-		gameObject.layer =14;
-	}
 	
 	public virtual void IsGround ()
 	{

@@ -15,10 +15,15 @@ public class EnemyBarCtrl : MonoBehaviour
 
 	public virtual void Start ()
 	{
+		GetHp_EnemyCtrlMagic();
 	}
 
 	public virtual void Update ()
 	{
+		hp = magicEnemyCtrl01.hp;
+		hpBar01.Value = hp*1f/maxHp;
+		if(hpBar02.Value > hpBar01.Value)
+			hpBar02.Value = Mathf.Lerp(hpBar02.Value, hpBar01.Value, Time.deltaTime*5.5f);
 	}
 
 	/// <summary>

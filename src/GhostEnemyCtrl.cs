@@ -209,6 +209,7 @@ public class GhostEnemyCtrl : MonoBehaviour
 		flashPrefabNew = PathologicalGames.PoolManager.Pools["PublicPool"].prefabs["AtkFlashNew"];
 		
 		cameraCtrl = (CameraCtrl)cameraObj.GetComponent (typeof(CameraCtrl));
+		atkAnimSpeed = thisAnim["Attack02r"].speed;
 		
 		zPosInterval = 0.5f;
 		posInterval = 1;

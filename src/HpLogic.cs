@@ -62,9 +62,9 @@ public class HpLogic : UnityEngine.MonoBehaviour
 		{
 			defPoint = 0;
 		}
-		if (ES2.Exists("curPetsIndex"))
+		if (ES2.Exists("CurPetsIndex"))
 		{
-			petsIndex = ES2.Load<int>("curPetsIndex");
+			petsIndex = ES2.Load<int>("CurPetsIndex");
 		}
 		else
 		{

@@ -4,7 +4,7 @@ using UnityEngine;
 public partial class MagicEnemyCtrl01
 {
 
-	public override void LateUpdate()
+	public virtual void LateUpdate()
 	{
 		DoRoar();
 		if (!fall)
@@ -91,7 +91,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void ProcessDodge()
+	public virtual void ProcessDodge()
 	{
 		dodgeRollTime += Time.deltaTime;
 		// A dodge is considered only when the dodge timer has passed, the enemy is free, it is
@@ -115,7 +115,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void ReBound()
+	public virtual void ReBound()
 	{
 		// reBound is cleared only when fallX is mirrored, so a knocked-down body bounces off an
 		// edge once.
@@ -134,7 +134,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void JumpAttack()
+	public virtual void JumpAttack()
 	{
 		if (!fall && isGround && !thisAnim.IsPlaying("JumpBuffter") && !isAttack)
 		{
@@ -186,7 +186,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void Jump()
+	public virtual void Jump()
 	{
 		if (!fall && isGround && !thisAnim.IsPlaying("JumpBuffter"))
 		{
@@ -207,7 +207,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void Jump02()
+	public virtual void Jump02()
 	{
 		if (!fall && isGround && !thisAnim.IsPlaying("JumpBuffter"))
 		{
@@ -228,7 +228,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override IEnumerator JumpAir()
+	public virtual IEnumerator JumpAir()
 	{
 		if (!fall && !thisAnim.IsPlaying("JumpBuffter"))
 		{
@@ -253,7 +253,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override IEnumerator JumpAirMoveX(float x)
+	public virtual IEnumerator JumpAirMoveX(float x)
 	{
 		if (!fall && !thisAnim.IsPlaying("JumpBuffter"))
 		{
@@ -276,17 +276,17 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void JumpMoveX(float xSpeed)
+	public virtual void JumpMoveX(float xSpeed)
 	{
 		jumpX = xSpeed;
 	}
 
-	public override void JumpMoveZ(float zSpeed)
+	public virtual void JumpMoveZ(float zSpeed)
 	{
 		jumpZ = zSpeed;
 	}
 
-	public override void Jink()
+	public virtual void Jink()
 	{
 		zPosTime += Time.deltaTime;
 		moveTime += Time.deltaTime;
@@ -335,7 +335,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void SiegeLeft01()
+	public virtual void SiegeLeft01()
 	{
 		movement = thisTransform.TransformDirection(sL.left01.x - thisTransform.position.x, 0f, sL.left01.z - thisTransform.position.z);
 		movement.Normalize();
@@ -355,7 +355,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void SiegeLeft02()
+	public virtual void SiegeLeft02()
 	{
 		movement = thisTransform.TransformDirection(sL.left02.x - thisTransform.position.x, 0f, sL.left02.z - thisTransform.position.z);
 		movement.Normalize();
@@ -374,7 +374,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void SiegeRight01()
+	public virtual void SiegeRight01()
 	{
 		movement = thisTransform.TransformDirection(sL.right01.x - thisTransform.position.x, 0f, sL.right01.z - thisTransform.position.z);
 		movement.Normalize();
@@ -393,7 +393,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void SiegeRight02()
+	public virtual void SiegeRight02()
 	{
 		movement = thisTransform.TransformDirection(sL.right02.x - thisTransform.position.x, 0f, sL.right02.z - thisTransform.position.z);
 		movement.Normalize();
@@ -412,7 +412,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void Wander()
+	public virtual void Wander()
 	{
 		moveTime += Time.deltaTime;
 		posTime += Time.deltaTime;
@@ -458,7 +458,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void Follow()
+	public virtual void Follow()
 	{
 		// canMove is forced true, so Follow always moves and its stop branch never runs.
 		canMove = true;
@@ -489,7 +489,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override IEnumerator DashStart()
+	public virtual IEnumerator DashStart()
 	{
 		float num = Random.value;
 		if (num > 0.7f)
@@ -510,7 +510,7 @@ public partial class MagicEnemyCtrl01
 		thisAnim.Stop("Dash");
 	}
 
-	public override void Dash()
+	public virtual void Dash()
 	{
 		thisAnim.Play("Dash");
 		moveSpeed = 0.35f;
@@ -577,7 +577,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override IEnumerator DashDirStart()
+	public virtual IEnumerator DashDirStart()
 	{
 		float num = Random.value;
 		if (num > 0.7f)
@@ -599,7 +599,7 @@ public partial class MagicEnemyCtrl01
 		thisAnim.Stop("Dash");
 	}
 
-	public override void DashDir()
+	public virtual void DashDir()
 	{
 		thisAnim.Play("Dash");
 		moveSpeed = 0.35f;
@@ -661,7 +661,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void FollowAttack()
+	public virtual void FollowAttack()
 	{
 		state = "Attack";
 		if (Vector3.Distance(thisTransform.position, targetTrans.position) > 0f)
@@ -715,7 +715,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void FollowMagic()
+	public virtual void FollowMagic()
 	{
 		state = "Attack";
 		if (Vector3.Distance(thisTransform.position, targetTrans.position) > 0f)
@@ -769,7 +769,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void FollowThrow()
+	public virtual void FollowThrow()
 	{
 		state = "Throw";
 		if (Vector3.Distance(thisTransform.position, targetTrans.position) > 0f)
@@ -807,7 +807,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void ProcessAI()
+	public virtual void ProcessAI()
 	{
 		if (!atkMode && !isAttack && atkStart)
 		{
@@ -966,7 +966,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void NearModeIce()
+	public virtual void NearModeIce()
 	{
 		followMagicRange = 0.5f;
 		if (!nearModeMagic)
@@ -983,7 +983,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void NearModeDeath()
+	public virtual void NearModeDeath()
 	{
 		followMagicRange = 0.37f;
 		if (!nearModeMagic)
@@ -999,7 +999,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void NearModeOther()
+	public virtual void NearModeOther()
 	{
 		followMagicRange = 0.37f;
 		if (!nearModeMagic)
@@ -1015,7 +1015,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void ProcessAnimation()
+	public virtual void ProcessAnimation()
 	{
 		if (!atkMode)
 		{
@@ -1093,7 +1093,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void FlipCharacter()
+	public virtual void FlipCharacter()
 	{
 		if (isAttack)
 		{
@@ -1125,7 +1125,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void AnimMove()
+	public virtual void AnimMove()
 	{
 		if (isGround && isAttack)
 		{

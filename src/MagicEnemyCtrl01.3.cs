@@ -8,7 +8,7 @@ public partial class MagicEnemyCtrl01
 	/// atkAnimSpeed, so a speed of 2 halves the wait. Targets are tested once per swing, so
 	/// anything entering the cast after that frame is not hit.
 	/// </summary>
-	public override IEnumerator Attack01()
+	public virtual IEnumerator Attack01()
 	{
 		// Clearing dash and mode flags first stops movement logic from driving the body while the
 		// swing plays.
@@ -92,7 +92,7 @@ public partial class MagicEnemyCtrl01
 	/// Same flow as Attack01 with other clips, plus a debug line drawn for one second to show reach
 	/// in the scene view.
 	/// </summary>
-	public override IEnumerator Attack02()
+	public virtual IEnumerator Attack02()
 	{
 		dash = false;
 		dashDir = false;
@@ -165,7 +165,7 @@ public partial class MagicEnemyCtrl01
 	/// <summary>
 	/// Same flow as Attack01. AttackDash also starts this one directly.
 	/// </summary>
-	public override IEnumerator Attack03()
+	public virtual IEnumerator Attack03()
 	{
 		dash = false;
 		dashDir = false;
@@ -239,7 +239,7 @@ public partial class MagicEnemyCtrl01
 	/// Plain method, not a coroutine: there is no wind-up, so sound, clip and hit check all happen
 	/// on the same frame.
 	/// </summary>
-	public override void Attack04()
+	public virtual void Attack04()
 	{
 		dash = false;
 		dashDir = false;
@@ -310,7 +310,7 @@ public partial class MagicEnemyCtrl01
 	/// Wind-up clip, then the spell chosen by magicType. A value outside the three cases casts
 	/// nothing but still returns to Wander.
 	/// </summary>
-	public override IEnumerator Magic()
+	public virtual IEnumerator Magic()
 	{
 		dash = false;
 		dashDir = false;
@@ -351,7 +351,7 @@ public partial class MagicEnemyCtrl01
 	/// magicPrefab is cached on first use and never reset. Whichever spell runs first fixes the
 	/// prefab that all three spell methods use from then on.
 	/// </summary>
-	public override void IceMagic()
+	public virtual void IceMagic()
 	{
 		if (magicPrefab == null)
 			magicPrefab = PathologicalGames.PoolManager.Pools["GamePool"].prefabs["EnemyMagicIce"];
@@ -373,7 +373,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 
-	public override void DeathMagic()
+	public virtual void DeathMagic()
 	{
 		if (magicPrefab == null)
 			magicPrefab = PathologicalGames.PoolManager.Pools["GamePool"].prefabs["DeathHandTarget"];
@@ -383,7 +383,7 @@ public partial class MagicEnemyCtrl01
 		magicInstance = null;
 	}
 
-	public override void OtherMagic()
+	public virtual void OtherMagic()
 	{
 		if (magicPrefab == null)
 			magicPrefab = PathologicalGames.PoolManager.Pools["GamePool"].prefabs["EnemyMagic01"];
@@ -443,7 +443,7 @@ public partial class MagicEnemyCtrl01
 	/// Uses a fixed 0.48 second wind-up, not the clip length. It clears only atkMode and never sets
 	/// state.
 	/// </summary>
-	public override IEnumerator Throw()
+	public virtual IEnumerator Throw()
 	{
 		thisAnim.Play("throwR", PlayMode.StopAll);
 		
@@ -467,7 +467,7 @@ public partial class MagicEnemyCtrl01
 	/// The dash clip is stopped even when isAttack or jumpAtk blocks the attack. Random.Range with
 	/// ints excludes the top value, so 0 to 2 picks one of three attacks evenly.
 	/// </summary>
-	public override void AttackTest()
+	public virtual void AttackTest()
 	{
 		if (thisAnim.IsPlaying("Dash"))
 			thisAnim.Stop("Dash");
@@ -486,7 +486,7 @@ public partial class MagicEnemyCtrl01
 	/// <summary>
 	/// Both outcomes start Magic, so the roll makes no difference.
 	/// </summary>
-	public override void MagicTest()
+	public virtual void MagicTest()
 	{
 		if (thisAnim.IsPlaying("Dash"))
 			thisAnim.Stop("Dash");
@@ -505,7 +505,7 @@ public partial class MagicEnemyCtrl01
 	/// String-based StartCoroutine is needed so the StopCoroutine calls by name elsewhere can end
 	/// the coroutine.
 	/// </summary>
-	public override void AttackDash()
+	public virtual void AttackDash()
 	{
 		if (thisAnim.IsPlaying("Dash"))
 			thisAnim.Stop("Dash");
@@ -515,7 +515,7 @@ public partial class MagicEnemyCtrl01
 		}
 	}
 	
-	public override void ThrowTest()
+	public virtual void ThrowTest()
 	{
 		if (!isAttack)
 		{
@@ -527,7 +527,7 @@ public partial class MagicEnemyCtrl01
 	/// Besides flipping the art, this sets isAttack, which then blocks the attack and throw
 	/// starters. The magnitude 0.000992 is the art's base scale, and only its sign is changed here.
 	/// </summary>
-	public override void FlipL()
+	public virtual void FlipL()
 	{
 		isAttack = true;
 		var sX = -0.000992f;
@@ -537,7 +537,7 @@ public partial class MagicEnemyCtrl01
 		
 	}
 	
-	public override void FlipR()
+	public virtual void FlipR()
 	{
 		isAttack = true;
 		var sX = 0.000992f;
@@ -550,7 +550,7 @@ public partial class MagicEnemyCtrl01
 	/// Restarts HitTimeIncrease on gameLogic so that repeated blocks do not stack copies of it. The
 	/// flash returns to the pool after 25 frames at 60 fps, about 0.417 seconds.
 	/// </summary>
-	public override IEnumerator Defense()
+	public virtual IEnumerator Defense()
 	{
 		startDefense = true;
 
@@ -592,7 +592,7 @@ public partial class MagicEnemyCtrl01
 		startDefense = false;
 	}
 	
-	public override IEnumerator ApplyDamage(float damage)
+	public virtual IEnumerator ApplyDamage(float damage)
 	{
 		// startHurt is held for 0.62 seconds. HurtR is queued at speed 150, so it finishes almost
 		// at once after the hurt clip.
@@ -641,7 +641,7 @@ public partial class MagicEnemyCtrl01
 	/// points away from the target: if this x is greater than or equal to the target's x, it falls
 	/// right.
 	/// </summary>
-	public override IEnumerator ApplyDamageFall(float damage)
+	public virtual IEnumerator ApplyDamageFall(float damage)
 	{
 		fallCount = 0;
 		testTime = 0;
@@ -724,7 +724,7 @@ public partial class MagicEnemyCtrl01
 	/// Thrown knockdown. It is faster (0.5 to 0.6) and its direction follows facing rather than
 	/// target position: facing left falls left.
 	/// </summary>
-	public override IEnumerator ApplyDamageFallThrow(float damage)
+	public virtual IEnumerator ApplyDamageFallThrow(float damage)
 	{
 		fallCount = 0;
 		testTime = 0;
@@ -805,7 +805,7 @@ public partial class MagicEnemyCtrl01
 	/// Fall after a thrown hit. Its direction is the opposite of the thrown fall: facing right
 	/// falls left. On the ground fallCount is 3 two times out of three.
 	/// </summary>
-	public override IEnumerator ApplyDamageFallThrowHit(int damage)
+	public virtual IEnumerator ApplyDamageFallThrowHit(int damage)
     {
 		fallCount = 0;
 		testTime = 0;

@@ -412,7 +412,8 @@ public partial class MapLogic : MonoBehaviour
         }
 
         /// <summary>
-        /// The debug text is cleared once when the scene starts.
+        /// The debug text is cleared once when the scene starts, then the map's start-up (dnc,
+        /// MapLogic.3.cs) runs.
         /// </summary>
         public virtual IEnumerator Start()
         {
@@ -422,6 +423,7 @@ public partial class MapLogic : MonoBehaviour
                 debugText_Temp.text = "";
             }
 
+            yield return StartCoroutine(new dnc(this).GetEnumerator());
             yield break;
 
         }
@@ -530,116 +532,7 @@ public partial class MapLogic : MonoBehaviour
 
         public virtual IEnumerator SkillToMap()
         {
-            // Closing needs the map to be inactive and this panel open. Clearing skillDrag at once
-            // below keeps a repeated tap from running the close sequence twice.
-            if (mapDrag == false && skillDrag)
-            {
-                // Cards left in the pressed state get iconMat back, so none stays highlighted the
-                // next time the panel opens.
-                for (int i = 0; i < cards.Length; i++)
-                    if (cards[i].buttonPress)
-                        cards[i]._renderer.material = iconMat;
-
-                // Indexes 0 to 4 are used directly, so cards must hold at least five entries or
-                // this throws.
-                cards[0].configed = false;
-                cards[1].configed = false;
-                cards[2].configed = false;
-                cards[3].configed = false;
-                cards[4].configed = false;
-
-                cards[0].canPress = false;
-                cards[1].canPress = false;
-                cards[2].canPress = false;
-                cards[3].canPress = false;
-                cards[4].canPress = false;
-
-                // An x of -9999 marks the reset panel as already hidden. The out animation plays
-                // only when the panel is somewhere else.
-                if (skillResetTrans.localPosition.x != -9999)
-                {
-                    skillResetAnim.Stop("Map_SkillReset_Out");
-                    skillResetAnim.Play("Map_SkillReset_Out");
-                }
-
-                skillDrag = false;
-
-                dragCam.CamZoomOut();
-
-                iTween.Stop(gameObject);
-                iTween.ValueTo(gameObject, new Hashtable() {
-											{
-										"from",
-										1
-									},
-									{
-										"to",
-										0
-									},
-									{
-										"time",
-										0.25f
-									},
-									{
-										"onupdate",
-										"UpdateUiAlpha"
-									},
-									{
-										"easetype",
-										iTween.EaseType.easeInOutSine
-									}});
-
-                iTween.ValueTo(gameObject, new Hashtable() {
-											{
-										"from",
-										1
-									},
-									{
-										"to",
-										0
-									},
-									{
-										"time",
-										0.25f
-									},
-									{
-										"onupdate",
-										"UpdateFontAlpha"
-									},
-									{
-										"easetype",
-										iTween.EaseType.easeInOutSine
-									}});
-
-                // Close timing: the main buttons return after 0.08 s, the background fade-out
-                // starts 0.07 s later, and the root is parked 0.3 s after that. That comes to
-                // about 0.45 s before the map takes input again.
-                yield return new WaitForSeconds(0.08f);
-
-                MainButtonIn();
-
-                yield return new WaitForSeconds(0.07f);
-
-                fadeBG.StopCoroutine("FadeOut");
-                fadeBG.StopCoroutine("FadeIn");
-                fadeBG.StartCoroutine("FadeOut");
-
-                yield return new WaitForSeconds(0.3f);
-
-                // The panel root is moved off screen (y = 2000) only after the fades finish, so it
-                // never disappears while still visible.
-                var cardTrans_Pos = 2000;
-                var cardTrans_Temp_Pos_Y = skillCardRootTrans.localPosition;
-                var cardTrans_Temp_Pos_Y_2 = (cardTrans_Temp_Pos_Y.y = cardTrans_Pos);
-                var cardTrans_Temp_Pos_Y_3 = (skillCardRootTrans.localPosition = cardTrans_Temp_Pos_Y);
-
-                // The map is re-enabled last. Until this line every Map-to-panel call is refused
-                // by its guard.
-                mapDrag = true;
-                // A drag threshold of 30 on the map keeps ordinary taps on stage buttons from
-                // counting as drags.
-                detector.minDragDistance = 30;
-            }
+            return new dng(this).GetEnumerator();
         }
 
         public virtual IEnumerator MapToTrophy()
@@ -1147,82 +1040,6 @@ public partial class MapLogic : MonoBehaviour
 
         public virtual IEnumerator WeaponsToMap()
         {
-
-            if (mapDrag == false && weaponsDrag)
-            {
-                // Weapon cards left pressed get iconMat back, as the skill cards do.
-                for (int i = 0; i < weapons.Length; i++)
-                    if (weapons[i].buttonPress)
-                        weapons[i]._renderer.material = iconMat;
-
-                weaponsDrag = false;
-
-                dragCam.CamZoomOut();
-
-                iTween.Stop(gameObject);
-                iTween.ValueTo(gameObject, new Hashtable() {
-											{
-										"from",
-										1
-									},
-									{
-										"to",
-										0
-									},
-									{
-										"time",
-										0.25f
-									},
-									{
-										"onupdate",
-										"UpdateUiAlpha"
-									},
-									{
-										"easetype",
-										iTween.EaseType.easeInOutSine
-									}});
-
-                iTween.ValueTo(gameObject, new Hashtable() {
-											{
-										"from",
-										1
-									},
-									{
-										"to",
-										0
-									},
-									{
-										"time",
-										0.25f
-									},
-									{
-										"onupdate",
-										"UpdateFontAlpha"
-									},
-									{
-										"easetype",
-										iTween.EaseType.easeInOutSine
-									}});
-
-                yield return new WaitForSeconds(0.08f);
-
-                MainButtonIn();
-
-                yield return new WaitForSeconds(0.07f);
-
-                fadeBG.StopCoroutine("FadeOut");
-                fadeBG.StopCoroutine("FadeIn");
-                fadeBG.StartCoroutine("FadeOut");
-
-                yield return new WaitForSeconds(0.3f);
-
-                var cardTrans_Pos = 2000;
-                var cardTrans_Temp_Pos_Y = weaponsRootTrans.localPosition;
-                var cardTrans_Temp_Pos_Y_2 = (cardTrans_Temp_Pos_Y.y = cardTrans_Pos);
-                var cardTrans_Temp_Pos_Y_3 = (weaponsRootTrans.localPosition = cardTrans_Temp_Pos_Y);
-
-                mapDrag = true;
-                detector.minDragDistance = 30;
-            }
+            return new WeaponsOutGenerator(this).GetEnumerator();
         }
 }

@@ -49,6 +49,14 @@ public partial class MapLogic : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Closes the pets panel: the compiled PetsOutGenerator (MapLogic.4.cs).
+	/// </summary>
+	public virtual IEnumerator PetsToMap()
+	{
+		return new PetsOutGenerator(this).GetEnumerator();
+	}
+
+	/// <summary>
 	/// Opens the settings panel under the same idle-map guard as MapToPets.
 	/// </summary>
 	public virtual IEnumerator MapToSetting()

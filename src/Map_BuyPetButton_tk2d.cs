@@ -138,7 +138,7 @@ public class Map_BuyPetButton_tk2d : MonoBehaviour
 	{
 		mapLogic = (MapLogic)gl.GetComponent(typeof(MapLogic));
 		CheckEquipEnabled(0);
-		UpdatePetsInfo(1);
+		UpdatePetsInfo(0);
 	}
 
 	public virtual void Update()

@@ -51,6 +51,7 @@ public class Map_LevelButton_tk2d : MonoBehaviour {
 			// func is sent by name with levelIndex. A missing receiver is ignored rather than
 			// raising an error.
 			levelGroupObj.SendMessage(func, levelIndex, SendMessageOptions.DontRequireReceiver);
+			levelGroupObj.SendMessage("UpdateInfo", levelInfoIndex, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	
@@ -60,6 +61,7 @@ public class Map_LevelButton_tk2d : MonoBehaviour {
 	public virtual void UpdateTouch (){
 		if (mapLogic.levelSelect && levelEnable){
 			levelGroupObj.SendMessage(func, levelIndex, SendMessageOptions.DontRequireReceiver);
+			levelGroupObj.SendMessage("UpdateInfo", levelInfoIndex, SendMessageOptions.DontRequireReceiver);
 		}	
 	}
 	

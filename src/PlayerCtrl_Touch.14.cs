@@ -428,6 +428,43 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         yield break;
     }
 
+	/// <summary>
+	/// Runs only when both snapping flags are set, so a tap before ProcessKill finishes its setup
+	/// is ignored.
+	/// </summary>
+	public IEnumerator SnapFalse() {
+		if (snapping && snappingTap) {
+			gl.snap = true; snapping = false;
+			// A target destroyed during the snap is skipped, but nearby enemies are still released
+			// below.
+			if (snapEnemyObj != null) snapEnemyObj.SendMessage("SnapFalse", SendMessageOptions.DontRequireReceiver);
+			
+			//Send SnapFalse to Enemy close to Player
+			hitsC = Physics.OverlapSphere(thisTransform.position, 0.2f, hitMask.value);
+			for (int i=0; i<hitsC.Length; i++) {
+				hitC = hitsC[i];
+				hitC.GetComponent<Collider>().SendMessage("SnapFalse", SendMessageOptions.DontRequireReceiver);
+			}
+			
+			//Despawn finger
+			if (snapFingerInstance != null) { PoolManager.Pools["GamePool"].Despawn(snapFingerInstance); snapFingerInstance = null; }
+
+			killZoom = false;
+			cameraCtrl.MaxZoomPos01();
+			cameraCtrl.Shake04();
+			FallSmashSmoke();
+
+			thisAnimation.Stop("Snap");
+			thisAnimation.Play("SnapOut");
+			AudioController.Play("SnapOut");
+			// The state flags are cleared only after SnapOut has finished playing, so no new
+			// takedown can start during it.
+			yield return new WaitForSeconds(thisAnimation["SnapOut"].length);
+			thisAnimation.Play("Combo01toIdle");
+			snappingTap = false; snappingTapCount = 0; snapEnemyObj = null;
+		}
+	}
+
     /// <summary>
     /// Grab by an enemy. It is refused during dodge invulnerability, super combo, kill or safe
     /// mode, barrier mode, any fall state, or while a snap or catch is already active. This makes

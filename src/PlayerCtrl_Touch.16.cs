@@ -28,28 +28,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour {
 		jumping=false;
 	}
 
-	public IEnumerator StopKeep(){
-		if (thunderKeep) thunderKeep=false;
-		if (thisAnimation.IsPlaying("Magic01Keep")) {
-			yield return new WaitForSeconds(0.1f);
-			thisAnimation.Stop("Magic01Keep");
-			thisAnimation.Play("Combo01toIdle");
-		}
-		if (thisAnimation.IsPlaying("ComboChargeR2")) {
-			yield return new WaitForSeconds(0.1f);
-			thisAnimation.Stop("ComboChargeR2");
-			thisAnimation.Play("Combo01toIdle");
-			if (rushKeep) rushKeep=false;
-			rushKeepTime=0;
-		}
-		// The barrier only ends once it has lasted barrierMinTime. Releasing earlier keeps it up.
-		if (barrierMode && barrierTime>=barrierMinTime) {
-			barrierTime=0;
-			BarrierModeFalse();
-		}
-	}
-
-	public IEnumerator LandOnGround(){
+	public IEnumerator JumpBuffer(){
 		AudioController.Play("FootStep");
 		if (comboFall) {
 			comboFall=false;
@@ -197,34 +176,6 @@ public partial class PlayerCtrl_Touch : MonoBehaviour {
 		}
 	}
 
-	public IEnumerator SheatheWeapon(){
-		thisAnimation.Play("PutWeapon");
-		yield return new WaitForSeconds(0.25f);
-		WeaponBack();
-		AudioController.Play("PutWeapons");
-		// Sheathed: after a 5 second countdown the weapon may be drawn again automatically. Drawn:
-		// 1e10 means the timer never runs out.
-		putWeaponTime=5;
-		weaponState=0;
-		// Swaps the hand sprite to the empty-hand texture while the weapon is on the back.
-		thisAnimation.SwapBoneTexture("Hand_b", atlasName, "Elf_Hand_01", atlasName, "Elf_Hand_01_02");
-		putTime=0;
-	}
-
-	public IEnumerator DrawWeapon(){
-		thisAnimation.Play("PutWeapon");
-		yield return new WaitForSeconds(0.25f);
-		WeaponHand();
-		weaponState=1;
-		putWeaponTime=1e+10f;
-		putTime=0;
-	}
-
-	public IEnumerator DrawWeaponDelayed(){
-		yield return new WaitForSeconds(0.1f);
-		WeaponHand();
-	}
-
 	public IEnumerator ThrowNearest(){
 		if (isGround) {
 			throwHits=Physics.OverlapSphere(thisTransform.position, 0.06f, throwMask.value);
@@ -260,20 +211,4 @@ public partial class PlayerCtrl_Touch : MonoBehaviour {
 		}
 	}
 
-	public IEnumerator ChargeRStart(){
-		StopCoroutine("Combo01");
-		thisAnimation.Play("ComboChargeR");
-		yield return new WaitForSeconds(0.16f);
-		thisAnimation.Play("ComboChargeR2");
-		Shake();
-		AudioController.Play("ChargeEFX");
-		chargeInstance=PoolManager.Pools[func[16]].Spawn(chargePrefab, thisTransform.position+new Vector3(0, 0.08f, 0), Quaternion.Euler(0, 0, 0));
-		// The charge effect returns to its pool after 0.44 s. The local references are dropped
-		// right away.
-		PoolManager.Pools[func[16]].Despawn(chargeInstance, 0.44f);
-		magicGlowInstance=PoolManager.Pools["PublicPool"].Spawn(magicGlowPrefab, thisTransform.position+new Vector3(0, 0.08f, 0), Quaternion.Euler(35, 0, 0));
-		if (magicGlowInstance!=null) magicGlowInstance.SendMessage("ChargeColor", SendMessageOptions.DontRequireReceiver);
-		chargeInstance=null;
-		magicGlowInstance=null;
-	}
 }

@@ -542,4 +542,155 @@ public partial class PlayerCtrl_Touch : MonoBehaviour {
 		else
 			thisAnimation.Play("Jump02");
 	}
+
+	// Moved here from PlayerCtrl_Touch.16.cs: repeats of StopKeep (P.2), PutWeapon, TakeWeapon, ShowWeapon (P.2) and ChargeKeep (P.4).
+	public IEnumerator StopKeep(){
+		if (thunderKeep) thunderKeep=false;
+		if (thisAnimation.IsPlaying("Magic01Keep")) {
+			yield return new WaitForSeconds(0.1f);
+			thisAnimation.Stop("Magic01Keep");
+			thisAnimation.Play("Combo01toIdle");
+		}
+		if (thisAnimation.IsPlaying("ComboChargeR2")) {
+			yield return new WaitForSeconds(0.1f);
+			thisAnimation.Stop("ComboChargeR2");
+			thisAnimation.Play("Combo01toIdle");
+			if (rushKeep) rushKeep=false;
+			rushKeepTime=0;
+		}
+		// The barrier only ends once it has lasted barrierMinTime. Releasing earlier keeps it up.
+		if (barrierMode && barrierTime>=barrierMinTime) {
+			barrierTime=0;
+			BarrierModeFalse();
+		}
+	}
+
+	public IEnumerator SheatheWeapon(){
+		thisAnimation.Play("PutWeapon");
+		yield return new WaitForSeconds(0.25f);
+		WeaponBack();
+		AudioController.Play("PutWeapons");
+		// Sheathed: after a 5 second countdown the weapon may be drawn again automatically. Drawn:
+		// 1e10 means the timer never runs out.
+		putWeaponTime=5;
+		weaponState=0;
+		// Swaps the hand sprite to the empty-hand texture while the weapon is on the back.
+		thisAnimation.SwapBoneTexture("Hand_b", atlasName, "Elf_Hand_01", atlasName, "Elf_Hand_01_02");
+		putTime=0;
+	}
+
+	public IEnumerator DrawWeapon(){
+		thisAnimation.Play("PutWeapon");
+		yield return new WaitForSeconds(0.25f);
+		WeaponHand();
+		weaponState=1;
+		putWeaponTime=1e+10f;
+		putTime=0;
+	}
+
+	public IEnumerator DrawWeaponDelayed(){
+		yield return new WaitForSeconds(0.1f);
+		WeaponHand();
+	}
+
+	public IEnumerator ChargeRStart(){
+		StopCoroutine("Combo01");
+		thisAnimation.Play("ComboChargeR");
+		yield return new WaitForSeconds(0.16f);
+		thisAnimation.Play("ComboChargeR2");
+		Shake();
+		AudioController.Play("ChargeEFX");
+		chargeInstance=PoolManager.Pools[func[16]].Spawn(chargePrefab, thisTransform.position+new Vector3(0, 0.08f, 0), Quaternion.Euler(0, 0, 0));
+		// The charge effect returns to its pool after 0.44 s. The local references are dropped
+		// right away.
+		PoolManager.Pools[func[16]].Despawn(chargeInstance, 0.44f);
+		magicGlowInstance=PoolManager.Pools["PublicPool"].Spawn(magicGlowPrefab, thisTransform.position+new Vector3(0, 0.08f, 0), Quaternion.Euler(35, 0, 0));
+		if (magicGlowInstance!=null) magicGlowInstance.SendMessage("ChargeColor", SendMessageOptions.DontRequireReceiver);
+		chargeInstance=null;
+		magicGlowInstance=null;
+	}
+
+	// Moved here from PlayerCtrl_Touch.2.cs: a landing routine of another character controller (its members are declared nowhere); the JumpBuffer built is in PlayerCtrl_Touch.16.cs.
+		//★※跳躍慣性流程
+		public virtual IEnumerator JumpBuffer ()
+		{
+				if (!comboFall && !magicRush) {
+			//如果還沒落到地上 ( 腳色Y軸大於地面高度 ) 的時候，不讓腳色繼續往下掉
+						while (thisTransform.position.y > groundHeight) {
+								verticalSpeed = 0;
+								var landPos = thisTransform.position;
+								landPos.y = groundHeight;
+								thisTransform.position = landPos;
+								yield return null;
+								isGround = true;
+						}
+						//----------
+			
+			//為了不讓player落得奇怪的地方，直接指定成那個地面高度
+						
+			//鎖住落地彈跳判定
+						canJump = false;
+						//--------------
+			
+			//跳躍著地的慣性動畫效果
+						if (!dragonMode && !fistMode) {
+								// Alternates between the two landing buffers, so a landing during
+								// JumpBuffer01 plays JumpBuffer02 instead of restarting the same
+								// clip.
+								if (thisAnimation.IsPlaying ("JumpBuffer01")) {
+										CrossComboAnimation ("JumpBuffer02");
+								} else {
+										CrossComboAnimation ("JumpBuffer01");
+								}
+						}
+						//-----------
+			
+			//跳躍著地的慣性煙霧效果
+						if (isGround) {
+								if (alive) {
+										string _name = momName.ToString ();
+										// The momName text decides which smoke prefab is used.
+										// Names containing MomWeaponJump get the hitGroundSmoke
+										// variant at a slightly lower offset.
+										if (_name.IndexOf ("MomWeaponJump") != -1) {
+												newFallSmoke = PathologicalGames.PoolManager.Pools ["PublicPool"].Spawn (hitGroundSmokePrefab, thisTransform.position + new Vector3 (0, -0.03f, 0), Quaternion.Euler (0, 0, 0)) as Transform;
+												newFallSmoke.localScale = new Vector3 (1.1f, 1.1f, 1.1f);
+												PathologicalGames.PoolManager.Pools ["PublicPool"].Despawn (newFallSmoke, fallSmokeTime);
+										} else {
+												newFallSmoke = PathologicalGames.PoolManager.Pools ["PublicPool"].Spawn (fallSmokePrefab, thisTransform.position + new Vector3 (0, -0.02f, 0), Quaternion.Euler (0, 0, 0)) as Transform;
+												newFallSmoke.localScale = new Vector3 (1.1f, 1.1f, 1.1f);
+												PathologicalGames.PoolManager.Pools ["PublicPool"].Despawn (newFallSmoke, fallSmokeTime);
+										}
+										
+										newFallSmoke = null;
+								}
+						}
+						//-----------
+			
+			//直立動畫後續流程支援
+						justStandT = 0;
+						yield return new WaitForSeconds (0.05f);
+						justStand = true;
+						//--------------
+			
+			//跳躍著地的慣性流程
+						yield return new WaitForSeconds (0.05f);
+			
+						canJump = true;				//解除落地彈跳判定
+			
+						if (!fall) {					//當掉落沒有發生以後可以進迴圈
+								// Holds the coroutine while the character stays grounded and
+								// undisturbed. It ends on leaving the ground, being hit, grabbed
+								// or knocked, or when hp reaches 0.
+								while (thisTransform.position.y <= groundHeight + 0.01f && !ledgeCatched && !knockUp && !knockDown && !cut && !snapping && !snappingTap && !catching && hL.hp > 0 && !touchSickleLeft && !touchSickleRight) {
+										yield return null;	//一直確認角色狀態，直到角色不是在地板上，或是角色不是被打退的。
+								}
+						}
+						
+						//停止跳躍慣性流程
+						if (!thisAnimation.IsPlaying ("Jump") && !thisAnimation.IsPlaying ("Jump02") && !thisAnimation.IsPlaying ("JumpBuffer01") && !thisAnimation.IsPlaying ("JumpBuffer02") && !thisAnimation.IsPlaying ("Hurt01") && !thisAnimation.IsPlaying ("Hurt02") && !thisAnimation.IsPlaying ("Hurt03") && !thisAnimation.IsPlaying ("Hurt04")) {
+								canJump = true;
+						}	
+				}
+		}
 }

@@ -7,7 +7,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour {
 	/// WaitForSeconds resumes on the first frame after the time has passed, the real gaps snap to
 	/// frame boundaries.
 	/// </summary>
-	IEnumerator MagicCast () {
+	IEnumerator MagicRushFire () {
 spLogic.FireExpSp();
 thisAnimation.Play("MagicRush");
 WeaponHand();

@@ -5,7 +5,7 @@ using PathologicalGames;
 
 public partial class PlayerCtrl_Touch : MonoBehaviour 
 {
- 	public IEnumerator touchFire ()
+ 	public IEnumerator MagicRushElectric ()
  	{
  		// A coroutine: a direct call only builds the iterator and runs nothing, so it must be
  		// started with StartCoroutine. rushKeep is read again at every cast point, so changing it

@@ -8,6 +8,11 @@ using UnityScript.Lang;
 
 public partial class PlayerCtrl_Touch : MonoBehaviour
 {
+    public virtual IEnumerator MagicRushG()
+    {
+        return new bkh(this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed partial class bkh : GenericGenerator<WaitForSeconds>
     {
@@ -176,11 +181,11 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
             /// <summary>
             /// Set once in the constructor and never reassigned in this class.
             /// </summary>
-            internal PlayerCtrl_Touch owner;
+            internal PlayerCtrl_Touch idg;
 
             public bki(PlayerCtrl_Touch self_)
             {
-                owner = self_;
+                idg = self_;
             }
         }
     }

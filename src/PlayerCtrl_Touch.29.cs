@@ -151,42 +151,6 @@ public partial class PlayerCtrl_Touch : MonoBehaviour {
 		}
 	}
 	
-	/// <summary>
-	/// Runs only when both snapping flags are set, so a tap before ProcessKill finishes its setup
-	/// is ignored.
-	/// </summary>
-	IEnumerator CheckHitSnap() {
-		if (snapping && snappingTap) {
-			gl.snap = true; snapping = false;
-			// A target destroyed during the snap is skipped, but nearby enemies are still released
-			// below.
-			if (snapEnemyObj != null) snapEnemyObj.SendMessage("SnapFalse", SendMessageOptions.DontRequireReceiver);
-			
-			//Send SnapFalse to Enemy close to Player
-			hitsC = Physics.OverlapSphere(thisTransform.position, 0.2f, hitMask.value);
-			for (int i=0; i<hitsC.Length; i++) {
-				hitC = hitsC[i];
-				hitC.GetComponent<Collider>().SendMessage("SnapFalse", SendMessageOptions.DontRequireReceiver);
-			}
-			
-			//Despawn finger
-			if (snapFingerInstance != null) { PoolManager.Pools["GamePool"].Despawn(snapFingerInstance); snapFingerInstance = null; }
-
-			killZoom = false;
-			cameraCtrl.MaxZoomPos01();
-			cameraCtrl.Shake04();
-			FallSmashSmoke();
-
-			thisAnimation.Stop("Snap");
-			thisAnimation.Play("SnapOut");
-			AudioController.Play("SnapOut");
-			// The state flags are cleared only after SnapOut has finished playing, so no new
-			// takedown can start during it.
-			yield return new WaitForSeconds(thisAnimation["SnapOut"].length);
-			thisAnimation.Play("Combo01toIdle");
-			snappingTap = false; snappingTapCount = 0; snapEnemyObj = null;
-		}
-	}
 	
 	IEnumerator ProcessCatch(GameObject target) {
 		// Unlike the snap, a catch is allowed while falling.

@@ -1,85 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
 public partial class PlayerCtrl_Touch : MonoBehaviour
 {
-    public string atlasName;
-
-    public bool barrierMode;
-
-    public GameLogic gl;
-
-    private CameraCtrl cameraCtrl;
-
-    private ExpLogic eL;
-
-    public float atkRange;
-
-    public float atkDist;
-
-    public float atkPointX;
-
-    public LayerMask hitMask;
-
-    public MovePad movePad;
-
-    public float atkCurTime;
-
-    public float holdTime;
-
-    private Transform thisTransform;
-
-    public SmoothMoves.BoneAnimation thisAnimation;
-
-    public Transform thisAnimTrans;
-
-    public bool isGround;
-
-    public bool autoCombo;
-
-    public bool autoComboUp;
-
-    public bool autoComboDown;
-
-    [HideInInspector]
-    public bool slowMotion;
-
-    private MagicLogic magicLogic;
-
-    private DarkBG darkBG;
-
-    public bool thunderKeep;
-
-    private SpLogic spLogic;
-
-    public int weaponState;
-
-    private float putTime;
-
-    public float putWeaponTime;
-
-    /// <summary>
-    /// This is shared by every cast method, and each cast overwrites it. Coroutines that overlap
-    /// read whichever cast wrote last.
-    /// </summary>
-    private RaycastHit[] hits;
-    private RaycastHit hitFloat;
-    private RaycastHit hit;
-    private int atkPower;
-
-    private bool canHitBonus;
-
-    private int chargeCast01HitsNum;
-    private int chargeCast02HitsNum;
-    private int chargeTrophy;
-
-    private bool canSlowMotion;
-
-    private bool isSuperCombo;
-
-    public int skill03Lv;
-    public int skill14Lv;
     public virtual void WhirlCastFall()
     {
         // Integer division: an atkPower of 10 deals 3, and any atkPower below 3 deals 0.

@@ -254,8 +254,8 @@ public class PlayerPigCtrl : MonoBehaviour
 	public virtual void Awake()
 	{
 		publicAudio = (AudioController)GameObject.FindWithTag("PublicAudio").GetComponent(typeof(AudioController));
-		// Power defaults to 0 when nothing has been saved under the "Power" key.
-		power = (ES2.Exists("Power") ? ES2.Load<int>("Power") : 0);
+		// Power defaults to 0 when nothing has been saved under the "AtkPoint" key.
+		power = (ES2.Exists("AtkPoint") ? ES2.Load<int>("AtkPoint") : 0);
 		gl = (GameLogic)GameObject.FindWithTag("GameLogic").GetComponent("GameLogic");
 		slowMotionObj = GameObject.FindWithTag("SlowMotionAnim");
 		slowAnim = (Animation)slowMotionObj.GetComponent(typeof(Animation));

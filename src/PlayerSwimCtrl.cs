@@ -210,7 +210,7 @@ public class PlayerSwimCtrl : MonoBehaviour {
         slowMotionObj = GameObject.FindWithTag("SlowMotionAnim");
 
         //---------Money
-        if (ES2.Exists("Power")) power = ES2.Load<int>("Power"); else power = 0;
+        if (ES2.Exists("AtkPoint")) power = ES2.Load<int>("AtkPoint"); else power = 0;
         if (ES2.Exists("Money")) money = ES2.Load<int>("Money"); else money = 0;
         //---------
         gl = (GameLogic)GameObject.FindWithTag("GameLogic").GetComponent("GameLogic");

@@ -30,10 +30,10 @@ public class ReadyLoading : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 
 		AsyncOperation @async;
-		// A saved level index takes priority. Otherwise the named first scene loads.
-		if (ES2.Exists("FirstLevel"))
+		// The scene saved under "LoadLevel" by the map or a stage takes priority. Otherwise the named first scene loads.
+		if (ES2.Exists("LoadLevel"))
 		{
-			@async = Application.LoadLevelAsync((int)ES2.Load<int>("FirstLevel"));
+			@async = Application.LoadLevelAsync(ES2.Load<string>("LoadLevel"));
 		}
 		else
 		{

@@ -1280,4 +1280,236 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 		
 		internal ShieldEnemyCtrl gfc;
 	}
+    [Serializable]
+    internal sealed class akj : GenericGenerator<object>
+    {
+        internal ShieldEnemyCtrl owner;
+
+        public akj(ShieldEnemyCtrl self_)
+        {
+            owner = self_;
+        }
+
+        public override IEnumerator<object> GetEnumerator()
+        {
+            return new akk(owner);
+        }
+
+        [Serializable]
+        internal sealed class akk : GenericGeneratorEnumerator<object>, IEnumerator
+        {
+            internal ShieldEnemyCtrl owner;
+
+            public akk(ShieldEnemyCtrl self_)
+            {
+                owner = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                // State 1 means finished. State 2 is reached after the one yield and only lowers
+                // jumpSpeed2 before ending.
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        owner.jumpSpeed2 = 1.3f;
+                        break;
+                    default:
+                        // The jump is skipped while falling or while a JumpBuffter animation
+                        // plays. In that case the generator ends without yielding.
+                        if (!owner.fall && !owner.thisAnim.IsPlaying("JumpBuffter") && !owner.thisAnim.IsPlaying("JumpBuffter_Def"))
+                        {
+                            owner.StopCoroutine("Attack01");
+                            owner.StopCoroutine("Attack02");
+                            owner.StopCoroutine("Attack03");
+                            owner.StopCoroutine("Throw");
+                            // No sideways motion and a pull back along z. The animation speed and
+                            // jumpSpeed2 both use 1.3, and jumpSpeed2 is set to 0.8 only until the
+                            // next step.
+                            owner.JumpMoveX(0);
+                            owner.JumpMoveZ(-1f);
+                            owner.thisAnim["Jump"].speed = 1.3f;
+                            owner.thisAnim.Play("Jump");
+                            owner.jumpSpeed2 = 0.8f;
+                            owner.gravity = 4.5f;
+                            owner.jumpAir = true;
+
+                            // Yields once so that jumpSpeed2 is raised to 1.3 on the following
+                            // step, one frame after the jump starts.
+                            return YieldDefault(2);
+                        }
+                        break;
+                }
+
+                // Marks the generator as finished so further MoveNext calls return false through
+                // case 1.
+                YieldDefault(1);
+                return false;
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class ald : GenericGenerator<WaitForSeconds>
+    {
+        internal ShieldEnemyCtrl owner;
+
+        public ald(ShieldEnemyCtrl self_)
+        {
+            owner = self_;
+        }
+
+        public override IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new ale(owner);
+        }
+
+        [Serializable]
+        internal sealed class ale : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        {
+            internal ShieldEnemyCtrl owner;
+
+            public ale(ShieldEnemyCtrl self_)
+            {
+                owner = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        // Layer 14 is set only after the 0.8 second wait, so the layer change
+                        // trails the start of the fall.
+                        owner.gameObject.layer = 14;
+                        YieldDefault(1);
+                        return false;
+                }
+
+                // Starts a fall. fallCount and testTime are reset first so values from an earlier
+                // fall cannot carry over.
+                owner.fallCount = 0;
+                owner.testTime = 0;
+                owner.ai = false;
+                owner.fallDead = false;
+                owner.fallAlive = true;
+                owner.fall = true;
+                owner.fallSpeedx = UnityEngine.Random.Range(0.15f, 0.3f);
+
+                // Random.Range with ints excludes the upper bound, so f is 0, 1 or 2, giving one
+                // of three bounce counts per branch.
+                owner.f = UnityEngine.Random.Range(0, 3);
+
+                // On the ground the fall bounces 3 to 5 times. In the air the two checks below
+                // give 2 or 3, with 2 twice as likely.
+                if (owner.isGround)
+                {
+                    if (owner.f == 0)
+                        owner.fallCount = 5;
+                    if (owner.f == 1)
+                        owner.fallCount = 3;
+                    if (owner.f == 2)
+                        owner.fallCount = 4;
+                }
+
+                if (!owner.isGround)
+                {
+                    if (owner.f == 0)
+                        owner.fallCount = 2;
+                    if (owner.f == 1)
+                        owner.fallCount = 3;
+                    if (owner.f == 2)
+                        owner.fallCount = 2;
+                }
+
+                owner.FirstJumpSpeed();
+                if (!owner.isGround)
+                    owner.jumpAir = true;
+
+                owner.fallAnim = true;
+
+                // The body is pushed away from the target. If this body is left of the target,
+                // fallX is positive and it slides right.
+                if (owner.thisAnimTrans.position.x < owner.targetTrans.position.x)
+                    owner.fallX = owner.fallSpeedx;
+                else
+                    owner.fallX = -owner.fallSpeedx;
+
+                if (owner.thisAnim.IsPlaying("Defense"))
+                    owner.thisAnim.Stop("Defense");
+
+                if (owner.thisAnim.IsPlaying("Hurt01"))
+                    owner.thisAnim.Stop("Hurt01");
+                if (owner.thisAnim.IsPlaying("Jump"))
+                    owner.thisAnim.Stop("Jump");
+                if (owner.thisAnim.IsPlaying("JumpBuffter"))
+                    owner.thisAnim.Stop("JumpBuffter");
+                // Only the JumpBuffter_Def check opens the else chain. When JumpBuffter_Def is not
+                // playing, at most one of Hurt02 to Hurt04 is stopped, the first one found
+                // playing.
+                if (owner.thisAnim.IsPlaying("JumpBuffter_Def"))
+                    owner.thisAnim.Stop("JumpBuffter_Def");
+                else if (owner.thisAnim.IsPlaying("Hurt02")) owner.thisAnim.Stop("Hurt02");
+                else if (owner.thisAnim.IsPlaying("Hurt03")) owner.thisAnim.Stop("Hurt03");
+                else if (owner.thisAnim.IsPlaying("Hurt04")) owner.thisAnim.Stop("Hurt04");
+                if (owner.thisAnim.IsPlaying("HurtR"))
+                    owner.thisAnim.Stop("HurtR");
+
+                // The particle emitter is restarted with a fresh random start size for each fall.
+                owner.par.emissionRate = 40;
+                owner.par.startSize = UnityEngine.Random.Range(0.04f, 0.05f);
+                owner.par.Play();
+
+                // Attack and throw coroutines are stopped last, after the fall flags are set.
+                owner.StopCoroutine("Attack01");
+                owner.StopCoroutine("Attack02");
+                owner.StopCoroutine("Attack03");
+                owner.StopCoroutine("Throw");
+
+                // Yields a 0.8 second wait and records state 2; the next step only moves the
+                // object to layer 14 and then finishes.
+                return Yield(2, new WaitForSeconds(0.8f));
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed partial class alf : GenericGenerator<WaitForSeconds>
+    {
+        internal float damage;
+
+        internal ShieldEnemyCtrl owner;
+
+        public alf(float damage, ShieldEnemyCtrl self_)
+        {
+            this.damage = damage;
+            owner = self_;
+        }
+
+        public override IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new alg(damage, owner);
+        }
+
+        [Serializable]
+        internal sealed partial class alg : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        {
+            /// <summary>
+            /// Holds the damage passed to the outer generator. The value is kept as a float.
+            /// </summary>
+            internal float ged;
+
+            internal ShieldEnemyCtrl gee;
+
+            public alg(float damage, ShieldEnemyCtrl self_)
+            {
+                ged = damage;
+                gee = self_;
+            }
+        }
+    }
 }

@@ -204,7 +204,7 @@ public partial class Stage42Flow : MonoBehaviour
 	/// Spawns both player prefabs and caches scene objects by tag and name. Each lookup throws if
 	/// the tagged or named object is missing from the scene.
 	/// </summary>
-	public override void Awake()
+	public void Awake()
 	{
 		//Audio
 		thisAudio = (AudioController)GameObject.FindWithTag("Audio").GetComponent(typeof(AudioController));
@@ -287,7 +287,7 @@ public partial class Stage42Flow : MonoBehaviour
 public partial class Stage42Flow : MonoBehaviour
 {
 	// INITIALIZATION : statements to be executed immediately after the script was loaded.
-	public override IEnumerator Start()
+	public IEnumerator Start()
 	{
 		// The swim player is held in its cut state until NotCut below, which runs after the stage
 		// has started moving.
@@ -407,7 +407,7 @@ public partial class Stage42Flow : MonoBehaviour
 public partial class Stage42Flow : MonoBehaviour
 {
 	// LIFETIME : execute methods of the script's object (and their children) at every frame beginning from the moment of instantiation.
-	public override void Update()
+	public void Update()
 	{
 		//playerSwim move target
 		if(playerMoveTargetMove==true)
@@ -447,7 +447,7 @@ public partial class Stage42Flow : MonoBehaviour
 //.....................//
 public partial class Stage42Flow : MonoBehaviour
 {
-	public override IEnumerator LoadLevel()
+	public IEnumerator LoadLevel()
 	{
 		loadLevel = true;
 		fadeObj.SendMessage("FadeIn", SendMessageOptions.DontRequireReceiver);
@@ -479,7 +479,7 @@ public partial class Stage42Flow : MonoBehaviour
 //........................//
 public partial class Stage42Flow : MonoBehaviour
 {
-	public override IEnumerator RestartLevel()
+	public IEnumerator RestartLevel()
 	{
 		loadLevel = true;
 		fadeObj.SendMessage("FadeIn", SendMessageOptions.DontRequireReceiver);
@@ -497,7 +497,7 @@ public partial class Stage42Flow : MonoBehaviour
 	/// Resets the play area after a section. It shows the finger and arrow hint, sets the left and
 	/// right boundaries for the screen ratio, and zeroes the counters.
 	/// </summary>
-	public override void Default()
+	public void Default()
 	{
 		spEnemy = false;
 		((Renderer)fingerObj.GetComponent(typeof(Renderer))).enabled = true;
@@ -545,7 +545,7 @@ public partial class Stage42Flow : MonoBehaviour
 	/// Works like Default with a wider area: max x is 7.05, so the right boundary lands at 7.5785
 	/// for 4/3 and 16/9, or 7.4955 for 3/2.
 	/// </summary>
-	public override void Default02()
+	public void Default02()
 	{
 		spEnemy = false;
 		((Renderer)fingerObj.GetComponent(typeof(Renderer))).enabled = true;
@@ -585,13 +585,13 @@ public partial class Stage42Flow : MonoBehaviour
         gl.killCount = 0;
 	}
 
-	public override void PlayerAutoMove01()
+	public void PlayerAutoMove01()
 	{
 		playerTrans.gameObject.SendMessage("AutoMoveTarget", new Vector3(0.07369385f, 0.1981766f, -0.2959051f), SendMessageOptions.DontRequireReceiver);
 		playerTrans.gameObject.SendMessage("AutoMoveTargetDir", false, SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override IEnumerator NextStage()
+	public IEnumerator NextStage()
 	{
 		movePad.SendMessage("CtrlFalse");
 		playerTrans.gameObject.SendMessage("CutThruTrue", SendMessageOptions.DontRequireReceiver);
@@ -614,7 +614,7 @@ public partial class Stage42Flow : MonoBehaviour
 //.....................//
 public partial class Stage42Flow : MonoBehaviour
 {
-	public override void ChangeCameraTarget01()
+	public void ChangeCameraTarget01()
 	{
 		cameraCtrl.clamp = false;
 		cameraCtrl.enableOffset = false;
@@ -622,7 +622,7 @@ public partial class Stage42Flow : MonoBehaviour
 		cameraCtrl.targetTrans = cameraPoint01;
 	}
 
-	public override IEnumerator RecoverCameraTarget()
+	public IEnumerator RecoverCameraTarget()
 	{
 		cameraCtrl.targetTrans = playerTrans;
 		cameraCtrl.clamp = true;
@@ -636,12 +636,12 @@ public partial class Stage42Flow : MonoBehaviour
 	//////////////
 	//***UI***//
 	//..........//
-	public override void UIIn()
+	public void UIIn()
 	{
 		UIAnim.Play("UIIn");
 	}
 
-	public override void UIOut()
+	public void UIOut()
 	{
 		UIAnim.Play("UIOut");
 	}
@@ -653,28 +653,28 @@ public partial class Stage42Flow : MonoBehaviour
 	///////////////////
 	//***movestage***//
 	//...................//
-	public override void CtrlTrue()
+	public void CtrlTrue()
 	{
 		movePad.SendMessage("CtrlTrue", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override void CtrlFalse()
+	public void CtrlFalse()
 	{
 		movePad.SendMessage("CtrlFalse", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override void PassiveEnemy()
+	public void PassiveEnemy()
 	{
 		passiveEnemy = true;
 	}
 
-	public override void StartMoveStage()
+	public void StartMoveStage()
 	{
 		moveStageTrans.gameObject.SendMessage("Move", SendMessageOptions.DontRequireReceiver);
 	}
 
 	//Wave Spawn - Begin
-	public override IEnumerator SpawnWave01()
+	public IEnumerator SpawnWave01()
 	{
 		// Four enemies go into z lanes 0.25 apart (0.41, 0.16, -0.09, -0.34). They are parented to
 		// the moving stage so they scroll with it. enemy01Instance keeps only the last one.
@@ -693,7 +693,7 @@ public partial class Stage42Flow : MonoBehaviour
 		enemy01Instance = PoolManager.Pools["Enemy"].Spawn(enemy01Prefab, moveStageTrans.position + new Vector3(0.9639488f, 0.06943876f, -0.34f), Quaternion.Euler(0,0,0), moveStageTrans);
 	}
 
-	public override IEnumerator SpawnWave02()
+	public IEnumerator SpawnWave02()
 	{
 		// Uses the two middle lanes of SpawnWave01.
 		enemy01Instance = PoolManager.Pools["Enemy"].Spawn(enemy01Prefab, moveStageTrans.position + new Vector3(0.9639488f, 0.06943876f, 0.16f), Quaternion.Euler(0,0,0), moveStageTrans);
@@ -703,7 +703,7 @@ public partial class Stage42Flow : MonoBehaviour
 		enemy01Instance = PoolManager.Pools["Enemy"].Spawn(enemy01Prefab, moveStageTrans.position + new Vector3(0.9639488f, 0.06943876f, -0.09f), Quaternion.Euler(0,0,0), moveStageTrans);
 	}
 
-	public override void SpawnEnemy02Up()
+	public void SpawnEnemy02Up()
 	{
 		// The Up and Down variants split the random z range at -0.25: Up uses -0.25 to 0 and Down
 		// uses -0.5 to -0.25.
@@ -712,14 +712,14 @@ public partial class Stage42Flow : MonoBehaviour
 		enemy02Instance = PoolManager.Pools["Enemy"].Spawn(enemy02Prefab, new Vector3(coinSpawnPoint01.position.x, 0.2826085f, rand), Quaternion.Euler(0,0,0));
 	}
 
-	public override void SpawnEnemy02Down()
+	public void SpawnEnemy02Down()
 	{
 		float rand = UnityEngine.Random.Range(-0.5f, -0.25f);
 
 		enemy02Instance = PoolManager.Pools["Enemy"].Spawn(enemy02Prefab, new Vector3(coinSpawnPoint01.position.x, 0.2826085f, rand), Quaternion.Euler(0,0,0));
 	}
 
-	public override void SpawnEnemy02UpCoin()
+	public void SpawnEnemy02UpCoin()
 	{
 		float rand = UnityEngine.Random.Range(-0.25f, 0f);
 
@@ -729,7 +729,7 @@ public partial class Stage42Flow : MonoBehaviour
 		coinSpinInstance = PoolManager.Pools["GamePool"].Spawn(coinSpinPrefab, new Vector3(coinSpawnPoint01.position.x, 0.2826085f, rand), Quaternion.Euler(0,0,0));
 	}
 
-	public override void SpawnEnemy02DownCoin()
+	public void SpawnEnemy02DownCoin()
 	{
 		float rand = UnityEngine.Random.Range(-0.5f, -0.25f);
 
@@ -738,19 +738,19 @@ public partial class Stage42Flow : MonoBehaviour
 		coinSpinInstance = PoolManager.Pools["GamePool"].Spawn(coinSpinPrefab, new Vector3(coinSpawnPoint01.position.x, 0.2826085f, rand), Quaternion.Euler(0,0,0));
 	}
 
-	public override void SpawnEnemy03Up()
+	public void SpawnEnemy03Up()
 	{
 		enemy03Instance = PoolManager.Pools["Enemy"].Spawn(enemy03Prefab, coinSpawnPoint01.position, Quaternion.Euler(0,0,0));
 		enemy03Instance.SendMessage("PlayWave01", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override void SpawnEnemy03Down()
+	public void SpawnEnemy03Down()
 	{
 		enemy03Instance = PoolManager.Pools["Enemy"].Spawn(enemy03Prefab, coinSpawnPoint02.position, Quaternion.Euler(0,0,0));
 		enemy03Instance.SendMessage("PlayWave02", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override void SpawnEnemy03Random()
+	public void SpawnEnemy03Random()
 	{
 		float rand = UnityEngine.Random.Range(-0.32f, -0.15f);
 
@@ -773,7 +773,7 @@ public partial class Stage42Flow : MonoBehaviour
 			enemy03Instance.SendMessage("Coin", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override IEnumerator SpawnEnemy03WaveUp()
+	public IEnumerator SpawnEnemy03WaveUp()
 	{
 		SpawnEnemy03Up();
 		yield return new WaitForSeconds(0.3f);
@@ -791,7 +791,7 @@ public partial class Stage42Flow : MonoBehaviour
 		enemy03Instance.SendMessage("Coin", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override IEnumerator SpawnEnemy03WaveDown()
+	public IEnumerator SpawnEnemy03WaveDown()
 	{
 		SpawnEnemy03Down();
 		yield return new WaitForSeconds(0.3f);
@@ -807,19 +807,19 @@ public partial class Stage42Flow : MonoBehaviour
 		enemy03Instance.SendMessage("Coin", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override void SpawnEnemy04Up()
+	public void SpawnEnemy04Up()
 	{
 		enemy04Instance = PoolManager.Pools["Enemy"].Spawn(enemy04Prefab, coinSpawnPoint01.position, Quaternion.Euler(0,0,0));
 		enemy04Instance.SendMessage("PlayWave01", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override void SpawnEnemy04Down()
+	public void SpawnEnemy04Down()
 	{
 		enemy04Instance = PoolManager.Pools["Enemy"].Spawn(enemy04Prefab, coinSpawnPoint02.position, Quaternion.Euler(0,0,0));
 		enemy04Instance.SendMessage("PlayWave02", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override void SpawnEnemy04Random()
+	public void SpawnEnemy04Random()
 	{
 		float rand = UnityEngine.Random.Range(-0.32f, -0.15f);
 
@@ -840,7 +840,7 @@ public partial class Stage42Flow : MonoBehaviour
 			enemy04Instance.SendMessage("Coin", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override IEnumerator SpawnEnemy04WaveUp()
+	public IEnumerator SpawnEnemy04WaveUp()
 	{
 		SpawnEnemy04Up();
 		yield return new WaitForSeconds(0.3f);
@@ -856,7 +856,7 @@ public partial class Stage42Flow : MonoBehaviour
 		enemy04Instance.SendMessage("Coin", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override IEnumerator SpawnEnemy04WaveDown()
+	public IEnumerator SpawnEnemy04WaveDown()
 	{
 		SpawnEnemy04Down();
 		yield return new WaitForSeconds(0.3f);
@@ -872,13 +872,13 @@ public partial class Stage42Flow : MonoBehaviour
 		enemy04Instance.SendMessage("Coin", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override void SpawnEnemySpin()
+	public void SpawnEnemySpin()
 	{
 		float rand = UnityEngine.Random.Range(-0.4f, -0.1f);
 		enemySpinInstance = PoolManager.Pools["GamePool"].Spawn(enemySpinPrefab, new Vector3(coinSpawnPoint01.position.x, 0.2826085f, rand), Quaternion.Euler(0,0,0));
 	}
 
-	public override IEnumerator SpawnEnemySpinWave()
+	public IEnumerator SpawnEnemySpinWave()
 	{
 		SpawnEnemySpin();
 		yield return new WaitForSeconds(4);
@@ -892,26 +892,26 @@ public partial class Stage42Flow : MonoBehaviour
 	}
 
 	//Wave Spawn - End
-	public override void SpawnCoin01()
+	public void SpawnCoin01()
 	{
 		Transform tempCoin = PoolManager.Pools["GamePool"].Spawn(coinPrefab, coinSpawnPoint01.position, Quaternion.Euler(0,0,0));
 		tempCoin.SendMessage("Wave01", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override void SpawnCoin02()
+	public void SpawnCoin02()
 	{
 		Transform tempCoin = PoolManager.Pools["GamePool"].Spawn(coinPrefab, coinSpawnPoint02.position, Quaternion.Euler(0,0,0));
 		tempCoin.SendMessage("Wave02", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public override void SpawnCoinSpin()
+	public void SpawnCoinSpin()
 	{
 		float rand = UnityEngine.Random.Range(-0.4f, -0.1f);
 		// Offset 0.1 in x from the spawn point used for enemies.
 		coinSpinInstance = PoolManager.Pools["GamePool"].Spawn(coinSpinPrefab, new Vector3(coinSpawnPoint01.position.x + 0.1f, 0.2826085f, rand), Quaternion.Euler(0,0,0));
 	}
 
-	public override void SpawnVolcano()
+	public void SpawnVolcano()
 	{
 		Transform tempVolcano = PoolManager.Pools["GamePool"].Spawn(volcanoPrefab, new Vector3(coinSpawnPoint01.position.x, 0.2710632f, -0.6649823f), Quaternion.Euler(0,0,0));
 	}
@@ -924,7 +924,7 @@ public partial class Stage42Flow : MonoBehaviour
 	///////////////
 	///////Follow01
 	///////////////
-	public override IEnumerator SpawnWave03()
+	public IEnumerator SpawnWave03()
 	{
 		SpawnEnemy02UpCoin();
 		yield return new WaitForSeconds(2);
@@ -939,7 +939,7 @@ public partial class Stage42Flow : MonoBehaviour
 		SpawnEnemy02DownCoin();
 	}
 
-	public override IEnumerator SpawnWave03_2()
+	public IEnumerator SpawnWave03_2()
 	{
 		SpawnEnemy02Down();
 		yield return new WaitForSeconds(1);
@@ -969,7 +969,7 @@ public partial class Stage42Flow : MonoBehaviour
 	/// <summary>
 	/// Spawns five coins 0.7 s apart, 2.8 s in all.
 	/// </summary>
-	public override IEnumerator SpawnCoinWave01()
+	public IEnumerator SpawnCoinWave01()
 	{
 		SpawnCoin01();
 		yield return new WaitForSeconds(0.7f);
@@ -982,7 +982,7 @@ public partial class Stage42Flow : MonoBehaviour
 		SpawnCoin01();
 	}
 
-	public override IEnumerator SpawnCoinWave02()
+	public IEnumerator SpawnCoinWave02()
 	{
 		SpawnCoin02();
 		yield return new WaitForSeconds(0.7f);
@@ -1000,7 +1000,7 @@ public partial class Stage42Flow : MonoBehaviour
 	/// alternating between 0 and 1.35. Each one is positioned from the previous instance, so the
 	/// spawn order must stay as is.
 	/// </summary>
-	public override void SpawnVolcanoWave01()
+	public void SpawnVolcanoWave01()
 	{
 		volcanoInstance01 = PoolManager.Pools["GamePool"].Spawn(volcanoPrefab, new Vector3(coinSpawnPoint01.position.x, 0.2710632f, -0.6649823f), Quaternion.Euler(0,0,0));
 		volcanoInstance01.SendMessage("SetIdleTime", 0, SendMessageOptions.DontRequireReceiver);
@@ -1028,7 +1028,7 @@ public partial class Stage42Flow : MonoBehaviour
 	/// This is the level script. Sub-waves are started, not awaited, so they overlap with the waits
 	/// that follow. The boss launches about 69 s after this begins, and all waits use scaled time.
 	/// </summary>
-	public override IEnumerator Follow01()
+	public IEnumerator Follow01()
 	{
 		yield return new WaitForSeconds(2);
 
@@ -1078,7 +1078,7 @@ public partial class Stage42Flow : MonoBehaviour
 
 
 	//boss
-	public override void BossBarIn()
+	public void BossBarIn()
 	{
 		// Only 4/3 changes the bar's scale; other ratios keep whatever scale it already has.
 		if(screenRatio=="4/3")
@@ -1091,7 +1091,7 @@ public partial class Stage42Flow : MonoBehaviour
 			bossBarTrans.position = new Vector3(0.647f, 3.726f, 0.031f);
 	}
 
-	public override void BossBarOut()
+	public void BossBarOut()
 	{
 		// This is a relative move, so each call lifts the bar another 10 units. BossBarIn sets an
 		// absolute position, so it still brings the bar back.
@@ -1099,7 +1099,7 @@ public partial class Stage42Flow : MonoBehaviour
 	}
 
 
-	public override IEnumerator LaunchBoss()
+	public IEnumerator LaunchBoss()
 	{
         movePad.SendMessage("CtrlFalse");
 		UIOut();
@@ -1153,7 +1153,7 @@ public partial class Stage42Flow : MonoBehaviour
 	/// and Cut8 at 13.56 s, inside the 16 s cutscene wait. Changing one wait shifts every later
 	/// cue.
 	/// </summary>
-	public override IEnumerator CutSfx()
+	public IEnumerator CutSfx()
 	{
 		yield return new WaitForSeconds(0.5f);
 		AudioController.Play("Cut1");
@@ -1214,7 +1214,7 @@ public partial class Stage42Flow : MonoBehaviour
 	///////boss
 	///////////////
 	
-	public override void BossWaveAttack()
+	public void BossWaveAttack()
 	{
 		bossWaveTime += Time.deltaTime;
 
@@ -1241,7 +1241,7 @@ public partial class Stage42Flow : MonoBehaviour
 			bossWave = false;
 	}
 	
-	public override void LaunchBossWave()
+	public void LaunchBossWave()
 	{
 		// This overrides the field's initial 20. At one spawn per 0.3 s, 15 enemies take about 4.2
 		// s after the first.
@@ -1249,14 +1249,14 @@ public partial class Stage42Flow : MonoBehaviour
 		bossWave = true;
 	}
 	
-	public override void SpawnBucket()
+	public void SpawnBucket()
 	{
         // Uses a random x offset from -0.49 to 0.164 around the stage, tilts the bucket 35 degrees
         // about x, and parents it to the stage so it scrolls along.
         PoolManager.Pools["GamePool"].Spawn(bucketPrefab, new Vector3(moveStageTrans.position.x + UnityEngine.Random.Range(-0.49f,0.164f), 0.2816886f, 0.7016935f), Quaternion.Euler(35,0,0), moveStageTrans);
     }
 	
-	public override void BucketWave()
+	public void BucketWave()
 	{
 		bucketTime += Time.deltaTime;
 		
@@ -1277,7 +1277,7 @@ public partial class Stage42Flow : MonoBehaviour
 			bucketWave = false;
 	}
 	
-	public override void LaunchBucketWave()
+	public void LaunchBucketWave()
 	{
 		// Only the count is reset. The timer was left at or above 1.2 when the last run ended, so
 		// the first bucket of a relaunch also comes immediately.
@@ -1285,7 +1285,7 @@ public partial class Stage42Flow : MonoBehaviour
 		bucketWave = true;
 	}
 
-	public override IEnumerator KOBG()
+	public IEnumerator KOBG()
 	{
 		BG1Obj.SetActive(false);
 		BG2Obj.SetActive(false);
@@ -1358,7 +1358,7 @@ public partial class Stage42Flow : MonoBehaviour
 		UIAnim["UIOut"].speed = 1;
 	}
 
-	public override void Main()
+	public void Main()
 	{
 	}
 }

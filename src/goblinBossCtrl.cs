@@ -1794,7 +1794,7 @@ public class GoblinBossCtrl : MonoBehaviour {
 	/// The boss is hidden in Awake and revealed here. canMove turns on only after the 2.46 second
 	/// intro, so no AI runs during the drop and roar.
 	/// </summary>
-	IEnumerator ShowBoss(){
+	public IEnumerator ShowBoss(){
 		render.enabled=true;
 		shadowRender.enabled=true;
 		shadowRender02.enabled=true;

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+// A slime enemy. Only the state that ShareAttr and SiegeLogic read is kept: its hp, the animated
+// body and the siege slots around its target.
+[System.Serializable]
+public class SlimeEnemyCtrl : MonoBehaviour
+{
+	public int hp;
+
+	public int maxHp;
+
+	public Transform thisAnimTrans;
+
+	public Transform targetTrans;
+
+	public Transform thisTransform;
+
+	public bool siegeLeft01;
+
+	public bool siegeLeft02;
+
+	public bool siegeRight01;
+
+	public bool siegeRight02;
+
+	public virtual void Awake()
+	{
+		thisTransform = transform;
+	}
+}

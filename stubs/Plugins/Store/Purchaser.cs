@@ -1,0 +1,60 @@
+// Stands in for Purchaser and the app store behind it (billing). No store is reachable, so every purchase
+// answers unpaid and the game's failure path runs: nothing is credited. Only a test's own call,
+// AppStore.PayOnce(product), makes the next purchase of that product pay; there is no key or setting.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class AppStore
+{
+	private static readonly List<string> paidOnce = new List<string>();
+
+	public static void PayOnce(string productId)
+	{
+		paidOnce.Add(productId);
+	}
+
+	public static bool Purchase(string productId)
+	{
+		return paidOnce.Remove(productId);
+	}
+}
+
+public class Purchaser : MonoBehaviour
+{
+	private const string Consumable01 = "consumable01";
+	private const string Consumable02 = "consumable02";
+	private const string Consumable03 = "consumable03";
+	private const string Consumable04 = "consumable04";
+
+	private void Buy(string productId)
+	{
+		if (AppStore.Purchase(productId))
+		{
+			Debug.Log("Purchaser: " + productId + " paid.");
+		}
+		else
+		{
+			Debug.Log("Purchaser: " + productId + " failed: unpaid.");
+		}
+	}
+
+	public void BuyConsumable01()
+	{
+		Buy(Consumable01);
+	}
+
+	public void BuyConsumable02()
+	{
+		Buy(Consumable02);
+	}
+
+	public void BuyConsumable03()
+	{
+		Buy(Consumable03);
+	}
+
+	public void BuyConsumable04()
+	{
+		Buy(Consumable04);
+	}
+}

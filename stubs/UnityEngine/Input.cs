@@ -1,0 +1,87 @@
+// Stand-in for the Unity engine: Input (touches, mouse, keys and axes fed by the host frame by frame) and Screen.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
+	public struct Touch
+	{
+		public int fingerId;
+		public Vector2 position;
+		public TouchPhase phase;
+	}
+
+	// The keys that src reads (by code or by name), with Unity's values.
+	public enum KeyCode
+	{
+		None = 0, Minus = 45, Equals = 61,
+		Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
+		A = 97, D = 100, J = 106, K = 107, N = 110, O = 111, R = 114,
+		JoystickButton0 = 330, JoystickButton8 = 338, JoystickButton9 = 339, JoystickButton10 = 340, JoystickButton11 = 341,
+		JoystickButton12 = 342, JoystickButton13 = 343, JoystickButton14 = 344, JoystickButton15 = 345
+	}
+
+	public static class Input
+	{
+		static readonly HashSet<string> s_keys = new HashSet<string>();
+		static HashSet<string> s_frameKeys = new HashSet<string>();
+		static HashSet<string> s_prevKeys = new HashSet<string>();
+		static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
+		static Touch[] s_touches = new Touch[0];
+		static Touch[] s_frameTouches = new Touch[0];
+		static Vector3 s_mouse;
+		static bool s_button, s_frameButton, s_prevButton;
+
+		// The name Input.GetKey(string) knows a key by.
+		internal static string KeyName(KeyCode k)
+		{
+			if ((k >= KeyCode.A && k <= KeyCode.R) || (k >= KeyCode.Alpha0 && k <= KeyCode.Alpha9) || k == KeyCode.Minus || k == KeyCode.Equals) return ((char)k).ToString();
+			if (k >= KeyCode.JoystickButton0 && k <= KeyCode.JoystickButton15) return "joystick button " + (k - KeyCode.JoystickButton0);
+			return k.ToString().ToLowerInvariant();
+		}
+
+		internal static void Clear()
+		{
+			s_keys.Clear(); s_frameKeys.Clear(); s_prevKeys.Clear(); s_axes.Clear();
+			s_touches = new Touch[0]; s_frameTouches = s_touches; s_mouse = Vector3.zero; s_button = s_frameButton = s_prevButton = false;
+		}
+		internal static void SetKey(KeyCode key, bool down) { if (down) s_keys.Add(KeyName(key)); else s_keys.Remove(KeyName(key)); }
+		internal static void SetTouches(Touch[] touches) { s_touches = touches ?? new Touch[0]; }
+		internal static void SetMouse(Vector3 position, bool button0) { s_mouse = position; s_button = button0; }
+		internal static void SetAxis(string name, float value) { s_axes[name] = value; }
+		internal static void NewFrame()
+		{
+			s_prevKeys = s_frameKeys;
+			s_frameKeys = new HashSet<string>(s_keys);
+			s_prevButton = s_frameButton;
+			s_frameButton = s_button;
+			s_frameTouches = (Touch[])s_touches.Clone();
+		}
+
+		public static bool GetKey(string name) { return s_frameKeys.Contains(name); }
+		public static bool GetKey(KeyCode key) { return GetKey(KeyName(key)); }
+		public static bool GetKeyDown(string name) { return s_frameKeys.Contains(name) && !s_prevKeys.Contains(name); }
+		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(KeyName(key)); }
+		public static bool GetMouseButton(int button) { return button == 0 && s_frameButton; }
+		public static Vector3 mousePosition { get { return s_mouse; } }
+		public static float GetAxis(string axisName) { float v; return s_axes.TryGetValue(axisName, out v) ? v : 0f; }
+		public static int touchCount { get { return s_frameTouches.Length; } }
+		public static Touch[] touches { get { return (Touch[])s_frameTouches.Clone(); } }
+	}
+
+	public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
+
+	// A fixed phone-sized landscape screen.
+	public static class Screen
+	{
+		public static int width { get { return 960; } }
+		public static int height { get { return 640; } }
+		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
+		public static bool autorotateToLandscapeLeft = true;
+		public static bool autorotateToLandscapeRight = true;
+		public static bool autorotateToPortrait;
+		public static bool autorotateToPortraitUpsideDown;
+	}
+}
