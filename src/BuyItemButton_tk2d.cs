@@ -15,14 +15,12 @@ public class BuyItemButton_tk2d : MonoBehaviour
 	public bool canBuy;
 
 	private tk2dUIItem uiItem;
-	private GameObject panelObj;
-	private ItemPanel itemPanel;
+	private PickWeaponsPanel panel;
 
 	public virtual void Awake()
 	{
 		uiItem = (tk2dUIItem)GetComponent(typeof(tk2dUIItem));
-		panelObj = GameObject.FindWithTag("PickWeaponsPanel");
-		itemPanel = (ItemPanel)GameObject.FindWithTag("ItemPanel").GetComponent(typeof(ItemPanel));
+		panel = (PickWeaponsPanel)GameObject.FindWithTag("PickWeaponsPanel").GetComponent(typeof(PickWeaponsPanel));
 	}
 
 	public virtual void OnEnable()
@@ -65,23 +63,25 @@ public class BuyItemButton_tk2d : MonoBehaviour
 		}
 		if (itemIndex > 0)
 		{
-			if (itemIndex == 1) itemPanel.healthPotionNum++;
-			else if (itemIndex == 2) itemPanel.magicPotionNum++;
-			else if (itemIndex == 3) itemPanel.speedPotionNum++;
-			else if (itemIndex == 4) itemPanel.bombNum++;
-			else if (itemIndex == 5) itemPanel.phoenixFeatherNum++;
-			panelObj.SendMessage("DecreaseMoney");
-			panelObj.SendMessage("ItemFlash");
-			panelObj.SendMessage("PlayItemNumAnim");
+			// The item goes into the item bar whose counts the panel shows.
+			if (itemIndex == 1) panel.itemPanel.healthPotionNum++;
+			else if (itemIndex == 2) panel.itemPanel.magicPotionNum++;
+			else if (itemIndex == 3) panel.itemPanel.speedPotionNum++;
+			else if (itemIndex == 4) panel.itemPanel.bombNum++;
+			else if (itemIndex == 5) panel.itemPanel.phoenixFeatherNum++;
+			panel.DecreaseMoney();
+			panel.ItemFlash();
+			panel.PlayItemNumAnim();
 			// Shows the new count and checks the money and the carry limit again.
-			panelObj.SendMessage("SetItemAttr", itemIndex);
+			panel.SetItemAttr(itemIndex);
 		}
 		else if (outfitIndex > 0)
 		{
 			ES2.Save<int>(1, "Outfit" + outfitIndex);
-			panelObj.SendMessage("DecreaseMoney");
-			panelObj.SendMessage("OutfitFlash");
-			panelObj.SendMessage("SetOutfitAttr", outfitIndex);
+			panel.DecreaseMoney();
+			panel.OutfitFlash();
+			// Shows the outfit as owned now.
+			panel.SetOutfitAttr(outfitIndex);
 		}
 		AudioController.Play("Buy");
 	}

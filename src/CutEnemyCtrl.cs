@@ -8,11 +8,9 @@ using UnityEngine;
 [Serializable]
 public class CutEnemyCtrl : MonoBehaviour
 {
-	public GameObject animObj;
-
 	public virtual void StopAnim()
 	{
-		SmoothMoves.BoneAnimation thisAnim = (SmoothMoves.BoneAnimation)animObj.GetComponent(typeof(SmoothMoves.BoneAnimation));
+		SmoothMoves.BoneAnimation thisAnim = (SmoothMoves.BoneAnimation)GetComponentInChildren(typeof(SmoothMoves.BoneAnimation));
 		thisAnim.Stop();
 	}
 }

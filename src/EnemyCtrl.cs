@@ -31,9 +31,9 @@ public class EnemyCtrl : MonoBehaviour
 
 	public Transform thisAnimTrans;
 
-	public BoneAnimation thisAnim;
+	private BoneAnimation thisAnim;
 
-	public Renderer animRender;
+	private Renderer animRender;
 
 	public Transform targetTrans;
 
@@ -84,6 +84,9 @@ public class EnemyCtrl : MonoBehaviour
 	public virtual void Awake()
 	{
 		thisTransform = transform;
+		thisAnimTrans = transform.Find("EnemyAnim");
+		thisAnim = (BoneAnimation)thisAnimTrans.GetComponent(typeof(BoneAnimation));
+		animRender = (Renderer)thisAnimTrans.GetComponent(typeof(Renderer));
 		gl = GameObject.FindWithTag("GameLogic");
 		gameLogic = (GameLogic)gl.GetComponent(typeof(GameLogic));
 		cameraCtrl = (CameraCtrl)GameObject.FindWithTag("CameraRoot").GetComponent(typeof(CameraCtrl));

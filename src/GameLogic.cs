@@ -71,8 +71,8 @@ public class GameLogic : MonoBehaviour
 	[NonSerialized] public GameObject[] enemys = new GameObject[5];
 	[NonSerialized] public GameObject[] enemysSub = new GameObject[10];
 	[NonSerialized] public GameObject[] enemysBig = new GameObject[5];
-	[NonSerialized] public MonoBehaviour[] friends = new MonoBehaviour[5];
-	[NonSerialized] public MonoBehaviour[] hitBonus = new MonoBehaviour[4];
+	[NonSerialized] public FriendCtrl[] friends = new FriendCtrl[5];
+	[NonSerialized] public HitsBonusText[] hitBonus = new HitsBonusText[4];
 
 	//Combo
 	private int hits;
@@ -242,7 +242,8 @@ public class GameLogic : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One enemy roared: every other one starts its roar wait again.
+	/// One enemy is about to roar: every listed enemy starts its roar wait again, so no other one
+	/// roars with it.
 	/// </summary>
 	public virtual void EnemyRoarRecover()
 	{

@@ -3,9 +3,9 @@ using System.Collections;
 using PathologicalGames;
 
 // Written for this build: the members that pieces 1 to 4 of MagicEnemyCtrl01 call or receive
-// (the player's hits, the engine's messages, the pool's OnSpawned/OnDespawned) and that no piece
-// defines. Each follows its sibling: BombEnemyCtrl (.4 to .7) for the handlers, the stats and
-// the counters, ShieldEnemyCtrl.6 for the blink and the loot at death.
+// (the player's hits, the engine's and GameLogic's messages, the pool's OnSpawned/OnDespawned)
+// and that no piece defines. Each follows its sibling: BombEnemyCtrl (.4 to .7) for the handlers,
+// the stats and the counters, ShieldEnemyCtrl.6 for the blink and the loot at death.
 public partial class MagicEnemyCtrl01 : MonoBehaviour
 {
 	/// <summary>
@@ -2191,6 +2191,21 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 			
 			AudioController.Play ("HitFresh");
 		}
+	}
+
+	public virtual void AtkStart()
+	{
+		atkStart = true;
+	}
+
+	public virtual void RoarRecover()
+	{
+		roarTime = 0;
+	}
+
+	public virtual void FallGround()
+	{
+		groundHeight = -2;
 	}
 
 	/// <summary>

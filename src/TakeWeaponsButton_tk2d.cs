@@ -14,14 +14,14 @@ public class TakeWeaponsButton_tk2d : MonoBehaviour
 	public bool canBuy;
 
 	private tk2dUIItem uiItem;
-	private GameObject panelObj;
+	private PickWeaponsPanel panel;
 	private GameObject playerObj;
 	private PlayerWeapons playerWeapons;
 
 	public virtual void Awake()
 	{
 		uiItem = (tk2dUIItem)GetComponent(typeof(tk2dUIItem));
-		panelObj = GameObject.FindWithTag("PickWeaponsPanel");
+		panel = (PickWeaponsPanel)GameObject.FindWithTag("PickWeaponsPanel").GetComponent(typeof(PickWeaponsPanel));
 	}
 
 	public virtual void Start()
@@ -68,7 +68,7 @@ public class TakeWeaponsButton_tk2d : MonoBehaviour
 		int index = playerWeapons.weaponsIndex;
 		if (isShop)
 		{
-			panelObj.SendMessage("DecreaseMoney");
+			panel.DecreaseMoney();
 		}
 		ES2.Save<int>(1, "Weapons" + index);
 		playerObj.SendMessage("SetWeaponsIndex", index);
@@ -76,7 +76,7 @@ public class TakeWeaponsButton_tk2d : MonoBehaviour
 		if (isShop)
 		{
 			// The panel shows the weapon as owned now, with the money left.
-			panelObj.SendMessage("RefreshWeaponsMoney");
+			panel.RefreshWeaponsMoney();
 		}
 		else
 		{

@@ -33,12 +33,51 @@ namespace Player
 				return null;
 			}
 			GameObject go = new GameObject(root);
-			if (root.StartsWith("Stage") && GameType("GameLogic") != null)
+			go.tag = "GameLogic";
+			if (root.StartsWith("Stage"))
 			{
-				go.tag = "GameLogic";
 				Host.FillReferences(go.AddComponent(GameType("GameLogic")));
+				foreach (string[] tagged in StageObjects)
+				{
+					TaggedObject(tagged);
+				}
+				if (root == "Stage06Flow") TaggedObject(new[] { "PlayerPig", "PlayerPigCtrl" });
+				if (root == "Stage41Flow" || root == "Stage42Flow" || root == "StageEndFlow") TaggedObject(new[] { "PlayerSwim", "PlayerSwimCtrl" });
+			}
+			else
+			{
+				TaggedObject(new[] { "Audio", "AudioController" });
 			}
 			Host.FillReferences(go.AddComponent(type));
+			return go;
+		}
+
+		// The objects that a stage's scripts find by tag, each with the components that they ask it for.
+		static readonly string[][] StageObjects =
+		{
+			new[] { "Player", "PlayerCtrl_Touch" },
+			new[] { "CameraRoot", "CameraCtrl" },
+			new[] { "Audio", "AudioController" },
+			new[] { "PublicAudio", "AudioController" },
+			new[] { "MovePad", "MovePad" },
+			new[] { "UICamera", "Animation", "Camera" },
+			new[] { "MainCamera", "Camera" },
+			new[] { "ScorePanel", "ScorePanel" },
+			new[] { "ItemPanel", "ItemPanel" },
+			new[] { "MoveStage", "MoveStage" },
+			new[] { "CameraShake", "Animation" },
+			new[] { "DarkBG", "DarkBG" },
+			new[] { "SlowMotionAnim", "Animation" },
+		};
+
+		static GameObject TaggedObject(string[] tagAndComponents)
+		{
+			GameObject go = new GameObject(tagAndComponents[0]);
+			go.tag = tagAndComponents[0];
+			for (int i = 1; i < tagAndComponents.Length; i++)
+			{
+				Host.FillReferences(go.AddComponent(AnyType(tagAndComponents[i])));
+			}
 			return go;
 		}
 
@@ -59,6 +98,11 @@ namespace Player
 		static Type GameType(string name)
 		{
 			return Type.GetType(name + ", Game");
+		}
+
+		static Type AnyType(string name)
+		{
+			return Type.GetType(name + ", Game") ?? Type.GetType("UnityEngine." + name + ", UnityEngine") ?? Type.GetType(name + ", Plugins");
 		}
 
 		static GameObject LayOutLoading()

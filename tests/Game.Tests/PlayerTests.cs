@@ -1,0 +1,583 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// An enemy-like target: it takes the messages the player's hits send.
+	public class PlayerTestTarget : MonoBehaviour
+	{
+		public List<int> damage = new List<int>();
+		public void ProcessHp(int d) { damage.Add(d); }
+		public void ProcessHpAir(int d) { damage.Add(d); }
+		public List<string> messages = new List<string>();
+		public void SnapTrue() { messages.Add("SnapTrue"); }
+		public void SnapFalse() { messages.Add("SnapFalse"); }
+	}
+
+	// Counts the spawns of a pooled prefab.
+	public class PlayerTestSpawned : MonoBehaviour
+	{
+		public static int count;
+		public void OnSpawned() { count++; }
+	}
+
+	// Stands where a stage flow would take the messages the player sends to the stage.
+	public class PlayerTestStage : MonoBehaviour
+	{
+		public List<string> messages = new List<string>();
+		public void RestartLevel() { messages.Add("RestartLevel"); }
+	}
+
+	public class PlayerTests
+	{
+		static void Fresh()
+		{
+			string save = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+			Host.Reset(save);
+			PlayerTestSpawned.count = 0;
+		}
+
+		static readonly List<Component> made = new List<Component>();
+
+		static GameObject Obj(string name, string tag, params Type[] comps)
+		{
+			GameObject go = new GameObject(name);
+			if (tag != null) go.tag = tag;
+			foreach (Type t in comps) made.Add(go.AddComponent(t));
+			return go;
+		}
+
+		static GameObject Child(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+
+		// The stage around the hero as a stage scene holds it: the UI the player's scripts look up by
+		// tag or name, and the hero object with its scripts. Returns the hero.
+		static PlayerCtrl_Touch LayOutStage()
+		{
+			PlayerCtrl_Touch player = null;
+			made.Clear();
+			Host.SceneLayout = name =>
+			{
+				GameObject gl = Obj("GameLogic", "GameLogic", typeof(GameLogic));
+				Obj("PublicAudio", "PublicAudio", typeof(AudioController));
+				Obj("Audio", "Audio", typeof(AudioController));
+				Obj("MoneyText", "MoneyText", typeof(tk2dTextMesh), typeof(Animation));
+				Obj("LevelText", null, typeof(tk2dTextMesh));
+				Obj("ItemPanel", "ItemPanel", typeof(ItemPanel));
+				Obj("BuyItemsButton", "BuyItemsButton", typeof(tk2dUIItem), typeof(BuyItemButton_tk2d));
+				Obj("TakeWeaponsButton", "TakeWeaponsButton", typeof(tk2dUIItem), typeof(TakeWeaponsButton_tk2d));
+				Obj("PickWeaponsPanel", "PickWeaponsPanel", typeof(PickWeaponsPanel));
+				Obj("OrbFg", "OrbFg", typeof(tk2dSprite));
+				Obj("OrbBg", "OrbBg", typeof(tk2dSprite));
+				Obj("OrbMask", "OrbMask");
+				Obj("OrbAnim", "OrbAnim", typeof(tk2dSpriteAnimator), typeof(MeshRenderer));
+				Obj("OrbGlow", "OrbGlow", typeof(tk2dSprite), typeof(MeshRenderer), typeof(Animation));
+				Obj("CameraRoot", "CameraRoot", typeof(CameraCtrl));
+				GameObject ui = Obj("UICamera", "UICamera", typeof(Camera), typeof(Animation));
+				GameObject buttons = Child(Child(ui, "Button"), "ButtonRoot");
+				Obj("MovePad", "MovePad", typeof(MovePad));
+				Obj("DarkBG", "DarkBG", typeof(tk2dSprite), typeof(MeshRenderer), typeof(DarkBG));
+				Obj("SlowMotionAnim", "SlowMotionAnim", typeof(Animation));
+				Obj("HpBar", "HpBar", typeof(tk2dUIProgressBar));
+				Obj("HpBar02", "HpBar02", typeof(tk2dUIProgressBar));
+				Obj("HpBar03", "HpBar03", typeof(tk2dUIProgressBar));
+				Obj("HpBar03Sprite", "HpBar03Sprite", typeof(tk2dClippedSprite), typeof(MeshRenderer));
+				Obj("SpBar", "SpBar", typeof(tk2dUIProgressBar));
+				Obj("SpBar02", "SpBar02", typeof(tk2dUIProgressBar));
+				Obj("ExpBar", "ExpBar", typeof(MeshRenderer));
+				Obj("ATK Button", "AtkButton", typeof(tk2dUIItem), typeof(AtkButton_tk2d)).transform.parent = buttons.transform;
+				Obj("Dodge Button", "DodgeButton", typeof(tk2dUIItem), typeof(DodgeButton_tk2d)).transform.parent = buttons.transform;
+				Obj("Skill01 Button", "Skill01Button", typeof(tk2dUIItem), typeof(Skill01Button_tk2d)).transform.parent = buttons.transform;
+				Obj("Jump Button", "JumpButton", typeof(tk2dUIItem), typeof(JumpButton_tk2d)).transform.parent = buttons.transform;
+				Obj("BoundryLeft", null).transform.position = new Vector3(-3, 0, 0);
+				Obj("BoundryRight", null).transform.position = new Vector3(3, 0, 0);
+
+				GameObject hero = new GameObject("Player");
+				hero.tag = "Player";
+				hero.layer = 10;
+				GameObject anim = Child(hero, "HeroAnim");
+				anim.AddComponent<SmoothMoves.BoneAnimation>();
+				anim.AddComponent<SkinnedMeshRenderer>();
+				// The attack-step bone rests at scale 0; the attack clips would animate it.
+				Child(Child(anim, "Root"), "AtkMoveCtrl").transform.localScale = Vector3.zero;
+				Child(Child(anim.transform.Find("Root").gameObject, "RootBone"), "PosBone");
+				player = hero.AddComponent<PlayerCtrl_Touch>();
+				// What the hero prefab holds: its reach and the attributes of its starting weapon.
+				player.weaponsAttr = WeaponsAttr.w1;
+				player.petsAttr = new int[5];
+				foreach (Type t in new[] { typeof(HpLogic), typeof(ExpLogic), typeof(MagicLogic), typeof(SpLogic), typeof(ItemEfxLogic), typeof(ModifyColor), typeof(Boundary), typeof(PlayerWeapons) })
+					made.Add(hero.AddComponent(t));
+				player.atkRange = 0.1f;
+				player.atkDist = 0.2f;
+				player.atkPointX = 0.05f;
+				ExpLogic eL = hero.GetComponent<ExpLogic>();
+				player.exp = 10;
+				player.skill05Lv0Time = 0.8f;
+				player.snappingTapCountMax = 5;
+				SpLogic sp = hero.GetComponent<SpLogic>();
+				sp.maxSp = 100;
+				sp.fireExpSp = 30;
+				sp.fireRainSp = 40;
+				sp.iceStoneSp = 30;
+				sp.thunderSp = 30;
+				sp.thunderKeepSp = 20;
+				eL.limitLevel = 40;
+				foreach (Component c in made)
+					Host.FillReferences(c);
+				// The dead panel with its relive button, hidden until the player dies.
+				GameObject panel = Obj("DeadPanel", null, typeof(Animation), typeof(DeadPanel));
+				GameObject relive = Obj("ReliveButton", null, typeof(tk2dUIItem), typeof(ReliveButton));
+				relive.transform.parent = panel.transform;
+				panel.GetComponent<DeadPanel>().reliveButton = relive.GetComponent<ReliveButton>();
+				gl.GetComponent<GameLogic>().deadPanelObj = panel;
+				panel.SetActive(false);
+				// Pooled texts the player writes on.
+				foreach (string text in new[] { "DamageText", "FoodText", "CoinText" })
+					Host.PutResource(text, new GameObject(text, typeof(tk2dTextMesh)));
+				Host.PutResource("FireMagic01", new GameObject("FireMagic01", typeof(MagicFireExp)));
+				hero.transform.position = new Vector3(0, 0.1981766f, 0);
+			};
+			Host.LoadScene("PlayerTest");
+			Host.Step(2);
+			// The stage flow hands the controls over once its intro is done.
+			player.movePad.CtrlTrue();
+			return player;
+		}
+
+		static PlayerTestTarget Target(Vector3 pos)
+		{
+			GameObject go = Obj("Enemy", "Enemy", typeof(BoxCollider), typeof(PlayerTestTarget));
+			go.layer = 8;
+			go.transform.position = pos;
+			go.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+			return go.GetComponent<PlayerTestTarget>();
+		}
+
+		[Fact]
+		public void AttackComboHitsAnEnemyInRangeAndExpRises()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			ExpLogic exp = player.GetComponent<ExpLogic>();
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.12f, 0.08f, 0));
+			int expBefore = exp.curExp;
+
+			AtkButton_tk2d atk = GameObject.FindWithTag("AtkButton").GetComponent<AtkButton_tk2d>();
+			atk.Down();
+			atk.Up();
+			Host.Run(2f);
+
+			Assert.NotEmpty(enemy.damage);
+			Assert.True(enemy.damage[0] > 0);
+			Assert.True(exp.curExp > expBefore);
+		}
+
+		[Fact]
+		public void HitsTakeHpAndDeathShowsTheDeadPanelThenReliveRestoresHp()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			HpLogic hp = player.GetComponent<HpLogic>();
+			int max = hp.maxHp;
+
+			player.gameObject.SendMessage("ProcessHpR", 10);
+			Host.Run(1f);
+			Assert.Equal(max - 10, hp.hp);
+
+			player.gameObject.SendMessage("ProcessHpR", max);
+			Host.Run(3f);
+			GameObject panel = player.gl.deadPanelObj;
+			Assert.True(panel.activeSelf);
+			ReliveButton relive = panel.GetComponentInChildren<ReliveButton>();
+			Assert.True(relive.canRelive);
+
+			relive.Click();
+			Host.Run(3f);
+			Assert.Equal(max, hp.hp);
+		}
+
+		[Fact]
+		public void EnoughExpLevelsUpAndSavesLevelAndPoints()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			ExpLogic exp = player.GetComponent<ExpLogic>();
+			exp.curExp = (int)exp.levelNeedExp[exp.playerLevel] + 5;
+			Host.Step(2);
+
+			Assert.Equal(2, exp.playerLevel);
+			Assert.Equal(2, ES2.Load<int>("PlayerLevel"));
+			Assert.Equal(4, ES2.Load<int>("StatsPoint"));
+			Assert.Equal(5, ES2.Load<int>("CurExp"));
+		}
+
+		[Fact]
+		public void HealthPotionHealsAndMarksItemsUsed()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			HpLogic hp = player.GetComponent<HpLogic>();
+			hp.hp = 20;
+
+			player.gameObject.SendMessage("HealthPotion", 30);
+			Host.Step(1);
+
+			Assert.Equal(50, hp.hp);
+			Assert.True(player.gl.usedHealth);
+		}
+
+		[Fact]
+		public void DodgeIgnoresHitsInItsSafeTimeAndStartsTheCoolDown()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			HpLogic hp = player.GetComponent<HpLogic>();
+			int before = hp.hp;
+			DodgeButton_tk2d dodge = GameObject.FindWithTag("DodgeButton").GetComponent<DodgeButton_tk2d>();
+
+			dodge.Down();
+			Host.Run(0.2f);
+			player.gameObject.SendMessage("ProcessHpR", 10);
+			Host.Step(1);
+			Assert.Equal(before, hp.hp);
+			Assert.Equal(0.8f, dodge.maskTimeMax);
+
+			Host.Run(1f);
+			player.gameObject.SendMessage("ProcessHpR", 10);
+			Host.Step(1);
+			Assert.Equal(before - 10, hp.hp);
+		}
+
+		[Fact]
+		public void TappingOutOfASnareFreesThePlayerAndTheEnemy()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.1f, 0, 0));
+			player.gameObject.SendMessage("SnapTrue", enemy.gameObject);
+			Host.Run(0.2f);
+			Assert.True(player.snapping);
+			Assert.Contains("SnapTrue", enemy.messages);
+
+			AtkButton_tk2d atk = GameObject.FindWithTag("AtkButton").GetComponent<AtkButton_tk2d>();
+			for (int i = 0; i < 5; i++) { atk.Down(); atk.Up(); Host.Step(1); }
+			Host.Run(1.5f);
+
+			Assert.False(player.snapping);
+			Assert.Contains("SnapFalse", enemy.messages);
+			Assert.Equal(0, player.snappingTapCount);
+		}
+
+		[Fact]
+		public void PetDefenceRaisesMaxHp()
+		{
+			Fresh();
+			ES2.Save<int>(4, "DefPoint");
+			ES2.Save<int>(1, "CurPetsIndex");
+			PlayerCtrl_Touch player = LayOutStage();
+
+			// 5 hp a defence point on a base of 80; pet 1 adds its defence of 8.
+			Assert.Equal(5 * (4 + WeaponsAttr.p1[2]) + 80, player.GetComponent<HpLogic>().maxHp);
+		}
+
+		[Fact]
+		public void FireMagicSpendsSpAndBurnsEnemiesButNotWithTooLittleSp()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			player.gl.skillType = "Fire";
+			SpLogic sp = player.GetComponent<SpLogic>();
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.23f, 0.05f, 0));
+			Skill01Button_tk2d skill = GameObject.FindWithTag("Skill01Button").GetComponent<Skill01Button_tk2d>();
+
+			skill.Down();
+			skill.Up();
+			Host.Run(1.5f);
+			Assert.NotEmpty(enemy.damage);
+			Assert.True(sp.sp < sp.maxSp - 20);
+
+			enemy.damage.Clear();
+			Host.Run(1f);
+			sp.sp = 10;
+			skill.Down();
+			skill.Up();
+			Host.Run(1.5f);
+			Assert.Empty(enemy.damage);
+		}
+
+		[Fact]
+		public void CoinsRaiseMoneyAndTheStageEndSavesMoneyHpAndOrb()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			player.gameObject.SendMessage("Gain", 25);
+			player.GetComponent<HpLogic>().hp = 33;
+			player.orbValue = 120;
+			Host.Step(1);
+			Assert.Equal(25, player.money);
+
+			Host.SceneLayout = null;
+			Host.LoadScene("Map");
+			Assert.Equal(25, ES2.Load<int>("Money"));
+			Assert.Equal(33, ES2.Load<int>("Hp"));
+			Assert.Equal(120f, ES2.Load<float>("Orb"));
+		}
+
+		[Fact]
+		public void ComboFallLandingSmashesEnemiesAround()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.15f, 0.05f, 0));
+			GameObject.FindWithTag("JumpButton").GetComponent<JumpButton_tk2d>().Down();
+			Host.Run(0.2f);
+			Assert.False(player.isGround);
+
+			GameObject.FindWithTag("DodgeButton").GetComponent<DodgeButton_tk2d>().Down();
+			Host.Run(2f);
+
+			Assert.True(player.isGround);
+			Assert.NotEmpty(enemy.damage);
+		}
+
+		[Fact]
+		public void ElectricTapWithADirectionRushesAlongTheGround()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			player.gl.skillType = "Electric";
+			SpLogic sp = player.GetComponent<SpLogic>();
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.1f, 0.05f, 0));
+			Skill01Button_tk2d skill = GameObject.FindWithTag("Skill01Button").GetComponent<Skill01Button_tk2d>();
+
+			Host.SetAxis("Horizontal", 1f);
+			skill.Down();
+			skill.Up();
+			Host.Run(0.2f);
+			Host.SetAxis("Horizontal", 0f);
+			Host.Run(1.1f);
+			Assert.True(player.thisAnimation.IsPlaying("MagicRush"));
+			Host.Run(1f);
+
+			Assert.True(sp.sp < sp.maxSp - 20);
+			Assert.NotEmpty(enemy.damage);
+			Assert.True(player.isGround);
+		}
+
+		[Fact]
+		public void FireTapInTheAirRushesDownOntoEnemies()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			player.gl.skillType = "Fire";
+			SpLogic sp = player.GetComponent<SpLogic>();
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.15f, 0.05f, 0));
+			// The air wind-up clip is short in the art.
+			player.thisAnimation["MagicAirR"].length = 0.25f;
+			GameObject.FindWithTag("JumpButton").GetComponent<JumpButton_tk2d>().Down();
+			Host.Run(0.2f);
+			Skill01Button_tk2d skill = GameObject.FindWithTag("Skill01Button").GetComponent<Skill01Button_tk2d>();
+
+			skill.Down();
+			skill.Up();
+			Host.Run(1.5f);
+
+			Assert.True(sp.sp < sp.maxSp - 20);
+			Assert.NotEmpty(enemy.damage);
+			Assert.True(player.isGround);
+		}
+
+		[Fact]
+		public void AFullOrbTurnsTheSkillButtonIntoTheSuper()
+		{
+			Fresh();
+			ES2.Save<int>(6, "PlayerLevel");
+			ES2.Save<float>(500f, "Orb");
+			PlayerCtrl_Touch player = LayOutStage();
+			player.gl.skillType = "Fire";
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.15f, 0.05f, 0));
+			Skill01Button_tk2d skill = GameObject.FindWithTag("Skill01Button").GetComponent<Skill01Button_tk2d>();
+
+			skill.Down();
+			skill.Up();
+			Host.Step(1);
+			Assert.Equal(0f, player.orbValue);
+			Host.Run(8f);
+
+			Assert.NotEmpty(enemy.damage);
+		}
+
+		static T Button<T>(string tag) where T : Component
+		{
+			return GameObject.FindWithTag(tag).GetComponent<T>();
+		}
+
+		[Fact]
+		public void PowerPotionMakesHitsStrongerForAWhile()
+		{
+			Fresh();
+			ES2.Save<int>(100, "AtkPoint");
+			PlayerCtrl_Touch player = LayOutStage();
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.12f, 0.08f, 0));
+			player.gameObject.SendMessage("PowerPotion");
+			Host.Step(1);
+
+			Button<AtkButton_tk2d>("AtkButton").Down();
+			Host.Run(2f);
+
+			// AtkPoint 100 gives power 30; +5 base and +1 from the weapon, then x1.3.
+			Assert.Equal((int)((30 + 5 + 1) * 1.3f), enemy.damage[0]);
+			Host.Run(30f);
+			Assert.False(player.GetComponent<ItemEfxLogic>().powerMode);
+		}
+
+		[Fact]
+		public void HoldingAttackChargesASpinThatCostsSpOrShowsLackOfSp()
+		{
+			Fresh();
+			ES2.Save<int>(2, "PlayerLevel");
+			PlayerCtrl_Touch player = LayOutStage();
+			SpLogic sp = player.GetComponent<SpLogic>();
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.12f, 0.08f, 0));
+			AtkButton_tk2d atk = Button<AtkButton_tk2d>("AtkButton");
+
+			atk.Down();
+			Host.Run(0.5f);
+			Assert.True(player.thisAnimation.IsPlaying("ComboChargeR2"));
+			atk.Up();
+			Host.Run(0.2f);
+			Assert.True(sp.sp < sp.maxSp - 20);
+			Host.Run(1.5f);
+			Assert.NotEmpty(enemy.damage);
+
+			Host.Run(1f);
+			sp.sp = 0;
+			atk.Down();
+			Host.Run(0.5f);
+			Assert.False(player.thisAnimation.IsPlaying("ComboChargeR2"));
+			atk.Up();
+		}
+
+		[Fact]
+		public void LandingOnTheDragonRidesItAndTheAttackButtonBites()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			GameObject dragon = new GameObject("Dragon");
+			dragon.SetActive(false);
+			dragon.layer = 31;
+			GameObject anim = Child(dragon, "HeroDragonAnim");
+			anim.AddComponent<SmoothMoves.BoneAnimation>();
+			Child(Child(anim, "Root"), "AtkMoveCtrl").transform.localScale = Vector3.zero;
+			Child(Child(anim.transform.Find("Root").gameObject, "RootBone"), "PosBone");
+			Child(anim, "BiteFlashTrans");
+			Child(anim, "DashEfxTrans");
+			dragon.AddComponent<Boundary>();
+			PlayerDragonCtrl ride = dragon.AddComponent<PlayerDragonCtrl>();
+			ride.atkRange = 0.1f;
+			ride.atkDist = 0.2f;
+			Host.FillReferences(ride);
+			dragon.transform.position = player.transform.position;
+			dragon.SetActive(true);
+			Host.Step(2);
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.15f, 0.08f, 0));
+
+			Button<JumpButton_tk2d>("JumpButton").Down();
+			Host.Run(1.5f);
+			Assert.True(player.dragonMode);
+
+			Host.Run(1f);
+			Button<AtkButton_tk2d>("AtkButton").Down();
+			Host.Run(0.5f);
+			Assert.NotEmpty(enemy.damage);
+		}
+
+		[Fact]
+		public void ThePadMovesTheHeroUntilTheStageBoundary()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			MovePad pad = player.movePad;
+			Camera ui = GameObject.FindWithTag("UICamera").GetComponent<Camera>();
+			Vector3 centre = ui.ScreenToWorldPoint(new Vector3(100, 100, 0));
+			foreach (Transform corner in new[] { pad.leftUpTrans, pad.leftDownTrans, pad.rightUpTrans, pad.rightDownTrans })
+				corner.position = centre;
+			float x = player.transform.position.x;
+
+			// A finger right of the pad centre.
+			Host.SetTouches(new Touch { fingerId = 0, position = new Vector2(160, 100), phase = TouchPhase.Moved });
+			Host.Run(0.5f);
+			Assert.True(player.transform.position.x > x + 0.05f);
+			Assert.True(player.thisAnimTrans.localScale.x > 0);
+
+			Host.Run(20f);
+			Assert.Equal(3f, player.transform.position.x, 2);
+		}
+
+		[Fact]
+		public void TheIceBarrierCostsSpAndKeepsHitsOffTillReleased()
+		{
+			Fresh();
+			// The barrier is learnt at the second level of its skill.
+			ES2.Save<int>(2, "Skill14Lv");
+			PlayerCtrl_Touch player = LayOutStage();
+			player.gl.skillType = "Ice";
+			HpLogic hp = player.GetComponent<HpLogic>();
+			SpLogic sp = player.GetComponent<SpLogic>();
+			Skill01Button_tk2d skill = Button<Skill01Button_tk2d>("Skill01Button");
+
+			// A hold longer than the cast clip casts the barrier.
+			player.thisAnimation["Magic02r"].length = 0.4f;
+			skill.Down();
+			Host.Run(1.5f);
+			Assert.True(player.barrierMode);
+			Assert.True(sp.sp <= sp.maxSp - 30);
+			int hpBefore = hp.hp;
+			player.gameObject.SendMessage("ProcessHpR", 10);
+			Host.Step(1);
+			Assert.Equal(hpBefore, hp.hp);
+
+			skill.Up();
+			Host.Run(1f);
+			Assert.False(player.barrierMode);
+		}
+
+		[Fact]
+		public void TheCartThrowsBucketsAndItsDeathRestartsTheLevel()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			PlayerTestStage stage = player.gl.gameObject.AddComponent<PlayerTestStage>();
+			Host.PutResource("Stage_Ride/Hero/RideHero", new GameObject("RideHero", typeof(SmoothMoves.BoneAnimation), typeof(SkinnedMeshRenderer)));
+			Host.PutResource("Bucket", new GameObject("Bucket", typeof(PlayerTestSpawned)));
+			GameObject cart = new GameObject("RideHorse");
+			cart.SetActive(false);
+			HpLogic hp = cart.AddComponent<HpLogic>();
+			RideHorseCtrl ride = cart.AddComponent<RideHorseCtrl>();
+			ride.hL = hp;
+			ride.movePad = player.movePad;
+			Host.FillReferences(ride);
+			cart.SetActive(true);
+			Host.Step(2);
+
+			AtkButton_tk2d atk = Button<AtkButton_tk2d>("AtkButton");
+			atk.PlayerRide();
+			Host.Run(1.5f);
+			atk.Down();
+			Host.Run(0.5f);
+			Assert.Equal(1, PlayerTestSpawned.count);
+
+			cart.SendMessage("ProcessHp", hp.maxHp);
+			Host.Run(3f);
+			Assert.True(hp.hp <= 0);
+			Assert.Contains("RestartLevel", stage.messages);
+		}
+	}
+}

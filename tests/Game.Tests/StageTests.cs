@@ -1,0 +1,380 @@
+using System.IO;
+using System.Linq;
+using PathologicalGames;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The level flow: a stage scene is its flow script beside GameLogic on the object tagged GameLogic,
+	// with the camera, move pad, walls and wave triggers the flow finds by tag and name, and the player
+	// prefab it instantiates. The test plays the enemies' and the player's part through the counters
+	// and messages they use.
+	public class StageTests
+	{
+		static string NewSave()
+		{
+			return Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+		}
+
+		static T Add<T>(GameObject go) where T : Component
+		{
+			T c = go.AddComponent<T>();
+			Host.FillReferences(c);
+			return c;
+		}
+
+		static GameObject Tagged(string tag)
+		{
+			GameObject go = new GameObject(tag);
+			go.tag = tag;
+			return go;
+		}
+
+		// Loads a stage scene: its root script beside GameLogic, and around it the objects that the scene
+		// file holds (UI camera, camera root, move pad, walls, wave triggers, the player prefab). Awake
+		// runs once the whole scene is there; the first frame is run. Other scenes are the Player's.
+		static T Stage<T>(string scene, System.Action<T> setUp = null) where T : MonoBehaviour
+		{
+			T flow = null;
+			Host.SceneLayout = name =>
+			{
+				if (name != scene)
+				{
+					Player.Scenes.LayOut(name);
+					return;
+				}
+				Add<AudioController>(Tagged("Audio"));
+				GameObject ui = Tagged("UICamera");
+				ui.AddComponent<Camera>();
+				ui.AddComponent<Animation>();
+				Add<CameraCtrl>(Tagged("CameraRoot"));
+				Add<MovePad>(Tagged("MovePad"));
+				Add<ScorePanel>(Tagged("ScorePanel"));
+				foreach (string n in new[] { "BoundryLeft", "BoundryRight", "BoundryUp", "BoundryDown", "Boundry01", "Boundry02", "Wave0_Trigger" })
+					new GameObject(n);
+				new GameObject("Wave01_Trigger").transform.position = new Vector3(1f, 0, 0);
+				new GameObject("Wave02_Trigger").transform.position = new Vector3(2f, 0, 0);
+				new GameObject("Wave03_Trigger").transform.position = new Vector3(50f, 0, 0);
+				// The player prefab; its own controller stays still, the test moves it.
+				GameObject player = Tagged("Player");
+				PlayerCtrl_Touch ctrl = player.AddComponent<PlayerCtrl_Touch>();
+				ctrl.enabled = false;
+				GameObject hero = new GameObject("HeroAnim");
+				hero.transform.parent = player.transform;
+				ctrl.thisAnimation = hero.AddComponent<SmoothMoves.BoneAnimation>();
+				Host.PutResource("Players/Player", player);
+				// The root script beside GameLogic, as the Player lays out a stage.
+				GameObject root = Tagged("GameLogic");
+				Add<GameLogic>(root);
+				flow = Add<T>(root);
+				foreach (GameObject g in new[] { "fingerObj", "arrowObj" }.Select(f => typeof(T).GetField(f)?.GetValue(flow) as GameObject).Where(g => g != null))
+					g.AddComponent<MeshRenderer>();
+				setUp?.Invoke(flow);
+			};
+			Host.LoadScene(scene);
+			Host.Step();
+			return flow;
+		}
+
+		static GameObject ThePlayer { get { return GameObject.FindWithTag("Player"); } }
+
+		static int Spawned(string pool)
+		{
+			return PoolManager.Pools[pool].group.Cast<Transform>().Count(t => t.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void NormalStageRunsItsWavesAndItsExitSavesProgressAndGoesThroughLoading()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(10, "Stage");
+			Stage10Flow flow = Stage<Stage10Flow>("10");
+			flow.nextLevelName = "11";
+			GameLogic gl = flow.GetComponent<GameLogic>();
+			Host.Run(8f);
+			// The intro hands over to the first wave: enemies come from the Enemy pool.
+			Assert.True(flow.wave0);
+			Assert.True(Spawned("Enemy") > 0);
+			// A wave ends when its enemies are all spawned and killed; the next opens as the player passes its trigger.
+			gl.totleCount = gl.killCount = 10;
+			Host.Step(2);
+			Assert.False(flow.wave0);
+			ThePlayer.transform.position = new Vector3(1.1f, 0.2f, -0.3f);
+			Host.Step(2);
+			Assert.True(flow.wave01);
+			gl.totleCount = gl.killCount = 10;
+			Host.Step(2);
+			Assert.False(flow.wave01);
+			ThePlayer.transform.position = new Vector3(2.1f, 0.2f, -0.3f);
+			Host.Step(2);
+			Assert.True(flow.wave02);
+			gl.totleCount = gl.killCount = 12;
+			Host.Step(2);
+			Assert.False(flow.wave02);
+			ThePlayer.transform.position = new Vector3(3.7f, 0.2f, -0.3f);
+			Host.Run(2f);
+			Assert.Equal(11, ES2.Load<int>("Stage"));
+			Assert.Equal("11", ES2.Load<string>("LoadLevel"));
+			Assert.Equal(new[] { "10", "Loading" }, Host.LoadedScenes.Take(2));
+		}
+
+		[Fact]
+		public void SectionEndSavesItsSectionAndSendsThePlayerToTheTwoBonusLevelsInTurn()
+		{
+			string save = NewSave();
+			Host.Reset(save);
+			ES2.Save(20, "Stage");
+			ES2.Save(1, "BonusLevel");
+			Stage<Stage20Flow>("20").SendMessage("LoadLevel");
+			Host.Run(0.5f);
+			Assert.Equal(1, ES2.Load<int>("Section05Done"));
+			Assert.Equal(21, ES2.Load<int>("Stage"));
+			Assert.Equal("Bonus2", ES2.Load<string>("LoadLevel"));
+			Assert.Equal("Loading", Host.LoadedScenes[1]);
+
+			Host.Reset(save);
+			ES2.Save(24, "Stage");
+			Stage<Stage24Flow>("24").SendMessage("LoadLevel");
+			Host.Run(0.5f);
+			Assert.Equal(1, ES2.Load<int>("Section06Done"));
+			Assert.Equal(25, ES2.Load<int>("Stage"));
+			Assert.Equal("Bonus1", ES2.Load<string>("LoadLevel"));
+		}
+
+		[Fact]
+		public void RestartAfterDeathReloadsTheStageItselfAndSavesNothing()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(27, "Stage");
+			ES2.Save("27", "LoadLevel");
+			Stage27Flow flow = Stage<Stage27Flow>("27");
+			Host.Run(1f);
+			// The skier falls: his controller tells the GameLogic object.
+			flow.SendMessage("RestartLevel");
+			Host.Run(0.5f);
+			Assert.Equal(new[] { "27", "27" }, Host.LoadedScenes);
+			Assert.Equal(27, ES2.Load<int>("Stage"));
+			Assert.Equal("27", ES2.Load<string>("LoadLevel"));
+		}
+
+		[Fact]
+		public void BonusOnePaysTheTimeLeftWhenTheCarIsBroken()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(7, "Stage");
+			StageBonus01Flow flow = Stage<StageBonus01Flow>("Bonus1", f =>
+			{
+				Host.FillReferences(f.bonusStage01UI);
+				f.bonusStage01UI.sec = 50;
+				f.nextLevelName = "7";
+			});
+			GameObject gl = flow.gameObject;
+			Host.Run(12f);
+			// The car breaks: the clock stops, and the wreck show ends with CalMoney.
+			gl.SendMessage("CarDead");
+			int left = flow.bonusStage01UI.sec;
+			Assert.InRange(left, 40, 49);
+			Host.Run(3.3f);
+			gl.SendMessage("CalMoney");
+			Host.Run(12f);
+			int paid = int.Parse(flow.bonusStage01UI.moneyText.text.Substring(2));
+			Assert.InRange(paid, 12 * left + 2, 12 * left + 12);
+			Assert.Equal(paid, ES2.Load<int>("Money"));
+			Assert.Equal(1, ES2.Load<int>("CarTrophy"));
+			Assert.Equal("7", ES2.Load<string>("LoadLevel"));
+			Assert.Equal("Loading", Host.LoadedScenes[1]);
+		}
+
+		[Fact]
+		public void BonusTwoPaysForEachBucketCaughtBeforeTheTimeRunsOut()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(7, "Stage");
+			GameObject bucket = new GameObject("Bucket");
+			Add<StageBonusBucket>(bucket);
+			Host.PutResource("Bucket", bucket);
+			GameObject shadow = new GameObject("Shadow");
+			shadow.AddComponent<tk2dSprite>();
+			Host.PutResource("Shadow", shadow);
+			StageBonus02Flow flow = Stage<StageBonus02Flow>("Bonus2", f =>
+			{
+				Host.FillReferences(f.bonusStage02UI);
+				f.bonusStage02UI.sec = 5;
+				f.nextLevelName = "7";
+			});
+			Host.Run(11.5f);
+			// The buckets falling now are caught.
+			int caught = 0;
+			foreach (StageBonusBucket b in PoolManager.Pools["GamePool"].group.GetComponentsInChildren<StageBonusBucket>())
+			{
+				b.SendMessage("BucketNumAdd");
+				caught++;
+			}
+			Assert.True(caught > 0);
+			Assert.Equal(caught, flow.bucketNum);
+			Host.Run(15f);
+			Assert.Equal("+ " + 4 * caught, flow.bonusStage02UI.moneyText.text);
+			Assert.Equal(4 * caught, ES2.Load<int>("Money"));
+			Assert.Equal("7", ES2.Load<string>("LoadLevel"));
+			Assert.Equal("Loading", Host.LoadedScenes[1]);
+		}
+
+		[Fact]
+		public void BossDeathSavesProgressAtOnceAndTheExitOpensAfterTheScorePanel()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(19, "Stage");
+			Stage19Flow flow = Stage<Stage19Flow>("19", f => f.nextLevelName = "20");
+			Host.Run(3f);
+			// The boss dies, and its controller tells the GameLogic object; the player already waits at the exit.
+			flow.SendMessage("SaveStageProgress");
+			Assert.Equal(20, ES2.Load<int>("Stage"));
+			flow.SendMessage("ScoreStart");
+			ThePlayer.transform.position = new Vector3(6f, 0.2f, -0.3f);
+			Host.Run(6f);
+			Assert.False(ES2.Exists("LoadLevel"));
+			Host.Run(5f);
+			Assert.Equal("20", ES2.Load<string>("LoadLevel"));
+			Assert.Equal(new[] { "19", "Loading" }, Host.LoadedScenes.Take(2));
+		}
+
+		[Fact]
+		public void ShopIsLeftByWalkingBackLeftOnceTheHeroHasWalkedIn()
+		{
+			Host.Reset(NewSave());
+			StageShop01Flow flow = Stage<StageShop01Flow>("Shop01", f => f.nextLevelName = "9");
+			Host.Run(1f);
+			// The hero walks in from the left; the exit opens when the walk is over.
+			Assert.False(ES2.Exists("LoadLevel"));
+			ThePlayer.transform.position = new Vector3(0.07f, 0.2f, -0.3f);
+			flow.SendMessage("WhenAutoMoveOver");
+			Host.Run(0.5f);
+			ThePlayer.transform.position = new Vector3(-0.2f, 0.2f, -0.3f);
+			Host.Run(1.5f);
+			Assert.Equal("9", ES2.Load<string>("LoadLevel"));
+			Assert.Equal(1, ES2.Load<int>("Stage9"));
+			Assert.Equal("Loading", Host.LoadedScenes[1]);
+		}
+
+		[Fact]
+		public void LastStageBossDeathEndsTheLastSectionAndGoesToTheEndingWithoutRaisingTheStage()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(42, "Stage");
+			Stage42Flow flow = Stage<Stage42Flow>("42", f => f.nextLevelName = "End");
+			Host.Run(1f);
+			// The sea floor boss dies and tells the GameLogic object.
+			flow.SendMessage("LoadLevel");
+			Host.Run(0.5f);
+			Assert.Equal(1, ES2.Load<int>("Section11Done"));
+			Assert.Equal(42, ES2.Load<int>("Stage"));
+			Assert.Equal("End", ES2.Load<string>("LoadLevel"));
+			Assert.Equal("Loading", Host.LoadedScenes[1]);
+		}
+
+		[Fact]
+		public void EndingPlaysTheChaseThenAwardsItsTrophyAndShowsTheThanks()
+		{
+			Host.Reset(NewSave());
+			StageEndFlow flow = Stage<StageEndFlow>("End", f =>
+			{
+				// The swim player, the moving stage and the camera effects of the ending scene.
+				Add<AudioController>(Tagged("PublicAudio"));
+				Tagged("SlowMotionAnim").AddComponent<Animation>();
+				new GameObject("MoveTarget");
+				GameObject money = Tagged("MoneyText");
+				money.AddComponent<tk2dTextMesh>();
+				money.AddComponent<Animation>();
+				Tagged("MoveStage").AddComponent<MoveStage>();
+				GameObject dark = Tagged("DarkBG");
+				dark.AddComponent<MeshRenderer>();
+				dark.AddComponent<tk2dSprite>();
+				dark.AddComponent<DarkBG>();
+				Tagged("CameraShake").AddComponent<Animation>();
+				GameObject cam = Tagged("MainCamera");
+				cam.AddComponent<CC_PhotoFilter>();
+				cam.AddComponent<CC_Wiggle>();
+				Tagged("ItemPanel").AddComponent<ItemPanel>();
+				GameObject swim = Tagged("PlayerSwim");
+				new GameObject("HeroSwimAnim").AddComponent<SmoothMoves.BoneAnimation>().transform.parent = swim.transform;
+				swim.AddComponent<PlayerSwimCtrl>();
+				Host.PutResource("Players/PlayerSwim/PlayerSwim", swim);
+				f.thankInfoRender.enabled = false;
+			});
+			Host.Run(40f);
+			Assert.False(ES2.Exists("ContinuedTrophy"));
+			Assert.False(flow.thankInfoRender.enabled);
+			Host.Run(12f);
+			Assert.Equal(1, ES2.Load<int>("ContinuedTrophy"));
+			Assert.True(flow.thankInfoRender.enabled);
+		}
+
+		[Fact]
+		public void TutorialDuelSendsFiveEnemiesOneAtATimeTheLastThreeToKillThenTheExitSavesStageTwo()
+		{
+			Host.Reset(NewSave());
+			Stage01Flow flow = Stage<Stage01Flow>("1", f =>
+			{
+				f.nextLevelName = "2";
+				GameObject enemy = new GameObject("Enemy02");
+				GameObject anim = new GameObject("EnemyAnim");
+				anim.transform.parent = enemy.transform;
+				anim.AddComponent<SmoothMoves.BoneAnimation>();
+				anim.AddComponent<MeshRenderer>();
+				enemy.AddComponent<EnemyCtrl>();
+				Host.PutResource("Enemy02", enemy);
+				GameObject damage = new GameObject("DamageText");
+				damage.AddComponent<tk2dTextMesh>();
+				Host.PutResource("DamageText", damage);
+			});
+			GameLogic gl = flow.GetComponent<GameLogic>();
+			// The first cut hands over to the duel; each enemy comes once the last one is dead.
+			flow.SendMessage("CanCut02");
+			for (int i = 1; i <= 5; i++)
+			{
+				Host.Run(0.6f);
+				EnemyCtrl[] alive = PoolManager.Pools["Enemy"].group.GetComponentsInChildren<EnemyCtrl>();
+				Assert.Single(alive);
+				Assert.Equal(i < 3 ? 9 : 12, alive[0].gameObject.layer);
+				Assert.Equal(i >= 3, ES2.Exists("Tutorial03"));
+				alive[0].SendMessage("ThrowOutDead", 999);
+				Host.Run(1.5f);
+			}
+			Host.Run(1.5f);
+			Assert.Equal(1, ES2.Load<int>("Tutorial02"));
+			Assert.Equal(0, gl.totleCount);
+			// The last cut readies the exit on the right.
+			flow.SendMessage("ReadyToNextStage");
+			ThePlayer.transform.position = new Vector3(1.93f, 0.2f, -0.3f);
+			Host.Run(2f);
+			Assert.Equal(2, ES2.Load<int>("Stage"));
+			Assert.Equal("2", ES2.Load<string>("LoadLevel"));
+			Assert.Equal("Loading", Host.LoadedScenes[1]);
+		}
+
+		[Fact]
+		public void GoblinStageIntroShowsTheBossThenStartsTheFight()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(14, "Stage");
+			Stage14Flow flow = Stage<Stage14Flow>("14", f =>
+			{
+				Add<AudioController>(Tagged("PublicAudio"));
+				GameObject anim = new GameObject("BossAnim");
+				anim.transform.parent = f.boss.transform;
+				anim.AddComponent<SmoothMoves.BoneAnimation>();
+				anim.AddComponent<SkinnedMeshRenderer>();
+				Host.FillReferences(f.boss);
+			});
+			Renderer boss = flow.boss.transform.Find("BossAnim").GetComponent<Renderer>();
+			Assert.False(boss.enabled);
+			// The boss cut's event starts the intro: the boss shows, then the first wave opens.
+			flow.SendMessage("BossShow");
+			Host.Run(3.5f);
+			Assert.True(boss.enabled);
+			Host.Run(2.5f);
+			Assert.True(flow.wave01);
+		}
+	}
+}
