@@ -17,7 +17,11 @@ namespace UnityEngine
 		// A fresh world: no objects, the clock at 0, no input, no resources, the save folder, Random seeded.
 		public static void Reset(string saveFolder, int seed = 1)
 		{
-			foreach (GameObject go in World.s_objects) go.m_destroyed = true;
+			foreach (GameObject go in World.s_objects)
+			{
+				go.m_destroyed = true;
+				foreach (Component c in go.m_components) c.m_destroyed = true;
+			}
 			World.Clear();
 			s_resources.Clear();
 			LoadedScenes.Clear();

@@ -29,6 +29,7 @@ namespace Game.Tests
 	{
 		public List<string> messages = new List<string>();
 		public void RestartLevel() { messages.Add("RestartLevel"); }
+		public void SkeeTrophyFalse() { messages.Add("SkeeTrophyFalse"); }
 	}
 
 	public class PlayerTests
@@ -59,7 +60,7 @@ namespace Game.Tests
 
 		// The stage around the hero as a stage scene holds it: the UI the player's scripts look up by
 		// tag or name, and the hero object with its scripts. Returns the hero.
-		static PlayerCtrl_Touch LayOutStage()
+		static PlayerCtrl_Touch LayOutStage(Action before = null)
 		{
 			PlayerCtrl_Touch player = null;
 			made.Clear();
@@ -98,7 +99,10 @@ namespace Game.Tests
 				Obj("Jump Button", "JumpButton", typeof(tk2dUIItem), typeof(JumpButton_tk2d)).transform.parent = buttons.transform;
 				Obj("BoundryLeft", null).transform.position = new Vector3(-3, 0, 0);
 				Obj("BoundryRight", null).transform.position = new Vector3(3, 0, 0);
+				Obj("BoundryUp", null).transform.position = new Vector3(0, 0, 0.2f);
+				Obj("BoundryDown", null).transform.position = new Vector3(0, 0, -0.2f);
 
+				if (before != null) before();
 				GameObject hero = new GameObject("Player");
 				hero.tag = "Player";
 				hero.layer = 10;
@@ -114,6 +118,8 @@ namespace Game.Tests
 				player.petsAttr = new int[5];
 				foreach (Type t in new[] { typeof(HpLogic), typeof(ExpLogic), typeof(MagicLogic), typeof(SpLogic), typeof(ItemEfxLogic), typeof(ModifyColor), typeof(Boundary), typeof(PlayerWeapons) })
 					made.Add(hero.AddComponent(t));
+				hero.AddComponent<CharacterController>();
+				player.hitMask = 1 << 8;
 				player.atkRange = 0.1f;
 				player.atkDist = 0.2f;
 				player.atkPointX = 0.05f;
@@ -276,15 +282,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PetDefenceRaisesMaxHp()
+		public void APetFollowsTheHeroAndAddsItsDefence()
 		{
 			Fresh();
 			ES2.Save<int>(4, "DefPoint");
 			ES2.Save<int>(1, "CurPetsIndex");
+			GameObject pet = new GameObject("Pet1");
+			PetCtrl petCtrl = pet.AddComponent<PetCtrl>();
+			petCtrl.moveSpeed = 1f;
+			petCtrl.followPlayerRange = 0.3f;
+			petCtrl.followPosIntervalMin = 0.5f;
+			petCtrl.followPosIntervalMax = 1f;
+			Host.FillReferences(petCtrl);
+			Host.PutResource("Pets/Pet1", pet);
 			PlayerCtrl_Touch player = LayOutStage();
 
 			// 5 hp a defence point on a base of 80; pet 1 adds its defence of 8.
 			Assert.Equal(5 * (4 + WeaponsAttr.p1[2]) + 80, player.GetComponent<HpLogic>().maxHp);
+
+			player.transform.position = new Vector3(2f, player.transform.position.y, 0);
+			Host.Run(6f);
+			PetCtrl follower = (PetCtrl)UnityEngine.Object.FindObjectOfType(typeof(PetCtrl));
+			Assert.True(Mathf.Abs(follower.transform.position.x - 2f) < 0.5f);
 		}
 
 		[Fact]
@@ -317,15 +336,22 @@ namespace Game.Tests
 		{
 			Fresh();
 			PlayerCtrl_Touch player = LayOutStage();
-			player.gameObject.SendMessage("Gain", 25);
+			player.money = 25;
+			// A dropped coin: its trigger sits on a child of the coin.
+			GameObject coin = new GameObject("ItemCoin");
+			GameObject trigger = Child(coin, "Trigger");
+			trigger.AddComponent<BoxCollider>().isTrigger = true;
+			trigger.AddComponent<itemTriger>();
+			coin.transform.position = player.transform.position;
+			Host.Step(2);
+			Assert.InRange(player.money, 26, 27);
+			int money = player.money;
 			player.GetComponent<HpLogic>().hp = 33;
 			player.orbValue = 120;
-			Host.Step(1);
-			Assert.Equal(25, player.money);
 
 			Host.SceneLayout = null;
 			Host.LoadScene("Map");
-			Assert.Equal(25, ES2.Load<int>("Money"));
+			Assert.Equal(money, ES2.Load<int>("Money"));
 			Assert.Equal(33, ES2.Load<int>("Hp"));
 			Assert.Equal(120f, ES2.Load<float>("Orb"));
 		}
@@ -483,6 +509,7 @@ namespace Game.Tests
 			PlayerDragonCtrl ride = dragon.AddComponent<PlayerDragonCtrl>();
 			ride.atkRange = 0.1f;
 			ride.atkDist = 0.2f;
+			ride.movePad = player.movePad;
 			Host.FillReferences(ride);
 			dragon.transform.position = player.transform.position;
 			dragon.SetActive(true);
@@ -575,6 +602,45 @@ namespace Game.Tests
 			Assert.Equal(1, PlayerTestSpawned.count);
 
 			cart.SendMessage("ProcessHp", hp.maxHp);
+			Host.Run(3f);
+			Assert.True(hp.hp <= 0);
+			Assert.Contains("RestartLevel", stage.messages);
+		}
+
+		[Fact]
+		public void TheSkierJumpsOnTheJumpButtonAndItsDeathRestartsTheLevel()
+		{
+			Fresh();
+			GameObject skier = null;
+			PlayerCtrl_Touch player = LayOutStage(() =>
+			{
+				foreach (string name in new[] { "MoveTarget", "HitBar01", "HitBar02", "HitBar03", "HitBar04", "SnowBallBar" })
+					new GameObject(name).transform.position = new Vector3(5, 0, 0);
+				skier = new GameObject("PlayerSkee");
+				skier.tag = "PlayerSkee";
+				skier.transform.position = new Vector3(0, 0.1981766f, 0);
+				GameObject anim = Child(skier, "HeroSkeeAnim");
+				skier.AddComponent<HpLogic>();
+				PlayerSkeeCtrl ski = skier.AddComponent<PlayerSkeeCtrl>();
+				ski.thisAnim = anim.AddComponent<SmoothMoves.BoneAnimation>();
+				ski.thisAnimTrans = anim.transform;
+				ski.jumpSpeed01 = 1f;
+				ski.gravity01 = 5f;
+				ski.groundHeight = 0.1981766f;
+			});
+			PlayerTestStage stage = player.gl.gameObject.AddComponent<PlayerTestStage>();
+			HpLogic hp = skier.GetComponent<HpLogic>();
+			Host.Step(2);
+			JumpButton_tk2d jump = Button<JumpButton_tk2d>("JumpButton");
+			jump.PlayerSkee();
+			skier.SendMessage("LevelStartJump");
+			Host.Run(2f);
+			jump.Down();
+			Host.Run(0.1f);
+			Assert.True(skier.transform.position.y > 0.2f);
+
+			Host.Run(2f);
+			skier.SendMessage("ProcessHp", hp.maxHp);
 			Host.Run(3f);
 			Assert.True(hp.hp <= 0);
 			Assert.Contains("RestartLevel", stage.messages);

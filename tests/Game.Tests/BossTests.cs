@@ -1,0 +1,410 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using PathologicalGames;
+using SmoothMoves;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The trophy hint prefab: it records which trophy it was told to show.
+	public class BossTestHint : MonoBehaviour
+	{
+		public static List<int> shown = new List<int>();
+		public void ChangeTrophy(int index) { shown.Add(index); }
+	}
+
+	// Something a trap can reach: it records the damage messages it gets.
+	public class BossTestTarget : MonoBehaviour
+	{
+		public List<string> hits = new List<string>();
+		public void ProcessHpL(int d) { hits.Add("L" + d); }
+		public void ProcessHpR(int d) { hits.Add("R" + d); }
+		public void SnapTrue(GameObject snare) { hits.Add("Snap"); }
+		public void ProcessHpOnceL(int d) { hits.Add("L" + d); }
+		public void ProcessHpOnceR(int d) { hits.Add("R" + d); }
+	}
+
+	// The bosses, traps, props, debris and reward boxes as a stage scene joins them.
+	public class BossTests
+	{
+		static string NewSave()
+		{
+			return Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+		}
+
+		static GameObject Tagged(string tag)
+		{
+			GameObject go = new GameObject(tag);
+			go.tag = tag;
+			return go;
+		}
+
+		static T Add<T>(GameObject go) where T : Component
+		{
+			T c = go.AddComponent<T>();
+			Host.FillReferences(c);
+			return c;
+		}
+
+		// An object whose fields are set before its Awake: built inactive, switched on by the caller.
+		static T Inactive<T>(string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			return go.AddComponent<T>();
+		}
+
+		static int Active(string pool, string prefab)
+		{
+			// (A copy left from an earlier test's world is gone: it equals null.)
+			return PoolManager.Pools[pool].group.Cast<Transform>().Count(t => t.gameObject != null && t.gameObject.activeSelf && t.name.StartsWith(prefab));
+		}
+
+		// Stage 5, the mechanical boss's stage: the flow beside GameLogic, what it and the boss find
+		// by tag and name, the player prefab and the trophy hint prefab. setUp runs before the flow wakes.
+		static Stage05Flow Stage05(System.Action<Stage05Flow> setUp)
+		{
+			Add<AudioController>(Tagged("Audio"));
+			Add<AudioController>(Tagged("PublicAudio"));
+			GameObject ui = Tagged("UICamera");
+			ui.AddComponent<Camera>();
+			ui.AddComponent<Animation>();
+			Add<CameraCtrl>(Tagged("CameraRoot"));
+			Add<ScorePanel>(Tagged("ScorePanel"));
+			Add<MovePad>(Tagged("MovePad")).enabled = false;
+			foreach (string n in new[] { "BoundryLeft", "BoundryRight", "BoundryUp", "BoundryDown", "Boundry01", "Boundry02", "BirdSpawnPoint", "Wave01_Trigger", "Wave02_Trigger" })
+				new GameObject(n).transform.position = new Vector3(50, 0, 0);
+			GameObject player = Tagged("Player");
+			player.AddComponent<PlayerCtrl_Touch>().enabled = false;
+			Host.PutResource("Players/Player", player);
+			GameObject hint = new GameObject("TrophyHint");
+			hint.AddComponent<BossTestHint>();
+			Host.PutResource("Tutorial/TrophyHint", hint);
+			Host.PutResource("DamageText", Inactive<tk2dTextMesh>("DamageText").gameObject);
+			GameObject root = Tagged("GameLogic");
+			root.SetActive(false);
+			Add<GameLogic>(root);
+			Stage05Flow flow = root.AddComponent<Stage05Flow>();
+			setUp(flow);
+			Host.FillReferences(flow);
+			root.SetActive(true);
+			return flow;
+		}
+
+		// The boss of stage 5 with its hit bars, renderers and animations, hp 30.
+		static AutoBossCtrl AutoBoss(Stage05Flow flow)
+		{
+			AutoBossCtrl boss = Inactive<AutoBossCtrl>("AutoBoss");
+			GameObject driver = new GameObject("Driver");
+			driver.AddComponent<BoneAnimation>();
+			boss.driverRender = driver.AddComponent<SkinnedMeshRenderer>();
+			boss.hp = 30;
+			Host.FillReferences(boss);
+			flow.autoBossCtrl = boss;
+			return boss;
+		}
+
+		// Lays out stage 5, kills its boss with the player's hits and lets the death run to the score panel.
+		static ScorePanel KillAutoBoss(bool usedProps)
+		{
+			ES2.Save(5, "Stage");
+			AutoBossCtrl boss = null;
+			Stage05Flow flow = Stage05(f => boss = AutoBoss(f));
+			flow.GetComponent<GameLogic>().usedProps = usedProps;
+			boss.gameObject.SetActive(true);
+			Host.Step();
+			boss.SendMessage("ProcessHp", 20);
+			boss.SendMessage("ProcessHp", 20);
+			Host.Run(20f);
+			return GameObject.FindWithTag("ScorePanel").GetComponent<ScorePanel>();
+		}
+
+		[Fact]
+		public void BossDeathSavesProgressAwardsItsTrophyAndStartsTheScorePanel()
+		{
+			Host.Reset(NewSave());
+			BossTestHint.shown.Clear();
+			ScorePanel panel = KillAutoBoss(false);
+			Assert.Equal(6, ES2.Load<int>("Stage"));
+			Assert.Equal(1, ES2.Load<int>("AutoBossTrophy"));
+			Assert.Equal(new[] { 33 }, BossTestHint.shown);
+			Assert.Equal("3000", panel.scoreText.text);
+		}
+
+		[Fact]
+		public void BossTrophyIsNotAwardedAgainNorAfterProps()
+		{
+			string save = NewSave();
+			Host.Reset(save);
+			BossTestHint.shown.Clear();
+			KillAutoBoss(false);
+			Host.Reset(save);
+			KillAutoBoss(false);
+			Assert.Equal(new[] { 33 }, BossTestHint.shown);
+
+			Host.Reset(NewSave());
+			KillAutoBoss(true);
+			Assert.False(ES2.Exists("AutoBossTrophy"));
+			Assert.Equal(new[] { 33 }, BossTestHint.shown);
+		}
+
+		static BossTestTarget Target(string name, int layer, Vector3 pos)
+		{
+			GameObject go = new GameObject(name);
+			go.layer = layer;
+			go.transform.position = pos;
+			go.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+			go.AddComponent<BoxCollider>();
+			return go.AddComponent<BossTestTarget>();
+		}
+
+		[Fact]
+		public void GunBulletHitsThePlayerFromTheSideItComesAndNothingOffItsMask()
+		{
+			Host.Reset(NewSave());
+			BossTestTarget player = Target("Player", 10, new Vector3(1, 0.3f, 0));
+			player.gameObject.tag = "Player";
+			BossTestTarget enemy = Target("Enemy", 9, new Vector3(0.5f, 0.35f, 0));
+			FlyGunBullet prefab = Inactive<FlyGunBullet>("FlyGunBullet");
+			prefab.moveSpeed = 2;
+			prefab.atkRange = 0.05f;
+			prefab.hitMask = 1 << 10;
+			Host.PutResource("FlyGunBullet", prefab.gameObject);
+			SpawnPool pool = PoolManager.Pools["GamePool"];
+
+			Transform left = pool.Spawn(pool.prefabs["FlyGunBullet"], new Vector3(0, 0.4f, 0), Quaternion.identity);
+			Host.Run(1f);
+			Transform right = pool.Spawn(pool.prefabs["FlyGunBullet"], new Vector3(2, 0.4f, 0), Quaternion.identity);
+			Host.Run(1f);
+
+			Assert.Equal(2, player.hits.Count);
+			Assert.Contains(player.hits[0], new[] { "L2", "L3" });
+			Assert.Contains(player.hits[1], new[] { "R2", "R3" });
+			Assert.Empty(enemy.hits);
+			Assert.False(left.gameObject.activeSelf);
+			Assert.False(right.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void PropBreaksAtItsHitCountIntoPiecesAndDropsLoot()
+		{
+			Host.Reset(NewSave(), 3);
+			Add<AudioController>(Tagged("PublicAudio"));
+			BreakItem01 item = Inactive<BreakItem01>("BreakItem01");
+			item.maxHit = 3;
+			Host.FillReferences(item);
+			item.gameObject.SetActive(true);
+			Host.Step();
+
+			item.SendMessage("StageAtk", 1);
+			item.SendMessage("StageAtk", 1);
+			Host.Step();
+			Assert.True(item.itemRender.enabled);
+			Assert.Equal(0, Active("GamePool", "BreakItem01Piece"));
+
+			item.SendMessage("StageAtk", 1);
+			Host.Step();
+			Assert.False(item.itemRender.enabled);
+			Assert.Equal(14, item.gameObject.layer);
+			Assert.Equal(7, Active("GamePool", "BreakItem01Piece"));
+			Assert.Equal(1, Active("PublicPool", "ItemCoin") + Active("PublicPool", "ItemBijou") + Active("PublicPool", "ItemFood"));
+		}
+
+		[Fact]
+		public void DoorPieceFliesBouncesAndGoesBackToItsPool()
+		{
+			Host.Reset(NewSave());
+			Add<GameLogic>(Tagged("GameLogic"));
+			DoorPiece prefab = Inactive<DoorPiece>("DoorPiece");
+			GameObject sprite = new GameObject("Sprite");
+			sprite.AddComponent<tk2dSprite>();
+			sprite.transform.parent = prefab.transform;
+			prefab.pieceTrans = sprite.transform;
+			prefab.minX = 0.3f;
+			prefab.maxX = 0.5f;
+			Host.PutResource("DoorPiece", prefab.gameObject);
+			SpawnPool pool = PoolManager.Pools["GamePool"];
+
+			Transform piece = pool.Spawn(pool.prefabs["DoorPiece"], new Vector3(0, 0.3f, 0), Quaternion.identity);
+			piece.SendMessage("Sprite03");
+			Host.Run(0.3f);
+			Assert.True(piece.gameObject.activeSelf);
+			Assert.True(piece.position.x > 0.05f);
+			Host.Run(5f);
+			Assert.False(piece.gameObject.activeSelf);
+			Assert.Same(pool.group, piece.parent);
+		}
+
+		static MoneyBox Box(bool big)
+		{
+			MoneyBox box = Inactive<MoneyBox>(big ? "BigBox" : "Box");
+			box.bossBox = true;
+			box.bigBox = big;
+			box.autoBoss = true;
+			GameObject anim = new GameObject("BoxAnim");
+			anim.AddComponent<Animation>();
+			box.boxAnim = anim.AddComponent<tk2dSpriteAnimator>();
+			Host.FillReferences(box);
+			return box;
+		}
+
+		[Fact]
+		public void RewardBoxesOpenInTurnAndTheBigBoxSavesItsOutfit()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(6, "Stage");
+			LevelHintCtrl hint = Inactive<LevelHintCtrl>("LevelHint");
+			Host.FillReferences(hint);
+			foreach (GameObject text in new[] { hint.chargeMoveText, hint.whirlMoveText, hint.smashMoveText, hint.superMoveText, hint.iceMoveText, hint.electricMoveText, hint.outfitText })
+				text.SetActive(false);
+			Host.PutResource("Tutorial/LevelHint", hint.gameObject);
+			BossBoxRoot root = Inactive<BossBoxRoot>("BossBoxRoot");
+			root.box = new[] { Box(false), Box(false) };
+			root.bigBox = new[] { Box(true) };
+			Stage05Flow flow = Stage05(f => { AutoBoss(f); f.bossBoxRoot = root; });
+			hint.gameObject.SetActive(true);
+			root.gameObject.SetActive(true);
+			MoneyBox[] boxes = { root.box[0], root.box[1], root.bigBox[0] };
+			foreach (MoneyBox b in boxes)
+				b.gameObject.SetActive(true);
+			Host.Step();
+			Assert.All(boxes, b => Assert.False(b.render.enabled));
+
+			// The score panel is done: the flow opens the boxes one by one.
+			flow.SendMessage("ScoreFinish");
+			Host.Run(0.5f);
+			Assert.Equal(new[] { true, false, false }, boxes.Select(b => b.render.enabled));
+			Host.Run(0.12f);
+			Assert.Equal(new[] { true, true, false }, boxes.Select(b => b.render.enabled));
+			Host.Run(0.12f);
+			Assert.Equal(new[] { true, true, true }, boxes.Select(b => b.render.enabled));
+
+			// The big box of this boss breaks at its fourth hit and hints its outfit; tapping the hint saves it.
+			for (int i = 0; i < 4; i++)
+				root.bigBox[0].SendMessage("StageAtk", 1);
+			Host.Step();
+			GameObject shown = GameObject.Find("LevelHint(Clone)");
+			Assert.NotNull(shown);
+			shown.SendMessage("HideLevelHint");
+			Assert.Equal(1, ES2.Load<int>("Outfit1"));
+			Assert.Equal(1f, Time.timeScale);
+		}
+
+		// A boss as its stage holds it: the body with its animation rig children, beside the objects
+		// it finds by tag and name.
+		static MonoBehaviour Boss(System.Type type, int hp)
+		{
+			Add<AudioController>(Tagged("Audio"));
+			Add<AudioController>(Tagged("PublicAudio"));
+			Add<CameraCtrl>(Tagged("CameraRoot"));
+			Add<ScorePanel>(Tagged("ScorePanel"));
+			Add<GameLogic>(Tagged("GameLogic"));
+			foreach (string n in new[] { "BoundryLeft", "BoundryRight", "BoundryUp", "BoundryDown" })
+				new GameObject(n);
+			GameObject player = Tagged("Player");
+			player.layer = 10;
+			new GameObject("HeroAnim").transform.parent = player.transform;
+			GameObject hint = new GameObject("TrophyHint");
+			hint.AddComponent<BossTestHint>();
+			Host.PutResource("Tutorial/TrophyHint", hint);
+			Host.PutResource("DamageText", Inactive<tk2dTextMesh>("DamageText").gameObject);
+			GameObject go = new GameObject(type.Name);
+			go.SetActive(false);
+			foreach (string n in new[] { "BossAnim", "BossAnimL", "BossAnimR" })
+			{
+				GameObject anim = new GameObject(n);
+				anim.transform.parent = go.transform;
+				anim.AddComponent<BoneAnimation>();
+				anim.AddComponent<SkinnedMeshRenderer>();
+				GameObject root = new GameObject("Root");
+				root.transform.parent = anim.transform;
+				new GameObject("MoveCtrl").transform.parent = root.transform;
+				new GameObject("Trigger").transform.parent = root.transform;
+			}
+			go.AddComponent<Animation>();
+			MonoBehaviour boss = (MonoBehaviour)go.AddComponent(type);
+			type.GetField("hp").SetValue(boss, hp);
+			Host.FillReferences(boss);
+			go.SetActive(true);
+			// Some bosses hide themselves until their stage calls them in.
+			Host.Run(0.2f);
+			go.SetActiveRecursively(true);
+			return boss;
+		}
+
+		[Theory]
+		[InlineData(typeof(WildBossCtrl), "WildBossTrophy", 34)]
+		[InlineData(typeof(SlimeBossCtrl), "SlimeBossTrophy", 35)]
+		[InlineData(typeof(GoblinBossCtrl), "GoblinBossTrophy", 36)]
+		[InlineData(typeof(FishBossCtrl), "FishBossTrophy", 37)]
+		[InlineData(typeof(SpiderBossCtrl), "SpiderBossTrophy", 38)]
+		[InlineData(typeof(RobotBossCtrl), "RobotBossTrophy", 39)]
+		[InlineData(typeof(IceBossCtrl), "IceBossTrophy", 40)]
+		[InlineData(typeof(DeathBossCtrl), "DeathBossTrophy", 41)]
+		[InlineData(typeof(SkullBossCtrl), "SkullBossTrophy", 42)]
+		public void EachBossAwardsItsTrophyAtItsDeath(System.Type type, string key, int trophy)
+		{
+			Host.Reset(NewSave());
+			BossTestHint.shown.Clear();
+			MonoBehaviour boss = Boss(type, 30);
+			boss.SendMessage("ProcessHp", 40);
+			Host.Run(20f);
+			Assert.Equal(1, ES2.Load<int>(key));
+			Assert.Equal(new[] { trophy }, BossTestHint.shown);
+		}
+
+		[Fact]
+		public void SpiderSpitLeapsToItsMarkAndItsSnareCatchesThePlayerThere()
+		{
+			Host.Reset(NewSave());
+			BossTestTarget player = Target("Player", 10, new Vector3(1, 0.2f, 0));
+			player.gameObject.tag = "Player";
+			SpiderBossSpit spit = Inactive<SpiderBossSpit>("SpiderBossSpit");
+			GameObject sprite = new GameObject("Sprite");
+			sprite.AddComponent<Animation>();
+			sprite.transform.parent = spit.transform;
+			Host.PutResource("SpiderBossSpit", spit.gameObject);
+			SpiderBossSpitSnap snap = Inactive<SpiderBossSpitSnap>("SpiderBossSpitSnap");
+			snap.durTime = 3;
+			snap.fadeSpeed = 1;
+			Host.FillReferences(snap);
+			Host.PutResource("SpiderBossSpitSnap", snap.gameObject);
+			SpawnPool pool = PoolManager.Pools["GamePool"];
+
+			Transform blob = pool.Spawn(pool.prefabs["SpiderBossSpit"], new Vector3(0, 0.2f, 0), Quaternion.identity);
+			blob.SendMessage("Move", player.transform.position);
+			Host.Run(0.5f);
+			Assert.Empty(player.hits);
+			Host.Run(0.5f);
+			Assert.False(blob.gameObject.activeSelf);
+			Assert.Equal(1, Active("GamePool", "SpiderBossSpitSnap"));
+			Assert.Contains("Snap", player.hits);
+		}
+
+		[Fact]
+		public void CalledInTheBossRushesThePlayerInReachAndTakesItsHits()
+		{
+			Host.Reset(NewSave());
+			AutoBossCtrl boss = (AutoBossCtrl)Boss(typeof(AutoBossCtrl), 100);
+			boss.hitMask = 1 << 10;
+			// The rush clip moves the body through this control's scale; the art is missing, so it rests.
+			boss.atkMoveCtrl.localScale = Vector3.zero;
+			GameObject player = GameObject.FindWithTag("Player");
+			player.transform.position = new Vector3(-0.15f, 0, 0);
+			player.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+			player.AddComponent<BoxCollider>();
+			BossTestTarget hit = player.AddComponent<BossTestTarget>();
+			boss.StartCoroutine(boss.Launch());
+			Host.Run(3.9f);
+			Assert.Empty(hit.hits);
+			Host.Run(1f);
+			Assert.NotEmpty(hit.hits);
+			Assert.All(hit.hits, h => Assert.Contains(h, new[] { "R4", "R5" }));
+
+			boss.SendMessage("ProcessHp", 30);
+			Assert.Equal(70, boss.hp);
+		}
+	}
+}

@@ -1,0 +1,362 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using PathologicalGames;
+using SmoothMoves;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The fighting enemies as a stage scene joins them: the stage around the hero, the enemies
+	// spawned from the "Enemy" pool, hit through the messages the hero's attacks send.
+	public class EnemyTests
+	{
+		static readonly List<Component> made = new List<Component>();
+
+		static void Fresh()
+		{
+			// Host.Reset leaves the pools' components alive, so PoolManager would keep the last
+			// test's pools, whose delayed despawns no longer run: they go first.
+			foreach (string pool in new[] { "Enemy", "PublicPool", "GamePool", "PrePool" })
+				UnityEngine.Object.Destroy(PoolManager.Pools[pool]);
+			Host.Step(1);
+			Host.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
+		}
+
+		static GameObject Obj(string name, string tag, params Type[] comps)
+		{
+			GameObject go = new GameObject(name);
+			if (tag != null) go.tag = tag;
+			foreach (Type t in comps) made.Add(go.AddComponent(t));
+			return go;
+		}
+
+		static GameObject Child(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+
+		// The stage objects the enemies and the hero look up by tag or name, and the hero.
+		static GameLogic LayOutStage(int difficulty)
+		{
+			made.Clear();
+			Host.SceneLayout = name =>
+			{
+				Obj("GameLogic", "GameLogic", typeof(GameLogic));
+				Obj("PublicAudio", "PublicAudio", typeof(AudioController));
+				Obj("Audio", "Audio", typeof(AudioController));
+				Obj("MoneyText", "MoneyText", typeof(tk2dTextMesh), typeof(Animation));
+				Obj("LevelText", null, typeof(tk2dTextMesh));
+				Obj("ItemPanel", "ItemPanel", typeof(ItemPanel));
+				Obj("BuyItemsButton", "BuyItemsButton", typeof(tk2dUIItem), typeof(BuyItemButton_tk2d));
+				Obj("TakeWeaponsButton", "TakeWeaponsButton", typeof(tk2dUIItem), typeof(TakeWeaponsButton_tk2d));
+				Obj("PickWeaponsPanel", "PickWeaponsPanel", typeof(PickWeaponsPanel));
+				Obj("OrbFg", "OrbFg", typeof(tk2dSprite));
+				Obj("OrbBg", "OrbBg", typeof(tk2dSprite));
+				Obj("OrbMask", "OrbMask");
+				Obj("OrbAnim", "OrbAnim", typeof(tk2dSpriteAnimator), typeof(MeshRenderer));
+				Obj("OrbGlow", "OrbGlow", typeof(tk2dSprite), typeof(MeshRenderer), typeof(Animation));
+				Obj("CameraRoot", "CameraRoot", typeof(CameraCtrl));
+				Obj("UICamera", "UICamera", typeof(Camera), typeof(Animation));
+				Obj("MovePad", "MovePad", typeof(MovePad));
+				Obj("DarkBG", "DarkBG", typeof(DarkBG));
+				Obj("SlowMotionAnim", "SlowMotionAnim", typeof(Animation));
+				Obj("HpBar", "HpBar", typeof(tk2dUIProgressBar));
+				Obj("HpBar02", "HpBar02", typeof(tk2dUIProgressBar));
+				Obj("HpBar03", "HpBar03", typeof(tk2dUIProgressBar));
+				Obj("HpBar03Sprite", "HpBar03Sprite", typeof(tk2dClippedSprite), typeof(MeshRenderer));
+				Obj("SpBar", "SpBar", typeof(tk2dUIProgressBar));
+				Obj("SpBar02", "SpBar02", typeof(tk2dUIProgressBar));
+				Obj("ExpBar", "ExpBar", typeof(MeshRenderer));
+				Obj("ATK Button", "AtkButton", typeof(tk2dUIItem), typeof(AtkButton_tk2d));
+				Obj("Dodge Button", "DodgeButton", typeof(tk2dUIItem), typeof(DodgeButton_tk2d));
+				Obj("Skill01 Button", "Skill01Button", typeof(tk2dUIItem), typeof(Skill01Button_tk2d));
+				Obj("Jump Button", "JumpButton", typeof(tk2dUIItem), typeof(JumpButton_tk2d));
+				Obj("BoundryLeft", null).transform.position = new Vector3(-3, 0, 0);
+				Obj("BoundryRight", null).transform.position = new Vector3(3, 0, 0);
+
+				GameObject hero = new GameObject("Player");
+				hero.tag = "Player";
+				hero.layer = 10;
+				GameObject anim = Child(hero, "HeroAnim");
+				anim.AddComponent<BoneAnimation>();
+				anim.AddComponent<SkinnedMeshRenderer>();
+				Child(Child(anim, "Root"), "AtkMoveCtrl").transform.localScale = Vector3.zero;
+				Child(Child(anim.transform.Find("Root").gameObject, "RootBone"), "PosBone");
+				PlayerCtrl_Touch player = hero.AddComponent<PlayerCtrl_Touch>();
+				player.weaponsAttr = WeaponsAttr.w1;
+				player.petsAttr = new int[5];
+				made.Add(player);
+				foreach (Type t in new[] { typeof(HpLogic), typeof(ExpLogic), typeof(MagicLogic), typeof(SpLogic), typeof(ItemEfxLogic), typeof(ModifyColor), typeof(Boundary), typeof(PlayerWeapons), typeof(ShareAttr), typeof(BoxCollider) })
+					made.Add(hero.AddComponent(t));
+				hero.GetComponent<ExpLogic>().limitLevel = 40;
+				foreach (Component c in made)
+					Host.FillReferences(c);
+				foreach (string text in new[] { "DamageText", "FoodText", "CoinText" })
+					Host.PutResource(text, new GameObject(text, typeof(tk2dTextMesh)));
+				hero.transform.position = new Vector3(0, 0.1981766f, 0);
+			};
+			Host.LoadScene("EnemyTest");
+			GameLogic gl = GameObject.FindWithTag("GameLogic").GetComponent<GameLogic>();
+			gl.difficulty = difficulty;
+			Host.Step(2);
+			// The stage flow hands the controls over once its intro is done.
+			GameObject.FindWithTag("Player").GetComponent<PlayerCtrl_Touch>().movePad.CtrlTrue();
+			return gl;
+		}
+
+		// An enemy prefab as the "Enemy" pool holds it: the controller with its shadow, colour,
+		// siege and weapon scripts, and the animated body "EnemyAnim". Built inactive, so that
+		// nothing wakes before the pool spawns a copy.
+		static T EnemyPrefab<T>(string name) where T : MonoBehaviour
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			go.tag = "Enemy";
+			go.layer = 9;
+			GameObject anim = Child(go, "EnemyAnim");
+			anim.AddComponent<BoneAnimation>();
+			anim.AddComponent<SkinnedMeshRenderer>();
+			Child(Child(anim, "Root"), "MoveCtrl");
+			T ctrl = go.AddComponent<T>();
+			foreach (Type t in new[] { typeof(SpawnShadow), typeof(ModifyColor), typeof(SiegeLogic), typeof(EnemyWeapons) })
+				go.AddComponent(t);
+			foreach (string f in new[] { "parObj", "parObjFall" })
+			{
+				var field = typeof(T).GetField(f);
+				if (field != null) field.SetValue(ctrl, Child(go, f).AddComponent<ParticleSystem>().gameObject);
+			}
+			// It strikes the hero's layer 10 and the pets' layer 24.
+			var mask = typeof(T).GetField("hitMask");
+			if (mask != null) mask.SetValue(ctrl, (LayerMask)((1 << 10) | (1 << 24)));
+			Host.FillReferences(ctrl);
+			Host.PutResource(name, go);
+			return ctrl;
+		}
+
+		static T Spawn<T>(string prefab, Vector3 pos) where T : Component
+		{
+			SpawnPool pool = PoolManager.Pools["Enemy"];
+			return pool.Spawn(pool.prefabs[prefab], pos, Quaternion.identity).GetComponent<T>();
+		}
+
+		static int Active(string pool, params string[] prefabs)
+		{
+			return PoolManager.Pools[pool].group.Cast<Transform>().Count(t => t.gameObject.activeSelf && prefabs.Any(p => t.name.StartsWith(p)));
+		}
+
+		[Fact]
+		public void MagicEnemyTakesItsLevelsStatsTakesHitsAndCriticalsDiesIsCountedAndDropsLoot()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(3);
+			EnemyPrefab<MagicEnemyCtrl01>("Enemy05").defRate = 0;
+			MagicEnemyCtrl01 enemy = Spawn<MagicEnemyCtrl01>("Enemy05", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+			Assert.Equal(EnemyAttr.enemy_Hp_Lv3, enemy.hp);
+			Assert.Equal(1, gl.enemyCount);
+			Assert.Same(enemy.gameObject, gl.enemys[0]);
+
+			gl.criRate = 0;
+			enemy.gameObject.SendMessage("ProcessHp", 10);
+			Assert.Equal(EnemyAttr.enemy_Hp_Lv3 - 10, enemy.hp);
+			gl.criRate = 1;
+			enemy.gameObject.SendMessage("ProcessHp", 10);
+			Assert.Equal(EnemyAttr.enemy_Hp_Lv3 - 30, enemy.hp);
+
+			enemy.gameObject.SendMessage("ProcessHp", 999);
+			Assert.Null(gl.enemys[0]);
+			Host.Run(6f);
+			Assert.False(enemy.gameObject.activeSelf);
+			Assert.Equal(0, gl.enemyCount);
+			Assert.Equal(1, gl.killCount);
+			Assert.Equal(1, Active("PublicPool", "ItemCoin", "ItemBijou", "ItemFood"));
+		}
+
+		[Fact]
+		public void ADecoyHitTurnsIntoARealEnemyThatTakesTheBlow()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			gl.criRate = 0;
+			EnemyPrefab<EnemyCtrl>("Enemy11");
+			MopEnemy mop = Obj("MopEnemy", null, typeof(MopEnemy)).GetComponent<MopEnemy>();
+			Host.FillReferences(mop);
+			Host.Step(1);
+
+			mop.gameObject.SendMessage("ProcessHp", 10);
+			Host.Step(3);
+
+			EnemyCtrl enemy = PoolManager.Pools["Enemy"].group.GetComponentInChildren<EnemyCtrl>();
+			Assert.Equal(190, enemy.hp);
+			Assert.Equal(1, gl.enemyCount);
+			Assert.Equal(14, mop.gameObject.layer);
+			Assert.False(mop.shadowRender.enabled);
+		}
+
+		[Fact]
+		public void AShieldEnemyBlocksUntilItsShieldBreaksAndRarelyDropsItsWeapon()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			gl.criRate = 0;
+			gl.canDropWeapons = true;
+			EnemyPrefab<ShieldEnemyCtrl>("Enemy04");
+			for (int i = 0; i < 8; i++)
+			{
+				ShieldEnemyCtrl enemy = Spawn<ShieldEnemyCtrl>("Enemy04", new Vector3(1, 0.1981766f, 0));
+				Host.Step(2);
+				int hp = enemy.hp;
+				enemy.gameObject.SendMessage("ProcessHp", 150);
+				Assert.Equal(hp, enemy.hp);
+				Host.Step(1);
+				enemy.gameObject.SendMessage("ProcessHp", 999);
+				Host.Run(6f);
+				Assert.False(enemy.gameObject.activeSelf);
+			}
+			Assert.Equal(8, gl.killCount);
+			Assert.Equal(8, Active("PublicPool", "ItemCoin", "ItemBijou", "ItemFood"));
+			Assert.True(Active("PrePool", "WeaponsItem") <= 2);
+		}
+
+		[Fact]
+		public void AnEnemyGivenTheAttackTurnHitsThePlayerInReach()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(15);
+			HpLogic hp = GameObject.FindWithTag("Player").GetComponent<HpLogic>();
+			int before = hp.hp;
+			EnemyPrefab<MagicEnemyCtrl01>("Enemy05").defRate = 0;
+			MagicEnemyCtrl01 enemy = Spawn<MagicEnemyCtrl01>("Enemy05", new Vector3(0.2f, 0.1981766f, 0));
+			Host.Step(30);
+			// The AI's reach test, as its follow step calls it once the hero is within 0.23.
+			enemy.gameObject.SendMessage("AttackTest");
+			Host.Run(2f);
+			Assert.InRange(before - hp.hp, EnemyAttr.enemy_Power_Lv15 - 1, EnemyAttr.enemy_Power_Lv15);
+		}
+
+		[Fact]
+		public void ABigEnemyHasThreeTimesTheLevelsHpAndIsCountedAmongTheBigOnes()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(2);
+			EnemyPrefab<BigEnemyCtrl>("BigEnemy01");
+			BigEnemyCtrl enemy = Spawn<BigEnemyCtrl>("BigEnemy01", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+			Assert.Equal(3 * EnemyAttr.enemy_Hp_Lv2, enemy.hp);
+			Assert.Equal(1, gl.enemyCountBig);
+			Assert.Same(enemy.gameObject, gl.enemysBig[0]);
+
+			enemy.gameObject.SendMessage("ProcessHp", 9999);
+			Host.Run(6f);
+			Assert.False(enemy.gameObject.activeSelf);
+			Assert.Null(gl.enemysBig[0]);
+			Assert.Equal(0, gl.enemyCountBig);
+			Assert.Equal(1, gl.killCountBig);
+			Assert.InRange(Active("PublicPool", "ItemCoin", "ItemBijou", "ItemFood"), 5, 6);
+		}
+
+		[Fact]
+		public void ASeaFloorEnemyHurtsTheSwimmerInFrontAndDiesAfterFiveStabsLeavingACoin()
+		{
+			Fresh();
+			LayOutStage(1);
+			new GameObject("MoveStage").tag = "MoveStage";
+			GameObject prefab = new GameObject("SeaFloorEnemy01");
+			prefab.SetActive(false);
+			prefab.AddComponent<Animation>();
+			SeaFloorEnemy01 fish = prefab.AddComponent<SeaFloorEnemy01>();
+			GameObject body = Child(prefab, "Enemy");
+			fish.enemyTrans = body.transform;
+			fish.enemyAnim = body.AddComponent<BoneAnimation>();
+			fish.enemyRender = body.AddComponent<MeshRenderer>();
+			fish.hitMask = 1 << 10;
+			Host.PutResource("SeaFloorEnemy01", prefab);
+			SwimmerTarget swimmer = new GameObject("Swimmer", typeof(BoxCollider), typeof(SwimmerTarget)).GetComponent<SwimmerTarget>();
+			swimmer.gameObject.layer = 10;
+			swimmer.transform.position = new Vector3(0.92f, 0, 0);
+			swimmer.transform.localScale = new Vector3(0.05f, 0.05f, 0.05f);
+
+			SeaFloorEnemy01 enemy = Spawn<SeaFloorEnemy01>("SeaFloorEnemy01", new Vector3(1, 0, 0));
+			Host.Step(1);
+			Assert.Equal(10, swimmer.damage);
+			Assert.Equal(new Vector3(1, 0, 0), swimmer.from);
+
+			for (int i = 0; i < 5; i++)
+			{
+				enemy.gameObject.SendMessage("ProcessHp");
+				Host.Run(0.5f);
+			}
+			Host.Run(1f);
+			Assert.False(enemy.gameObject.activeSelf);
+			Assert.Equal(1, Active("GamePool", "ItemCoin_SeaFloor"));
+		}
+
+		[Fact]
+		public void TheMagicEnemysBarFollowsItsHp()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			gl.criRate = 0;
+			MagicEnemyCtrl01 prefab = EnemyPrefab<MagicEnemyCtrl01>("Enemy05");
+			prefab.defRate = 0;
+			Host.FillReferences(prefab.gameObject.AddComponent<EnemyBarCtrl>());
+			MagicEnemyCtrl01 enemy = Spawn<MagicEnemyCtrl01>("Enemy05", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+			EnemyBarCtrl bar = enemy.GetComponent<EnemyBarCtrl>();
+			Assert.Equal(1f, bar.hpBar01.Value);
+
+			enemy.gameObject.SendMessage("ProcessHp", EnemyAttr.enemy_Hp_Lv1 / 2);
+			Host.Step(1);
+			Assert.Equal(0.5f, bar.hpBar01.Value, 2);
+		}
+
+		[Fact]
+		public void AnEnemyOffScreenIsMarkedOnItsSideUntilItDies()
+		{
+			Fresh();
+			LayOutStage(1);
+			new GameObject("MainCamera", typeof(Camera)).tag = "MainCamera";
+			EnemyPrefab<EnemyCtrl>("Enemy06").gameObject.AddComponent<EnemyLocator>();
+			EnemyCtrl enemy = Spawn<EnemyCtrl>("Enemy06", new Vector3(10, 0.1981766f, 0));
+			Host.Step(2);
+			Assert.Equal(1, Active("PublicPool", "EnemyLocatorR"));
+			Assert.Equal(0, Active("PublicPool", "EnemyLocatorL"));
+
+			enemy.gameObject.SendMessage("ProcessHp", 9999);
+			Host.Step(1);
+			Assert.Equal(0, Active("PublicPool", "EnemyLocatorR"));
+		}
+
+		static void SmokeRun<T>() where T : MonoBehaviour
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(5);
+			EnemyPrefab<T>("EnemyX");
+			T enemy = Spawn<T>("EnemyX", new Vector3(0.5f, 0.1981766f, 0));
+			System.Console.WriteLine("SMOKE " + typeof(T).Name + " spawned");
+			Host.Run(5f);
+			System.Console.WriteLine("SMOKE " + typeof(T).Name + " hit " + enemy.GetType().GetField("hp").GetValue(enemy));
+			enemy.gameObject.SendMessage("ProcessHp", 10, SendMessageOptions.DontRequireReceiver);
+			Host.Run(2f);
+			enemy.gameObject.SendMessage("ProcessHp", 99999, SendMessageOptions.DontRequireReceiver);
+			Host.Run(8f);
+			foreach (string fn in new[]{"isGround","fallCount","fallDead","fallAlive","fall","gravity","verticalSpeed","jumpSpeed","groundHeight"}) { var fi = typeof(T).GetField(fn, System.Reflection.BindingFlags.Public|System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance); System.Console.WriteLine("SMOKE " + typeof(T).Name + " " + fn + "=" + (fi == null ? "-" : fi.GetValue(enemy))); }
+			System.Console.WriteLine("SMOKE " + typeof(T).Name + " pos " + enemy.transform.position);
+			System.Console.WriteLine("SMOKE " + typeof(T).Name + " end active=" + enemy.gameObject.activeSelf + " hp=" + enemy.GetType().GetField("hp").GetValue(enemy) + " kills " + gl.killCount + "/" + gl.killCountBig + "/" + gl.killCountAdd + " counts " + gl.enemyCount + "/" + gl.enemyCountBig + "/" + gl.enemyCountAdd);
+		}
+	}
+
+	// The swimming hero as the sea-floor enemies reach it: it keeps the last hit and where it came from.
+	public class SwimmerTarget : MonoBehaviour
+	{
+		public int damage;
+		public Vector3 from;
+		public void ProcessHp(int d) { damage = d; }
+		public void ProcessPos(Vector3 p) { from = p; }
+	}
+}
