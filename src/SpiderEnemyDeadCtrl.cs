@@ -15,8 +15,6 @@ public class SpiderEnemyDeadCtrl : MonoBehaviour
 
 	public bool isGround;
 
-	public Transform thisAnimTrans;
-
 	public Renderer animRender;
 
 	private bool startHurt;

@@ -15,14 +15,9 @@ namespace Game.Tests
 	{
 		static readonly List<Component> made = new List<Component>();
 
-		static void Fresh()
+		static void Fresh(int seed = 1)
 		{
-			// Host.Reset leaves the pools' components alive, so PoolManager would keep the last
-			// test's pools, whose delayed despawns no longer run: they go first.
-			foreach (string pool in new[] { "Enemy", "PublicPool", "GamePool", "PrePool" })
-				UnityEngine.Object.Destroy(PoolManager.Pools[pool]);
-			Host.Step(1);
-			Host.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
+			Host.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()), seed);
 		}
 
 		static GameObject Obj(string name, string tag, params Type[] comps)
@@ -332,22 +327,174 @@ namespace Game.Tests
 			Assert.Equal(0, Active("PublicPool", "EnemyLocatorR"));
 		}
 
-		static void SmokeRun<T>() where T : MonoBehaviour
+		[Fact]
+		public void AKilledSpiderLeavesItsBodyWhichIsKnockedAwayAndGoesBackToThePool()
 		{
 			Fresh();
-			GameLogic gl = LayOutStage(5);
-			EnemyPrefab<T>("EnemyX");
-			T enemy = Spawn<T>("EnemyX", new Vector3(0.5f, 0.1981766f, 0));
-			System.Console.WriteLine("SMOKE " + typeof(T).Name + " spawned");
-			Host.Run(5f);
-			System.Console.WriteLine("SMOKE " + typeof(T).Name + " hit " + enemy.GetType().GetField("hp").GetValue(enemy));
-			enemy.gameObject.SendMessage("ProcessHp", 10, SendMessageOptions.DontRequireReceiver);
+			GameLogic gl = LayOutStage(1);
+			new GameObject("BoundryUp").transform.position = new Vector3(0, 0, 1);
+			new GameObject("BoundryDown").transform.position = new Vector3(0, 0, -1);
+			GameObject spiderPrefab = new GameObject("SpiderEnemy");
+			spiderPrefab.SetActive(false);
+			Host.FillReferences(spiderPrefab.AddComponent<SpiderEnemyCtrl>());
+			Host.PutResource("SpiderEnemy", spiderPrefab);
+			GameObject bodyPrefab = new GameObject("SpiderEnemyDead");
+			bodyPrefab.SetActive(false);
+			Host.FillReferences(bodyPrefab.AddComponent<SpiderEnemyDeadCtrl>());
+			Host.PutResource("SpiderEnemyDead", bodyPrefab);
+			SpiderEnemyCtrl spider = Spawn<SpiderEnemyCtrl>("SpiderEnemy", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+			Assert.Same(spider.gameObject, gl.enemysSub[0]);
+
+			// The hero strikes from the left, facing right.
+			spider.gameObject.SendMessage("FlipL");
+			spider.gameObject.SendMessage("ProcessHp", 999);
+			Host.Step(3);
+			Assert.False(spider.gameObject.activeSelf);
+			Assert.Null(gl.enemysSub[0]);
+			SpiderEnemyDeadCtrl body = PoolManager.Pools["Enemy"].group.GetComponentInChildren<SpiderEnemyDeadCtrl>();
+			Assert.True(body.hp <= 0);
+			Assert.True(body.transform.position.x > 1);
+
 			Host.Run(2f);
-			enemy.gameObject.SendMessage("ProcessHp", 99999, SendMessageOptions.DontRequireReceiver);
-			Host.Run(8f);
-			foreach (string fn in new[]{"isGround","fallCount","fallDead","fallAlive","fall","gravity","verticalSpeed","jumpSpeed","groundHeight"}) { var fi = typeof(T).GetField(fn, System.Reflection.BindingFlags.Public|System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance); System.Console.WriteLine("SMOKE " + typeof(T).Name + " " + fn + "=" + (fi == null ? "-" : fi.GetValue(enemy))); }
-			System.Console.WriteLine("SMOKE " + typeof(T).Name + " pos " + enemy.transform.position);
-			System.Console.WriteLine("SMOKE " + typeof(T).Name + " end active=" + enemy.gameObject.activeSelf + " hp=" + enemy.GetType().GetField("hp").GetValue(enemy) + " kills " + gl.killCount + "/" + gl.killCountBig + "/" + gl.killCountAdd + " counts " + gl.enemyCount + "/" + gl.enemyCountBig + "/" + gl.enemyCountAdd);
+			Assert.False(body.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void ASkiingEnemyFallsOnAHitBarSlidesOnFasterAndLeavesAtTheLeftEdge()
+		{
+			Fresh();
+			LayOutStage(1);
+			foreach (string bar in new[] { "HitBar01", "HitBar03", "HitBar04" })
+				new GameObject(bar).transform.position = new Vector3(-5, 0, 0);
+			new GameObject("HitBar02").transform.position = new Vector3(0.5f, 0, 0);
+			new GameObject("HitBar01Render01", typeof(MeshRenderer));
+			GameObject prefab = new GameObject("SkeeEnemy");
+			prefab.SetActive(false);
+			// The bars are the stage's, found by name; the prefab holds only its animation.
+			prefab.AddComponent<SkeeEnemyCtrl>().thisAnim = prefab.AddComponent<BoneAnimation>();
+			prefab.AddComponent<SpawnShadow>();
+			Host.PutResource("SkeeEnemy", prefab);
+			SkeeEnemyCtrl enemy = Spawn<SkeeEnemyCtrl>("SkeeEnemy", new Vector3(1, 0.1981766f, -0.2f));
+			enemy.SendMessage("MoveSpeed", 0.5f);
+
+			Host.Run(0.7f);
+			Assert.Equal(9, enemy.gameObject.layer);
+			Host.Run(0.3f);
+			Assert.Equal(14, enemy.gameObject.layer);
+			Host.Run(1.6f);
+			Assert.False(enemy.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void ABurnHurtsEverySecondButNeverKills()
+		{
+			Fresh();
+			ES2.Save(3, "Skill13Lv");
+			GameLogic gl = LayOutStage(1);
+			gl.burnPower = 10;
+			EnemyPrefab<MagicEnemyCtrl01>("Enemy05");
+			MagicEnemyCtrl01 enemy = Spawn<MagicEnemyCtrl01>("Enemy05", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+
+			enemy.gameObject.SendMessage("Burn", 12f);
+			Host.Run(1.1f);
+			Assert.Equal(EnemyAttr.enemy_Hp_Lv1 - 10, enemy.hp);
+			Host.Run(11f);
+			Assert.Equal(5, enemy.hp);
+			Assert.True(enemy.gameObject.activeSelf);
+			Assert.Equal(0, gl.killCount);
+		}
+
+		[Fact]
+		public void TheStealSkillShakesCoinsOutOfAnEnemyUntilItsChargesRunOut()
+		{
+			Fresh();
+			ES2.Save(10, "Skill09Lv");
+			GameLogic gl = LayOutStage(15);
+			gl.criRate = 0;
+			EnemyPrefab<MagicEnemyCtrl01>("Enemy05").defRate = 0;
+			MagicEnemyCtrl01 enemy = Spawn<MagicEnemyCtrl01>("Enemy05", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+
+			for (int i = 0; i < gl.stealNum; i++)
+				enemy.gameObject.SendMessage("ProcessHp", 1);
+			int coins = Active("PublicPool", "ItemCoin");
+			Assert.InRange(coins, 2 * gl.stealNum, 3 * gl.stealNum);
+			enemy.gameObject.SendMessage("ProcessHp", 1);
+			enemy.gameObject.SendMessage("ProcessHp", 1);
+			Assert.Equal(coins, Active("PublicPool", "ItemCoin"));
+		}
+
+		[Fact]
+		public void AGhostIsCountedAmongTheSubEnemiesUntilItsKilled()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(4);
+			EnemyPrefab<GhostEnemyCtrl>("Ghost");
+			GhostEnemyCtrl ghost = Spawn<GhostEnemyCtrl>("Ghost", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+			Assert.Equal(1, gl.enemyCountAdd);
+			Assert.Same(ghost.gameObject, gl.enemysSub[0]);
+
+			ghost.gameObject.SendMessage("ProcessHp", 9999);
+			Host.Run(6f);
+			Assert.False(ghost.gameObject.activeSelf);
+			Assert.Null(gl.enemysSub[0]);
+			Assert.Equal(0, gl.enemyCountAdd);
+			Assert.Equal(1, gl.killCountAdd);
+		}
+
+
+
+		[Fact]
+		public void TheWeaponAnEnemyCarriesIsTheOneItDropsForTheHero()
+		{
+			Fresh(25);
+			GameLogic gl = LayOutStage(1);
+			gl.enemyWeapons = new[] { 12 };
+			gl.canDropWeapons = true;
+			GameObject item = new GameObject("WeaponsItem", typeof(Boundary));
+			item.SetActive(false);
+			GameObject art = Child(item, "Item");
+			art.AddComponent<Animation>();
+			art.AddComponent<tk2dSprite>();
+			item.AddComponent<WeaponsItem>().itemRender = art.AddComponent<MeshRenderer>();
+			Host.PutResource("WeaponsItem", item);
+			EnemyPrefab<MagicEnemyCtrl01>("Enemy05").defRate = 0;
+			MagicEnemyCtrl01 enemy = Spawn<MagicEnemyCtrl01>("Enemy05", new Vector3(0.5f, 0.1981766f, 0));
+			Host.Step(2);
+
+			enemy.gameObject.SendMessage("ProcessHp", 9999);
+			Host.Run(5f);
+			WeaponsItem dropped = PoolManager.Pools["PrePool"].group.GetComponentInChildren<WeaponsItem>();
+			Assert.NotNull(dropped);
+			GameObject hero = GameObject.FindWithTag("Player");
+			hero.transform.position = dropped.transform.position;
+			Host.Step(2);
+			Assert.Equal(12, hero.GetComponent<PlayerWeapons>().weaponsIndex);
+		}
+
+		[Fact]
+		public void AKilledSledThrowsOffItsRiderWhoTakesTheSameBlow()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			gl.criRate = 0;
+			new GameObject("BoundryUp").transform.position = new Vector3(0, 0, 1);
+			new GameObject("BoundryDown").transform.position = new Vector3(0, 0, -1);
+			EnemyPrefab<MagicEnemyCtrl01>("Enemy08").defRate = 0;
+			SnowRideEnemyCtrl sledPrefab = EnemyPrefab<SnowRideEnemyCtrl>("SnowRideEnemy");
+			sledPrefab.hpSet = 20;
+			SnowRideEnemyCtrl sled = Spawn<SnowRideEnemyCtrl>("SnowRideEnemy", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+
+			sled.gameObject.SendMessage("ProcessHp", 30);
+			Host.Step(2);
+			Assert.Equal(14, sled.gameObject.layer);
+			MagicEnemyCtrl01 rider = PoolManager.Pools["Enemy"].group.GetComponentInChildren<MagicEnemyCtrl01>();
+			Assert.Equal(140 - 30, rider.hp);
+			Assert.True(rider.fall);
 		}
 	}
 

@@ -86,6 +86,7 @@ namespace Game.Tests
 				Obj("MovePad", "MovePad", typeof(MovePad));
 				Obj("DarkBG", "DarkBG", typeof(tk2dSprite), typeof(MeshRenderer), typeof(DarkBG));
 				Obj("SlowMotionAnim", "SlowMotionAnim", typeof(Animation));
+				Obj("CameraShake", "CameraShake", typeof(Animation));
 				Obj("HpBar", "HpBar", typeof(tk2dUIProgressBar));
 				Obj("HpBar02", "HpBar02", typeof(tk2dUIProgressBar));
 				Obj("HpBar03", "HpBar03", typeof(tk2dUIProgressBar));
@@ -644,6 +645,191 @@ namespace Game.Tests
 			Host.Run(3f);
 			Assert.True(hp.hp <= 0);
 			Assert.Contains("RestartLevel", stage.messages);
+		}
+
+		[Fact]
+		public void FoodOnTheGroundIsEatenWhenTheHeroReachesIt()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			HpLogic hp = player.GetComponent<HpLogic>();
+			hp.hp = 20;
+			// Food laid in the stage (not spawned): its sprite bounces on a child.
+			GameObject food = new GameObject("ItemFood");
+			GameObject sprite = Child(food, "Food");
+			sprite.AddComponent<MeshRenderer>();
+			sprite.AddComponent<Animation>();
+			sprite.AddComponent<tk2dSprite>();
+			food.transform.position = player.transform.position + new Vector3(0.3f, 0, 0);
+			food.AddComponent<itemFood>().notSpawn = true;
+			Host.Step(2);
+			Assert.Equal(20, hp.hp);
+
+			food.transform.position = player.transform.position;
+			Host.Step(2);
+			Assert.InRange(hp.hp, 25, 40);
+			Assert.False(food.activeSelf);
+		}
+
+		[Fact]
+		public void MagicPotionSpeedsUpSpRecovery()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			SpLogic sp = player.GetComponent<SpLogic>();
+			sp.sp = 0;
+			Host.Run(1f);
+			float plain = sp.sp;
+
+			sp.sp = 0;
+			player.gameObject.SendMessage("MagicPotion");
+			Host.Run(1f);
+
+			Assert.Equal(plain * 5, sp.sp, 0);
+			Assert.True(player.gl.usedProps);
+		}
+
+		[Fact]
+		public void LandingOnTheFistRidesItAndTheAttackButtonPunches()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			GameObject fist = new GameObject("Fist");
+			fist.SetActive(false);
+			GameObject anim = Child(fist, "HeroFistAnim");
+			GameObject root = Child(anim, "Root");
+			Child(Child(root, "Pos"), "Body");
+			Child(root, "MoveCtrl").transform.localScale = Vector3.zero;
+			Child(root, "Trigger");
+			fist.AddComponent<Boundary>();
+			PlayerFistCtrl ride = fist.AddComponent<PlayerFistCtrl>();
+			ride.thisAnimation = anim.AddComponent<SmoothMoves.BoneAnimation>();
+			ride.thisAnimTrans = anim.transform;
+			ride.movePad = player.movePad;
+			ride.hitMask = 1 << 8;
+			ride.atkBtn = Button<AtkButton_tk2d>("AtkButton");
+			ride.jumpBtn = Button<JumpButton_tk2d>("JumpButton");
+			ride.dodgeBtn = Button<DodgeButton_tk2d>("DodgeButton");
+			ride.skillBtn = Button<Skill01Button_tk2d>("Skill01Button");
+			ride.atkRange = 0.1f;
+			ride.atkDist = 0.2f;
+			Host.FillReferences(ride);
+			fist.transform.position = player.transform.position;
+			fist.SetActive(true);
+			Host.Step(2);
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.15f, 0.08f, 0));
+
+			Button<JumpButton_tk2d>("JumpButton").Down();
+			Host.Run(1.5f);
+			Assert.True(player.fistMode);
+
+			Host.Run(1f);
+			Button<AtkButton_tk2d>("AtkButton").Down();
+			Host.Run(1.5f);
+			Assert.NotEmpty(enemy.damage);
+		}
+
+		[Fact]
+		public void ThePigJumpsOnTheJumpButtonAndItsDeathRestartsTheLevel()
+		{
+			Fresh();
+			GameObject pig = null;
+			PlayerCtrl_Touch player = LayOutStage(() =>
+			{
+				new GameObject("Bar01");
+				new GameObject("MoveStage").tag = "MoveStage";
+				pig = new GameObject("PlayerPig");
+				pig.tag = "PlayerPig";
+				pig.layer = 10;
+				pig.transform.position = new Vector3(0, 0.1981766f, 0);
+				GameObject anim = Child(pig, "HeroPigAnim");
+				anim.AddComponent<SmoothMoves.BoneAnimation>();
+				Child(Child(anim, "Root"), "AtkMoveCtrl").transform.localScale = Vector3.zero;
+				pig.AddComponent<HpLogic>();
+				pig.AddComponent<Boundary>();
+				pig.AddComponent<PlayerPigCtrl>();
+			});
+			PlayerTestStage stage = player.gl.gameObject.AddComponent<PlayerTestStage>();
+			HpLogic hp = pig.GetComponent<HpLogic>();
+			Host.Run(1f);
+
+			JumpButton_tk2d jump = Button<JumpButton_tk2d>("JumpButton");
+			jump.PlayerPig();
+			jump.Down();
+			Host.Run(0.1f);
+			Assert.True(pig.transform.position.y > 0.21f);
+
+			Host.Run(2f);
+			hp.hp = 1;
+			pig.SendMessage("Hurt");
+			Host.Run(3f);
+			Assert.True(hp.hp <= 0);
+			Assert.Contains("RestartLevel", stage.messages);
+		}
+
+		[Fact]
+		public void TheSwimmerShootsWhileTheButtonIsHeldAndItsDeathRestartsTheLevel()
+		{
+			Fresh();
+			GameObject swimmer = null;
+			PlayerCtrl_Touch player = LayOutStage(() =>
+			{
+				new GameObject("MoveTarget");
+				new GameObject("MoveStage", typeof(MoveStage)).tag = "MoveStage";
+				Host.PutResource("SeaFloorArrow", new GameObject("SeaFloorArrow", typeof(PlayerTestSpawned)));
+				swimmer = new GameObject("PlayerSwim");
+				swimmer.tag = "PlayerSwim";
+				swimmer.transform.position = new Vector3(0, 0.1981766f, 0);
+				Child(swimmer, "HeroSwimAnim").AddComponent<SmoothMoves.BoneAnimation>();
+				swimmer.AddComponent<HpLogic>();
+				swimmer.AddComponent<Boundary>();
+				swimmer.AddComponent<PlayerSwimCtrl>().shootTimeInterval = 0.3f;
+			});
+			PlayerTestStage stage = player.gl.gameObject.AddComponent<PlayerTestStage>();
+			HpLogic hp = swimmer.GetComponent<HpLogic>();
+			AtkButton_tk2d shoot = Button<AtkButton_tk2d>("AtkButton");
+			shoot.PlayerSwim();
+			Host.Run(1f);
+
+			shoot.Down();
+			Host.Run(1f);
+			shoot.Up();
+			int shots = PlayerTestSpawned.count;
+			Assert.InRange(shots, 3, 4);
+			Host.Run(1f);
+			Assert.Equal(shots, PlayerTestSpawned.count);
+
+			swimmer.SendMessage("ProcessHp", hp.maxHp);
+			Host.Run(3f);
+			Assert.True(hp.hp <= 0);
+			Assert.Contains("RestartLevel", stage.messages);
+		}
+
+		[Fact]
+		public void AFriendCalledInJoinsTheHeroNearHim()
+		{
+			Fresh();
+			GameObject soldier = new GameObject("Friend_Soldier");
+			soldier.SetActive(false);
+			soldier.AddComponent<MeshRenderer>();
+			FriendCtrl friendCtrl = soldier.AddComponent<FriendCtrl>();
+			GameObject anim = Child(soldier, "FriendAnim");
+			anim.AddComponent<Animation>();
+			friendCtrl.animObj = anim;
+			friendCtrl.moveCtrl = Child(anim, "MoveCtrl").transform;
+			friendCtrl.moveCtrl.localScale = Vector3.zero;
+			Host.FillReferences(friendCtrl);
+			Host.PutResource("Friend_Soldier", soldier);
+			PlayerCtrl_Touch player = LayOutStage(() => new GameObject("FriendPool", typeof(FriendPool)));
+
+			Host.SetKey(KeyCode.O, true);
+			Host.Step(1);
+			Host.SetKey(KeyCode.O, false);
+			Host.Step(1);
+			Assert.Equal(1, player.gl.friendCount);
+			Component friend = player.gl.friends[0];
+			Assert.NotNull(friend);
+			Assert.True(Vector3.Distance(friend.transform.position, player.transform.position) < 0.4f);
 		}
 	}
 }
