@@ -118,15 +118,16 @@ namespace Player
 			return go.AddComponent<T>();
 		}
 
-		// The parts a script of the game takes from its own object (GetComponent into its private fields).
-		static readonly Type[] OwnParts = { typeof(tk2dUIItem), typeof(Animation), typeof(MeshRenderer), typeof(tk2dSprite), typeof(tk2dTextMesh) };
+		// The parts a script of the game takes from its own object (GetComponent into its private fields; its hp
+		// into a public one too).
+		static readonly Type[] OwnParts = { typeof(tk2dUIItem), typeof(Animation), typeof(MeshRenderer), typeof(tk2dSprite), typeof(tk2dTextMesh), typeof(Camera), typeof(HpLogic) };
 
 		static void Parts(GameObject go, Type script)
 		{
 			for (Type t = script; t != null && t.Assembly == typeof(GameLogic).Assembly; t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					foreach (Type part in OwnParts)
-						if ((f.FieldType == part || (part == typeof(MeshRenderer) && f.FieldType == typeof(Renderer))) && go.GetComponent(part) == null)
+						if ((!f.IsPublic || part == typeof(HpLogic)) && (f.FieldType == part || (part == typeof(MeshRenderer) && f.FieldType == typeof(Renderer))) && go.GetComponent(part) == null)
 							go.AddComponent(part);
 		}
 
@@ -199,6 +200,7 @@ namespace Player
 			}
 			new GameObject("HitBar01Render01").AddComponent<MeshRenderer>();
 			new GameObject("Cut01").AddComponent<WellFired.USSequencer>();
+			Child(GameObject.Find("Bar01"), "Bar").AddComponent<tk2dSprite>();
 			GameObject.Find("BoundryLeft").transform.position = new Vector3(-3f, 0f, 0f);
 			GameObject.Find("BoundryRight").transform.position = new Vector3(3f, 0f, 0f);
 			GameObject.Find("BoundryUp").transform.position = new Vector3(0f, 0f, 0.2f);
@@ -409,13 +411,15 @@ namespace Player
 			}
 		}
 
-		// A sprite, text or bone animation placed blank carries the renderer it draws with, as in Unity.
+		// A piece of art placed blank (an object, sprite, text or renderer) draws and animates: it carries the
+		// renderer it draws with and an Animation; a bone animation and its skinned renderer go together.
 		static void Renderer(GameObject blank, object o)
 		{
-			if ((o is tk2dBaseSprite || o is tk2dTextMesh || o is tk2dSpriteAnimator) && blank.GetComponent<MeshRenderer>() == null)
-				blank.AddComponent<MeshRenderer>();
-			if (o is SmoothMoves.BoneAnimation && blank.GetComponent<SkinnedMeshRenderer>() == null)
-				blank.AddComponent<SkinnedMeshRenderer>();
+			bool art = o is GameObject || o is tk2dBaseSprite || o is tk2dTextMesh || o is tk2dSpriteAnimator || o is MeshRenderer;
+			if (art && blank.GetComponent<Renderer>() == null) blank.AddComponent<MeshRenderer>();
+			if ((art || o is SkinnedMeshRenderer) && blank.GetComponent<Animation>() == null) blank.AddComponent<Animation>();
+			if (o is SmoothMoves.BoneAnimation && blank.GetComponent<SkinnedMeshRenderer>() == null) blank.AddComponent<SkinnedMeshRenderer>();
+			if (o is SkinnedMeshRenderer && blank.GetComponent<SmoothMoves.BoneAnimation>() == null) blank.AddComponent<SmoothMoves.BoneAnimation>();
 		}
 
 		// A boss's bone animation below it, with the bones its script looks up.

@@ -450,6 +450,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheWeaponAnEnemyCarriesIsTheOneItDropsForTheHero()
 		{
+			// With this seed the first kill rolls the one-in-twenty weapon drop.
 			Fresh(25);
 			GameLogic gl = LayOutStage(1);
 			gl.enemyWeapons = new[] { 12 };
@@ -495,6 +496,30 @@ namespace Game.Tests
 			MagicEnemyCtrl01 rider = PoolManager.Pools["Enemy"].group.GetComponentInChildren<MagicEnemyCtrl01>();
 			Assert.Equal(140 - 30, rider.hp);
 			Assert.True(rider.fall);
+		}
+
+		[Fact]
+		public void ABombEnemyKnockedDownInTheAirBouncesLandsAndGetsUpToFightAgain()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			gl.criRate = 0;
+			BombEnemyCtrl prefab = EnemyPrefab<BombEnemyCtrl>("Enemy03");
+			prefab.rangeSprite.gameObject.AddComponent<MeshRenderer>();
+			BombEnemyCtrl enemy = Spawn<BombEnemyCtrl>("Enemy03", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+
+			enemy.gameObject.SendMessage("ProcessHpAir", 10);
+			Host.Step(1);
+			Assert.True(enemy.fall);
+			Assert.Equal(EnemyAttr.enemy_Hp_Lv1 - 10, enemy.hp);
+			Host.Run(1f);
+			Assert.Equal(14, enemy.gameObject.layer);
+			Host.Run(5f);
+			Assert.False(enemy.fall);
+			Assert.True(enemy.isGround);
+			Assert.Equal(9, enemy.gameObject.layer);
+			Assert.True(enemy.gameObject.activeSelf);
 		}
 	}
 

@@ -277,6 +277,7 @@ namespace Game.Tests
 		public void EndingPlaysTheChaseThenAwardsItsTrophyAndShowsTheThanks()
 		{
 			Host.Reset(NewSave());
+			GameObject moveStage = null;
 			StageEndFlow flow = Stage<StageEndFlow>("End", f =>
 			{
 				// The swim player, the moving stage and the camera effects of the ending scene.
@@ -286,7 +287,9 @@ namespace Game.Tests
 				GameObject money = Tagged("MoneyText");
 				money.AddComponent<tk2dTextMesh>();
 				money.AddComponent<Animation>();
-				Tagged("MoveStage").AddComponent<MoveStage>();
+				moveStage = Tagged("MoveStage");
+				moveStage.AddComponent<MoveStage>();
+				f.moveStageTrans = moveStage.transform;
 				GameObject dark = Tagged("DarkBG");
 				dark.AddComponent<MeshRenderer>();
 				dark.AddComponent<tk2dSprite>();
@@ -303,6 +306,8 @@ namespace Game.Tests
 				f.thankInfoRender.enabled = false;
 			});
 			Host.Run(40f);
+			// The chase scrolls the stage on: the flow sends it Move, then SpeedUp.
+			Assert.True(moveStage.transform.position.x > 5f, "stage at " + moveStage.transform.position.x);
 			Assert.False(ES2.Exists("ContinuedTrophy"));
 			Assert.False(flow.thankInfoRender.enabled);
 			Host.Run(12f);
