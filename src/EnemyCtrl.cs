@@ -6,7 +6,8 @@ using SmoothMoves;
 // The common enemy of the "Enemy" pool ("Enemy06", "Enemy07", "Enemy11", ...), which the decoys
 // and the stage flows spawn and then hit through messages. Only what src reads and sends is
 // here: hp and the state that ShareAttr, SiegeLogic, SpawnShadow and EnemyLocator read, and the
-// messages IsGround, StartHurt, FlipL/R, KillModeTrue, ThrowOutDead and the ProcessHp family.
+// messages IsGround, StartHurt, FlipL/R, KillModeTrue, ThrowOutDead, the ProcessHp family, and
+// Kill with the messages of the player's finishers (PlayerCtrl_Touch.15).
 // A hit follows its siblings (BombEnemyCtrl, ShieldEnemyCtrl): a critical by criRate, hp falls,
 // a hurt or a fall; at 0 hp the death is counted once, the body falls, blinks and goes back to
 // the pool with its loot.
@@ -214,6 +215,44 @@ public class EnemyCtrl : MonoBehaviour
 	{
 		killMode = true;
 		gameObject.layer = 12;
+	}
+
+	/// <summary>
+	/// Sent by the player's dodge-catch (PlayerCtrl_Touch.CatchCast), which reaches only an enemy
+	/// on the kill-mode layer: the player finishes it with one of his finishers Kill01 to Kill04.
+	/// </summary>
+	public virtual void Kill()
+	{
+		StopAllCoroutines();
+		playerCtrl.StartCoroutine("Kill0" + Random.Range(1, 5), thisTransform);
+	}
+
+	// The finisher's messages to the held enemy: Hp0 first, the strikes, then the behead ends it.
+	public virtual void Hp0()
+	{
+		hp = 0;
+		gameObject.layer = 14;
+		thisAnim.Play("Cought", PlayMode.StopAll);
+	}
+
+	public virtual void ProcessHpKill() { thisAnim.Play("KillShake", PlayMode.StopAll); }
+
+	public virtual void KillShake() { thisAnim.Play("KillShake", PlayMode.StopAll); }
+
+	public virtual void KillShake02() { thisAnim.Play("KillShake02", PlayMode.StopAll); }
+
+	public virtual void KillFall() { thisAnim.Play("KillFall", PlayMode.StopAll); }
+
+	public virtual void ProcessHpKillDead() { thisAnim.Play("KillDead", PlayMode.StopAll); }
+
+	public virtual void ProcessHpKillDead02() { thisAnim.Play("KillDead", PlayMode.StopAll); }
+
+	public virtual void ProcessHpKillDeadBehead()
+	{
+		if(firstDead)
+			FirstDeadDo(true);
+		StopCoroutine("ApplyDamageFallDead");
+		StartCoroutine("ApplyDamageFallDead");
 	}
 
 	public virtual void ProcessHp(int damage)

@@ -3,9 +3,10 @@ using System.Collections;
 using PathologicalGames;
 
 // Written for this build: the members that pieces 1 to 4 of MagicEnemyCtrl01 call or receive
-// (the player's hits, the engine's and GameLogic's messages, the pool's OnSpawned/OnDespawned)
-// and that no piece defines. Each follows its sibling: BombEnemyCtrl (.4 to .7) for the handlers,
-// the stats and the counters, ShieldEnemyCtrl.6 for the blink and the loot at death.
+// (the player's hits, the engine's and GameLogic's messages, the pool's OnSpawned/OnDespawned,
+// the player's dodge-catch Kill and his finishers' messages) and that no piece defines. Each
+// follows its sibling: BombEnemyCtrl (.4 to .7) for the handlers, the stats and the counters,
+// ShieldEnemyCtrl.6 for the blink and the loot at death.
 public partial class MagicEnemyCtrl01 : MonoBehaviour
 {
 	/// <summary>
@@ -2227,5 +2228,49 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 	{
 		killMode = false;
 		killIconTrans.gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// Sent by the player's dodge-catch (PlayerCtrl_Touch.CatchCast), which reaches only an enemy
+	/// on the kill-mode layer 12: the player finishes it with one of his finishers Kill01 to Kill04.
+	/// </summary>
+	public virtual void Kill()
+	{
+		playerCtrl.StartCoroutine("Kill0" + Random.Range(1, 5), thisTransform);
+	}
+
+	// The finisher's messages to the held enemy: Hp0 first, the strikes (the clips that Update
+	// counts as busy), then the behead ends it with the death and the dead fall.
+	public virtual void Hp0()
+	{
+		hp = 0;
+		ai = false;
+		gameObject.layer = 14;
+		StopCoroutine("Attack01");
+		StopCoroutine("Attack02");
+		StopCoroutine("Attack03");
+		StopCoroutine("Magic");
+		StopCoroutine("Throw");
+		thisAnim.Play("Cought", PlayMode.StopAll);
+	}
+
+	public virtual void ProcessHpKill() { thisAnim.Play("KillShake", PlayMode.StopAll); }
+
+	public virtual void KillShake() { thisAnim.Play("KillShake", PlayMode.StopAll); }
+
+	public virtual void KillShake02() { thisAnim.Play("KillShake02", PlayMode.StopAll); }
+
+	public virtual void KillFall() { thisAnim.Play("KillFall", PlayMode.StopAll); }
+
+	public virtual void ProcessHpKillDead() { thisAnim.Play("KillDead", PlayMode.StopAll); }
+
+	public virtual void ProcessHpKillDead02() { thisAnim.Play("KillDead", PlayMode.StopAll); }
+
+	public virtual void ProcessHpKillDeadBehead()
+	{
+		if(firstDead)
+			FirstDeadDo();
+		StopCoroutine("ApplyDamageFallDead");
+		StartCoroutine("ApplyDamageFallDead", 0f);
 	}
 }

@@ -213,24 +213,21 @@ namespace Player
 			Component flow = go.AddComponent(flowType);
 			LayOutDeadPanel(gl);
 			HeroPrefabs();
+			// Stage 9's boss stands in the scene, found by its tag.
+			if (flowType.Name == "Stage09Flow") toFill.AddRange(Boss("WildBossCtrl").GetComponents<Component>());
 			foreach (Component c in toFill) Fill(c);
 			Fill(gl);
 			Fill(flow);
 			return go;
 		}
 
-		// The weapon panel with its two buttons; its texts and sprites are drawn, its counter and arrow animate.
+		// The weapon panel with its two buttons; its arrow is a sprite.
 		static void LayOutPickWeaponsPanel()
 		{
 			PickWeaponsPanel panel = Tagged("PickWeaponsPanel").AddComponent<PickWeaponsPanel>();
 			panel.buyItemButton = Tagged("BuyItemsButton", "tk2dUIItem", "BuyItemButton_tk2d").GetComponent<BuyItemButton_tk2d>();
 			panel.takeWeaponsButton = Tagged("TakeWeaponsButton", "tk2dUIItem", "TakeWeaponsButton_tk2d").GetComponent<TakeWeaponsButton_tk2d>();
 			Fill(panel);
-			foreach (FieldInfo f in typeof(PickWeaponsPanel).GetFields())
-				if (f.FieldType == typeof(tk2dTextMesh) || f.FieldType == typeof(tk2dSprite))
-					((Component)f.GetValue(panel)).gameObject.AddComponent<MeshRenderer>();
-			panel.itemNum.gameObject.AddComponent<Animation>();
-			panel.arrowAnimObj.AddComponent<Animation>();
 			panel.arrowAnimObj.AddComponent<tk2dSprite>();
 		}
 
@@ -405,6 +402,7 @@ namespace Player
 					{
 						Parts(blank, o.GetType());
 						if (o.GetType().Name.EndsWith("BossCtrl")) BossRig(blank);
+						if (o.GetType().Name.EndsWith("BossCtrl")) blank.tag = "Boss";
 						Fill((Component)o, prefab, depth - 1);
 					}
 				}
@@ -420,6 +418,14 @@ namespace Player
 			if ((art || o is SkinnedMeshRenderer) && blank.GetComponent<Animation>() == null) blank.AddComponent<Animation>();
 			if (o is SmoothMoves.BoneAnimation && blank.GetComponent<SkinnedMeshRenderer>() == null) blank.AddComponent<SkinnedMeshRenderer>();
 			if (o is SkinnedMeshRenderer && blank.GetComponent<SmoothMoves.BoneAnimation>() == null) blank.AddComponent<SmoothMoves.BoneAnimation>();
+		}
+
+		// A boss of the scene: tagged Boss, its script with the scripts beside it and its rig.
+		static GameObject Boss(string script)
+		{
+			GameObject boss = Tagged("Boss", "ModifyColor", "SpawnShadow", script);
+			BossRig(boss);
+			return boss;
 		}
 
 		// A boss's bone animation below it, with the bones its script looks up.

@@ -831,5 +831,45 @@ namespace Game.Tests
 			Assert.NotNull(friend);
 			Assert.True(Vector3.Distance(friend.transform.position, player.transform.position) < 0.4f);
 		}
+
+		[Fact]
+		public void ADodgeCatchesAnEnemyInKillModeAndTheFinisherKillsIt()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			// The hero prefab's catch reaches the kill-mode layer.
+			player.catchMask = 1 << 12;
+			player.gl.difficulty = 1;
+			GameObject prefab = new GameObject("Enemy06");
+			prefab.SetActive(false);
+			prefab.tag = "Enemy";
+			prefab.layer = 9;
+			prefab.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+			GameObject anim = Child(prefab, "EnemyAnim");
+			anim.AddComponent<SmoothMoves.BoneAnimation>();
+			anim.AddComponent<SkinnedMeshRenderer>();
+			prefab.AddComponent<BoxCollider>();
+			foreach (Type t in new[] { typeof(EnemyCtrl), typeof(SpawnShadow), typeof(EnemyWeapons) })
+				Host.FillReferences(prefab.AddComponent(t));
+			Host.PutResource("Enemy06", prefab);
+			PathologicalGames.SpawnPool pool = PathologicalGames.PoolManager.Pools["Enemy"];
+			Transform enemy = pool.Spawn(pool.prefabs["Enemy06"], player.transform.position + new Vector3(0.2f, 0, 0), Quaternion.identity);
+			// As Stage01Flow.SpawnEnemy_Kill sends it.
+			enemy.gameObject.SendMessage("KillModeTrue", SendMessageOptions.DontRequireReceiver);
+			Host.Step(2);
+			Assert.Equal(1, player.gl.enemyCount);
+
+			GameObject.FindWithTag("DodgeButton").GetComponent<DodgeButton_tk2d>().Down();
+			Host.Step(3);
+			Assert.Equal(14, player.gameObject.layer);
+			Assert.Equal(0, enemy.GetComponent<EnemyCtrl>().hp);
+
+			Host.Run(7f);
+			Assert.False(enemy.gameObject.activeSelf);
+			Assert.Equal(1, player.gl.killCount);
+			Assert.Equal(0, player.gl.enemyCount);
+			Assert.Equal(1, player.killCount);
+			Assert.Equal(10, player.gameObject.layer);
+		}
 	}
 }
