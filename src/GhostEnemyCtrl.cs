@@ -1227,9 +1227,9 @@ public class GhostEnemyCtrl : MonoBehaviour
 		    	gameLogic.StartCoroutine("HitIncrease",1);
 		
 		cri = UnityEngine.Random.value;
-		// A crit happens when the roll is at or above criRate, so the crit chance is 1 - criRate.
-		// With criRate 0.8 that is 20%, and 10 damage becomes 20 (criBuffer 2).
-		if(cri >= gameLogic.criRate)
+		// A crit happens when the roll is below criRate. With criRate 0.2 that is 20%, and 10
+		// damage becomes 20 (criBuffer 2).
+		if(cri < gameLogic.criRate)
 		{
 			dmg = (int)(damage * criBuffer);
 			DamageTextCri(dmg);
@@ -1319,7 +1319,7 @@ public class GhostEnemyCtrl : MonoBehaviour
 		    gameLogic.StartCoroutine("HitIncrease",1);
 		
 		cri = UnityEngine.Random.value;
-		if(cri >= gameLogic.criRate)
+		if(cri < gameLogic.criRate)
 		{
 			dmg = (int)(damage * criBuffer);
 			DamageTextCri(dmg);
@@ -1407,7 +1407,7 @@ public class GhostEnemyCtrl : MonoBehaviour
 		    	gameLogic.StartCoroutine("HitIncrease",1);
 		
 		cri = UnityEngine.Random.value;
-		if(cri >= gameLogic.criRate)
+		if(cri < gameLogic.criRate)
 		{
 			dmg = (int)(damage * criBuffer);
 			DamageTextCri(dmg);
@@ -1779,7 +1779,7 @@ public class GhostEnemyCtrl : MonoBehaviour
 		    	gameLogic.StartCoroutine("HitIncrease",1);
 		
 		cri = UnityEngine.Random.value;
-		if(cri >= gameLogic.criRate)
+		if(cri < gameLogic.criRate)
 		{
 			dmg = (int)(damage * criBuffer);
 			DamageTextCri(dmg);

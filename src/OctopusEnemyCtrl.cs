@@ -1874,9 +1874,9 @@ public class OctopusEnemyCtrl : MonoBehaviour {
 		gameLogic.StartCoroutine("HitIncrease", 1);
 		
 		cri = Random.value;
-		// A hit is critical when the roll is at or above criRate, so criRate is the chance of a
-		// normal hit. A critical multiplies by criBuffer, for example 7 × 2 = 14.
-		if (cri >= gameLogic.criRate) 
+		// A hit is critical when the roll is below criRate. A critical multiplies by criBuffer,
+		// for example 7 × 2 = 14.
+		if (cri < gameLogic.criRate) 
 		{
 			dmg = (int)(damage * criBuffer);
 			DamageTextCri(dmg);
@@ -1944,7 +1944,7 @@ public class OctopusEnemyCtrl : MonoBehaviour {
 		FreezeBreak();
 		
 		cri = Random.value;
-		if (cri >= gameLogic.criRate) 
+		if (cri < gameLogic.criRate) 
 		{
 			dmg = (int)(damage * criBuffer);
 			DamageTextCri(dmg);
@@ -1993,7 +1993,7 @@ public class OctopusEnemyCtrl : MonoBehaviour {
 	public virtual void ProcessHpThrowHit (int damage) 
 	{	
 		cri = Random.value;
-		if (cri >= gameLogic.criRate) 
+		if (cri < gameLogic.criRate) 
 		{
 			dmg = (int)(damage * criBuffer);
 			DamageTextCri(dmg);
@@ -2046,7 +2046,7 @@ public class OctopusEnemyCtrl : MonoBehaviour {
 		
 		// Critical Hit? YES!
 		cri = Random.value;
-		if (cri >= gameLogic.criRate) 
+		if (cri < gameLogic.criRate) 
 		{
 			dmg = (int)(damage * criBuffer);
 			DamageTextCri(dmg);
@@ -2095,7 +2095,7 @@ public class OctopusEnemyCtrl : MonoBehaviour {
 	{	
 		// Critical Hit? YES!
 		cri = Random.value;
-		if (cri >= gameLogic.criRate) 
+		if (cri < gameLogic.criRate) 
 		{
 			dmg = (int)(damage * criBuffer);
 			DamageTextCri(dmg);

@@ -218,6 +218,9 @@ namespace Player
 			foreach (Component c in toFill) Fill(c);
 			Fill(gl);
 			Fill(flow);
+			// Where the stage sends the player when it is done: the scene names it; here it is the map.
+			FieldInfo next = flowType.GetField("nextLevelName");
+			if (next != null && next.GetValue(flow) == null) next.SetValue(flow, "Map");
 			return go;
 		}
 
@@ -360,8 +363,9 @@ namespace Player
 		};
 
 		// Fills c's unset references: a reference to one of the game's scripts goes to the scene's own object that
-		// carries it where there is one; the rest get blank placeholders (below the prefab, for a prefab's
-		// script), and the game's own scripts so placed are filled in turn.
+		// carries it where there is one, an object or transform to the scene's object of that name; the rest get
+		// blank placeholders (below the prefab, for a prefab's script), and the game's own scripts so placed get
+		// the parts they take from their own object and are filled in turn; a boss is tagged Boss, with its rig.
 		static void Fill(Component c, GameObject prefab = null, int depth = 2)
 		{
 			List<FieldInfo> fields = new List<FieldInfo>();
@@ -371,10 +375,17 @@ namespace Player
 						fields.Add(f);
 			foreach (FieldInfo f in fields)
 			{
-				if (f.FieldType.Assembly == typeof(GameLogic).Assembly && typeof(Component).IsAssignableFrom(f.FieldType) && (f.GetValue(c) as Object) == null)
+				if ((f.GetValue(c) as Object) != null) continue;
+				if (f.FieldType.Assembly == typeof(GameLogic).Assembly && typeof(Component).IsAssignableFrom(f.FieldType))
 				{
 					Object found = Object.FindObjectOfType(f.FieldType);
 					if (found != null) f.SetValue(c, found);
+				}
+				else if (f.FieldType == typeof(Transform) || f.FieldType == typeof(GameObject))
+				{
+					// An object or place of the scene that bears the field's name (bar01: Bar01).
+					GameObject named = GameObject.Find(char.ToUpperInvariant(f.Name[0]) + f.Name.Substring(1));
+					if (named != null) f.SetValue(c, f.FieldType == typeof(Transform) ? (object)named.transform : named);
 				}
 			}
 			Dictionary<FieldInfo, object> before = new Dictionary<FieldInfo, object>();
@@ -401,8 +412,11 @@ namespace Player
 					if (depth > 0 && o is Component && o.GetType().Assembly == typeof(GameLogic).Assembly)
 					{
 						Parts(blank, o.GetType());
-						if (o.GetType().Name.EndsWith("BossCtrl")) BossRig(blank);
-						if (o.GetType().Name.EndsWith("BossCtrl")) blank.tag = "Boss";
+						if (o.GetType().Name.EndsWith("BossCtrl"))
+						{
+							blank.tag = "Boss";
+							BossRig(blank);
+						}
 						Fill((Component)o, prefab, depth - 1);
 					}
 				}

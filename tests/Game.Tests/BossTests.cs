@@ -26,6 +26,25 @@ namespace Game.Tests
 		public void ProcessHpOnceR(int d) { hits.Add("R" + d); }
 	}
 
+	// The player as a boss's attack reaches it: it records every damage message it gets.
+	public class BossTestPlayer : MonoBehaviour
+	{
+		public List<string> hits = new List<string>();
+		public void ProcessHp(int d) { hits.Add("Hp" + d); }
+		public void ProcessHpL(int d) { hits.Add("L" + d); }
+		public void ProcessHpR(int d) { hits.Add("R" + d); }
+		public void ProcessHpCutterL(int d) { hits.Add("L" + d); }
+		public void ProcessHpCutterR(int d) { hits.Add("R" + d); }
+		public void ProcessHpOnceL(int d) { hits.Add("L" + d); }
+		public void ProcessHpOnceR(int d) { hits.Add("R" + d); }
+		public void ProcessHpFall(int d) { hits.Add("Fall" + d); }
+		public void ProcessHpAir(int d) { hits.Add("Air" + d); }
+		public void ProcessHpThrowHit(int d) { hits.Add("Throw" + d); }
+		// Caught by a tentacle, the player lets it throw him, as the player's controller does.
+		public void CatchTrue02(GameObject tent) { hits.Add("Caught"); tent.SendMessage("Throw"); }
+		public void Hurt() { hits.Add("Hurt"); }
+	}
+
 	// The bosses, traps, props, debris and reward boxes as a stage scene joins them.
 	public class BossTests
 	{
@@ -294,7 +313,7 @@ namespace Game.Tests
 
 		// A boss as its stage holds it: the body with its animation rig children, beside the objects
 		// it finds by tag and name.
-		static MonoBehaviour Boss(System.Type type, int hp)
+		static MonoBehaviour Boss(System.Type type, int hp, System.Action<MonoBehaviour> setUp = null)
 		{
 			Add<AudioController>(Tagged("Audio"));
 			Add<AudioController>(Tagged("PublicAudio"));
@@ -327,6 +346,7 @@ namespace Game.Tests
 			MonoBehaviour boss = (MonoBehaviour)go.AddComponent(type);
 			type.GetField("hp").SetValue(boss, hp);
 			Host.FillReferences(boss);
+			setUp?.Invoke(boss);
 			go.SetActive(true);
 			// Some bosses hide themselves until their stage calls them in.
 			Host.Run(0.2f);
@@ -405,6 +425,270 @@ namespace Game.Tests
 
 			boss.SendMessage("ProcessHp", 30);
 			Assert.Equal(70, boss.hp);
+		}
+
+		// A boss's fight: the boss laid out as its stage holds it, its rig's motion at rest (the clips are
+		// missing), and the player standing at the given place, on the player layer its hitMask reaches.
+		static MonoBehaviour Fight(System.Type type, int hp, Vector3 playerAt, out BossTestPlayer player, System.Action<MonoBehaviour> setUp = null)
+		{
+			MonoBehaviour boss = Boss(type, hp, setUp);
+			System.Reflection.FieldInfo mask = type.GetField("hitMask");
+			if (mask != null)
+				mask.SetValue(boss, (LayerMask)(1 << 10));
+			foreach (Transform t in boss.GetComponentsInChildren<Transform>(true).Where(t => t.name == "MoveCtrl"))
+				t.localScale = Vector3.zero;
+			GameObject go = GameObject.FindWithTag("Player");
+			go.transform.position = playerAt;
+			go.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+			go.AddComponent<BoxCollider>();
+			player = go.AddComponent<BossTestPlayer>();
+			return boss;
+		}
+
+		static T Fight<T>(int hp, Vector3 playerAt, out BossTestPlayer player, System.Action<T> setUp = null) where T : MonoBehaviour
+		{
+			return (T)Fight(typeof(T), hp, playerAt, out player, b => setUp?.Invoke((T)b));
+		}
+
+		static int Hp(MonoBehaviour boss)
+		{
+			return (int)boss.GetType().GetField("hp").GetValue(boss);
+		}
+
+		// The bosses whose stage lets them loose with the cut's CanMove event: each closes in on the
+		// player by its own rules and strikes from its side.
+		[Theory]
+		[InlineData(typeof(WildBossCtrl))]
+		[InlineData(typeof(GoblinBossCtrl))]
+		[InlineData(typeof(SpiderBossCtrl))]
+		[InlineData(typeof(RobotBossCtrl))]
+		[InlineData(typeof(DeathBossCtrl))]
+		public void LetLooseTheBossStrikesThePlayerInReachAndTakesItsHits(System.Type type)
+		{
+			Host.Reset(NewSave());
+			BossTestPlayer player;
+			MonoBehaviour boss = Fight(type, 100, new Vector3(0.2f, 0.2f, 0), out player);
+			Host.Run(2f);
+			Assert.Empty(player.hits);
+			boss.SendMessage("CanMove");
+			Host.Run(8f);
+			Assert.NotEmpty(player.hits);
+			Assert.Contains(player.hits, h => h.StartsWith("L"));
+
+			boss.SendMessage("ProcessHp", 30);
+			Assert.Equal(70, Hp(boss));
+		}
+
+		[Fact]
+		public void FishBossSurfacesThenLeapsAndRushesAtThePlayerAndTakesItsHits()
+		{
+			Host.Reset(NewSave());
+			BossTestPlayer player;
+			FishBossCtrl boss = Fight<FishBossCtrl>(100, new Vector3(0.2f, 0.2f, 0), out player, b => b.atkRange = 0.6f);
+			Host.Run(2f);
+			Assert.Empty(player.hits);
+			// The stage's cut ends: the boss comes out of the water and its pattern starts.
+			boss.StartCoroutine(boss.BossStart());
+			Host.Run(8f);
+			Assert.NotEmpty(player.hits);
+			Assert.All(player.hits, h => Assert.Contains(h, new[] { "L6", "L7", "R6", "R7" }));
+
+			boss.SendMessage("ProcessHp", 30);
+			Assert.Equal(70, boss.hp);
+		}
+
+		[Fact]
+		public void IceBossDropsIceStonesOnThePlayerThenBlinksAwayAndTakesItsHits()
+		{
+			Host.Reset(NewSave());
+			Host.PutResource("IceStoneTarget", Inactive<IceStoneTarget>("IceStoneTarget").gameObject);
+			IceStoneBoss stone = Inactive<IceStoneBoss>("IceStoneBoss");
+			stone.movement = new Vector3(0, -1, 0);
+			stone.speed = 1;
+			stone.groundHeight = 0.198f;
+			stone.mask = 1 << 10;
+			Host.PutResource("IceStoneBoss", stone.gameObject);
+			BossTestPlayer player;
+			IceBossCtrl boss = Fight<IceBossCtrl>(100, new Vector3(0.2f, 0.2f, 0), out player);
+			// The stage launches the boss; after its show it marks the player's place five times.
+			boss.SendMessage("Launch");
+			Host.Run(7f);
+			Assert.Empty(player.hits);
+			Assert.Equal(0f, boss.transform.position.x);
+			Host.Run(3.5f);
+			Assert.Equal(5, player.hits.Count);
+			Assert.All(player.hits, h => Assert.Contains(h, new[] { "L20", "R20" }));
+			Assert.InRange(boss.transform.position.x, 1.68f, 3.3f);
+
+			boss.SendMessage("ProcessHp", 30);
+			Assert.Equal(70, boss.hp);
+		}
+
+		[Fact]
+		public void SlimeBossLeapsOntoThePlayerAndTakesItsHits()
+		{
+			Host.Reset(NewSave());
+			BossTestPlayer player;
+			SlimeBossCtrl boss = Fight<SlimeBossCtrl>(0, new Vector3(0.2f, 0.2f, 0), out player, b => { b.startSepNum = 2; b.sep2Hp = 100; });
+			Assert.Equal(100, boss.hp);
+			// The stage shows the boss: it lands, calls its slimes and starts to hunt.
+			boss.StartCoroutine(boss.ShowBoss());
+			Host.Run(4f);
+			Assert.NotEmpty(player.hits);
+			Assert.All(player.hits, h => Assert.Contains(h, new[] { "L7", "R7" }));
+
+			boss.SendMessage("ProcessHp", 30);
+			Assert.Equal(70, boss.hp);
+		}
+
+		[Fact]
+		public void SeaFloorBossHurtsThePlayerAtItsMouthOnceLaunchedAndLosesOneHpAHit()
+		{
+			Host.Reset(NewSave());
+			Add<AudioController>(Tagged("Audio"));
+			Add<CameraCtrl>(Tagged("CameraRoot"));
+			Add<ScorePanel>(Tagged("ScorePanel"));
+			Add<GameLogic>(Tagged("GameLogic"));
+			GameObject swim = Target("PlayerSwim", 10, new Vector3(1.1f, 0.2f, 0)).gameObject;
+			swim.tag = "PlayerSwim";
+			BossTestPlayer player = swim.AddComponent<BossTestPlayer>();
+			SeaFloorBossCtrl boss = Inactive<SeaFloorBossCtrl>("SeaFloorBoss");
+			boss.gameObject.AddComponent<Animation>();
+			boss.hitMask = 1 << 10;
+			Host.FillReferences(boss);
+			boss.colliderTrans.position = new Vector3(1, 0.2f, 0);
+			boss.gameObject.SetActive(true);
+			Host.Run(1f);
+			// Stage 42 launches the boss: after its show its mouth bites whatever swims into it.
+			boss.StartCoroutine(boss.Launch());
+			Host.Run(2.4f);
+			Assert.Empty(player.hits);
+			Host.Run(0.2f);
+			Assert.NotEmpty(player.hits);
+			Assert.All(player.hits, h => Assert.Equal("Hp10", h));
+			Assert.Equal(9, boss.colliderTrans.gameObject.layer);
+
+			// Whatever the blow, each hit takes one of its 300 hp off the bar.
+			boss.SendMessage("ProcessHp", 30);
+			boss.SendMessage("ProcessHp", 30);
+			boss.SendMessage("ProcessHp", 30);
+			Host.Step();
+			Assert.Equal(297f / 300f, boss.hpBar01.Value, 4);
+		}
+
+		[Fact]
+		public void SeaMonsterTentacleStrikesThePlayerAtItsMarkAndItsHitsTakeTheHeadsHp()
+		{
+			Host.Reset(NewSave());
+			Add<AudioController>(Tagged("Audio"));
+			Add<AudioController>(Tagged("PublicAudio"));
+			Add<CameraCtrl>(Tagged("CameraRoot"));
+			Add<GameLogic>(Tagged("GameLogic"));
+			Host.PutResource("DamageText", Inactive<tk2dTextMesh>("DamageText").gameObject);
+			GameObject go = Target("Player", 10, new Vector3(1, 0.2f, 0)).gameObject;
+			go.tag = "Player";
+			BossTestPlayer player = go.AddComponent<BossTestPlayer>();
+			// The head and, of its four tentacles, the one whose mark is by the player.
+			SeaMonsterHeadCtrl head = Inactive<SeaMonsterHeadCtrl>("SeaMonsterHead");
+			head.gameObject.AddComponent<Animation>();
+			SeaMonsterJointCtrl tent = Inactive<SeaMonsterJointCtrl>("Tent01");
+			tent.transform.parent = head.transform;
+			head.jointCtrl01 = head.jointCtrl02 = head.jointCtrl03 = head.jointCtrl04 = tent;
+			Host.FillReferences(head);
+			tent.bossHeadCtrl = head;
+			foreach (string n in new[] { "TentBase", "TentTip" })
+			{
+				GameObject part = new GameObject(n);
+				part.transform.parent = tent.transform;
+				part.AddComponent<SkinnedMeshRenderer>();
+				if (n == "TentBase") tent.modifyColorBase = part.AddComponent<ModifyColor>();
+				else tent.modifyColorTip = part.AddComponent<ModifyColor>();
+			}
+			tent.tentIndex = 1;
+			tent.atkRange = 0.2f;
+			tent.mask = 1 << 10;
+			Host.FillReferences(tent);
+			tent.targetPos.position = new Vector3(1.05f, 0.2f, 0);
+			head.gameObject.SetActive(true);
+			tent.gameObject.SetActive(true);
+			Host.Run(1f);
+			Assert.Empty(player.hits);
+			// Stage 40 wakes the tentacle: it strikes at its mark while the player stands there.
+			head.SendMessage("AiTrue");
+			Host.Run(3f);
+			Assert.Empty(player.hits);
+			Host.Run(2f);
+			Assert.Equal(new[] { "L20" }, player.hits);
+
+			// The player's hits on the tentacle come off it and off the head's bar, which holds all four.
+			tent.SendMessage("ProcessHp", 30);
+			Host.Step();
+			Assert.Equal(1170, tent.hp);
+			Assert.Equal(4770, head.hp);
+			Assert.Equal(4770f / 4800f, head.hpBar01.Value, 4);
+		}
+
+		[Fact]
+		public void SkullBossSlamsItsHandOnThePlayerBesideItAndItsHandsTakeTheHits()
+		{
+			Host.Reset(NewSave());
+			BossTestPlayer player;
+			SkullBossCtrl boss = Fight<SkullBossCtrl>(0, new Vector3(-0.27f, 0.2f, -0.26f), out player, b =>
+			{
+				b.hpSet = 100;
+				b.atkRange = 0.15f;
+				// The player's controller, whose state the boss reads.
+				GameObject.FindWithTag("Player").AddComponent<PlayerCtrl_Touch>().enabled = false;
+			});
+			SkullBossHand hand = Inactive<SkullBossHand>("HandL");
+			hand.bossCtrl = boss;
+			Host.FillReferences(hand);
+			hand.gameObject.SetActive(true);
+			// Stage 35 shows the boss: it rises, roars and starts to fight.
+			boss.SendMessage("Show");
+			Host.Run(4f);
+			Assert.Empty(player.hits);
+			Host.Run(4f);
+			Assert.NotEmpty(player.hits);
+			Assert.All(player.hits, h => Assert.Matches("^L(8|9|1[0-4])$", h));
+
+			// The player's hits land on its hands, which take them off the boss's bar.
+			hand.SendMessage("ProcessHp", 30);
+			Host.Step();
+			Assert.Equal(70, boss.hp);
+			Assert.Equal(0.7f, boss.hpBar01.Value, 4);
+		}
+
+		// The stone boss of stage 6 has no hp to take hits: its attack is the eye laser that the chase
+		// marks under the pig.
+		[Fact]
+		public void StoneBossLaserMarkFiresItsBeamOnThePigAfterItsWaitAndNothingOffItsMask()
+		{
+			Host.Reset(NewSave());
+			Add<GameLogic>(Tagged("GameLogic"));
+			GameObject pig = Target("PlayerPig", 10, new Vector3(1.08f, 0.3f, -0.05f)).gameObject;
+			BossTestPlayer hurt = pig.AddComponent<BossTestPlayer>();
+			GameObject enemy = Target("Enemy", 9, new Vector3(1.0f, 0.3f, -0.05f)).gameObject;
+			BossTestPlayer other = enemy.AddComponent<BossTestPlayer>();
+			StoneBossLaserTarget mark = Inactive<StoneBossLaserTarget>("LaserTarget");
+			mark.yieldTime = 1;
+			Host.PutResource("LaserTarget", mark.gameObject);
+			StoneBossLaserBeam beam = Inactive<StoneBossLaserBeam>("LaserBeam");
+			beam.hitMask = 1 << 10;
+			Host.FillReferences(beam);
+			Host.PutResource("LaserBeam", beam.gameObject);
+			SpawnPool pool = PoolManager.Pools["GamePool"];
+
+			Transform target = pool.Spawn(pool.prefabs["LaserTarget"], new Vector3(1, 0.2f, 0), Quaternion.Euler(90, 0, 0));
+			Host.Run(0.9f);
+			Assert.Empty(hurt.hits);
+			Host.Run(0.3f);
+			Assert.Equal(new[] { "Hurt" }, hurt.hits);
+			Assert.Empty(other.hits);
+			Assert.False(target.gameObject.activeSelf);
+			Assert.Equal(1, Active("GamePool", "LaserBeam"));
+			Host.Run(0.5f);
+			Assert.Equal(0, Active("GamePool", "LaserBeam"));
 		}
 	}
 }

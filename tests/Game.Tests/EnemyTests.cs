@@ -521,6 +521,345 @@ namespace Game.Tests
 			Assert.Equal(9, enemy.gameObject.layer);
 			Assert.True(enemy.gameObject.activeSelf);
 		}
+
+		// The same enemy prefab, for a controller named by its type.
+		static MonoBehaviour EnemyPrefab(Type type, string name)
+		{
+			return (MonoBehaviour)typeof(EnemyTests).GetMethod("EnemyPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static, new Type[] { typeof(string) })
+				.MakeGenericMethod(type).Invoke(null, new object[] { name });
+		}
+
+		static int Hp(Component enemy)
+		{
+			return (int)enemy.GetType().GetField("hp").GetValue(enemy);
+		}
+
+		[Theory]
+		[InlineData(typeof(WildEnemyCtrl), 1)]
+		[InlineData(typeof(OctopusEnemyCtrl), 1)]
+		// The crossbowman stands twice the level's hp.
+		[InlineData(typeof(ShooterEnemyCtrl), 2)]
+		public void AFootSoldierTakesItsLevelsHpAndHitsAndCriticalsDiesIsCountedAndDropsLoot(Type type, int times)
+		{
+			int full = times * EnemyAttr.enemy_Hp_Lv3;
+			Fresh();
+			GameLogic gl = LayOutStage(3);
+			// The pull of its falls is the prefab's to hold.
+			type.GetField("gravity").SetValue(EnemyPrefab(type, "Enemy09"), 9f);
+			Component enemy = Spawn<Transform>("Enemy09", new Vector3(1, 0.1981766f, 0)).GetComponent(type);
+			Host.Step(2);
+			Assert.Equal(full, Hp(enemy));
+			Assert.Equal(1, gl.enemyCount);
+			Assert.Same(enemy.gameObject, gl.enemys[0]);
+
+			gl.criRate = 0;
+			enemy.SendMessage("ProcessHp", 10);
+			Assert.Equal(full - 10, Hp(enemy));
+			gl.criRate = 1;
+			enemy.SendMessage("ProcessHp", 10);
+			Assert.Equal(full - 30, Hp(enemy));
+
+			enemy.SendMessage("ProcessHp", 999);
+			Assert.Null(gl.enemys[0]);
+			Host.Run(6f);
+			Assert.False(enemy.gameObject.activeSelf);
+			Assert.Equal(0, gl.enemyCount);
+			Assert.Equal(1, gl.killCount);
+			Assert.Equal(1, Active("PublicPool", "ItemCoin", "ItemBijou", "ItemFood"));
+		}
+
+		[Theory]
+		[InlineData(typeof(WildEnemyCtrl), 1)]
+		[InlineData(typeof(OctopusEnemyCtrl), 1)]
+		[InlineData(typeof(ShooterEnemyCtrl), 2)]
+		public void AFootSoldierKnockedIntoTheAirLandsAndGetsUpToFightAgain(Type type, int times)
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			gl.criRate = 0;
+			type.GetField("gravity").SetValue(EnemyPrefab(type, "Enemy09"), 9f);
+			Component enemy = Spawn<Transform>("Enemy09", new Vector3(1, 0.1981766f, 0)).GetComponent(type);
+			Host.Step(2);
+
+			enemy.SendMessage("ProcessHpAir", 10);
+			Host.Step(1);
+			Assert.True((bool)type.GetField("fall").GetValue(enemy));
+			Assert.Equal(times * EnemyAttr.enemy_Hp_Lv1 - 10, Hp(enemy));
+			Host.Run(6f);
+			Assert.False((bool)type.GetField("fall").GetValue(enemy));
+			Assert.True((bool)type.GetField("isGround").GetValue(enemy));
+			Assert.Equal(9, enemy.gameObject.layer);
+			Assert.True(enemy.gameObject.activeSelf);
+		}
+
+		[Theory]
+		[InlineData(typeof(WildEnemyCtrl), 1f)]
+		[InlineData(typeof(OctopusEnemyCtrl), 1f)]
+		// The crossbow bolt strikes half as hard again.
+		[InlineData(typeof(ShooterEnemyCtrl), 1.5f)]
+		public void AFootSoldierStrikesThePlayerInReachWithItsLevelsPower(Type type, float times)
+		{
+			Fresh();
+			LayOutStage(15);
+			EnemyPrefab(type, "Enemy09");
+			Spawn<Transform>("Enemy09", new Vector3(0.2f, 0.1981766f, 0));
+			Assert.InRange(FirstBlow(3f), (int)((EnemyAttr.enemy_Power_Lv15 - 1) * times), (int)(EnemyAttr.enemy_Power_Lv15 * times));
+		}
+
+		[Fact]
+		public void AGhostTakesACriticalAtThePlayersCriticalRate()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(4);
+			EnemyPrefab<GhostEnemyCtrl>("Ghost");
+			GhostEnemyCtrl ghost = Spawn<GhostEnemyCtrl>("Ghost", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+			int full = ghost.hp;
+
+			gl.criRate = 0;
+			ghost.SendMessage("ProcessHp", 10);
+			Assert.Equal(full - 10, ghost.hp);
+			gl.criRate = 1;
+			ghost.SendMessage("ProcessHp", 10);
+			Assert.Equal(full - 30, ghost.hp);
+		}
+
+		[Fact]
+		public void TheSlimeBossSplitsIntoSlimesThatTakeHitsDropLootAndEndTheBossWhenAllAreKilled()
+		{
+			Fresh();
+			LayOutStage(1);
+			GameObject bossObj = new GameObject("SlimeBoss");
+			bossObj.SetActive(false);
+			bossObj.tag = "Boss";
+			GameObject bossAnim = Child(bossObj, "BossAnim");
+			bossAnim.AddComponent<BoneAnimation>();
+			bossAnim.AddComponent<SkinnedMeshRenderer>();
+			Child(Child(bossAnim, "Root"), "MoveCtrl");
+			GameObject spots = Child(bossObj, "2EnemyPos");
+			Child(spots, "Pos1").transform.localPosition = new Vector3(-0.3f, 0, 0);
+			Child(spots, "Pos2").transform.localPosition = new Vector3(0.3f, 0, 0);
+			bossObj.AddComponent<ModifyColor>();
+			SlimeBossCtrl boss = bossObj.AddComponent<SlimeBossCtrl>();
+			boss.startSepNum = 2;
+			boss.sep2Hp = 30;
+			boss.sepEnemyHpSet = 20;
+			boss.reliveTime = 30;
+			Host.FillReferences(boss);
+			bossObj.transform.position = new Vector3(1, 0.1981766f, 0);
+			EnemyPrefab<SlimeBossEnemyCtrl>("SlimeBoss01Enemy");
+			bossObj.SetActive(true);
+			Host.Step(2);
+
+			bossObj.SendMessage("ProcessHp", 99);
+			Host.Run(1.5f);
+			SlimeBossEnemyCtrl[] slimes = PoolManager.Pools["Enemy"].group.GetComponentsInChildren<SlimeBossEnemyCtrl>();
+			Assert.Equal(2, slimes.Length);
+			Assert.All(slimes, slime => Assert.Equal(20, slime.hp));
+
+			slimes[0].SendMessage("ProcessHp", 5);
+			Assert.Equal(15, slimes[0].hp);
+			slimes[0].SendMessage("ProcessHp", 99);
+			Host.Run(3f);
+			Assert.False(slimes[0].gameObject.activeSelf);
+			Assert.Equal(1, Active("PublicPool", "ItemBijou", "ItemFood"));
+			Assert.False(ES2.Exists("SlimeBossTrophy"));
+
+			slimes[1].SendMessage("ProcessHp", 99);
+			Host.Run(4f);
+			Assert.False(slimes[1].gameObject.activeSelf);
+			Assert.Equal(2, Active("PublicPool", "ItemBijou", "ItemFood"));
+			Assert.Equal(1, ES2.Load<int>("SlimeBossTrophy"));
+		}
+
+		// Stage 17's river: its flow keeps the fish count (its own waves are not run here), and a
+		// fish prefab whose jump clip holds the body at the top of its leap.
+		static Stage17Flow River()
+		{
+			foreach (string n in new[] { "Boundry01", "Boundry02", "BoundryUp", "BoundryDown" })
+				new GameObject(n);
+			Obj("ScorePanel", "ScorePanel", typeof(ScorePanel));
+			Stage17Flow flow = GameObject.FindWithTag("GameLogic").AddComponent<Stage17Flow>();
+			flow.enabled = false;
+			GameObject fish = new GameObject("EaterFishEnemy");
+			fish.SetActive(false);
+			EaterFishCtrl ctrl = fish.AddComponent<EaterFishCtrl>();
+			ctrl.rootTrans = fish.transform;
+			ctrl.anim01 = fish.AddComponent<Animation>();
+			GameObject move = Child(fish, "Move");
+			ctrl.moveTrans = move.transform;
+			ctrl.anim02 = move.AddComponent<Animation>();
+			GameObject move02 = Child(move, "Move02");
+			ctrl.moveTrans02 = move02.transform;
+			GameObject body = Child(move02, "Fish");
+			body.transform.localPosition = new Vector3(0, 0.32f, 0);
+			ctrl.animTrans = body.transform;
+			ctrl.fishAnim = body.AddComponent<BoneAnimation>();
+			ctrl.atkRange = 0.05f;
+			ctrl.atkDist = 0.1f;
+			Host.PutResource("EaterFishEnemy", fish);
+			return flow;
+		}
+
+		[Fact]
+		public void AFishLeapingFromTheRiverBitesThePlayerOnceDiesAtAHitAndLeavesAnHpPickup()
+		{
+			Fresh();
+			LayOutStage(1);
+			Stage17Flow flow = River();
+			EaterFishCtrl fish = Spawn<EaterFishCtrl>("EaterFishEnemy", new Vector3(0.1f, -0.021f, -0.32f));
+			Assert.Equal(1, flow.fishCount);
+			Assert.InRange(FirstBlow(1f), 3, 4);
+			Assert.Equal(0, FirstBlow(0.5f));
+
+			fish.SendMessage("ProcessHp", 10);
+			Host.Step(2);
+			Assert.False(fish.gameObject.activeSelf);
+			Assert.Equal(0, flow.fishCount);
+			Assert.Equal(1, Active("GamePool", "EaterFishHp"));
+		}
+
+		[Fact]
+		public void TheThirtiethFishKilledWinsTheFishTrophy()
+		{
+			Fresh();
+			LayOutStage(1);
+			River();
+			for (int i = 0; i < 30; i++)
+			{
+				Assert.False(ES2.Exists("KillFishTrophy"));
+				Spawn<EaterFishCtrl>("EaterFishEnemy", new Vector3(2, -0.021f, -0.32f)).SendMessage("ProcessHp", 10);
+				Host.Step(2);
+			}
+			Assert.Equal(1, ES2.Load<int>("KillFishTrophy"));
+		}
+
+		[Fact]
+		public void TheEnemyStandingAtTheRiverFliesIntoTheWaterAtAHitAndSplashesOnceTheCameraComes()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			gl.canDialog = true;
+			GameObject go = new GameObject("WaterEnemy");
+			go.SetActive(false);
+			WaterEnemyCtrl enemy = go.AddComponent<WaterEnemyCtrl>();
+			enemy.thisAnim = go.AddComponent<BoneAnimation>();
+			Host.FillReferences(enemy);
+			go.SetActive(true);
+			Host.Step(1);
+			Assert.Equal(1, Active("PublicPool", "Dialog"));
+
+			enemy.SendMessage("ProcessHp", 10);
+			Assert.Equal(14, go.layer);
+			Assert.False(enemy.shadowRender.enabled);
+			Host.Run(1f);
+			Assert.Equal(0, Active("GamePool", "WaterBig"));
+			Assert.Equal(1, Active("PublicPool", "Dialog"));
+
+			enemy.cameraTrans.position = new Vector3(5, 0, 0);
+			Host.Run(0.5f);
+			Assert.True(Active("GamePool", "WaterBig") > 0);
+			Host.Run(4f);
+			Assert.Equal(0, Active("PublicPool", "Dialog"));
+		}
+
+		[Fact]
+		public void AnEnemyDroppedInTheRiverSplashesUnderIsEatenAndGoesBackToThePool()
+		{
+			Fresh();
+			LayOutStage(1);
+			GameObject go = new GameObject("EnemyJumpWater");
+			go.SetActive(false);
+			go.AddComponent<Animation>();
+			EnemyJumpWaterCtrl ctrl = go.AddComponent<EnemyJumpWaterCtrl>();
+			Host.FillReferences(ctrl);
+			Host.PutResource("EnemyJumpWater", go);
+			SpawnPool pool = PoolManager.Pools["GamePool"];
+			EnemyJumpWaterCtrl enemy = pool.Spawn(pool.prefabs["EnemyJumpWater"], new Vector3(1, 0.184f, -0.623f), Quaternion.identity).GetComponent<EnemyJumpWaterCtrl>();
+			Host.Step(1);
+			Assert.True(enemy.enemyRender.enabled);
+
+			Host.Run(0.8f);
+			Assert.False(enemy.enemyRender.enabled);
+			Assert.Equal(1, Active("GamePool", "WaterEfx"));
+			Host.Run(7f);
+			Assert.False(enemy.gameObject.activeSelf);
+		}
+
+		// Steps the frames until the hero's hp first falls, and tells by how much.
+		static int FirstBlow(float seconds)
+		{
+			HpLogic hp = GameObject.FindWithTag("Player").GetComponent<HpLogic>();
+			int before = hp.hp;
+			for (int i = 0; i < seconds * 60 && hp.hp == before; i++)
+				Host.Step(1);
+			return before - hp.hp;
+		}
+
+		[Fact]
+		public void ABigZombieRisesWith500HpSwingsAtThePlayerInReachAndBurstsIntoPiecesWhenKilled()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			EnemyPrefab<BigZombieEnemyCtrl>("BigZombieEnemy").flipScale = 1;
+			BigZombieEnemyCtrl zombie = Spawn<BigZombieEnemyCtrl>("BigZombieEnemy", new Vector3(0.25f, 0.1981766f, 0));
+			Host.Step(2);
+			Assert.Equal(500, zombie.hp);
+			Assert.Equal(1, gl.enemyCountBig);
+			Assert.Same(zombie.gameObject, gl.enemysBig[0]);
+
+			// Out of its rising, it closes in and swings once its attack time is up.
+			Assert.InRange(FirstBlow(4f), 5, 8);
+
+			zombie.SendMessage("ProcessHp", 120);
+			Assert.Equal(380, zombie.hp);
+			zombie.SendMessage("ProcessHp", 999);
+			Host.Run(1f);
+			// It bursts 2.17 s into its death, cutting the player beside it for 50 to 59.
+			Assert.InRange(FirstBlow(3f), 50, 59);
+			Host.Run(1.5f);
+			Assert.False(zombie.gameObject.activeSelf);
+			Assert.Null(gl.enemysBig[0]);
+			Assert.Equal(0, gl.enemyCountBig);
+			Assert.Equal(1, gl.killCountBig);
+			Assert.Equal(14, Active("GamePool", "BigZombiePiece"));
+		}
+
+		[Fact]
+		public void AMaggotCrawlsOutBitesThePlayerInReachAndBurstsAtItsLastHp()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			new GameObject("BoundryUp").transform.position = new Vector3(0, 0, 1);
+			new GameObject("BoundryDown").transform.position = new Vector3(0, 0, -1);
+			GameObject prefab = new GameObject("MaggotEnemy");
+			prefab.SetActive(false);
+			prefab.tag = "Enemy";
+			GameObject anim = Child(prefab, "MaggotAnim");
+			anim.AddComponent<BoneAnimation>();
+			MaggotEnemyCtrl ctrl = prefab.AddComponent<MaggotEnemyCtrl>();
+			ctrl.hpSet = 30;
+			ctrl.hitMask = (1 << 10) | (1 << 24);
+			ctrl.atkTimeIntervalMin = ctrl.atkTimeIntervalMax = 1;
+			Host.PutResource("MaggotEnemy", prefab);
+			MaggotEnemyCtrl maggot = Spawn<MaggotEnemyCtrl>("MaggotEnemy", new Vector3(0.1f, 0.1981766f, 0));
+			Host.Step(1);
+			Assert.Equal(30, maggot.hp);
+			Assert.Equal(1, gl.enemyCountAdd);
+			Assert.Same(maggot.gameObject, gl.enemysSub[0]);
+
+			Assert.InRange(FirstBlow(3f), 4, 5);
+
+			maggot.SendMessage("ProcessHp", 20);
+			Assert.Equal(10, maggot.hp);
+			maggot.SendMessage("ProcessHp", 20);
+			Host.Step(1);
+			Assert.False(maggot.gameObject.activeSelf);
+			Assert.Null(gl.enemysSub[0]);
+			Assert.Equal(0, gl.enemyCountAdd);
+			Assert.Equal(1, gl.killCountAdd);
+			Assert.Equal(1, Active("GamePool", "MaggotSpark"));
+		}
 	}
 
 	// The swimming hero as the sea-floor enemies reach it: it keeps the last hit and where it came from.

@@ -871,5 +871,170 @@ namespace Game.Tests
 			Assert.Equal(1, player.killCount);
 			Assert.Equal(10, player.gameObject.layer);
 		}
+
+		// The pooled strike of a skill type, as its prefab holds it: it hits the enemy layer.
+		static void PutMagicPrefab(string name, Type type)
+		{
+			GameObject prefab = new GameObject(name, type, typeof(tk2dSprite));
+			if (type == typeof(SuperIce))
+			{
+				SuperIce ice = prefab.GetComponent<SuperIce>();
+				ice.movement = new Vector3(0, -1, 0);
+				ice.speed = 4f;
+				ice.mask = 1 << 8;
+				ice.breakPrefabName = "IceStoneBreak";
+			}
+			else
+			{
+				MagicThunder thunder = prefab.GetComponent<MagicThunder>();
+				thunder.mask = 1 << 8;
+				thunder.sprite = prefab.GetComponent<tk2dSprite>();
+			}
+			Host.PutResource(name, prefab);
+		}
+
+		// Taps the skill button, lets the cast play out, and returns the element hits the enemy took.
+		static List<string> TapMagic(PlayerTestElementHits enemy)
+		{
+			enemy.hits.Clear();
+			Skill01Button_tk2d skill = Button<Skill01Button_tk2d>("Skill01Button");
+			skill.Down();
+			skill.Up();
+			Host.Run(2.5f);
+			return enemy.hits;
+		}
+
+		[Fact]
+		public void IceMagicDropsStonesOnEnemiesForSpButNotWithTooLittleSp()
+		{
+			Fresh();
+			PutMagicPrefab("IceStone", typeof(SuperIce));
+			PlayerCtrl_Touch player = LayOutStage();
+			player.gl.skillType = "Ice";
+			SpLogic sp = player.GetComponent<SpLogic>();
+			PlayerTestElementHits enemy = Target(player.transform.position + new Vector3(0.23f, 0.05f, 0)).gameObject.AddComponent<PlayerTestElementHits>();
+
+			Assert.Contains("IceHurt", TapMagic(enemy));
+			Assert.True(sp.sp < sp.maxSp - 20);
+
+			sp.sp = 10;
+			Assert.Empty(TapMagic(enemy));
+		}
+
+		[Fact]
+		public void ElectricMagicStrikesEnemiesForSpButNotWithTooLittleSp()
+		{
+			Fresh();
+			PutMagicPrefab("Thunder", typeof(MagicThunder));
+			PlayerCtrl_Touch player = LayOutStage();
+			player.gl.skillType = "Electric";
+			SpLogic sp = player.GetComponent<SpLogic>();
+			PlayerTestElementHits enemy = Target(player.transform.position + new Vector3(0.23f, 0.05f, 0)).gameObject.AddComponent<PlayerTestElementHits>();
+
+			Assert.Contains("Electric", TapMagic(enemy));
+			Assert.True(enemy.power > 0);
+			Assert.True(sp.sp < sp.maxSp - 20);
+
+			sp.sp = 10;
+			Assert.Empty(TapMagic(enemy));
+		}
+
+		[Fact]
+		public void TheHeroJumpsAndLandsBackOnTheGround()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = LayOutStage();
+			float ground = player.transform.position.y;
+			JumpButton_tk2d jump = Button<JumpButton_tk2d>("JumpButton");
+
+			jump.Down();
+			Host.Run(0.15f);
+			Assert.False(player.isGround);
+			Assert.True(player.transform.position.y > ground + 0.05f);
+
+			Host.Run(2f);
+			Assert.True(player.isGround);
+			Assert.Equal(ground, player.transform.position.y, 3);
+			jump.Down();
+			Host.Run(0.15f);
+			Assert.True(player.transform.position.y > ground + 0.05f);
+		}
+
+		[Fact]
+		public void LandingOnTheGunRidesItOutOfStage37()
+		{
+			Fresh();
+			ES2.Save<int>(37, "Stage");
+			Host.SceneLayout = name => Player.Scenes.LayOut(name);
+			Host.LoadScene("37");
+			Stage37Flow flow = (Stage37Flow)UnityEngine.Object.FindObjectOfType(typeof(Stage37Flow));
+			flow.nextLevelName = "38";
+			Host.Run(9f);
+			PlayerCtrl_Touch player = (PlayerCtrl_Touch)GameObject.FindWithTag("Player").GetComponent(typeof(PlayerCtrl_Touch));
+			Assert.Same(flow.cutGunTrans, player.cutRideTrans);
+			flow.cutGunTrans.position = player.transform.position;
+
+			Button<JumpButton_tk2d>("JumpButton").Down();
+			Host.Run(1f);
+			Assert.True(player.cut);
+			Assert.Same(flow.cutGunParentTrans, player.transform.parent);
+
+			Host.Run(5f);
+			Assert.Equal(new[] { "37", "Loading" }, Host.LoadedScenes.GetRange(0, 2));
+			Assert.Equal(38, ES2.Load<int>("Stage"));
+			Assert.Equal("38", ES2.Load<string>("LoadLevel"));
+		}
+
+		[Fact]
+		public void AFriendRunsAtAnEnemyAndStrikesIt()
+		{
+			Fresh();
+			GameObject soldier = new GameObject("Friend_Soldier");
+			soldier.SetActive(false);
+			soldier.AddComponent<MeshRenderer>();
+			FriendCtrl friendCtrl = soldier.AddComponent<FriendCtrl>();
+			GameObject anim = Child(soldier, "FriendAnim");
+			anim.AddComponent<Animation>();
+			friendCtrl.animObj = anim;
+			friendCtrl.moveCtrl = Child(anim, "MoveCtrl").transform;
+			friendCtrl.moveCtrl.localScale = Vector3.zero;
+			// What the soldier prefab holds: its hp, pace, ranges and the enemy layer it hits.
+			friendCtrl.hpSet = 30;
+			friendCtrl.moveSpeed = 0.2f;
+			friendCtrl.gravity = 5f;
+			friendCtrl.limitRange = 0.1f;
+			friendCtrl.dodgeRange = 0.3f;
+			friendCtrl.followStopRange = 0.5f;
+			friendCtrl.followRange = 0.5f;
+			friendCtrl.hitMask = 1 << 8;
+			Host.FillReferences(friendCtrl);
+			Host.PutResource("Friend_Soldier", soldier);
+			PlayerCtrl_Touch player = LayOutStage(() => new GameObject("FriendPool", typeof(FriendPool)));
+			// An enemy on the stage, counted and slotted as a spawned enemy registers itself.
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.8f, 0, 0));
+			ShareAttr attr = enemy.gameObject.AddComponent<ShareAttr>();
+			attr.hp = 10;
+			attr.isGround = true;
+			player.gl.enemys[0] = enemy.gameObject;
+			player.gl.enemyCount = 1;
+
+			Host.SetKey(KeyCode.O, true);
+			Host.Step(1);
+			Host.SetKey(KeyCode.O, false);
+			Host.Run(6f);
+
+			Component friend = player.gl.friends[0];
+			Assert.True(Mathf.Abs(friend.transform.position.x - enemy.transform.position.x) < 0.25f);
+			Assert.Contains(5, enemy.damage);
+		}
+	}
+
+	// An enemy's receivers of the element hits of the skills: which hits came and the last power.
+	public class PlayerTestElementHits : MonoBehaviour
+	{
+		public List<string> hits = new List<string>();
+		public int power;
+		public void IceHurt(int d) { hits.Add("IceHurt"); power = d; }
+		public void Electric(int d) { hits.Add("Electric"); power = d; }
 	}
 }

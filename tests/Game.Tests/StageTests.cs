@@ -381,5 +381,58 @@ namespace Game.Tests
 			Host.Run(2.5f);
 			Assert.True(flow.wave01);
 		}
+
+		[Fact]
+		public void PigChaseScrollsTheStageLeapfrogsItsTilesThenEndsTheSectionWithItsTrophy()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(6, "Stage");
+			ES2.Save(2, "BonusLevel");
+			MoveStage moveStage = null;
+			Stage06Flow flow = Stage<Stage06Flow>("6", f =>
+			{
+				// The chase scene: the moving stage, the pig ride prefab, the ending hero and the props its cuts play.
+				Add<AudioController>(Tagged("PublicAudio"));
+				Tagged("MainCamera").AddComponent<Camera>();
+				Tagged("SlowMotionAnim").AddComponent<Animation>();
+				((GameObject)Host.Resource("Players/Player", typeof(GameObject))).transform.Find("HeroAnim").gameObject.AddComponent<SkinnedMeshRenderer>();
+				moveStage = Tagged("MoveStage").AddComponent<MoveStage>();
+				GameObject pig = Tagged("PlayerPig");
+				new GameObject("HeroPigAnim").AddComponent<SmoothMoves.BoneAnimation>().transform.parent = pig.transform;
+				pig.AddComponent<PlayerPigCtrl>().enabled = false;
+				Host.PutResource("Players/PlayerPig/PlayerPig", pig);
+				GameObject catcher = new GameObject("StoneBoss_CatchHero");
+				catcher.AddComponent<SmoothMoves.BoneAnimation>();
+				Host.PutResource("Stage_StoneBoss/Hero/StoneBoss_CatchHero", catcher);
+				GameObject heroEnd = new GameObject("HeroEnd");
+				heroEnd.AddComponent<Animation>();
+				new GameObject("HeroPigAnim").AddComponent<SmoothMoves.BoneAnimation>().transform.parent = heroEnd.transform;
+				Host.PutResource("Stage_StoneBoss/Hero/HeroEnd", heroEnd);
+				f.bar01 = new GameObject("Bar01").transform;
+				new GameObject("Bar").AddComponent<tk2dSprite>().transform.parent = f.bar01;
+				new GameObject("CutPrincess").AddComponent<SmoothMoves.BoneAnimation>().transform.parent = f.princess.transform;
+				f.stoneBoss01Obj.AddComponent<SmoothMoves.BoneAnimation>();
+				foreach (GameObject g in new[] { f.pig, f.pigShadow, f.boss })
+					g.AddComponent<Animation>();
+				f.jumpButton.gameObject.AddComponent<tk2dUIItem>();
+				f.bg02.position = new Vector3(2.727107f, 0, 0);
+				f.endTrans.parent = f.bg03;
+				f.barMax = 2;
+			});
+			Host.Run(1f);
+			// The pig falls in at the cut's event: the hero mounts it and the stage starts to scroll.
+			flow.SendMessage("PigFall");
+			Host.Run(20f);
+			Assert.True(moveStage.transform.position.x > 3.5f, "stage at " + moveStage.transform.position.x);
+			Assert.Equal(5.454214f, flow.bg01.position.x, 3);
+			Assert.False(ES2.Exists("LoadLevel"));
+			// Once the bars are passed the end tile comes, and the pig reaching it plays the end.
+			Host.Run(25f);
+			Assert.Equal(1, ES2.Load<int>("PigTrophy"));
+			Assert.Equal(1, ES2.Load<int>("Section01Done"));
+			Assert.Equal(7, ES2.Load<int>("Stage"));
+			Assert.Equal("Bonus1", ES2.Load<string>("LoadLevel"));
+			Assert.Equal(new[] { "6", "Loading" }, Host.LoadedScenes.Take(2));
+		}
 	}
 }
