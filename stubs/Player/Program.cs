@@ -17,14 +17,7 @@ namespace Player
 			Host.Reset(Path.GetFullPath("save"));
 			Host.SceneLayout = name => Scenes.LayOut(name);
 			Host.LoadScene(scene);
-			for (int i = 0; i < (int)seconds * 4; i++)
-			{
-				Host.Run(0.25f);
-				GameObject p = GameObject.FindWithTag("Player");
-				if (p != null && Environment.GetEnvironmentVariable("WALK") != null) p.transform.position += new Vector3(0.02f, 0, 0);
-				GameObject gl = GameObject.FindWithTag("GameLogic");
-				if (gl != null && i % 20 == 0) { var g = gl.GetComponent<GameLogic>(); if (g != null) Console.WriteLine("[probe] t=" + i/4 + " x=" + (p==null?0:p.transform.position.x) + " enemies=" + g.enemyCount + " total=" + g.totleCount + " kills=" + g.killCount); }
-			}
+			Host.Run(seconds);
 			Console.WriteLine("[Player] ran " + seconds.ToString(CultureInfo.InvariantCulture) + " s; scenes loaded: " + string.Join(", ", Host.LoadedScenes));
 			return 0;
 		}

@@ -74,7 +74,7 @@ namespace Player
 			Map_EquipButton_tk2d equip = Script<Map_EquipButton_tk2d>("EquipButton");
 			ml.weapons = equip.weapons = Cards<Map_WeaponsCard>("WeaponsCard", 45, (card, i) => { card.index = i; card.equipButtonTrans = equip.transform; });
 			Map_BuyPetButton_tk2d buy = Script<Map_BuyPetButton_tk2d>("BuyPetButton");
-			ml.pets = buy.pets = Cards<Map_PetsCard>("PetsCard", 15, (card, i) => { card.index = i; card.buyButtonTrans = buy.transform; card.buyButton = buy; });
+			ml.pets = buy.pets = Cards<Map_PetsCard>("PetsCard", 15, (card, i) => { card.index = i; card.price = 300 * (i + 1); card.buyButtonTrans = buy.transform; card.buyButton = buy; });
 			// The trophy wall: trophies 1 to 44 and the legend trophy.
 			ml.trophyCheckArray = new int[46];
 			Map_Trophy[] trophies = Cards<Map_Trophy>("Trophy", 45, (trophy, i) =>

@@ -454,6 +454,9 @@ namespace Game.Tests
 			Click(buy);
 			Host.Run(0.5f);
 			Assert.Equal(100, ES2.Load<int>("Money"));
+			// The store's answer hides the purchase overlay again and gives the panel back.
+			Assert.False(ml.iapProcessObj.activeSelf);
+			Assert.True(ml.iapDrag);
 
 			Click(done);
 			Host.Run(1f);

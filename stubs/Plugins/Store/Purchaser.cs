@@ -26,9 +26,15 @@ public class Purchaser : MonoBehaviour
 	private const string Consumable03 = "consumable03";
 	private const string Consumable04 = "consumable04";
 
+	// The map shows its purchase overlay while the store answers (IAPProcessTrue) and hides it again when
+	// the answer comes (IAPProcessFalse); the map's script sits on the object tagged GameLogic.
 	private void Buy(string productId)
 	{
-		if (AppStore.Purchase(productId))
+		GameObject map = GameObject.FindWithTag("GameLogic");
+		if (map != null) map.SendMessage("IAPProcessTrue", SendMessageOptions.DontRequireReceiver);
+		bool paid = AppStore.Purchase(productId);
+		if (map != null) map.SendMessage("IAPProcessFalse", SendMessageOptions.DontRequireReceiver);
+		if (paid)
 		{
 			Debug.Log("Purchaser: " + productId + " paid.");
 		}
