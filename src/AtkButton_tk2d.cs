@@ -35,13 +35,6 @@ public class AtkButton_tk2d : MonoBehaviour
 		uiItem.OnUp -= Up;
 	}
 
-	public virtual void Update()
-	{
-		// While held, the hero checks every frame whether the hold has become a charge.
-		if (player != null && player.holdAtkButton)
-			player.ComboHold();
-	}
-
 	public virtual void Down()
 	{
 		if (playerDragon != null) playerDragon.Bite();

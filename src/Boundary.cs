@@ -17,15 +17,13 @@ public class Boundary : MonoBehaviour
 	public virtual void Start()
 	{
 		thisTransform = (Transform)GetComponent(typeof(Transform));
-		GameObject left = GameObject.Find("BoundryLeft");
-		GameObject right = GameObject.Find("BoundryRight");
-		if (left != null) boundaryLeft = left.transform;
-		if (right != null) boundaryRight = right.transform;
+		boundaryLeft = GameObject.Find("BoundryLeft").transform;
+		boundaryRight = GameObject.Find("BoundryRight").transform;
 	}
 
 	public virtual void LateUpdate()
 	{
-		if (cutThru || boundaryLeft == null || boundaryRight == null)
+		if (cutThru)
 			return;
 		Vector3 pos = thisTransform.position;
 		if (pos.x < boundaryLeft.position.x) pos.x = boundaryLeft.position.x;

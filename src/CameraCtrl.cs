@@ -34,7 +34,7 @@ public class CameraCtrl : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		if (!enable || targetTrans == null)
+		if (!enable)
 			return;
 
 		Vector3 goal = targetTrans.position;

@@ -6,7 +6,7 @@ using SmoothMoves;
 // The common enemy of the "Enemy" pool ("Enemy06", "Enemy07", "Enemy11", ...), which the decoys
 // and the stage flows spawn and then hit through messages. Only what src reads and sends is
 // here: hp and the state that ShareAttr, SiegeLogic, SpawnShadow and EnemyLocator read, and the
-// messages IsGround, StartHurt, FlipL/R, KillModeTrue, ThrowOutDead, the ProcessHp family, and
+// messages IsGround, FlipL/R, KillModeTrue, ThrowOutDead, the ProcessHp family, and
 // Kill with the messages of the player's finishers (PlayerCtrl_Touch.15).
 // A hit follows its siblings (BombEnemyCtrl, ShieldEnemyCtrl): a critical by criRate, hp falls,
 // a hurt or a fall; at 0 hp the death is counted once, the body falls, blinks and goes back to
@@ -17,10 +17,6 @@ public class EnemyCtrl : MonoBehaviour
 	public int hp;
 
 	public int maxHp;
-
-	public int atk;
-
-	public bool atkStart = false;
 
 	public float groundHeight = 0.1981766f;
 
@@ -48,8 +44,6 @@ public class EnemyCtrl : MonoBehaviour
 
 	public bool siegeRight02;
 
-	private GameObject gl;
-
 	private GameLogic gameLogic;
 
 	private CameraCtrl cameraCtrl;
@@ -61,8 +55,6 @@ public class EnemyCtrl : MonoBehaviour
 	private EnemyWeapons enemyWeapons;
 
 	private bool firstDead = true;
-
-	private bool startHurt;
 
 	private bool killMode;
 
@@ -88,8 +80,7 @@ public class EnemyCtrl : MonoBehaviour
 		thisAnimTrans = transform.Find("EnemyAnim");
 		thisAnim = (BoneAnimation)thisAnimTrans.GetComponent(typeof(BoneAnimation));
 		animRender = (Renderer)thisAnimTrans.GetComponent(typeof(Renderer));
-		gl = GameObject.FindWithTag("GameLogic");
-		gameLogic = (GameLogic)gl.GetComponent(typeof(GameLogic));
+		gameLogic = (GameLogic)GameObject.FindWithTag("GameLogic").GetComponent(typeof(GameLogic));
 		cameraCtrl = (CameraCtrl)GameObject.FindWithTag("CameraRoot").GetComponent(typeof(CameraCtrl));
 		spawnShadow = (SpawnShadow)GetComponent(typeof(SpawnShadow));
 		enemyWeapons = (EnemyWeapons)GetComponent(typeof(EnemyWeapons));
@@ -115,27 +106,26 @@ public class EnemyCtrl : MonoBehaviour
 	{
 		switch(gameLogic.difficulty)
 		{
-			case 1: SetAttr(EnemyAttr.enemy_Power_Lv1, EnemyAttr.enemy_Hp_Lv1); break;
-			case 2: SetAttr(EnemyAttr.enemy_Power_Lv2, EnemyAttr.enemy_Hp_Lv2); break;
-			case 3: SetAttr(EnemyAttr.enemy_Power_Lv3, EnemyAttr.enemy_Hp_Lv3); break;
-			case 4: SetAttr(EnemyAttr.enemy_Power_Lv4, EnemyAttr.enemy_Hp_Lv4); break;
-			case 5: SetAttr(EnemyAttr.enemy_Power_Lv5, EnemyAttr.enemy_Hp_Lv5); break;
-			case 6: SetAttr(EnemyAttr.enemy_Power_Lv6, EnemyAttr.enemy_Hp_Lv6); break;
-			case 7: SetAttr(EnemyAttr.enemy_Power_Lv7, EnemyAttr.enemy_Hp_Lv7); break;
-			case 8: SetAttr(EnemyAttr.enemy_Power_Lv8, EnemyAttr.enemy_Hp_Lv8); break;
-			case 9: SetAttr(EnemyAttr.enemy_Power_Lv9, EnemyAttr.enemy_Hp_Lv9); break;
-			case 10: SetAttr(EnemyAttr.enemy_Power_Lv10, EnemyAttr.enemy_Hp_Lv10); break;
-			case 11: SetAttr(EnemyAttr.enemy_Power_Lv11, EnemyAttr.enemy_Hp_Lv11); break;
-			case 12: SetAttr(EnemyAttr.enemy_Power_Lv12, EnemyAttr.enemy_Hp_Lv12); break;
-			case 13: SetAttr(EnemyAttr.enemy_Power_Lv13, EnemyAttr.enemy_Hp_Lv13); break;
-			case 14: SetAttr(EnemyAttr.enemy_Power_Lv14, EnemyAttr.enemy_Hp_Lv14); break;
-			case 15: SetAttr(EnemyAttr.enemy_Power_Lv15, EnemyAttr.enemy_Hp_Lv15); break;
+			case 1: SetAttr(EnemyAttr.enemy_Hp_Lv1); break;
+			case 2: SetAttr(EnemyAttr.enemy_Hp_Lv2); break;
+			case 3: SetAttr(EnemyAttr.enemy_Hp_Lv3); break;
+			case 4: SetAttr(EnemyAttr.enemy_Hp_Lv4); break;
+			case 5: SetAttr(EnemyAttr.enemy_Hp_Lv5); break;
+			case 6: SetAttr(EnemyAttr.enemy_Hp_Lv6); break;
+			case 7: SetAttr(EnemyAttr.enemy_Hp_Lv7); break;
+			case 8: SetAttr(EnemyAttr.enemy_Hp_Lv8); break;
+			case 9: SetAttr(EnemyAttr.enemy_Hp_Lv9); break;
+			case 10: SetAttr(EnemyAttr.enemy_Hp_Lv10); break;
+			case 11: SetAttr(EnemyAttr.enemy_Hp_Lv11); break;
+			case 12: SetAttr(EnemyAttr.enemy_Hp_Lv12); break;
+			case 13: SetAttr(EnemyAttr.enemy_Hp_Lv13); break;
+			case 14: SetAttr(EnemyAttr.enemy_Hp_Lv14); break;
+			case 15: SetAttr(EnemyAttr.enemy_Hp_Lv15); break;
 		}
 	}
 
-	public virtual void SetAttr(int power, int life)
+	public virtual void SetAttr(int life)
 	{
-		atk = power;
 		hp = life;
 		maxHp = life;
 	}
@@ -149,7 +139,6 @@ public class EnemyCtrl : MonoBehaviour
 		gameLogic.totleCount = gameLogic.totleCount + 1;
 		firstDead = true;
 		fall = false;
-		startHurt = false;
 		killMode = false;
 		animRender.enabled = true;
 		thisTransform.gameObject.layer = 9;
@@ -159,7 +148,6 @@ public class EnemyCtrl : MonoBehaviour
 	{
 		gameLogic.enemyCount = gameLogic.enemyCount - 1;
 		gameLogic.KillCountAdd();
-		atkStart = false;
 	}
 
 	public virtual void ArrayAdd()
@@ -190,11 +178,6 @@ public class EnemyCtrl : MonoBehaviour
 	{
 		thisTransform.position = new Vector3(thisTransform.position.x, groundHeight, thisTransform.position.z);
 		isGround = true;
-	}
-
-	public virtual void StartHurt()
-	{
-		startHurt = true;
 	}
 
 	public virtual void FlipL()
@@ -353,16 +336,14 @@ public class EnemyCtrl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Once per death, as the siblings do it: leave the slot, drop the locator, shake, let gl pick
-	/// a new attacker, and count the kill for the player.
+	/// Once per death, as the siblings do it: leave the slot, drop the locator, shake, and count
+	/// the kill for the player.
 	/// </summary>
 	public virtual void FirstDeadDo(bool byPlayer)
 	{
 		ArrayRemove();
 		gameObject.SendMessage("DespawnLocator", SendMessageOptions.DontRequireReceiver);
 		cameraCtrl.Shake04();
-		if(atkStart)
-			gl.SendMessage("Select", SendMessageOptions.DontRequireReceiver);
 		if(byPlayer)
 			playerCtrl.EnemyKill();
 		firstDead = false;

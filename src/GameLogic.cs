@@ -29,7 +29,6 @@ public class GameLogic : MonoBehaviour
 	public bool canDialog = true;
 	public bool canDropWeapons = true;
 	public int[] enemyWeapons = new int[] { 1 };
-	public bool isMulti;
 	public bool controllerConnected;
 	public bool footPrint;
 	public bool spawnShadow;
@@ -450,7 +449,7 @@ public class GameLogic : MonoBehaviour
 
 		yield return new WaitForSeconds(5);
 
-		if (trophyHintInstance != null) Destroy(trophyHintInstance.gameObject);
+		Destroy(trophyHintInstance.gameObject);
 	}
 
 	/// <summary>

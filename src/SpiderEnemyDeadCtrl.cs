@@ -13,23 +13,13 @@ public class SpiderEnemyDeadCtrl : MonoBehaviour
 
 	public float groundHeight = 0.1981766f;
 
-	public bool isGround;
-
 	public Renderer animRender;
-
-	private bool startHurt;
 
 	private float fallX;
 
 	public virtual void IsGround()
 	{
 		transform.position = new Vector3(transform.position.x, groundHeight, transform.position.z);
-		isGround = true;
-	}
-
-	public virtual void StartHurt()
-	{
-		startHurt = true;
 	}
 
 	public virtual void FlipL()

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
@@ -31,8 +31,6 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		public AnimationBlendMode blendMode;
 
-		public string name { get { return m_name; } set { m_name = value; } }
-		public AnimationClip clip { get { return m_clip; } }
 		public float length { get { return m_clip != null ? m_clip.length : 1f; } }
 		WrapMode Wrap { get { WrapMode w = wrapMode != WrapMode.Default ? wrapMode : m_owner.wrapMode != WrapMode.Default ? m_owner.wrapMode : m_clip != null ? m_clip.wrapMode : WrapMode.Default; return w; } }
 		internal bool Loops { get { WrapMode w = Wrap; return w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever; } }
@@ -48,7 +46,7 @@ namespace UnityEngine
 			}
 			m_last = now;
 		}
-		public bool enabled { get { Sync(); return m_enabled; } set { Sync(); m_enabled = value; } }
+		public bool enabled { get { Sync(); return m_enabled; } }
 		public float time { get { Sync(); return m_time; } set { Sync(); m_time = value; } }
 		public float normalizedTime { get { Sync(); return length > 0f ? m_time / length : 0f; } set { Sync(); m_time = value * length; } }
 		internal object MemberwiseCopy() { return MemberwiseClone(); }
@@ -93,13 +91,10 @@ namespace UnityEngine
 			AnimationState s = State(newName);
 			s.m_clip = clip;
 		}
-		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName); }
-		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) { AddClip(clip, newName); }
 
 		string DefaultName { get { return clip != null ? clip.name : null; } }
 
 		public bool Play() { return Play(DefaultName, PlayMode.StopSameLayer); }
-		public bool Play(PlayMode mode) { return Play(DefaultName, mode); }
 		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 		public bool Play(string animation, PlayMode mode)
 		{
@@ -116,9 +111,7 @@ namespace UnityEngine
 			s.weight = 1f;
 			return true;
 		}
-		public void CrossFade(string animation) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
 		public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
 		public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
 		public void Blend(string animation, float targetWeight, float fadeLength)
@@ -141,8 +134,6 @@ namespace UnityEngine
 		}
 		public void Stop() { foreach (AnimationState s in m_states.Values) { s.Sync(); s.m_enabled = false; s.m_time = 0f; } }
 		public void Stop(string name) { AnimationState s; if (m_states.TryGetValue(name, out s)) { s.Sync(); s.m_enabled = false; s.m_time = 0f; } }
-		public void Rewind() { foreach (AnimationState s in m_states.Values) s.time = 0f; }
-		public void Rewind(string name) { State(name).time = 0f; }
 		public bool IsPlaying(string name) { AnimationState s; return m_states.TryGetValue(name, out s) && s.enabled; }
 		internal bool isPlaying { get { foreach (AnimationState s in m_states.Values) if (s.enabled) return true; return false; } }
 	}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum TouchPhase { Moved = 1, Ended = 3 }
 
 	public struct Touch
 	{
@@ -63,7 +63,6 @@ namespace UnityEngine
 		public static bool GetKey(string name) { return s_frameKeys.Contains(name); }
 		public static bool GetKey(KeyCode key) { return GetKey(KeyName(key)); }
 		public static bool GetKeyDown(string name) { return s_frameKeys.Contains(name) && !s_prevKeys.Contains(name); }
-		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(KeyName(key)); }
 		public static bool GetMouseButton(int button) { return button == 0 && s_frameButton; }
 		public static Vector3 mousePosition { get { return s_mouse; } }
 		public static float GetAxis(string axisName) { float v; return s_axes.TryGetValue(axisName, out v) ? v : 0f; }

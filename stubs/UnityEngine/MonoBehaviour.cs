@@ -12,8 +12,6 @@ namespace UnityEngine
 		internal float m_seconds;
 		public WaitForSeconds(float seconds) { m_seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -24,7 +22,6 @@ namespace UnityEngine
 		internal bool m_done;
 		internal double m_waitTime = double.NegativeInfinity;
 		internal int m_waitFrame;
-		internal bool m_endOfFrame;
 		internal Coroutine m_waitFor;
 		internal AsyncOperation m_waitAsync;
 		internal List<Coroutine> m_waiters;
@@ -43,8 +40,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) { return Coroutines.StartByName(this, methodName, null, false); }
 		public Coroutine StartCoroutine(string methodName, object value) { return Coroutines.StartByName(this, methodName, value, true); }
 		public void StopCoroutine(string methodName) { Coroutines.Stop(this, c => c.m_name == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, c => ReferenceEquals(c.m_root, routine)); }
-		public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, c => ReferenceEquals(c, routine)); }
 		public void StopAllCoroutines() { Coroutines.Stop(this, c => true); }
 
 		public void Invoke(string methodName, float time) { Invokes.Add(this, methodName, time, -1f); }
@@ -52,6 +47,5 @@ namespace UnityEngine
 		public void CancelInvoke() { Invokes.Cancel(this, null); }
 		public void CancelInvoke(string methodName) { Invokes.Cancel(this, methodName); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -9,8 +9,7 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		int m_Mask;
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
-		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+		public int value { get { return m_Mask; } }
 		public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
 		static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 		public static int NameToLayer(string layerName) { return Array.IndexOf(s_names, layerName); }
@@ -19,21 +18,17 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		internal Collider m_collider;
-		internal Vector3 m_point, m_normal;
+		internal Vector3 m_point;
 		internal float m_distance;
 		public Collider collider { get { return m_collider; } }
 		public Transform transform { get { return Object.IsNull(m_collider) ? null : m_collider.transform; } }
-		public Vector3 point { get { return m_point; } set { m_point = value; } }
-		public Vector3 normal { get { return m_normal; } set { m_normal = value; } }
-		public float distance { get { return m_distance; } set { m_distance = value; } }
+		public Vector3 point { get { return m_point; } }
 	}
 
 	public class Collision
 	{
 		internal Collider m_collider;
-		public Collider collider { get { return m_collider; } }
 		public GameObject gameObject { get { return m_collider.gameObject; } }
-		public Transform transform { get { return m_collider.transform; } }
 	}
 
 	public class Collider : Component
@@ -63,41 +58,16 @@ namespace UnityEngine
 		internal override Bounds LocalBox() { return new Bounds(center, size); }
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		internal override Bounds LocalBox() { return new Bounds(center, Vector3.one * radius * 2f); }
-	}
-
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		public float height = 2f;
-		public int direction = 1;
-		internal override Bounds LocalBox()
-		{
-			Vector3 s = Vector3.one * radius * 2f;
-			s[direction] = Math.Max(height, radius * 2f);
-			return new Bounds(center, s);
-		}
-	}
-
 	public class CharacterController : Collider
 	{
 		public Vector3 center;
 		public float radius = 0.5f;
 		public float height = 2f;
 		public float slopeLimit = 45f;
-		internal Vector3 m_velocity;
-		public Vector3 velocity { get { return m_velocity; } }
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f)); }
 		public CollisionFlags Move(Vector3 motion)
 		{
 			transform.position += motion;
-			float dt = Time.deltaTime;
-			m_velocity = dt > 0f ? motion / dt : Vector3.zero;
 			return CollisionFlags.None;
 		}
 	}
@@ -159,7 +129,6 @@ namespace UnityEngine
 				RaycastHit h = new RaycastHit();
 				h.m_collider = c; h.m_distance = d;
 				h.m_point = radius > 0f ? c.bounds.ClosestPoint(ray.GetPoint(d)) : ray.GetPoint(d);
-				h.m_normal = -ray.direction;
 				hits.Add(h);
 			}
 			if (firstOnly) hits.Sort((x, y) => x.m_distance.CompareTo(y.m_distance));
@@ -181,18 +150,13 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray.origin, ray.direction, out hitInfo, distance); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, distance, layerMask); }
 
-		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo) { return SphereCast(origin, radius, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance) { return SphereCast(origin, radius, direction, out hitInfo, distance, DefaultRaycastLayers); }
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			RaycastHit[] hits = Cast(origin, radius, direction, distance, layerMask, true);
 			hitInfo = hits.Length > 0 ? hits[0] : new RaycastHit();
 			return hits.Length > 0;
 		}
-		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) { return Cast(origin, radius, direction, float.PositiveInfinity, DefaultRaycastLayers, false); }
-		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float distance) { return Cast(origin, radius, direction, distance, DefaultRaycastLayers, false); }
 		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float distance, int layerMask) { return Cast(origin, radius, direction, distance, layerMask, false); }
-		public static RaycastHit[] SphereCastAll(Ray ray, float radius, float distance, int layerMask) { return Cast(ray.origin, radius, ray.direction, distance, layerMask, false); }
 
 		public static bool Linecast(Vector3 start, Vector3 end) { return Linecast(start, end, DefaultRaycastLayers); }
 		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { return Cast(start, 0f, end - start, (end - start).magnitude, layerMask, true).Length > 0; }
@@ -204,7 +168,6 @@ namespace UnityEngine
 			return hits.Length > 0;
 		}
 
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, -1); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
 		{
 			var list = new List<Collider>();

@@ -11,8 +11,6 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width = 64;
-		public int height = 64;
 	}
 
 	public class Texture2D : Texture
@@ -38,40 +36,20 @@ namespace UnityEngine
 		public string sortingLayerName = "Default";
 		Material[] Mats { get { if (m_materials == null) m_materials = new Material[] { new Material { m_name = name } }; return m_materials; } }
 		public Material material { get { return Mats.Length > 0 ? Mats[0] : null; } set { if (Mats.Length == 0) m_materials = new Material[1]; m_materials[0] = value; } }
-		public Material[] materials { get { return (Material[])Mats.Clone(); } set { m_materials = value == null ? new Material[0] : (Material[])value.Clone(); } }
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+		public Material[] materials { get { return (Material[])Mats.Clone(); } }
 		internal override void Cloned() { if (m_materials != null) m_materials = (Material[])m_materials.Clone(); }
 	}
 
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer
-	{
-		public Transform[] bones;
-	}
+	public class SkinnedMeshRenderer : Renderer { }
 
 
 	// A plain orthographic mapping: the camera's position is the centre of the screen, orthographicSize half its height.
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 1.6f;
 		public float fieldOfView = 60f;
-		public float depth;
 		public Color backgroundColor = Color.black;
-		public Rect rect = new Rect(0, 0, 1, 1);
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
-
-		public static Camera main
-		{
-			get
-			{
-				GameObject go = World.FindWithTag("MainCamera");
-				Camera c = IsNull(go) ? null : go.GetComponent<Camera>();
-				if (!IsNull(c)) return c;
-				return (Camera)FindObjectOfType(typeof(Camera));
-			}
-		}
-		public static Camera current { get { return main; } }
 
 		float UnitsPerPixel { get { return orthographicSize * 2f / Screen.height; } }
 		public Vector3 WorldToScreenPoint(Vector3 position)
@@ -97,23 +75,12 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		internal bool m_playing;
-		internal bool m_paused;
-		internal double m_started;
-		public float duration = 5f;
-		public bool loop = true;
 		public float startSize = 1f;
 		public float emissionRate = 10f;
-		public float time { get { return m_playing ? (float)(World.s_time - m_started) : 0f; } set { m_started = World.s_time - value; } }
-		void Sync() { if (m_playing && !loop && World.s_time - m_started >= duration) m_playing = false; }
 		public void Play() { Play(true); }
-		public void Play(bool withChildren) { if (!m_playing || m_paused) { if (!m_paused) m_started = World.s_time; m_playing = true; m_paused = false; } if (withChildren) foreach (ParticleSystem p in Children()) p.Play(false); }
+		public void Play(bool withChildren) { m_playing = true; if (withChildren) foreach (ParticleSystem p in Children()) p.Play(false); }
 		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren) { m_playing = false; m_paused = false; if (withChildren) foreach (ParticleSystem p in Children()) p.Stop(false); }
-		public void Pause() { Pause(true); }
-		public void Pause(bool withChildren) { m_paused = true; if (withChildren) foreach (ParticleSystem p in Children()) p.Pause(false); }
-		public void Clear() { }
-		public void Clear(bool withChildren) { }
-		public void Simulate(float t) { }
+		public void Stop(bool withChildren) { m_playing = false; if (withChildren) foreach (ParticleSystem p in Children()) p.Stop(false); }
 		IEnumerable<ParticleSystem> Children()
 		{
 			foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (!ReferenceEquals(p, this)) yield return p;
@@ -142,15 +109,9 @@ namespace UnityEngine
 		public void Stop() { m_playing = false; }
 		public void Pause() { m_playing = false; }
 	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
-	}
 }
 
 namespace UnityEngine
 {
-	public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
+	public enum TextAnchor { MiddleCenter = 4, LowerLeft = 6 }
 }

@@ -19,8 +19,7 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random s_rng = new System.Random(1);
-		static int s_seed = 1;
-		public static int seed { get { return s_seed; } set { s_seed = value; s_rng = new System.Random(value); } }
+		internal static int seed { set { s_rng = new System.Random(value); } }
 		// The int overload excludes max; the float overload includes it.
 		public static int Range(int min, int max) { return max <= min ? min : s_rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)s_rng.NextDouble() * (max - min); }
@@ -44,17 +43,13 @@ namespace UnityEngine
 				if (!line.Contains("System.Reflection.") && !line.Contains("System.RuntimeMethodHandle")) lines.Add(line.TrimEnd());
 			Console.WriteLine(exception.GetType().Name + ": " + exception.Message + "\n" + string.Join("\n", lines));
 		}
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 	}
 
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool m_done;
-		internal float m_progress;
 		public bool isDone { get { return m_done; } }
-		public float progress { get { return m_done ? 1f : m_progress; } }
 		internal bool allowSceneActivation = true;
 	}
 
@@ -68,7 +63,6 @@ namespace UnityEngine
 
 		public static int targetFrameRate = -1;
 		public static string persistentDataPath { get { return s_persistentDataPath; } }
-		public static string loadedLevelName { get { return s_loadedLevelName; } }
 
 		// Scenes have no build index here: a scene named by a number has that index, others get one in order of first load.
 		internal static int LevelIndex(string name)
@@ -85,7 +79,6 @@ namespace UnityEngine
 
 		// The level loads at the end of the frame: every object not kept by DontDestroyOnLoad goes, and the host lays out the scene.
 		public static void LoadLevel(string name) { World.s_levelToLoad = name; World.s_levelOp = null; }
-		public static void LoadLevel(int index) { LoadLevel(LevelName(index)); }
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			AsyncOperation op = new AsyncOperation();
@@ -93,7 +86,6 @@ namespace UnityEngine
 			World.s_levelOp = op;
 			return op;
 		}
-		public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(LevelName(index)); }
 	}
 
 	public static class PlayerPrefs
@@ -102,15 +94,12 @@ namespace UnityEngine
 		internal static void Clear() { s_values.Clear(); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return s_values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static void SetInt(string key, int value) { s_values[key] = value; }
 	}
 
 	// The art is missing: Resources.Load answers what the host put under that path, else a blank placeholder named after it.
 	public static class Resources
 	{
 		public static Object Load(string path) { return Host.Resource(path, typeof(Object)); }
-		public static Object Load(string path, Type systemTypeInstance) { return Host.Resource(path, systemTypeInstance); }
-		public static T Load<T>(string path) where T : Object { return (T)Host.Resource(path, typeof(T)); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -367,24 +367,6 @@ namespace UnityEngine
 				foreach (GameObject g in Tree(t.m_gameObject)) yield return g;
 		}
 
-		static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
-		internal static Type FindType(string name)
-		{
-			Type t;
-			if (s_types.TryGetValue(name, out t)) return t;
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type[] types;
-				try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
-				foreach (Type x in types)
-				{
-					if ((x.Name == name || x.FullName == name) && typeof(Component).IsAssignableFrom(x)) { t = x; break; }
-				}
-				if (t != null) break;
-			}
-			s_types[name] = t;
-			return t;
-		}
 		internal static bool TypeNamed(Type t, string name) { return t.Name == name || t.FullName == name; }
 
 		// One frame of the player loop.
@@ -407,9 +389,8 @@ namespace UnityEngine
 			Physics.Step();
 			RunHook(h => h.Update);
 			Invokes.Run();
-			Coroutines.Run(false);
+			Coroutines.Run();
 			RunHook(h => h.LateUpdate);
-			Coroutines.Run(true);
 			EndOfFrame();
 		}
 
@@ -458,7 +439,7 @@ namespace UnityEngine
 					AsyncOperation op = s_levelOp;
 					s_levelToLoad = null; s_levelOp = null;
 					LoadScene(name);
-					if (op != null) { op.m_done = true; op.m_progress = 1f; }
+					if (op != null) { op.m_done = true; }
 				}
 			}
 			Compact();
@@ -581,7 +562,7 @@ namespace UnityEngine
 
 		static void Step(Coroutine co)
 		{
-			co.m_waitFrame = 0; co.m_waitTime = double.NegativeInfinity; co.m_endOfFrame = false; co.m_waitFor = null; co.m_waitAsync = null;
+			co.m_waitFrame = 0; co.m_waitTime = double.NegativeInfinity; co.m_waitFor = null; co.m_waitAsync = null;
 			for (int guard = 0; ; guard++)
 			{
 				if (co.m_done) return;
@@ -601,7 +582,6 @@ namespace UnityEngine
 				if (y == null) { co.m_waitFrame = World.s_frame + 1; return; }
 				WaitForSeconds w = y as WaitForSeconds;
 				if (w != null) { co.m_waitFrame = World.s_frame + 1; co.m_waitTime = World.s_time + w.m_seconds; return; }
-				if (y is WaitForEndOfFrame) { co.m_endOfFrame = true; return; }
 				IEnumerator nested = y as IEnumerator;
 				if (nested != null) { co.m_stack.Push(nested); continue; }
 				Coroutine other = y as Coroutine;
@@ -620,19 +600,13 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Run(bool endOfFrame)
+		internal static void Run()
 		{
 			int n = s_all.Count;
 			for (int i = 0; i < n; i++)
 			{
 				Coroutine co = s_all[i];
 				if (co.m_done || co.m_waitFor != null) continue;
-				if (endOfFrame)
-				{
-					if (co.m_endOfFrame) Step(co);
-					continue;
-				}
-				if (co.m_endOfFrame) continue;
 				if (co.m_waitAsync != null)
 				{
 					if (co.m_waitAsync.isDone) Step(co);

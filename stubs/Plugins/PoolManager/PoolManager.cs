@@ -62,11 +62,6 @@ namespace PathologicalGames
 			get { return transform; }
 		}
 
-		public Transform Spawn(Transform prefab)
-		{
-			return Spawn(prefab, prefab.position, prefab.rotation);
-		}
-
 		public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot)
 		{
 			return Spawn(prefab, pos, rot, group);

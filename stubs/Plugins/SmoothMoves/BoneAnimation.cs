@@ -1,7 +1,7 @@
 // Stands in for SmoothMoves' BoneAnimation: plain, like the engine's Animation. Clips by name play for
 // their length (1 s, there being no clip data) on the scaled clock, then stop; states by name keep speed,
-// time, normalizedTime, fps; swapped and hidden bones are kept. User triggers reach the registered
-// delegates only when the host raises them (RaiseUserTrigger), since no clip carries any.
+// time, normalizedTime, fps; swapped and hidden bones are kept. No clip carries a user trigger, so the
+// registered delegates are kept and never called.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,7 +27,6 @@ namespace SmoothMoves
 
 		public float normalizedTime
 		{
-			get { return length > 0f ? t / length : 0f; }
 			set { time = value * length; }
 		}
 
@@ -252,15 +251,6 @@ namespace SmoothMoves
 		public void RegisterUserTriggerDelegate(Action<UserTriggerEvent> handler)
 		{
 			userTriggers += handler;
-		}
-
-		// The host's part: raises a user trigger keyed in a clip, as the package would while playing it.
-		public void RaiseUserTrigger(string tag)
-		{
-			if (userTriggers != null)
-			{
-				userTriggers(new UserTriggerEvent { tag = tag });
-			}
 		}
 	}
 

@@ -1,21 +1,12 @@
 // Stands in for Purchaser and the app store behind it (billing). No store is reachable, so every purchase
-// answers unpaid and the game's failure path runs: nothing is credited. Only a test's own call,
-// AppStore.PayOnce(product), makes the next purchase of that product pay; there is no key or setting.
-using System.Collections.Generic;
+// answers unpaid and the game's failure path runs: nothing is credited. There is no key or setting that pays.
 using UnityEngine;
 
-public static class AppStore
+internal static class AppStore
 {
-	private static readonly List<string> paidOnce = new List<string>();
-
-	public static void PayOnce(string productId)
-	{
-		paidOnce.Add(productId);
-	}
-
 	public static bool Purchase(string productId)
 	{
-		return paidOnce.Remove(productId);
+		return false;
 	}
 }
 
