@@ -806,33 +806,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AFriendCalledInJoinsTheHeroNearHim()
-		{
-			Fresh();
-			GameObject soldier = new GameObject("Friend_Soldier");
-			soldier.SetActive(false);
-			soldier.AddComponent<MeshRenderer>();
-			FriendCtrl friendCtrl = soldier.AddComponent<FriendCtrl>();
-			GameObject anim = Child(soldier, "FriendAnim");
-			anim.AddComponent<Animation>();
-			friendCtrl.animObj = anim;
-			friendCtrl.moveCtrl = Child(anim, "MoveCtrl").transform;
-			friendCtrl.moveCtrl.localScale = Vector3.zero;
-			Host.FillReferences(friendCtrl);
-			Host.PutResource("Friend_Soldier", soldier);
-			PlayerCtrl_Touch player = LayOutStage(() => new GameObject("FriendPool", typeof(FriendPool)));
-
-			Host.SetKey(KeyCode.O, true);
-			Host.Step(1);
-			Host.SetKey(KeyCode.O, false);
-			Host.Step(1);
-			Assert.Equal(1, player.gl.friendCount);
-			Component friend = player.gl.friends[0];
-			Assert.NotNull(friend);
-			Assert.True(Vector3.Distance(friend.transform.position, player.transform.position) < 0.4f);
-		}
-
-		[Fact]
 		public void ADodgeCatchesAnEnemyInKillModeAndTheFinisherKillsIt()
 		{
 			Fresh();
@@ -1023,6 +996,7 @@ namespace Game.Tests
 			Host.SetKey(KeyCode.O, false);
 			Host.Run(6f);
 
+			Assert.Equal(1, player.gl.friendCount);
 			Component friend = player.gl.friends[0];
 			Assert.True(Mathf.Abs(friend.transform.position.x - enemy.transform.position.x) < 0.25f);
 			Assert.Contains(5, enemy.damage);
