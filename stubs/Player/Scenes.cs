@@ -180,7 +180,9 @@ namespace Player
 			"HitBar01", "HitBar02", "HitBar03", "HitBar04", "SnowBallBar", "Bar01",
 		};
 
-		static GameObject LayOutStage(Type flowType)
+		// The stage's UI and the objects its scripts find by tag or name. Returns the components that the stage
+		// fills once its root script is there.
+		public static List<Component> LayOutStageObjects()
 		{
 			List<Component> toFill = new List<Component>();
 			foreach (string[] tagged in StageObjects)
@@ -206,6 +208,12 @@ namespace Player
 			GameObject.Find("BoundryUp").transform.position = new Vector3(0f, 0f, 0.2f);
 			GameObject.Find("BoundryDown").transform.position = new Vector3(0f, 0f, -0.2f);
 			LayOutPickWeaponsPanel();
+			return toFill;
+		}
+
+		static GameObject LayOutStage(Type flowType)
+		{
+			List<Component> toFill = LayOutStageObjects();
 
 			GameObject go = Tagged("GameLogic");
 			go.name = flowType.Name;
@@ -235,7 +243,7 @@ namespace Player
 		}
 
 		// The dead panel with its relive button, hidden until the player dies.
-		static void LayOutDeadPanel(GameLogic gl)
+		public static void LayOutDeadPanel(GameLogic gl)
 		{
 			GameObject panel = new GameObject("DeadPanel");
 			panel.AddComponent<Animation>();
@@ -300,7 +308,7 @@ namespace Player
 
 		// A hero prefab: its controller with the scripts beside it, and its bone animation below with the bones
 		// that the controllers look up.
-		static GameObject Hero(string name, string tag, string controller, string animName)
+		public static GameObject Hero(string name, string tag, string controller, string animName)
 		{
 			GameObject hero = new GameObject(name);
 			if (tag != null) hero.tag = tag;

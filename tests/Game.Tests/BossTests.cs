@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using PathologicalGames;
 using SmoothMoves;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.World;
 
 namespace Game.Tests
 {
@@ -48,25 +48,6 @@ namespace Game.Tests
 	// The bosses, traps, props, debris and reward boxes as a stage scene joins them.
 	public class BossTests
 	{
-		static string NewSave()
-		{
-			return Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
-		}
-
-		static GameObject Tagged(string tag)
-		{
-			GameObject go = new GameObject(tag);
-			go.tag = tag;
-			return go;
-		}
-
-		static T Add<T>(GameObject go) where T : Component
-		{
-			T c = go.AddComponent<T>();
-			Host.FillReferences(c);
-			return c;
-		}
-
 		// An object whose fields are set before its Awake: built inactive, switched on by the caller.
 		static T Inactive<T>(string name) where T : Component
 		{

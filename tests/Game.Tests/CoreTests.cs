@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,23 +6,13 @@ namespace Game.Tests
 {
 	public class CoreTests
 	{
-		static void Fresh()
-		{
-			string save = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
-			Host.Reset(save);
-			Host.SceneLayout = name => Player.Scenes.LayOut(name);
-		}
-
 		// Every counted hit restarts HitIncrease on the GameLogic, as the enemies do; a blocked hit
 		// (HitTimeIncrease) keeps the combo alive, and two quiet seconds end it.
 		[Fact]
 		public void CombosCountUpAndEndAfterTwoQuietSeconds()
 		{
-			Fresh();
-			GameObject go = new GameObject("GameLogic");
-			go.tag = "GameLogic";
-			GameLogic gl = go.AddComponent<GameLogic>();
-			Host.FillReferences(gl);
+			World.Fresh();
+			GameLogic gl = World.Add<GameLogic>(World.Tagged("GameLogic"));
 			Host.Step();
 
 			for (int i = 0; i < 3; i++)
@@ -50,13 +39,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheScorePanelHandsTheEndOfTheStageToTheFlow()
 		{
-			Fresh();
+			World.Fresh();
 			Host.LoadScene("40");
 			MonoBehaviour flow = (MonoBehaviour)GameObject.FindWithTag("GameLogic").GetComponent("Stage40Flow");
-			GameObject panelObj = new GameObject("ScorePanel");
-			panelObj.tag = "ScorePanel";
-			ScorePanel panel = panelObj.AddComponent<ScorePanel>();
-			Host.FillReferences(panel);
+			ScorePanel panel = World.Add<ScorePanel>(World.Tagged("ScorePanel"));
 			Host.Step();
 
 			panel.bossIndex = 3;

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using PathologicalGames;
 using SmoothMoves;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.World;
 
 namespace Game.Tests
 {
@@ -15,64 +15,44 @@ namespace Game.Tests
 	{
 		static readonly List<Component> made = new List<Component>();
 
-		static void Fresh(int seed = 1)
-		{
-			Host.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()), seed);
-		}
-
-		static GameObject Obj(string name, string tag, params Type[] comps)
-		{
-			GameObject go = new GameObject(name);
-			if (tag != null) go.tag = tag;
-			foreach (Type t in comps) made.Add(go.AddComponent(t));
-			return go;
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
-		}
-
 		// The stage objects the enemies and the hero look up by tag or name, and the hero.
 		static GameLogic LayOutStage(int difficulty)
 		{
 			made.Clear();
 			Host.SceneLayout = name =>
 			{
-				Obj("GameLogic", "GameLogic", typeof(GameLogic));
-				Obj("PublicAudio", "PublicAudio", typeof(AudioController));
-				Obj("Audio", "Audio", typeof(AudioController));
-				Obj("MoneyText", "MoneyText", typeof(tk2dTextMesh), typeof(Animation));
-				Obj("LevelText", null, typeof(tk2dTextMesh));
-				Obj("ItemPanel", "ItemPanel", typeof(ItemPanel));
-				Obj("BuyItemsButton", "BuyItemsButton", typeof(tk2dUIItem), typeof(BuyItemButton_tk2d));
-				Obj("TakeWeaponsButton", "TakeWeaponsButton", typeof(tk2dUIItem), typeof(TakeWeaponsButton_tk2d));
-				Obj("PickWeaponsPanel", "PickWeaponsPanel", typeof(PickWeaponsPanel));
-				Obj("OrbFg", "OrbFg", typeof(tk2dSprite));
-				Obj("OrbBg", "OrbBg", typeof(tk2dSprite));
-				Obj("OrbMask", "OrbMask");
-				Obj("OrbAnim", "OrbAnim", typeof(tk2dSpriteAnimator), typeof(MeshRenderer));
-				Obj("OrbGlow", "OrbGlow", typeof(tk2dSprite), typeof(MeshRenderer), typeof(Animation));
-				Obj("CameraRoot", "CameraRoot", typeof(CameraCtrl));
-				Obj("UICamera", "UICamera", typeof(Camera), typeof(Animation));
-				Obj("MovePad", "MovePad", typeof(MovePad));
-				Obj("DarkBG", "DarkBG", typeof(DarkBG));
-				Obj("SlowMotionAnim", "SlowMotionAnim", typeof(Animation));
-				Obj("HpBar", "HpBar", typeof(tk2dUIProgressBar));
-				Obj("HpBar02", "HpBar02", typeof(tk2dUIProgressBar));
-				Obj("HpBar03", "HpBar03", typeof(tk2dUIProgressBar));
-				Obj("HpBar03Sprite", "HpBar03Sprite", typeof(tk2dClippedSprite), typeof(MeshRenderer));
-				Obj("SpBar", "SpBar", typeof(tk2dUIProgressBar));
-				Obj("SpBar02", "SpBar02", typeof(tk2dUIProgressBar));
-				Obj("ExpBar", "ExpBar", typeof(MeshRenderer));
-				Obj("ATK Button", "AtkButton", typeof(tk2dUIItem), typeof(AtkButton_tk2d));
-				Obj("Dodge Button", "DodgeButton", typeof(tk2dUIItem), typeof(DodgeButton_tk2d));
-				Obj("Skill01 Button", "Skill01Button", typeof(tk2dUIItem), typeof(Skill01Button_tk2d));
-				Obj("Jump Button", "JumpButton", typeof(tk2dUIItem), typeof(JumpButton_tk2d));
-				Obj("BoundryLeft", null).transform.position = new Vector3(-3, 0, 0);
-				Obj("BoundryRight", null).transform.position = new Vector3(3, 0, 0);
+				Obj(made, "GameLogic", "GameLogic", typeof(GameLogic));
+				Obj(made, "PublicAudio", "PublicAudio", typeof(AudioController));
+				Obj(made, "Audio", "Audio", typeof(AudioController));
+				Obj(made, "MoneyText", "MoneyText", typeof(tk2dTextMesh), typeof(Animation));
+				Obj(made, "LevelText", null, typeof(tk2dTextMesh));
+				Obj(made, "ItemPanel", "ItemPanel", typeof(ItemPanel));
+				Obj(made, "BuyItemsButton", "BuyItemsButton", typeof(tk2dUIItem), typeof(BuyItemButton_tk2d));
+				Obj(made, "TakeWeaponsButton", "TakeWeaponsButton", typeof(tk2dUIItem), typeof(TakeWeaponsButton_tk2d));
+				Obj(made, "PickWeaponsPanel", "PickWeaponsPanel", typeof(PickWeaponsPanel));
+				Obj(made, "OrbFg", "OrbFg", typeof(tk2dSprite));
+				Obj(made, "OrbBg", "OrbBg", typeof(tk2dSprite));
+				Obj(made, "OrbMask", "OrbMask");
+				Obj(made, "OrbAnim", "OrbAnim", typeof(tk2dSpriteAnimator), typeof(MeshRenderer));
+				Obj(made, "OrbGlow", "OrbGlow", typeof(tk2dSprite), typeof(MeshRenderer), typeof(Animation));
+				Obj(made, "CameraRoot", "CameraRoot", typeof(CameraCtrl));
+				Obj(made, "UICamera", "UICamera", typeof(Camera), typeof(Animation));
+				Obj(made, "MovePad", "MovePad", typeof(MovePad));
+				Obj(made, "DarkBG", "DarkBG", typeof(DarkBG));
+				Obj(made, "SlowMotionAnim", "SlowMotionAnim", typeof(Animation));
+				Obj(made, "HpBar", "HpBar", typeof(tk2dUIProgressBar));
+				Obj(made, "HpBar02", "HpBar02", typeof(tk2dUIProgressBar));
+				Obj(made, "HpBar03", "HpBar03", typeof(tk2dUIProgressBar));
+				Obj(made, "HpBar03Sprite", "HpBar03Sprite", typeof(tk2dClippedSprite), typeof(MeshRenderer));
+				Obj(made, "SpBar", "SpBar", typeof(tk2dUIProgressBar));
+				Obj(made, "SpBar02", "SpBar02", typeof(tk2dUIProgressBar));
+				Obj(made, "ExpBar", "ExpBar", typeof(MeshRenderer));
+				Obj(made, "ATK Button", "AtkButton", typeof(tk2dUIItem), typeof(AtkButton_tk2d));
+				Obj(made, "Dodge Button", "DodgeButton", typeof(tk2dUIItem), typeof(DodgeButton_tk2d));
+				Obj(made, "Skill01 Button", "Skill01Button", typeof(tk2dUIItem), typeof(Skill01Button_tk2d));
+				Obj(made, "Jump Button", "JumpButton", typeof(tk2dUIItem), typeof(JumpButton_tk2d));
+				Obj(made, "BoundryLeft", null).transform.position = new Vector3(-3, 0, 0);
+				Obj(made, "BoundryRight", null).transform.position = new Vector3(3, 0, 0);
 
 				GameObject hero = new GameObject("Player");
 				hero.tag = "Player";

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -6,23 +5,16 @@ namespace Game.Tests
 {
 	public class LoadingTests
 	{
-		static void Fresh()
-		{
-			string save = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
-			Host.Reset(save);
-			Host.SceneLayout = name => Player.Scenes.LayOut(name);
-		}
-
 		[Fact]
 		public void LoadingGoesToTheSavedSceneElseTheArena()
 		{
-			Fresh();
+			World.Fresh();
 			ES2.Save("Map", "LoadLevel");
 			Host.LoadScene("Loading");
 			Host.Run(1f);
 			Assert.Equal(new[] { "Loading", "Map" }, Host.LoadedScenes);
 
-			Fresh();
+			World.Fresh();
 			Host.LoadScene("Loading");
 			Host.Run(1f);
 			Assert.Equal(new[] { "Loading", "01_Arena" }, Host.LoadedScenes);

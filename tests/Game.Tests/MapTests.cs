@@ -1,27 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.World;
 
 namespace Game.Tests
 {
 	// The map scene and the merchant's shop, driven through the game's own buttons and messages.
 	public class MapTests
 	{
-		static void Fresh()
-		{
-			Host.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
-			Host.SceneLayout = name => Player.Scenes.LayOut(name);
-		}
-
-		static GameObject Obj(string name, string tag = null)
-		{
-			GameObject go = new GameObject(name);
-			if (tag != null) go.tag = tag;
-			return go;
-		}
-
 		// A button of the game's with its tk2dUIItem, its other references blank.
 		static T Button<T>(string name) where T : Component
 		{
@@ -506,87 +493,15 @@ namespace Game.Tests
 			Assert.Equal("Loading", Host.LoadedScenes[1]);
 		}
 
-		static GameObject Obj(string name, string tag, params Type[] comps)
-		{
-			GameObject go = Obj(name, tag);
-			foreach (Type t in comps) go.AddComponent(t);
-			return go;
-		}
-
 		// A stage as its scene holds it: the stage UI the hero's scripts look up, the hero, the item
 		// bar, and the weapon panel with its two buttons; then what the job needs.
 		static PlayerCtrl_Touch Stage(Action more)
 		{
-			PlayerCtrl_Touch player = null;
-			Host.SceneLayout = name =>
+			PlayerCtrl_Touch player = World.Stage("Stage", null, hero =>
 			{
-				List<Component> made = new List<Component>();
-				made.Add(Obj("GameLogic", "GameLogic").AddComponent<GameLogic>());
-				Obj("PublicAudio", "PublicAudio", typeof(AudioController));
-				Obj("Audio", "Audio", typeof(AudioController));
-				Obj("MoneyText", "MoneyText", typeof(tk2dTextMesh), typeof(Animation));
-				Obj("LevelText", null, typeof(tk2dTextMesh));
-				Obj("OrbFg", "OrbFg", typeof(tk2dSprite));
-				Obj("OrbBg", "OrbBg", typeof(tk2dSprite));
-				Obj("OrbMask", "OrbMask");
-				Obj("OrbAnim", "OrbAnim", typeof(tk2dSpriteAnimator), typeof(MeshRenderer));
-				Obj("OrbGlow", "OrbGlow", typeof(tk2dSprite), typeof(MeshRenderer), typeof(Animation));
-				Obj("CameraRoot", "CameraRoot", typeof(CameraCtrl));
-				Obj("UICamera", "UICamera", typeof(Camera), typeof(Animation));
-				Obj("MovePad", "MovePad", typeof(MovePad));
-				Obj("DarkBG", "DarkBG", typeof(DarkBG));
-				Obj("SlowMotionAnim", "SlowMotionAnim", typeof(Animation));
-				foreach (string bar in new[] { "HpBar", "HpBar02", "HpBar03", "SpBar", "SpBar02" })
-					Obj(bar, bar, typeof(tk2dUIProgressBar));
-				Obj("HpBar03Sprite", "HpBar03Sprite", typeof(tk2dClippedSprite), typeof(MeshRenderer));
-				Obj("ExpBar", "ExpBar", typeof(MeshRenderer));
-				Obj("ATK Button", "AtkButton", typeof(tk2dUIItem), typeof(AtkButton_tk2d));
-				Obj("Dodge Button", "DodgeButton", typeof(tk2dUIItem), typeof(DodgeButton_tk2d));
-				Obj("Skill01 Button", "Skill01Button", typeof(tk2dUIItem), typeof(Skill01Button_tk2d));
-				Obj("Jump Button", "JumpButton", typeof(tk2dUIItem), typeof(JumpButton_tk2d));
-				Obj("BoundryLeft", null).transform.position = new Vector3(-3, 0, 0);
-				Obj("BoundryRight", null).transform.position = new Vector3(3, 0, 0);
-
-				Obj("ItemPanel", "ItemPanel", typeof(ItemPanel));
-				GameObject panelObj = Obj("PickWeaponsPanel", "PickWeaponsPanel");
-				PickWeaponsPanel panel = panelObj.AddComponent<PickWeaponsPanel>();
-				panel.buyItemButton = (BuyItemButton_tk2d)Obj("BuyItemsButton", "BuyItemsButton", typeof(tk2dUIItem), typeof(BuyItemButton_tk2d)).GetComponent(typeof(BuyItemButton_tk2d));
-				panel.takeWeaponsButton = (TakeWeaponsButton_tk2d)Obj("TakeWeaponsButton", "TakeWeaponsButton", typeof(tk2dUIItem), typeof(TakeWeaponsButton_tk2d)).GetComponent(typeof(TakeWeaponsButton_tk2d));
-				panel.itemPanel = (ItemPanel)GameObject.FindWithTag("ItemPanel").GetComponent(typeof(ItemPanel));
-				Host.FillReferences(panel);
-				// The panel's texts and sprites are drawn, and its counter and arrow animate.
-				foreach (System.Reflection.FieldInfo f in typeof(PickWeaponsPanel).GetFields())
-					if (f.FieldType == typeof(tk2dTextMesh) || f.FieldType == typeof(tk2dSprite))
-						((Component)f.GetValue(panel)).gameObject.AddComponent<MeshRenderer>();
-				panel.itemNum.gameObject.AddComponent<Animation>();
-				panel.arrowAnimObj.AddComponent<Animation>();
-				panel.arrowAnimObj.AddComponent<tk2dSprite>();
-
-				GameObject hero = Obj("Player", "Player");
-				hero.layer = 10;
-				GameObject anim = Obj("HeroAnim", null);
-				anim.transform.parent = hero.transform;
-				anim.AddComponent<SmoothMoves.BoneAnimation>();
-				anim.AddComponent<SkinnedMeshRenderer>();
-				GameObject root = Obj("Root", null);
-				root.transform.parent = anim.transform;
-				Obj("AtkMoveCtrl", null).transform.parent = root.transform;
-				GameObject rootBone = Obj("RootBone", null);
-				rootBone.transform.parent = root.transform;
-				Obj("PosBone", null).transform.parent = rootBone.transform;
-				player = hero.AddComponent<PlayerCtrl_Touch>();
-				player.weaponsAttr = WeaponsAttr.w1;
-				player.petsAttr = new int[5];
-				made.Add(player);
-				foreach (Type t in new[] { typeof(HpLogic), typeof(ExpLogic), typeof(MagicLogic), typeof(SpLogic), typeof(ItemEfxLogic), typeof(ModifyColor), typeof(Boundary), typeof(PlayerWeapons) })
-					made.Add(hero.AddComponent(t));
-				foreach (Component c in made)
-					Host.FillReferences(c);
 				hero.transform.position = new Vector3(0, 0.2f, 0);
-
 				more();
-			};
-			Host.LoadScene("Stage");
+			});
 			Host.Step(2);
 			return player;
 		}

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.World;
 
 namespace Game.Tests
 {
@@ -36,122 +36,19 @@ namespace Game.Tests
 	{
 		static void Fresh()
 		{
-			string save = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
-			Host.Reset(save);
+			World.Fresh();
 			PlayerTestSpawned.count = 0;
 		}
 
-		static readonly List<Component> made = new List<Component>();
-
-		static GameObject Obj(string name, string tag, params Type[] comps)
-		{
-			GameObject go = new GameObject(name);
-			if (tag != null) go.tag = tag;
-			foreach (Type t in comps) made.Add(go.AddComponent(t));
-			return go;
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
-		}
-
-		// The stage around the hero as a stage scene holds it: the UI the player's scripts look up by
-		// tag or name, and the hero object with its scripts. Returns the hero.
+		// The stage around the hero, with the dead panel and the fire magic prefab, two frames run.
+		// Returns the hero.
 		static PlayerCtrl_Touch LayOutStage(Action before = null)
 		{
-			PlayerCtrl_Touch player = null;
-			made.Clear();
-			Host.SceneLayout = name =>
+			PlayerCtrl_Touch player = World.Stage("PlayerTest", before, hero =>
 			{
-				GameObject gl = Obj("GameLogic", "GameLogic", typeof(GameLogic));
-				Obj("PublicAudio", "PublicAudio", typeof(AudioController));
-				Obj("Audio", "Audio", typeof(AudioController));
-				Obj("MoneyText", "MoneyText", typeof(tk2dTextMesh), typeof(Animation));
-				Obj("LevelText", null, typeof(tk2dTextMesh));
-				Obj("ItemPanel", "ItemPanel", typeof(ItemPanel));
-				Obj("BuyItemsButton", "BuyItemsButton", typeof(tk2dUIItem), typeof(BuyItemButton_tk2d));
-				Obj("TakeWeaponsButton", "TakeWeaponsButton", typeof(tk2dUIItem), typeof(TakeWeaponsButton_tk2d));
-				Obj("PickWeaponsPanel", "PickWeaponsPanel", typeof(PickWeaponsPanel));
-				Obj("OrbFg", "OrbFg", typeof(tk2dSprite));
-				Obj("OrbBg", "OrbBg", typeof(tk2dSprite));
-				Obj("OrbMask", "OrbMask");
-				Obj("OrbAnim", "OrbAnim", typeof(tk2dSpriteAnimator), typeof(MeshRenderer));
-				Obj("OrbGlow", "OrbGlow", typeof(tk2dSprite), typeof(MeshRenderer), typeof(Animation));
-				Obj("CameraRoot", "CameraRoot", typeof(CameraCtrl));
-				GameObject ui = Obj("UICamera", "UICamera", typeof(Camera), typeof(Animation));
-				GameObject buttons = Child(Child(ui, "Button"), "ButtonRoot");
-				Obj("MovePad", "MovePad", typeof(MovePad));
-				Obj("DarkBG", "DarkBG", typeof(tk2dSprite), typeof(MeshRenderer), typeof(DarkBG));
-				Obj("SlowMotionAnim", "SlowMotionAnim", typeof(Animation));
-				Obj("CameraShake", "CameraShake", typeof(Animation));
-				Obj("HpBar", "HpBar", typeof(tk2dUIProgressBar));
-				Obj("HpBar02", "HpBar02", typeof(tk2dUIProgressBar));
-				Obj("HpBar03", "HpBar03", typeof(tk2dUIProgressBar));
-				Obj("HpBar03Sprite", "HpBar03Sprite", typeof(tk2dClippedSprite), typeof(MeshRenderer));
-				Obj("SpBar", "SpBar", typeof(tk2dUIProgressBar));
-				Obj("SpBar02", "SpBar02", typeof(tk2dUIProgressBar));
-				Obj("ExpBar", "ExpBar", typeof(MeshRenderer));
-				Obj("ATK Button", "AtkButton", typeof(tk2dUIItem), typeof(AtkButton_tk2d)).transform.parent = buttons.transform;
-				Obj("Dodge Button", "DodgeButton", typeof(tk2dUIItem), typeof(DodgeButton_tk2d)).transform.parent = buttons.transform;
-				Obj("Skill01 Button", "Skill01Button", typeof(tk2dUIItem), typeof(Skill01Button_tk2d)).transform.parent = buttons.transform;
-				Obj("Jump Button", "JumpButton", typeof(tk2dUIItem), typeof(JumpButton_tk2d)).transform.parent = buttons.transform;
-				Obj("BoundryLeft", null).transform.position = new Vector3(-3, 0, 0);
-				Obj("BoundryRight", null).transform.position = new Vector3(3, 0, 0);
-				Obj("BoundryUp", null).transform.position = new Vector3(0, 0, 0.2f);
-				Obj("BoundryDown", null).transform.position = new Vector3(0, 0, -0.2f);
-
-				if (before != null) before();
-				GameObject hero = new GameObject("Player");
-				hero.tag = "Player";
-				hero.layer = 10;
-				GameObject anim = Child(hero, "HeroAnim");
-				anim.AddComponent<SmoothMoves.BoneAnimation>();
-				anim.AddComponent<SkinnedMeshRenderer>();
-				// The attack-step bone rests at scale 0; the attack clips would animate it.
-				Child(Child(anim, "Root"), "AtkMoveCtrl").transform.localScale = Vector3.zero;
-				Child(Child(anim.transform.Find("Root").gameObject, "RootBone"), "PosBone");
-				player = hero.AddComponent<PlayerCtrl_Touch>();
-				// What the hero prefab holds: its reach and the attributes of its starting weapon.
-				player.weaponsAttr = WeaponsAttr.w1;
-				player.petsAttr = new int[5];
-				foreach (Type t in new[] { typeof(HpLogic), typeof(ExpLogic), typeof(MagicLogic), typeof(SpLogic), typeof(ItemEfxLogic), typeof(ModifyColor), typeof(Boundary), typeof(PlayerWeapons) })
-					made.Add(hero.AddComponent(t));
-				hero.AddComponent<CharacterController>();
-				player.hitMask = 1 << 8;
-				player.atkRange = 0.1f;
-				player.atkDist = 0.2f;
-				player.atkPointX = 0.05f;
-				ExpLogic eL = hero.GetComponent<ExpLogic>();
-				player.exp = 10;
-				player.skill05Lv0Time = 0.8f;
-				player.snappingTapCountMax = 5;
-				SpLogic sp = hero.GetComponent<SpLogic>();
-				sp.maxSp = 100;
-				sp.fireExpSp = 30;
-				sp.fireRainSp = 40;
-				sp.iceStoneSp = 30;
-				sp.thunderSp = 30;
-				sp.thunderKeepSp = 20;
-				eL.limitLevel = 40;
-				foreach (Component c in made)
-					Host.FillReferences(c);
-				// The dead panel with its relive button, hidden until the player dies.
-				GameObject panel = Obj("DeadPanel", null, typeof(Animation), typeof(DeadPanel));
-				GameObject relive = Obj("ReliveButton", null, typeof(tk2dUIItem), typeof(ReliveButton));
-				relive.transform.parent = panel.transform;
-				panel.GetComponent<DeadPanel>().reliveButton = relive.GetComponent<ReliveButton>();
-				gl.GetComponent<GameLogic>().deadPanelObj = panel;
-				panel.SetActive(false);
-				// Pooled texts the player writes on.
-				foreach (string text in new[] { "DamageText", "FoodText", "CoinText" })
-					Host.PutResource(text, new GameObject(text, typeof(tk2dTextMesh)));
+				Player.Scenes.LayOutDeadPanel(GameObject.FindWithTag("GameLogic").GetComponent<GameLogic>());
 				Host.PutResource("FireMagic01", new GameObject("FireMagic01", typeof(MagicFireExp)));
-				hero.transform.position = new Vector3(0, 0.1981766f, 0);
-			};
-			Host.LoadScene("PlayerTest");
+			});
 			Host.Step(2);
 			// The stage flow hands the controls over once its intro is done.
 			player.movePad.CtrlTrue();

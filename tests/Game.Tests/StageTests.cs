@@ -1,8 +1,8 @@
-using System.IO;
 using System.Linq;
 using PathologicalGames;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.World;
 
 namespace Game.Tests
 {
@@ -12,25 +12,6 @@ namespace Game.Tests
 	// and messages they use.
 	public class StageTests
 	{
-		static string NewSave()
-		{
-			return Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
-		}
-
-		static T Add<T>(GameObject go) where T : Component
-		{
-			T c = go.AddComponent<T>();
-			Host.FillReferences(c);
-			return c;
-		}
-
-		static GameObject Tagged(string tag)
-		{
-			GameObject go = new GameObject(tag);
-			go.tag = tag;
-			return go;
-		}
-
 		// Loads a stage scene: its root script beside GameLogic, and around it the objects that the scene
 		// file holds (UI camera, camera root, move pad, walls, wave triggers, the player prefab). Awake
 		// runs once the whole scene is there; the first frame is run. Other scenes are the Player's.
