@@ -72,10 +72,10 @@ namespace UnityEngine
 
 	public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
 
-	// A fixed phone-sized landscape screen.
+	// A fixed 16:9 phone landscape screen.
 	public static class Screen
 	{
-		public static int width { get { return 960; } }
+		public static int width { get { return 1136; } }
 		public static int height { get { return 640; } }
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 		public static bool autorotateToLandscapeLeft = true;

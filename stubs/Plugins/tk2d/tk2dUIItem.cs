@@ -1,6 +1,7 @@
 // Stands in for 2D Toolkit's tk2dUIItem: a touchable UI item. Nothing touches it here: the host (the
 // Player or a test) presses, releases or clicks it with SimulateDown, SimulateUp, SimulateClick, which
-// raise OnDown, OnUp, OnClick for the handlers the game registered.
+// raise OnDown, OnUp, OnClick for the handlers the game registered, and, as the package does, send a click to
+// the method that the scene names (SendMessageOnClickMethodName) on its target object (sendMessageTarget).
 using System;
 using UnityEngine;
 
@@ -9,6 +10,8 @@ public class tk2dUIItem : MonoBehaviour
 	public event Action OnDown;
 	public event Action OnUp;
 	public event Action OnClick;
+	public GameObject sendMessageTarget;
+	public string SendMessageOnClickMethodName = "";
 
 	public void SimulateDown()
 	{
@@ -34,6 +37,10 @@ public class tk2dUIItem : MonoBehaviour
 		if (OnClick != null)
 		{
 			OnClick();
+		}
+		if (sendMessageTarget != null && SendMessageOnClickMethodName != "")
+		{
+			sendMessageTarget.SendMessage(SendMessageOnClickMethodName, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
