@@ -8,6 +8,10 @@ using SmoothMoves;
 // here: hp and the state that ShareAttr, SiegeLogic, SpawnShadow and EnemyLocator read, and the
 // messages IsGround, FlipL/R, KillModeTrue, ThrowOutDead, the ProcessHp family, and
 // Kill with the messages of the player's finishers (PlayerCtrl_Touch.15).
+// It fights as its siblings do (BombEnemyCtrl, MagicEnemyCtrl01): on its attack turn (AtkStart) it
+// walks up beside the hero and strikes him in reach with its level's power; otherwise it walks to
+// the siege place that SiegeLogic flags; it laughs and roars with the others, drops from a rope
+// (JumpAirMoveX) and lands on its ground, which FallGround lowers.
 // A hit follows its siblings (BombEnemyCtrl, ShieldEnemyCtrl): a critical by criRate, hp falls,
 // a hurt or a fall; at 0 hp the death is counted once, the body falls, blinks and goes back to
 // the pool with its loot.
@@ -43,6 +47,34 @@ public class EnemyCtrl : MonoBehaviour
 	public bool siegeRight01;
 
 	public bool siegeRight02;
+
+	public bool atkStart;
+
+	public LayerMask hitMask = -1;
+
+	public float moveSpeed = 0.204f;
+
+	private int atk;
+
+	private float atkTime;
+
+	private float atkTimeInterval;
+
+	private bool isAttack;
+
+	private float roarTime;
+
+	private float gravity = 4.5f;
+
+	private float verticalSpeed;
+
+	private float jumpX;
+
+	private float jumpZ;
+
+	private Vector3 movement;
+
+	private SiegeLogic sL;
 
 	private GameLogic gameLogic;
 
@@ -84,6 +116,7 @@ public class EnemyCtrl : MonoBehaviour
 		cameraCtrl = (CameraCtrl)GameObject.FindWithTag("CameraRoot").GetComponent(typeof(CameraCtrl));
 		spawnShadow = (SpawnShadow)GetComponent(typeof(SpawnShadow));
 		enemyWeapons = (EnemyWeapons)GetComponent(typeof(EnemyWeapons));
+		sL = (SiegeLogic)GetComponent(typeof(SiegeLogic));
 	}
 
 	public virtual void Start()
@@ -106,28 +139,30 @@ public class EnemyCtrl : MonoBehaviour
 	{
 		switch(gameLogic.difficulty)
 		{
-			case 1: SetAttr(EnemyAttr.enemy_Hp_Lv1); break;
-			case 2: SetAttr(EnemyAttr.enemy_Hp_Lv2); break;
-			case 3: SetAttr(EnemyAttr.enemy_Hp_Lv3); break;
-			case 4: SetAttr(EnemyAttr.enemy_Hp_Lv4); break;
-			case 5: SetAttr(EnemyAttr.enemy_Hp_Lv5); break;
-			case 6: SetAttr(EnemyAttr.enemy_Hp_Lv6); break;
-			case 7: SetAttr(EnemyAttr.enemy_Hp_Lv7); break;
-			case 8: SetAttr(EnemyAttr.enemy_Hp_Lv8); break;
-			case 9: SetAttr(EnemyAttr.enemy_Hp_Lv9); break;
-			case 10: SetAttr(EnemyAttr.enemy_Hp_Lv10); break;
-			case 11: SetAttr(EnemyAttr.enemy_Hp_Lv11); break;
-			case 12: SetAttr(EnemyAttr.enemy_Hp_Lv12); break;
-			case 13: SetAttr(EnemyAttr.enemy_Hp_Lv13); break;
-			case 14: SetAttr(EnemyAttr.enemy_Hp_Lv14); break;
-			case 15: SetAttr(EnemyAttr.enemy_Hp_Lv15); break;
+			case 1: SetAttr(EnemyAttr.enemy_Hp_Lv1, EnemyAttr.enemy_Power_Lv1, EnemyAttr.enemy_AtkInterval_Lv1); break;
+			case 2: SetAttr(EnemyAttr.enemy_Hp_Lv2, EnemyAttr.enemy_Power_Lv2, EnemyAttr.enemy_AtkInterval_Lv2); break;
+			case 3: SetAttr(EnemyAttr.enemy_Hp_Lv3, EnemyAttr.enemy_Power_Lv3, EnemyAttr.enemy_AtkInterval_Lv3); break;
+			case 4: SetAttr(EnemyAttr.enemy_Hp_Lv4, EnemyAttr.enemy_Power_Lv4, EnemyAttr.enemy_AtkInterval_Lv4); break;
+			case 5: SetAttr(EnemyAttr.enemy_Hp_Lv5, EnemyAttr.enemy_Power_Lv5, EnemyAttr.enemy_AtkInterval_Lv5); break;
+			case 6: SetAttr(EnemyAttr.enemy_Hp_Lv6, EnemyAttr.enemy_Power_Lv6, EnemyAttr.enemy_AtkInterval_Lv6); break;
+			case 7: SetAttr(EnemyAttr.enemy_Hp_Lv7, EnemyAttr.enemy_Power_Lv7, EnemyAttr.enemy_AtkInterval_Lv7); break;
+			case 8: SetAttr(EnemyAttr.enemy_Hp_Lv8, EnemyAttr.enemy_Power_Lv8, EnemyAttr.enemy_AtkInterval_Lv8); break;
+			case 9: SetAttr(EnemyAttr.enemy_Hp_Lv9, EnemyAttr.enemy_Power_Lv9, EnemyAttr.enemy_AtkInterval_Lv9); break;
+			case 10: SetAttr(EnemyAttr.enemy_Hp_Lv10, EnemyAttr.enemy_Power_Lv10, EnemyAttr.enemy_AtkInterval_Lv10); break;
+			case 11: SetAttr(EnemyAttr.enemy_Hp_Lv11, EnemyAttr.enemy_Power_Lv11, EnemyAttr.enemy_AtkInterval_Lv11); break;
+			case 12: SetAttr(EnemyAttr.enemy_Hp_Lv12, EnemyAttr.enemy_Power_Lv12, EnemyAttr.enemy_AtkInterval_Lv12); break;
+			case 13: SetAttr(EnemyAttr.enemy_Hp_Lv13, EnemyAttr.enemy_Power_Lv13, EnemyAttr.enemy_AtkInterval_Lv13); break;
+			case 14: SetAttr(EnemyAttr.enemy_Hp_Lv14, EnemyAttr.enemy_Power_Lv14, EnemyAttr.enemy_AtkInterval_Lv14); break;
+			case 15: SetAttr(EnemyAttr.enemy_Hp_Lv15, EnemyAttr.enemy_Power_Lv15, EnemyAttr.enemy_AtkInterval_Lv15); break;
 		}
 	}
 
-	public virtual void SetAttr(int life)
+	public virtual void SetAttr(int life, int power, float interval)
 	{
 		hp = life;
 		maxHp = life;
+		atk = Random.Range(power - 1, power + 1);
+		atkTimeInterval = Random.Range(interval, interval + 0.5f);
 	}
 
 	public virtual void OnSpawned()
@@ -140,6 +175,11 @@ public class EnemyCtrl : MonoBehaviour
 		firstDead = true;
 		fall = false;
 		killMode = false;
+		atkTime = 0;
+		roarTime = 0;
+		verticalSpeed = 0;
+		jumpX = 0;
+		jumpZ = 0;
 		animRender.enabled = true;
 		thisTransform.gameObject.layer = 9;
 	}
@@ -148,6 +188,7 @@ public class EnemyCtrl : MonoBehaviour
 	{
 		gameLogic.enemyCount = gameLogic.enemyCount - 1;
 		gameLogic.KillCountAdd();
+		atkStart = false;
 	}
 
 	public virtual void ArrayAdd()
@@ -174,6 +215,194 @@ public class EnemyCtrl : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// In the air it falls on (drifting as it jumped) until it lands on groundHeight; on the ground,
+	/// while it stands and lives, it faces its target, waits to roar and walks as ProcessAI says.
+	/// </summary>
+	public virtual void Update()
+	{
+		isAttack = thisAnim.IsPlaying("Attack01r") || thisAnim.IsPlaying("Attack01") || thisAnim.IsPlaying("Hurt01")
+			|| thisAnim.IsPlaying("Laugh") || thisAnim.IsPlaying("Roar") || thisAnim.IsPlaying("JumpBuffter");
+		if(!isGround)
+		{
+			verticalSpeed -= gravity * Time.deltaTime;
+			thisTransform.Translate(new Vector3(jumpX, verticalSpeed, jumpZ) * Time.deltaTime * 0.2f);
+		}
+		if(thisTransform.position.y <= groundHeight)
+		{
+			if(!isGround && thisAnim.IsPlaying("Jump"))
+			{
+				thisAnim["JumpBuffter"].speed = 1.5f;
+				thisAnim.Play("JumpBuffter");
+				AudioController.Play("FootStep");
+			}
+			IsGround();
+			verticalSpeed = 0;
+			jumpX = 0;
+			jumpZ = 0;
+		}
+		else
+			isGround = false;
+		if(isGround && !fall && hp > 0)
+		{
+			DoRoar();
+			FlipCharacter();
+			ProcessAI();
+		}
+	}
+
+	/// <summary>
+	/// On its attack turn it runs to stand 0.22 beside the hero and strikes once in reach (0.23 in x,
+	/// 0.02 in z) when its attack interval has passed; else it runs to the siege place flagged.
+	/// </summary>
+	public virtual void ProcessAI()
+	{
+		movement = Vector3.zero;
+		if(atkStart)
+		{
+			if(!isAttack)
+				atkTime += Time.deltaTime;
+			float side = thisTransform.position.x <= targetTrans.position.x ? -0.22f : 0.22f;
+			if(Mathf.Abs(thisTransform.position.x - targetTrans.position.x) <= 0.23f && Mathf.Abs(thisTransform.position.z - targetTrans.position.z) < 0.02f)
+			{
+				if(atkTime >= atkTimeInterval && !isAttack && (targetTrans.gameObject.layer == 10 || targetTrans.gameObject.layer == 31))
+					StartCoroutine("Attack01");
+			}
+			else
+				movement = new Vector3(targetTrans.position.x + side - thisTransform.position.x, 0, targetTrans.position.z - thisTransform.position.z);
+		}
+		else if(siegeLeft01)
+		{
+			movement = new Vector3(sL.left01.x - thisTransform.position.x, 0, sL.left01.z - thisTransform.position.z);
+			if(thisTransform.position.x <= sL.left01.x + 0.01f) siegeLeft01 = false;
+		}
+		else if(siegeLeft02)
+		{
+			movement = new Vector3(sL.left02.x - thisTransform.position.x, 0, sL.left02.z - thisTransform.position.z);
+			if(thisTransform.position.x <= sL.left02.x + 0.01f) siegeLeft02 = false;
+		}
+		else if(siegeRight01)
+		{
+			movement = new Vector3(sL.right01.x - thisTransform.position.x, 0, sL.right01.z - thisTransform.position.z);
+			if(thisTransform.position.x >= sL.right01.x - 0.01f) siegeRight01 = false;
+		}
+		else if(siegeRight02)
+		{
+			movement = new Vector3(sL.right02.x - thisTransform.position.x, 0, sL.right02.z - thisTransform.position.z);
+			if(thisTransform.position.x >= sL.right02.x - 0.01f) siegeRight02 = false;
+		}
+		if(isAttack)
+			return;
+		if(movement != Vector3.zero)
+		{
+			thisTransform.position += movement.normalized * moveSpeed * Time.deltaTime;
+			thisAnim.CrossFade("Run", 0.2f);
+		}
+		else
+			thisAnim.CrossFade("Idle", 0.2f);
+	}
+
+	/// <summary>
+	/// Faces its target while not attacking: a positive x scale faces right.
+	/// </summary>
+	public virtual void FlipCharacter()
+	{
+		if(isAttack)
+			return;
+		if(thisTransform.position.x < targetTrans.position.x)
+			FlipR();
+		else if(thisTransform.position.x > targetTrans.position.x)
+			FlipL();
+	}
+
+	/// <summary>
+	/// The swing, as BombEnemyCtrl.Attack01: the wind-up, then a sphere swept 0.4 across the body
+	/// toward its facing; the hero in it is hit from that side with atk.
+	/// </summary>
+	public virtual IEnumerator Attack01()
+	{
+		atkTime = 0;
+		thisAnim.Play("Attack01r", PlayMode.StopAll);
+		yield return new WaitForSeconds(thisAnim["Attack01r"].length);
+		AudioController.Play("Swish");
+		thisAnim.Play("Attack01", PlayMode.StopAll);
+		bool right = thisAnimTrans.localScale.x > 0;
+		RaycastHit[] hits = Physics.SphereCastAll(thisTransform.position + new Vector3(right ? -0.15f : 0.15f, 0.1f, 0), 0.09f, right ? Vector3.right : Vector3.left, 0.4f, hitMask.value);
+		for(int i = 0; i < hits.Length; i++)
+		{
+			if(hits[i].collider.gameObject.layer == 10)
+			{
+				hits[i].collider.SendMessage(right ? "ProcessHpL" : "ProcessHpR", atk, SendMessageOptions.DontRequireReceiver);
+				hits[i].collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+	}
+
+	public virtual void AtkStart()
+	{
+		atkStart = true;
+	}
+
+	/// <summary>
+	/// Idle for 10 to 14 s, it roars four times in five; every listed enemy then starts its wait
+	/// again (RoarRecover), so no two roar together.
+	/// </summary>
+	public virtual void DoRoar()
+	{
+		if(!isAttack)
+			roarTime += Time.deltaTime;
+		if(roarTime >= Random.Range(10, 15))
+		{
+			roarTime = 0;
+			gameLogic.EnemyRoarRecover();
+			if(Random.value >= 0.2f)
+			{
+				thisAnim.Play("Roar");
+				AudioController.Play("EnemyRoar");
+			}
+		}
+	}
+
+	public virtual void RoarRecover()
+	{
+		roarTime = 0;
+	}
+
+	public virtual void Laugh()
+	{
+		if(!isAttack && !fall)
+		{
+			thisAnim.Play("Laugh");
+			AudioController.Play("EnemyLaugh");
+		}
+	}
+
+	/// <summary>
+	/// The floor gave way: it lands on the ground below from now on.
+	/// </summary>
+	public virtual void FallGround()
+	{
+		groundHeight = -2;
+	}
+
+	/// <summary>
+	/// Dropped from a rope (RopeEnemy): it leaps off with x drift and toward the front, as
+	/// MagicEnemyCtrl01.JumpAirMoveX, and falls to its ground.
+	/// </summary>
+	public virtual void JumpAirMoveX(float x)
+	{
+		if(!fall && !thisAnim.IsPlaying("JumpBuffter"))
+		{
+			StopCoroutine("Attack01");
+			jumpX = x;
+			jumpZ = -1f;
+			thisAnim["Jump"].speed = 1.3f;
+			thisAnim.Play("Jump");
+			verticalSpeed = 0.8f;
+			isGround = false;
+		}
+	}
+
 	public virtual void IsGround()
 	{
 		thisTransform.position = new Vector3(thisTransform.position.x, groundHeight, thisTransform.position.z);
@@ -182,12 +411,12 @@ public class EnemyCtrl : MonoBehaviour
 
 	public virtual void FlipL()
 	{
-		thisAnimTrans.localScale = new Vector3(Mathf.Abs(thisAnimTrans.localScale.x), thisAnimTrans.localScale.y, thisAnimTrans.localScale.z);
+		thisAnimTrans.localScale = new Vector3(-Mathf.Abs(thisAnimTrans.localScale.x), thisAnimTrans.localScale.y, thisAnimTrans.localScale.z);
 	}
 
 	public virtual void FlipR()
 	{
-		thisAnimTrans.localScale = new Vector3(-Mathf.Abs(thisAnimTrans.localScale.x), thisAnimTrans.localScale.y, thisAnimTrans.localScale.z);
+		thisAnimTrans.localScale = new Vector3(Mathf.Abs(thisAnimTrans.localScale.x), thisAnimTrans.localScale.y, thisAnimTrans.localScale.z);
 	}
 
 	/// <summary>

@@ -341,6 +341,16 @@ public class GameLogic : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The switch button's tap (the scene wires its click to this): the next learned spell family,
+	/// back to fire after the last one learned (getSkillIndex).
+	/// </summary>
+	public virtual void SwitchSkillType()
+	{
+		int index = skillType == "Ice" ? 2 : skillType == "Electric" ? 3 : 1;
+		SwitchSkillTypeOnce(index < getSkillIndex ? index + 1 : 1);
+	}
+
+	/// <summary>
 	/// The switch button is shown once a second magic treasure has been found.
 	/// </summary>
 	public virtual void SwitchButtonRefresh()

@@ -345,6 +345,15 @@ public class LevelHintCtrl : MonoBehaviour
     }
     
     /// <summary>
+    /// A tap on the banner (the scene wires its click to this) hides it once canMsgTap is set.
+    /// </summary>
+    public virtual void MsgTap ()
+    {
+        if(canMsgTap)
+            HideLevelHint();
+    }
+    
+    /// <summary>
     /// Only the first active text object decides which tutorial follows, in the same order Update
     /// uses.
     /// </summary>

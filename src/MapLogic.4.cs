@@ -45,11 +45,11 @@ public partial class MapLogic : MonoBehaviour
 					return Yield(4, new WaitForSeconds(0.3f));
 				case 4:
 					// Card colours are reset only after the panel has faded, so no colour jump is
-					// visible. The loop does nothing when cards is empty.
+					// visible. The loop does nothing when weapons is empty.
 					index = 0;
-					for (; index < owner.cards.Length; index++)
+					for (; index < owner.weapons.Length; index++)
 					{
-						owner.cards[index].ResetColor();
+						owner.weapons[index].ResetColor();
 					}
 					offsetY = 2000;
 					position = owner.weaponsRootTrans.localPosition;

@@ -119,6 +119,8 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 				// The pet attribute is resolved at start from the current petsIndex, so later
 				// changes must call SetPetsIndex again.
 				SetPetsIndex (petsIndex);
+				// The equipped weapon's attributes, then the magic powers from weapon and pet.
+				SetWeaponsIndex (weaponsIndex);
 				
 		//開啟怒氣條
 				if (orbValue >= orbValueMax) {

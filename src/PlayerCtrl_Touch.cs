@@ -682,6 +682,8 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 	
 	// Index 0 means no pet, and the pet spawn below is skipped for it.
 	if(ES2.Exists("CurPetsIndex")) petsIndex = ES2.Load<int>("CurPetsIndex"); else petsIndex = 0;
+	// The weapon equipped on the map; weapon 1 when none was, as the map takes it.
+	if(ES2.Exists("CurWeaponsIndex")) weaponsIndex = ES2.Load<int>("CurWeaponsIndex"); else weaponsIndex = 1;
 	
 	// The GameLogic object has to be found before the footprint check, because that check reads a
 	// flag from it.

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The dead panel's relive button. Check, run when the panel shows its buttons, makes it ready
-/// while the player lies dead; a click brings the player back through Relive.
+/// while the player lies dead and carries a phoenix feather; a click spends the feather and
+/// brings the player back through Relive.
 /// </summary>
 [Serializable]
 public class ReliveButton : MonoBehaviour
@@ -11,6 +12,7 @@ public class ReliveButton : MonoBehaviour
 	public bool canRelive;
 
 	private PlayerCtrl_Touch player;
+	private ItemPanel itemPanel;
 	private tk2dUIItem uiItem;
 
 	public virtual void Awake()
@@ -31,7 +33,8 @@ public class ReliveButton : MonoBehaviour
 	public virtual void Check()
 	{
 		player = (PlayerCtrl_Touch)GameObject.FindWithTag("Player").GetComponent(typeof(PlayerCtrl_Touch));
-		canRelive = player.hL.hp <= 0;
+		itemPanel = (ItemPanel)GameObject.FindWithTag("ItemPanel").GetComponent(typeof(ItemPanel));
+		canRelive = player.hL.hp <= 0 && itemPanel.phoenixFeatherNum > 0;
 	}
 
 	public virtual void Click()
@@ -39,6 +42,7 @@ public class ReliveButton : MonoBehaviour
 		if (!canRelive)
 			return;
 		canRelive = false;
+		itemPanel.phoenixFeatherNum--;
 		player.StartCoroutine(player.Relive());
 	}
 }

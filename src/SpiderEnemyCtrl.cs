@@ -570,6 +570,8 @@ public class SpiderEnemyCtrl : MonoBehaviour
 	public void OnDespawned ()
 	{
 		bossMode = false;
+		gl.enemyCountAdd -= 1;
+		gl.KillCountAddAdd ();
 	}
 	
 	public void BossMode ()

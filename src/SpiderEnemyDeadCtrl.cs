@@ -3,9 +3,10 @@ using System.Collections;
 using PathologicalGames;
 
 // The spider's body ("SpiderEnemyDead" in the "Enemy" pool). SpiderEnemyCtrl.SpiderDead spawns it
-// with hp 1 in place of the spider it has already counted and removed, then sends IsGround,
-// StartHurt, FlipL or FlipR and the killing ProcessHpAir. The body is knocked away from the side it
-// was flipped to, falls, blinks and goes back to the pool.
+// with hp 1 in place of the spider, which has left its slot and is counted out as a kill once it
+// is back in the pool; then it sends IsGround, StartHurt, FlipL or FlipR and the killing
+// ProcessHpAir. The body is knocked away from the side it was flipped to, falls, blinks and goes
+// back to the pool.
 [System.Serializable]
 public class SpiderEnemyDeadCtrl : MonoBehaviour
 {

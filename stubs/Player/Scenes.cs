@@ -39,6 +39,9 @@ namespace Player
 			if (name == "01_Arena") return "Stage01Flow";
 			if (name == "Bonus1") return "StageBonus01Flow";
 			if (name == "Bonus2") return "StageBonus02Flow";
+			// The merchant's shops: src does not say which flow is which shop.
+			if (name == "1001" || name == "1002") return "StageShop01Flow";
+			if (name == "1003" || name == "1004") return "StageShop03Flow";
 			int n;
 			if (int.TryParse(name, NumberStyles.None, CultureInfo.InvariantCulture, out n) && n >= 1 && n <= 42)
 				return "Stage" + n.ToString("00") + "Flow";
@@ -68,13 +71,39 @@ namespace Player
 			GameObject go = Tagged("GameLogic");
 			go.name = "MapLogic";
 			MapLogic ml = go.AddComponent<MapLogic>();
-			// The skill, weapon and pet panels: each button with its row of cards.
+			// The skill, weapon and pet panels: each button with its row of cards, a card a unit apart, with the
+			// indexes the buttons take: skills -7..7, weapons -22..22, pets 0..6 and -1..-7.
 			Map_TrainSkillButton_tk2d train = Script<Map_TrainSkillButton_tk2d>("TrainButton");
-			ml.cards = train.cards = Cards<Map_SkillCard>("SkillCard", 8, (card, i) => { card.index = i; card.trainButtonTrans = train.transform; });
+			ml.cards = train.cards = Cards<Map_SkillCard>("SkillCard", 15, (card, i) => { card.index = i - 7; card.unit = 1f; card.trainButtonTrans = train.transform; });
 			Map_EquipButton_tk2d equip = Script<Map_EquipButton_tk2d>("EquipButton");
-			ml.weapons = equip.weapons = Cards<Map_WeaponsCard>("WeaponsCard", 45, (card, i) => { card.index = i; card.equipButtonTrans = equip.transform; });
+			ml.weapons = equip.weapons = Cards<Map_WeaponsCard>("WeaponsCard", 45, (card, i) => { card.index = i - 22; card.unit = 1f; card.equipButtonTrans = equip.transform; });
 			Map_BuyPetButton_tk2d buy = Script<Map_BuyPetButton_tk2d>("BuyPetButton");
-			ml.pets = buy.pets = Cards<Map_PetsCard>("PetsCard", 15, (card, i) => { card.index = i; card.price = 300 * (i + 1); card.buyButtonTrans = buy.transform; card.buyButton = buy; });
+			ml.pets = buy.pets = Cards<Map_PetsCard>("PetsCard", 14, (card, i) => { card.index = i < 7 ? i : 6 - i; card.unit = 1f; card.price = 300 * (i + 1); card.buyButtonTrans = buy.transform; card.buyButton = buy; });
+			// The stats panel's "+" buttons, wired in the scene to Map_StatsRoot's Add*Point.
+			ml.statsRoot = Script<Map_StatsRoot>("StatsRoot");
+			foreach (string stat in new[] { "Atk", "Def", "Magic", "Dex" })
+				typeof(Map_StatsRoot).GetField(char.ToLowerInvariant(stat[0]) + stat.Substring(1) + "AddRender").SetValue(ml.statsRoot,
+					Sends(stat + "AddButton", ml.statsRoot.gameObject, "Add" + stat + "Point").AddComponent<MeshRenderer>());
+			// The settings panel's buttons, wired to MapLogic; the language panel's choices and the way back.
+			string[][] settings = { new[] { "LanguageButton", "ShowLanguage" }, new[] { "CreditsButton", "ShowCredits" }, new[] { "MusicOnButton", "EnableMusic" },
+				new[] { "MusicOffButton", "DisableMusic" }, new[] { "SoundOnButton", "EnableSfx" }, new[] { "SoundOffButton", "DisableSfx" } };
+			foreach (string[] b in settings) Sends(b[0], go, b[1]);
+			List<Component> toFill = new List<Component> { ml.statsRoot };
+			foreach (string lang in new[] { "English", "Chinese" })
+			{
+				Map_LanguageButton_tk2d choice = Script<Map_LanguageButton_tk2d>(lang);
+				choice.en = lang == "English";
+				choice.ch = lang == "Chinese";
+				toFill.Add(choice);
+			}
+			foreach (string back in new[] { "LanguageDone", "CreditsDone" })
+			{
+				Map_DoneButton_tk2d done = Script<Map_DoneButton_tk2d>(back);
+				done.language = back == "LanguageDone";
+				done.credits = back == "CreditsDone";
+				toFill.Add(done);
+			}
+			toFill.AddRange(StageButtons(ml));
 			// The trophy wall: trophies 1 to 44 and the legend trophy.
 			ml.trophyCheckArray = new int[46];
 			Map_Trophy[] trophies = Cards<Map_Trophy>("Trophy", 45, (trophy, i) =>
@@ -92,22 +121,76 @@ namespace Player
 			foreach (Component c in equip.weapons) Fill(c);
 			foreach (Component c in buy.pets) Fill(c);
 			foreach (Component c in trophies) Fill(c);
+			foreach (Component c in toFill) Fill(c);
 			Fill(train);
 			Fill(equip);
 			Fill(buy);
 			return go;
 		}
 
-		// n cards of the game's script T, named name1..name<n>, each set up as the scene holds it.
+		// n cards of the game's script T, named name1..name<n>, in a row (name + "Row") that the panel drags,
+		// each set up as the scene holds it.
 		static T[] Cards<T>(string name, int n, Action<T, int> setUp) where T : Component
 		{
 			T[] cards = new T[n];
+			GameObject row = new GameObject(name + "Row");
 			for (int i = 0; i < n; i++)
 			{
 				cards[i] = Script<T>(name + (i + 1));
+				cards[i].transform.parent = row.transform;
 				setUp(cards[i], i);
 			}
 			return cards;
+		}
+
+		// The levels of each section's group (the section's last level saves its SectionNNDone), and the shops.
+		static readonly int[][] LevelGroups =
+		{
+			new[] { 1, 1, 2, 3, 4, 5, 6 }, new[] { 2, 7, 8, 9 }, new[] { 3, 10, 11, 12, 13, 14 }, new[] { 4, 15, 16, 17 },
+			new[] { 5, 18, 19, 20 }, new[] { 6, 21, 22, 23, 24 }, new[] { 7, 25, 26, 27, 28 }, new[] { 8, 29, 30, 31, 32 },
+			new[] { 9, 33, 34, 35, 36 }, new[] { 10, 37, 38, 39, 40 }, new[] { 11, 41, 42 },
+			new[] { 1001, 1001 }, new[] { 1002, 1002 }, new[] { 1003, 1003 }, new[] { 1004, 1004 },
+		};
+
+		// The map's stage buttons (StageButtonNN), each opening its group of levels (LevelGroupNN: LevelGroup5 with
+		// its level buttons LevelN, its start button and texts). A group's sixth level shares the fifth highlight.
+		static List<Component> StageButtons(MapLogic ml)
+		{
+			List<Component> made = new List<Component>();
+			foreach (int[] levels in LevelGroups)
+			{
+				string nn = levels[0] < 1000 ? levels[0].ToString("00") : levels[0].ToString();
+				Map_StageButton_tk2d stage = Script<Map_StageButton_tk2d>("StageButton" + nn);
+				stage.levelGroupIndex = levels[0];
+				typeof(MapLogic).GetField("stageButton" + nn + "Trans").SetValue(ml, stage.transform);
+				LevelGroup5 group = Script<LevelGroup5>("LevelGroup" + nn);
+				typeof(MapLogic).GetField("levelGroup" + nn + "Trans").SetValue(ml, group.transform);
+				group.startLevelIndex = group.startLevelInfoIndex = levels[1];
+				group.levelStartButton = Script<Map_LevelStartButton_tk2d>("StartButton" + nn);
+				made.Add(stage);
+				made.Add(group);
+				made.Add(group.levelStartButton);
+				for (int i = 1; i < levels.Length; i++)
+				{
+					Map_LevelButton_tk2d level = Script<Map_LevelButton_tk2d>("Level" + levels[i]);
+					level.levelIndex = level.levelInfoIndex = levels[i];
+					level.func = "Select" + Math.Min(i, 5);
+					level.levelGroupObj = group.gameObject;
+					level.shop = levels[0] > 1000;
+					level.transform.parent = group.transform;
+					made.Add(level);
+				}
+			}
+			return made;
+		}
+
+		// A button that the scene wires to send its click to that method on the target.
+		static GameObject Sends(string name, GameObject target, string method)
+		{
+			tk2dUIItem item = new GameObject(name).AddComponent<tk2dUIItem>();
+			item.sendMessageTarget = target;
+			item.SendMessageOnClickMethodName = method;
+			return item.gameObject;
 		}
 
 		// An object carrying the game's script T and the parts it takes from its own object.
@@ -208,6 +291,7 @@ namespace Player
 			GameObject.Find("BoundryUp").transform.position = new Vector3(0f, 0f, 0.2f);
 			GameObject.Find("BoundryDown").transform.position = new Vector3(0f, 0f, -0.2f);
 			LayOutPickWeaponsPanel();
+			LayOutItemBar();
 			return toFill;
 		}
 
@@ -220,16 +304,48 @@ namespace Player
 			GameLogic gl = go.AddComponent<GameLogic>();
 			Component flow = go.AddComponent(flowType);
 			LayOutDeadPanel(gl);
+			LayOutSwitchButton(gl);
+			LevelHintPrefab();
 			HeroPrefabs();
+			if (flowType.Name == "Stage41Flow" || flowType.Name == "Stage42Flow") SeaFloorArrow();
 			// Stage 9's boss stands in the scene, found by its tag.
 			if (flowType.Name == "Stage09Flow") toFill.AddRange(Boss("WildBossCtrl").GetComponents<Component>());
+			LayOutStageParts(flow);
 			foreach (Component c in toFill) Fill(c);
 			Fill(gl);
 			Fill(flow);
+			ShopShelves(flow);
 			// Where the stage sends the player when it is done: the scene names it; here it is the map.
 			FieldInfo next = flowType.GetField("nextLevelName");
 			if (next != null && next.GetValue(flow) == null) next.SetValue(flow, "Map");
 			return go;
+		}
+
+		// The merchant's shelves that a shop flow holds, each with its goods (the sprite it shows) and price, in a
+		// row right of the spot where the hero walks in, 0.16 behind where he stops to look. Plain goods and prices.
+		static void ShopShelves(Component flow)
+		{
+			int n = 0;
+			foreach (FieldInfo f in flow.GetType().GetFields())
+			{
+				Component shelf = f.GetValue(flow) as Component;
+				if (!(shelf is ShopWeapons || shelf is ShopItems || shelf is ShopOutfit)) continue;
+				n++;
+				string goods = shelf is ShopItems ? (n % 2 == 0 ? "Magic Potion" : "Health Potion") : shelf is ShopOutfit ? "Hero2" : "Weapons" + (flow is StageShop01Flow ? n + 1 : n + 9);
+				int price = shelf is ShopItems ? 100 : shelf is ShopOutfit ? 500 : 100 * (flow is StageShop01Flow ? n + 1 : n + 9);
+				shelf.transform.position = new Vector3(0.3f * n, 0.1981766f, -0.1359051f);
+				tk2dSprite sprite = (tk2dSprite)shelf.GetType().GetField("itemSprite").GetValue(shelf);
+				sprite.spriteId = sprite.GetSpriteIdByName(goods);
+				shelf.GetType().GetField("money").SetValue(shelf, price);
+			}
+		}
+
+		// The swimmer's shot in the "GamePool" of the swim stages: its script, striking the enemies' layer 9.
+		static void SeaFloorArrow()
+		{
+			GameObject arrow = new GameObject("SeaFloorArrow");
+			arrow.AddComponent<global::SeaFloorArrow>().hitMask = 1 << 9;
+			Host.PutResource("SeaFloorArrow", arrow);
 		}
 
 		// The weapon panel with its two buttons; its arrow is a sprite.
@@ -252,16 +368,61 @@ namespace Player
 			relive.AddComponent<tk2dUIItem>();
 			relive.transform.parent = panel.transform;
 			deadPanel.reliveButton = relive.AddComponent<ReliveButton>();
+			// The restart button runs the stage flow's RestartLevel, beside GameLogic.
+			GameObject restart = new GameObject("RestartButton");
+			tk2dUIItem restartItem = restart.AddComponent<tk2dUIItem>();
+			restartItem.sendMessageTarget = gl.gameObject;
+			restartItem.SendMessageOnClickMethodName = "RestartLevel";
+			restart.transform.parent = panel.transform;
 			Fill(deadPanel);
 			Fill(deadPanel.reliveButton);
 			gl.deadPanelObj = panel;
 			panel.SetActive(false);
 		}
 
+		// The skill switch button, shown by GameLogic once a second spell family is learned: a tap switches it.
+		public static void LayOutSwitchButton(GameLogic gl)
+		{
+			GameObject button = new GameObject("Switch Button");
+			tk2dUIItem item = button.AddComponent<tk2dUIItem>();
+			item.sendMessageTarget = gl.gameObject;
+			item.SendMessageOnClickMethodName = "SwitchSkillType";
+			gl.switchButtonObj = button;
+		}
+
+		// The item bar's potion slots on the item panel: a tap uses one of that potion.
+		static void LayOutItemBar()
+		{
+			GameObject bar = GameObject.FindWithTag("ItemPanel");
+			foreach (string use in new[] { "UseHealthPotion", "UseMagicPotion", "UsePowerPotion" })
+			{
+				tk2dUIItem slot = Child(bar, use.Substring(3) + " Slot").AddComponent<tk2dUIItem>();
+				slot.sendMessageTarget = bar;
+				slot.SendMessageOnClickMethodName = use;
+			}
+		}
+
+		// The level-hint banner under "Tutorial/LevelHint", its texts hidden until a hint shows one; a tap on it
+		// goes to its MsgTap. Built inactive, so that nothing wakes before it is filled.
+		public static void LevelHintPrefab()
+		{
+			GameObject banner = new GameObject("LevelHint");
+			banner.SetActive(false);
+			tk2dUIItem tap = banner.AddComponent<tk2dUIItem>();
+			tap.sendMessageTarget = banner;
+			tap.SendMessageOnClickMethodName = "MsgTap";
+			LevelHintCtrl hint = banner.AddComponent<LevelHintCtrl>();
+			Fill(hint, banner);
+			foreach (GameObject text in new[] { hint.chargeMoveText, hint.whirlMoveText, hint.smashMoveText, hint.superMoveText, hint.iceMoveText, hint.electricMoveText, hint.outfitText, hint.treasureText })
+				text.SetActive(false);
+			Host.PutResource("Tutorial/LevelHint", banner);
+			banner.SetActive(true);
+		}
+
 		// ---- The player prefabs ----
 
 		// The hero's scripts beside its controller.
-		static readonly string[] HeroScripts = { "HpLogic", "ExpLogic", "MagicLogic", "SpLogic", "ItemEfxLogic", "ModifyColor", "Boundary", "PlayerWeapons" };
+		static readonly string[] HeroScripts = { "HpLogic", "ExpLogic", "MagicLogic", "SpLogic", "ItemEfxLogic", "ModifyColor", "Boundary", "PlayerWeapons", "ShareAttr" };
 
 		static void HeroPrefabs()
 		{
@@ -282,6 +443,7 @@ namespace Player
 			Prefab("Stage_StoneBoss/Hero/HeroEnd", "Stage_StoneBoss/Outfit/HeroEnd_O", () =>
 			{
 				GameObject end = new GameObject("HeroEnd");
+				end.AddComponent<Animation>();
 				Figure("HeroPigAnim").transform.parent = end.transform;
 				return end;
 			});
@@ -335,7 +497,11 @@ namespace Player
 				// What the hero prefab holds: its reach and the attributes of its starting weapon.
 				player.weaponsAttr = WeaponsAttr.w1;
 				player.petsAttr = new int[5];
-				player.hitMask = 1 << 8;
+				// The enemies stand on layer 9, on layer 12 in kill mode; the weapon is put away 5 s after a blow.
+				player.hitMask = 1 << 9;
+				player.catchMask = 1 << 12;
+				player.putWeaponTime = 5;
+				hero.GetComponent<ShareAttr>().player = true;
 				player.atkRange = 0.1f;
 				player.atkDist = 0.2f;
 				player.atkPointX = 0.05f;
@@ -357,6 +523,15 @@ namespace Player
 				if (controller != "PlayerSwimCtrl") scripts.Add(hero.AddComponent<Boundary>());
 				if (tag != null) scripts.Add(hero.AddComponent<HpLogic>());
 				if (tag != null) scripts.Add(hero.AddComponent<ExpLogic>());
+				// The skier jumps and falls as the hero does, on the hero's ground.
+				PlayerSkeeCtrl skee = scripts[0] as PlayerSkeeCtrl;
+				if (skee != null)
+				{
+					skee.groundHeight = 0.1981766f;
+					skee.jumpSpeed01 = 1.6f;
+					skee.gravity01 = 4.5f;
+					skee.gravity02 = 11f;
+				}
 			}
 			foreach (Component c in scripts) Fill(c, hero);
 			return hero;
@@ -458,6 +633,208 @@ namespace Player
 			anim.AddComponent<SkinnedMeshRenderer>();
 			Child(anim, "Root/MoveCtrl").transform.localScale = Vector3.one;
 			Child(anim, "Root/Trigger");
+		}
+
+		// ---- Per stage: what a stage's own scene holds beyond the common objects ----
+
+		// The objects of one stage's scene that its flow finds by field, child or pool prefab name, keyed by the
+		// flow, laid out before the stage's other references are filled (Fill leaves what is set here).
+		static void LayOutStageParts(Component flow)
+		{
+			// Every stage's PublicPool holds the shadow that SpawnShadow shows and hides: a sprite.
+			Host.PutResource("Shadow", new GameObject("Shadow", typeof(tk2dSprite), typeof(MeshRenderer)));
+			// The pieces of the cracking floor in GamePool.
+			string name = flow.GetType().Name;
+			if (name == "Stage31Flow" || name == "Stage33Flow" || name == "Stage34Flow" || name == "Stage36Flow") Piece<CrackPiece>("CrackPiece");
+			if (name == "Stage35Flow") Piece<CrackPiece>("DeathCrackPiece");
+			switch (name)
+			{
+				case "Stage05Flow":
+				{
+					// The auto boss's reward boxes, opened in turn after the score panel: a small box and the big one.
+					BossBoxRoot root = new GameObject("BossBoxRoot").AddComponent<BossBoxRoot>();
+					root.box = new[] { RewardBox("Box01", false) };
+					root.bigBox = new[] { RewardBox("BigBox", true) };
+					((Stage05Flow)flow).bossBoxRoot = root;
+					break;
+				}
+				case "Stage06Flow":
+				{
+					// The princess of the intro cut cries through her bone animation below her.
+					Stage06Flow s = (Stage06Flow)flow;
+					s.princess = new GameObject("Princess");
+					Figure("CutPrincess").transform.parent = s.princess.transform;
+					// The stone boss that calls and climbs is a bone animation.
+					s.stoneBoss01Obj = Figure("StoneBoss01");
+					break;
+				}
+				case "Stage09Flow":
+				{
+					// The ice the boss leaves is one object: the boss puts it where it falls, the hero walks to it.
+					Stage09Flow s = (Stage09Flow)flow;
+					s.iceTrans = new GameObject("Ice", typeof(tk2dSprite), typeof(MeshRenderer)).transform;
+					GameObject.FindWithTag("Boss").GetComponent<WildBossCtrl>().iceTrans = s.iceTrans;
+					// The intro's cut enemies come back as the common enemies of the Enemy pool.
+					EnemyPrefab("Enemy03");
+					EnemyPrefab("Enemy03_2");
+					break;
+				}
+				case "Stage11Flow":
+				{
+					// The sleepers wake as the stage's common enemy from the Enemy pool.
+					EnemyPrefab("Enemy03_2");
+					foreach (string n in new[] { "04", "05", "06" })
+					{
+						SleepEnemy sleeper = Script<SleepEnemy>("SleepEnemy" + n);
+						sleeper.enemyPrefabName = "Enemy03_2";
+						typeof(Stage11Flow).GetField("sleepEnemy" + n).SetValue(flow, sleeper);
+						Fill(sleeper);
+					}
+					break;
+				}
+				case "Stage20Flow":
+				{
+					// The apple of the intro: its sprite's renderer below the apple, which keeps the shadow.
+					GameObject apple = new GameObject("Apple");
+					((Stage20Flow)flow).appleRender = Child(apple, "AppleSprite").AddComponent<MeshRenderer>();
+					break;
+				}
+				case "Stage24Flow":
+				{
+					// The walls stand under the stage's ground, 13.24 to the right: the first wave's arena, -10.2 to
+					// -8.6 in it, is then inside the stage's walls, its left wall 0.5 behind the spot (3.54) where the
+					// hero sets off the boss's cut that starts the wave, as a wave's arena is set off by its trigger.
+					Transform ground = new GameObject("Ground").transform;
+					ground.position = new Vector3(13.24f, 0f, 0f);
+					GameObject.Find("BoundryLeft").transform.parent = ground;
+					GameObject.Find("BoundryRight").transform.parent = ground;
+					// The robot boss stands in the scene; the cut launches it.
+					GameObject boss = Boss("RobotBossCtrl");
+					((Stage24Flow)flow).bossTrans = boss.transform;
+					foreach (Component c in boss.GetComponents<Component>()) Fill(c);
+					break;
+				}
+				case "Stage27Flow":
+				{
+					// The ski run's coins and gems in GamePool, each with the sprite that it shows.
+					GameObject coin = new GameObject("SkeeCoin");
+					SkeeCoin skeeCoin = coin.AddComponent<SkeeCoin>();
+					skeeCoin.coinAnim = Child(coin, "CoinAnim").AddComponent<tk2dSpriteAnimator>();
+					skeeCoin.coinAnim.gameObject.AddComponent<tk2dSprite>();
+					skeeCoin.coinAnim.gameObject.AddComponent<MeshRenderer>();
+					Host.PutResource("SkeeCoin", coin);
+					GameObject bijou = new GameObject("SkeeBijou");
+					SkeeBijou skeeBijou = bijou.AddComponent<SkeeBijou>();
+					skeeBijou.thisSprite = Child(bijou, "Sprite").AddComponent<tk2dSprite>();
+					skeeBijou.thisSprite.gameObject.AddComponent<MeshRenderer>();
+					Host.PutResource("SkeeBijou", bijou);
+					// Its fleeing enemy in the Enemy pool: its animation and shadow; the bars are the stage's.
+					GameObject skeeEnemy = new GameObject("SkeeEnemy");
+					skeeEnemy.AddComponent<SkeeEnemyCtrl>().thisAnim = skeeEnemy.AddComponent<SmoothMoves.BoneAnimation>();
+					skeeEnemy.AddComponent<SkinnedMeshRenderer>();
+					skeeEnemy.AddComponent<SpawnShadow>();
+					Host.PutResource("SkeeEnemy", skeeEnemy);
+					break;
+				}
+				case "Stage30Flow":
+				{
+					// The ghost house's props, seven a group (the flow lets each wave's enemies in after the seventh),
+					// across the arena; they break into pieces from GamePool.
+					Stage30Flow s = (Stage30Flow)flow;
+					s.ghostItem01 = GhostItems("GhostItem01_");
+					s.ghostItem02 = GhostItems("GhostItem02_");
+					Piece<GhostItemPiece>("GhostItemPiece");
+					break;
+				}
+				case "Stage33Flow":
+				{
+					// The black knight flies by its bone animation, the child "FlyAnim".
+					Stage33Flow s = (Stage33Flow)flow;
+					s.blackKnightTrans = new GameObject("BlackKnight").transform;
+					Figure("FlyAnim").transform.parent = s.blackKnightTrans;
+					break;
+				}
+				case "Stage37Flow":
+				{
+					// The cut's running enemies, each its bone animation; the gun arrow's renderer is animated.
+					for (int i = 1; i <= 8; i++)
+						typeof(Stage37Flow).GetField("cutRunEnemy0" + i + "Trans").SetValue(flow, Figure("CutRunEnemy0" + i).transform);
+					GameObject arrow = new GameObject("CutGunArrow", typeof(MeshRenderer), typeof(Animation));
+					((Stage37Flow)flow).cutGunArrowRender = arrow.GetComponent<MeshRenderer>();
+					break;
+				}
+			}
+		}
+
+		// A debris piece of GamePool under that name: its script (a T with the pieces' pieceTrans, minX and maxX) and
+		// below it the sprite that it shows and spins.
+		static void Piece<T>(string name) where T : Component
+		{
+			GameObject piece = new GameObject(name);
+			T script = piece.AddComponent<T>();
+			GameObject sprite = Child(piece, "Piece");
+			sprite.AddComponent<tk2dSprite>();
+			sprite.AddComponent<MeshRenderer>();
+			typeof(T).GetField("pieceTrans").SetValue(script, sprite.transform);
+			typeof(T).GetField("minX").SetValue(script, 0.3f);
+			typeof(T).GetField("maxX").SetValue(script, 0.5f);
+			Host.PutResource(name, piece);
+		}
+
+		// A reward box of the boss: its sprite animator with the Animation that shakes it, its renderer and shadow.
+		static MoneyBox RewardBox(string name, bool big)
+		{
+			MoneyBox box = new GameObject(name).AddComponent<MoneyBox>();
+			box.bossBox = true;
+			box.bigBox = big;
+			box.autoBoss = true;
+			GameObject anim = Child(box.gameObject, "BoxAnim");
+			box.boxAnim = anim.AddComponent<tk2dSpriteAnimator>();
+			box.boxSprite = anim.AddComponent<tk2dSprite>();
+			box.render = anim.AddComponent<MeshRenderer>();
+			anim.AddComponent<Animation>();
+			box.shadowRender = Child(box.gameObject, "Shadow").AddComponent<MeshRenderer>();
+			return box;
+		}
+
+		// Seven ghost items that break into pieces, a row across the arena on the ground, each with its animated
+		// sprite and its glow.
+		static GameObject[] GhostItems(string name)
+		{
+			GameObject[] items = new GameObject[7];
+			for (int i = 0; i < items.Length; i++)
+			{
+				GhostItem item = new GameObject(name + (i + 1)).AddComponent<GhostItem>();
+				item.transform.position = new Vector3(-0.3f + 0.2f * i, 0.198f, -0.3f);
+				item.type = 1;
+				GameObject sprite = Child(item.gameObject, "Sprite");
+				item.spriteAnim = sprite.AddComponent<Animation>();
+				item.spriteRender = sprite.AddComponent<MeshRenderer>();
+				sprite.AddComponent<tk2dSprite>();
+				GameObject glow = Child(item.gameObject, "Glow");
+				item.glowSprite = glow.AddComponent<tk2dSprite>();
+				item.glowRender = glow.AddComponent<MeshRenderer>();
+				items[i] = item.gameObject;
+			}
+			return items;
+		}
+
+		// A common enemy of the "Enemy" pool: EnemyCtrl with the scripts beside it and its animated body "EnemyAnim",
+		// on the enemies' layer 9.
+		static void EnemyPrefab(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.tag = "Enemy";
+			go.layer = 9;
+			GameObject anim = Child(go, "EnemyAnim");
+			anim.AddComponent<SmoothMoves.BoneAnimation>();
+			anim.AddComponent<SkinnedMeshRenderer>();
+			Child(anim, "Root/MoveCtrl");
+			// It strikes the hero's layer 10 and the pets' layer 24.
+			go.AddComponent<EnemyCtrl>().hitMask = (1 << 10) | (1 << 24);
+			foreach (Type t in new[] { typeof(SpawnShadow), typeof(ModifyColor), typeof(SiegeLogic), typeof(EnemyWeapons) })
+				go.AddComponent(t);
+			Host.PutResource(name, go);
 		}
 
 		// ---- Helpers ----

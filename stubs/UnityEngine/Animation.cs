@@ -1,19 +1,17 @@
 // Stand-in for the Unity engine: Animation, AnimationState, AnimationClip. Plain: a clip plays for its length on the
-// scaled clock (the clip's length, else 1 s), then stops unless it loops.
+// scaled clock (the clip's length, else 1 s), then stops.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
-		public WrapMode wrapMode;
 		public AnimationClip() { }
 	}
 
@@ -27,13 +25,9 @@ namespace UnityEngine
 		internal double m_last;
 		public float speed = 1f;
 		public int layer;
-		public float weight;
-		public WrapMode wrapMode;
 		public AnimationBlendMode blendMode;
 
 		public float length { get { return m_clip != null ? m_clip.length : 1f; } }
-		WrapMode Wrap { get { WrapMode w = wrapMode != WrapMode.Default ? wrapMode : m_owner.wrapMode != WrapMode.Default ? m_owner.wrapMode : m_clip != null ? m_clip.wrapMode : WrapMode.Default; return w; } }
-		internal bool Loops { get { WrapMode w = Wrap; return w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever; } }
 
 		// Advances the state to the clock's present.
 		internal void Sync()
@@ -42,7 +36,7 @@ namespace UnityEngine
 			if (m_enabled)
 			{
 				m_time += (float)(now - m_last) * speed;
-				if (!Loops && length > 0f && (speed >= 0f ? m_time >= length : m_time <= 0f)) { m_enabled = false; m_time = 0f; }
+				if (length > 0f && (speed >= 0f ? m_time >= length : m_time <= 0f)) { m_enabled = false; m_time = 0f; }
 			}
 			m_last = now;
 		}
@@ -57,7 +51,6 @@ namespace UnityEngine
 		internal Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
 		internal List<string> m_queue = new List<string>();
 		public AnimationClip clip;
-		public WrapMode wrapMode;
 
 		internal override void Cloned()
 		{
@@ -108,25 +101,15 @@ namespace UnityEngine
 			s.Sync();
 			if (!s.m_enabled) s.m_time = 0f;
 			s.m_enabled = true;
-			s.weight = 1f;
 			return true;
 		}
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
-		public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
-		public void Blend(string animation, float targetWeight, float fadeLength)
-		{
-			AnimationState s = State(animation);
-			s.Sync();
-			if (!s.m_enabled) { s.m_time = 0f; s.m_enabled = true; }
-			s.weight = targetWeight;
-		}
 		public AnimationState PlayQueued(string animation)
 		{
 			if (!isPlaying) { Play(animation); return State(animation); }
 			// Queued: starts when the clips playing now have ended (their remaining time on the clock).
 			float wait = 0f;
-			foreach (AnimationState o in m_states.Values) if (o.enabled && !o.Loops) wait = Math.Max(wait, (o.length - o.m_time) / (o.speed == 0f ? 1f : Math.Abs(o.speed)));
+			foreach (AnimationState o in m_states.Values) if (o.enabled) wait = Math.Max(wait, (o.length - o.m_time) / (o.speed == 0f ? 1f : Math.Abs(o.speed)));
 			AnimationState s = State(animation);
 			s.Sync();
 			s.m_enabled = true; s.m_time = -wait * s.speed;

@@ -154,7 +154,6 @@ namespace UnityEngine
 
 		public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
 		public static void SetKey(KeyCode key, bool down) { Input.SetKey(key, down); }
-		public static void SetMouse(Vector3 position, bool button0) { Input.SetMouse(position, button0); }
 		public static void SetAxis(string name, float value) { Input.SetAxis(name, value); }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Input (touches, mouse, keys and axes fed by the host frame by frame) and Screen.
+// Stand-in for the Unity engine: Input (touches, keys and axes fed by the host frame by frame; no mouse, as on a phone) and Screen.
 using System;
 using System.Collections.Generic;
 
@@ -31,8 +31,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
 		static Touch[] s_touches = new Touch[0];
 		static Touch[] s_frameTouches = new Touch[0];
-		static Vector3 s_mouse;
-		static bool s_button, s_frameButton, s_prevButton;
 
 		// The name Input.GetKey(string) knows a key by.
 		internal static string KeyName(KeyCode k)
@@ -45,26 +43,23 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			s_keys.Clear(); s_frameKeys.Clear(); s_prevKeys.Clear(); s_axes.Clear();
-			s_touches = new Touch[0]; s_frameTouches = s_touches; s_mouse = Vector3.zero; s_button = s_frameButton = s_prevButton = false;
+			s_touches = new Touch[0]; s_frameTouches = s_touches;
 		}
 		internal static void SetKey(KeyCode key, bool down) { if (down) s_keys.Add(KeyName(key)); else s_keys.Remove(KeyName(key)); }
 		internal static void SetTouches(Touch[] touches) { s_touches = touches ?? new Touch[0]; }
-		internal static void SetMouse(Vector3 position, bool button0) { s_mouse = position; s_button = button0; }
 		internal static void SetAxis(string name, float value) { s_axes[name] = value; }
 		internal static void NewFrame()
 		{
 			s_prevKeys = s_frameKeys;
 			s_frameKeys = new HashSet<string>(s_keys);
-			s_prevButton = s_frameButton;
-			s_frameButton = s_button;
 			s_frameTouches = (Touch[])s_touches.Clone();
 		}
 
 		public static bool GetKey(string name) { return s_frameKeys.Contains(name); }
 		public static bool GetKey(KeyCode key) { return GetKey(KeyName(key)); }
 		public static bool GetKeyDown(string name) { return s_frameKeys.Contains(name) && !s_prevKeys.Contains(name); }
-		public static bool GetMouseButton(int button) { return button == 0 && s_frameButton; }
-		public static Vector3 mousePosition { get { return s_mouse; } }
+		public static bool GetMouseButton(int button) { return false; }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static float GetAxis(string axisName) { float v; return s_axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static int touchCount { get { return s_frameTouches.Length; } }
 		public static Touch[] touches { get { return (Touch[])s_frameTouches.Clone(); } }

@@ -256,7 +256,6 @@ namespace UnityEngine
 		internal float SqrDistance(Vector3 p) { Vector3 c = Vector3.Max(min, Vector3.Min(max, p)); return (c - p).sqrMagnitude; }
 		internal Vector3 ClosestPoint(Vector3 p) { return Vector3.Max(min, Vector3.Min(max, p)); }
 		// Slab test; distance along the ray to the entry point.
-		internal bool IntersectRay(Ray ray) { float d; return IntersectRay(ray, out d); }
 		internal bool IntersectRay(Ray ray, out float distance)
 		{
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;

@@ -11,8 +11,6 @@ namespace UnityEngine
 		int m_Mask;
 		public int value { get { return m_Mask; } }
 		public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
-		static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-		public static int NameToLayer(string layerName) { return Array.IndexOf(s_names, layerName); }
 	}
 
 	public struct RaycastHit
@@ -63,7 +61,6 @@ namespace UnityEngine
 		public Vector3 center;
 		public float radius = 0.5f;
 		public float height = 2f;
-		public float slopeLimit = 45f;
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f)); }
 		public CollisionFlags Move(Vector3 motion)
 		{
@@ -77,14 +74,12 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool isKinematic;
 		// No simulation: the force only changes the velocity the body holds.
 		public void AddForce(float x, float y, float z) { velocity += new Vector3(x, y, z) * Time.fixedDeltaTime; }
 	}
 
 	public static class Physics
 	{
-		internal const int DefaultRaycastLayers = -5;
 		static readonly HashSet<long> s_ignored = new HashSet<long>();
 		static Dictionary<long, bool> s_contacts = new Dictionary<long, bool>();
 		static readonly Dictionary<long, KeyValuePair<Collider, Collider>> s_pairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
@@ -135,21 +130,6 @@ namespace UnityEngine
 			return hits.ToArray();
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(origin, direction, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return Raycast(origin, direction, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return Cast(origin, 0f, direction, distance, layerMask, true).Length > 0; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(origin, direction, out hitInfo, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
-		{
-			RaycastHit[] hits = Cast(origin, 0f, direction, distance, layerMask, true);
-			hitInfo = hits.Length > 0 ? hits[0] : new RaycastHit();
-			return hits.Length > 0;
-		}
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray.origin, ray.direction, out hitInfo, distance); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, distance, layerMask); }
-
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			RaycastHit[] hits = Cast(origin, radius, direction, distance, layerMask, true);
@@ -157,16 +137,6 @@ namespace UnityEngine
 			return hits.Length > 0;
 		}
 		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float distance, int layerMask) { return Cast(origin, radius, direction, distance, layerMask, false); }
-
-		public static bool Linecast(Vector3 start, Vector3 end) { return Linecast(start, end, DefaultRaycastLayers); }
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { return Cast(start, 0f, end - start, (end - start).magnitude, layerMask, true).Length > 0; }
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { return Linecast(start, end, out hitInfo, DefaultRaycastLayers); }
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
-		{
-			RaycastHit[] hits = Cast(start, 0f, end - start, (end - start).magnitude, layerMask, true);
-			hitInfo = hits.Length > 0 ? hits[0] : new RaycastHit();
-			return hits.Length > 0;
-		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
 		{
@@ -176,7 +146,7 @@ namespace UnityEngine
 		}
 
 		// Once a frame: the overlaps of colliders where one side has a Rigidbody or CharacterController give
-		// OnTriggerEnter/Stay/Exit (if either is a trigger) or OnCollisionEnter/Stay/Exit to both objects.
+		// OnTriggerEnter/Stay/Exit (if either is a trigger) or OnCollisionEnter/Stay to both objects.
 		internal static void Step()
 		{
 			List<Collider> all = Colliders(-1);
@@ -226,9 +196,9 @@ namespace UnityEngine
 				string name = phase == 0 ? "OnTriggerEnter" : phase == 1 ? "OnTriggerStay" : "OnTriggerExit";
 				Tell(a, name, b); Tell(b, name, a);
 			}
-			else
+			else if (phase < 2)
 			{
-				string name = phase == 0 ? "OnCollisionEnter" : phase == 1 ? "OnCollisionStay" : "OnCollisionExit";
+				string name = phase == 0 ? "OnCollisionEnter" : "OnCollisionStay";
 				Tell(a, name, new Collision { m_collider = b }); Tell(b, name, new Collision { m_collider = a });
 			}
 		}

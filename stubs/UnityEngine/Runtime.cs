@@ -8,12 +8,12 @@ namespace UnityEngine
 	public static class Time
 	{
 		static float s_timeScale = 1f;
-		public static float time { get { return (float)(World.s_inFixed ? World.s_fixedTime : World.s_time); } }
-		public static float deltaTime { get { return World.s_inFixed ? fixedDeltaTime : World.s_deltaTime; } }
-		internal static float fixedDeltaTime = 0.02f;
+		public static float time { get { return (float)World.s_time; } }
+		public static float deltaTime { get { return World.s_deltaTime; } }
+		internal const float fixedDeltaTime = 0.02f;
 		public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0f ? 0f : value; } }
 		public static float realtimeSinceStartup { get { return (float)World.s_unscaledTime; } }
-		internal static void Reset() { s_timeScale = 1f; fixedDeltaTime = 0.02f; }
+		internal static void Reset() { s_timeScale = 1f; }
 	}
 
 	public static class Random

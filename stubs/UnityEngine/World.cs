@@ -10,8 +10,8 @@ namespace UnityEngine
 	// The hooks a script type has, found by reflection whatever their access modifier, cached per type.
 	internal sealed class Hooks
 	{
-		public MethodInfo Awake, Start, Update, LateUpdate, FixedUpdate, OnEnable, OnDisable, OnDestroy, OnLevelWasLoaded;
-		public MethodInfo OnTriggerEnter, OnTriggerStay, OnTriggerExit, OnCollisionEnter, OnCollisionStay, OnCollisionExit;
+		public MethodInfo Awake, Start, Update, LateUpdate, OnEnable, OnDisable, OnDestroy;
+		public MethodInfo OnTriggerEnter, OnTriggerStay, OnTriggerExit, OnCollisionEnter, OnCollisionStay;
 		public bool HasPhysics;
 		static readonly Dictionary<Type, Hooks> s_cache = new Dictionary<Type, Hooks>();
 		public static Hooks Of(Type t)
@@ -20,12 +20,11 @@ namespace UnityEngine
 			if (s_cache.TryGetValue(t, out h)) return h;
 			h = new Hooks();
 			h.Awake = Reflect.Hook(t, "Awake"); h.Start = Reflect.Hook(t, "Start"); h.Update = Reflect.Hook(t, "Update");
-			h.LateUpdate = Reflect.Hook(t, "LateUpdate"); h.FixedUpdate = Reflect.Hook(t, "FixedUpdate");
+			h.LateUpdate = Reflect.Hook(t, "LateUpdate");
 			h.OnEnable = Reflect.Hook(t, "OnEnable"); h.OnDisable = Reflect.Hook(t, "OnDisable"); h.OnDestroy = Reflect.Hook(t, "OnDestroy");
-			h.OnLevelWasLoaded = Reflect.Hook(t, "OnLevelWasLoaded");
 			h.OnTriggerEnter = Reflect.Hook(t, "OnTriggerEnter"); h.OnTriggerStay = Reflect.Hook(t, "OnTriggerStay"); h.OnTriggerExit = Reflect.Hook(t, "OnTriggerExit");
-			h.OnCollisionEnter = Reflect.Hook(t, "OnCollisionEnter"); h.OnCollisionStay = Reflect.Hook(t, "OnCollisionStay"); h.OnCollisionExit = Reflect.Hook(t, "OnCollisionExit");
-			h.HasPhysics = h.OnTriggerEnter != null || h.OnTriggerStay != null || h.OnTriggerExit != null || h.OnCollisionEnter != null || h.OnCollisionStay != null || h.OnCollisionExit != null;
+			h.OnCollisionEnter = Reflect.Hook(t, "OnCollisionEnter"); h.OnCollisionStay = Reflect.Hook(t, "OnCollisionStay");
+			h.HasPhysics = h.OnTriggerEnter != null || h.OnTriggerStay != null || h.OnTriggerExit != null || h.OnCollisionEnter != null || h.OnCollisionStay != null;
 			s_cache[t] = h;
 			return h;
 		}
@@ -124,9 +123,8 @@ namespace UnityEngine
 		internal static List<MonoBehaviour> s_pendingStart = new List<MonoBehaviour>();
 		internal static List<KeyValuePair<Object, double>> s_destroyQueue = new List<KeyValuePair<Object, double>>();
 		internal static int s_frame;
-		internal static double s_time, s_unscaledTime, s_fixedTime, s_levelLoadTime;
-		internal static float s_deltaTime, s_unscaledDeltaTime;
-		internal static bool s_inFixed;
+		internal static double s_time, s_unscaledTime;
+		internal static float s_deltaTime;
 		internal static string s_levelToLoad;
 		internal static AsyncOperation s_levelOp;
 		internal const float FrameTime = 1f / 60f;
@@ -134,9 +132,9 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			s_objects.Clear(); s_behaviours.Clear(); s_pendingStart.Clear(); s_destroyQueue.Clear();
-			s_frame = 0; s_time = s_unscaledTime = s_fixedTime = s_levelLoadTime = 0; s_deltaTime = s_unscaledDeltaTime = 0f;
-			s_inFixed = false; s_levelToLoad = null; s_levelOp = null; s_deferred = null;
-			Coroutines.Clear(); Invokes.Clear(); Physics.Clear();
+			s_frame = 0; s_time = s_unscaledTime = 0; s_deltaTime = 0f;
+			s_levelToLoad = null; s_levelOp = null; s_deferred = null;
+			Coroutines.Clear(); Physics.Clear();
 		}
 
 		internal static void Register(GameObject go)
@@ -283,7 +281,6 @@ namespace UnityEngine
 			{
 				Disable(mb);
 				Coroutines.StopAll(mb);
-				Invokes.Cancel(mb, null);
 				if (mb.m_awoken)
 				{
 					Hooks h = mb.HookSet;
@@ -326,17 +323,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal static GameObject[] FindAllWithTag(string tag)
-		{
-			var list = new List<GameObject>();
-			for (int i = 0; i < s_objects.Count; i++)
-			{
-				GameObject go = s_objects[i];
-				if (!go.m_destroyed && !go.m_asset && go.tag == tag && go.activeInHierarchy) list.Add(go);
-			}
-			return list.ToArray();
-		}
-
 		internal static IEnumerable<Object> FindObjects(Type type, bool includeInactive)
 		{
 			foreach (GameObject go in s_objects.ToArray())
@@ -373,22 +359,13 @@ namespace UnityEngine
 		internal static void Frame()
 		{
 			s_frame++;
-			s_unscaledDeltaTime = FrameTime;
 			s_unscaledTime += FrameTime;
 			s_deltaTime = FrameTime * Time.timeScale;
 			s_time += s_deltaTime;
 			Input.NewFrame();
 			RunStarts();
-			s_inFixed = true;
-			while (s_fixedTime + Time.fixedDeltaTime <= s_time + 1e-9)
-			{
-				s_fixedTime += Time.fixedDeltaTime;
-				RunHook(h => h.FixedUpdate);
-			}
-			s_inFixed = false;
 			Physics.Step();
 			RunHook(h => h.Update);
-			Invokes.Run();
 			Coroutines.Run();
 			RunHook(h => h.LateUpdate);
 			EndOfFrame();
@@ -464,7 +441,6 @@ namespace UnityEngine
 			Application.s_loadedLevelName = name;
 			int n;
 			Application.s_loadedLevel = int.TryParse(name, out n) ? n : Application.LevelIndex(name);
-			s_levelLoadTime = s_time;
 			Host.LoadedScenes.Add(name);
 			if (Host.SceneLayout != null)
 			{
@@ -476,12 +452,6 @@ namespace UnityEngine
 				s_deferred = outer;
 				foreach (MonoBehaviour mb in woken)
 					if (!mb.m_destroyed && Live(mb.m_gameObject) && mb.m_gameObject.activeInHierarchy) Awaken(mb);
-			}
-			foreach (MonoBehaviour mb in s_behaviours.ToArray())
-			{
-				if (mb.m_destroyed || !mb.m_gameObject.activeInHierarchy) continue;
-				MethodInfo m = mb.HookSet.OnLevelWasLoaded;
-				if (m != null && m.GetParameters().Length == 1) Reflect.Call(mb, m, new object[] { Application.s_loadedLevel });
 			}
 		}
 	}
@@ -625,13 +595,6 @@ namespace UnityEngine
 			int n = SendTo(go, name, value, hasValue);
 			if (n == 0 && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
-		internal static void Upwards(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-		{
-			if (Object.IsNull(go)) return;
-			int n = 0;
-			for (Transform t = go.m_transform; !ReferenceEquals(t, null); t = t.m_parent) n += SendTo(t.m_gameObject, name, value, hasValue);
-			if (n == 0 && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
-		}
 		internal static void Broadcast(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
 		{
 			if (Object.IsNull(go)) return;
@@ -678,39 +641,6 @@ namespace UnityEngine
 				if (e != null && !mb.m_destroyed) Coroutines.Start(mb, e, null);
 			}
 			return n;
-		}
-	}
-
-	internal static class Invokes
-	{
-		sealed class Entry { public MonoBehaviour target; public string name; public double time; public float rate; public bool done; }
-		static List<Entry> s_all = new List<Entry>();
-		internal static void Clear() { s_all.Clear(); }
-
-		internal static void Add(MonoBehaviour mb, string name, float delay, float rate)
-		{
-			s_all.Add(new Entry { target = mb, name = name, time = World.s_time + delay, rate = rate });
-		}
-		internal static void Cancel(MonoBehaviour mb, string name)
-		{
-			foreach (Entry e in s_all) if (ReferenceEquals(e.target, mb) && (name == null || e.name == name)) e.done = true;
-		}
-		internal static void Run()
-		{
-			int n = s_all.Count;
-			for (int i = 0; i < n; i++)
-			{
-				Entry e = s_all[i];
-				if (e.done) continue;
-				if (e.target.m_destroyed) { e.done = true; continue; }
-				if (World.s_time < e.time - 1e-7) continue;
-				if (e.rate >= 0f) e.time += Math.Max(e.rate, 1e-4f); else e.done = true;
-				MethodInfo m = null;
-				foreach (MethodInfo x in Reflect.Methods(e.target.GetType(), e.name)) if (x.GetParameters().Length == 0) { m = x; break; }
-				if (m == null) { Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.name + " couldn't be called."); e.done = true; continue; }
-				World.Call(e.target, m);
-			}
-			s_all.RemoveAll(x => x.done);
 		}
 	}
 }

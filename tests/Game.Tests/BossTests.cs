@@ -62,20 +62,15 @@ namespace Game.Tests
 			return PoolManager.Pools[pool].group.Cast<Transform>().Count(t => t.gameObject != null && t.gameObject.activeSelf && t.name.StartsWith(prefab));
 		}
 
-		// Stage 5, the mechanical boss's stage: the flow beside GameLogic, what it and the boss find
-		// by tag and name, the player prefab and the trophy hint prefab. setUp runs before the flow wakes.
+		// Stage 5, the mechanical boss's stage: the flow beside GameLogic, the stage objects as the Player
+		// lays them out (the walls and wave triggers far off), the player prefab and the trophy hint prefab.
+		// setUp runs before the flow wakes.
 		static Stage05Flow Stage05(System.Action<Stage05Flow> setUp)
 		{
-			Add<AudioController>(Tagged("Audio"));
-			Add<AudioController>(Tagged("PublicAudio"));
-			GameObject ui = Tagged("UICamera");
-			ui.AddComponent<Camera>();
-			ui.AddComponent<Animation>();
-			Add<CameraCtrl>(Tagged("CameraRoot"));
-			Add<ScorePanel>(Tagged("ScorePanel"));
-			Add<MovePad>(Tagged("MovePad")).enabled = false;
+			List<Component> made = Player.Scenes.LayOutStageObjects();
+			GameObject.FindWithTag("MovePad").GetComponent<MovePad>().enabled = false;
 			foreach (string n in new[] { "BoundryLeft", "BoundryRight", "BoundryUp", "BoundryDown", "Boundry01", "Boundry02", "BirdSpawnPoint", "Wave01_Trigger", "Wave02_Trigger" })
-				new GameObject(n).transform.position = new Vector3(50, 0, 0);
+				GameObject.Find(n).transform.position = new Vector3(50, 0, 0);
 			GameObject player = Tagged("Player");
 			player.AddComponent<PlayerCtrl_Touch>().enabled = false;
 			Host.PutResource("Players/Player", player);
@@ -85,10 +80,12 @@ namespace Game.Tests
 			Host.PutResource("DamageText", Inactive<tk2dTextMesh>("DamageText").gameObject);
 			GameObject root = Tagged("GameLogic");
 			root.SetActive(false);
-			Add<GameLogic>(root);
+			made.Add(root.AddComponent<GameLogic>());
 			Stage05Flow flow = root.AddComponent<Stage05Flow>();
 			setUp(flow);
-			Host.FillReferences(flow);
+			made.Add(flow);
+			foreach (Component c in made)
+				Host.FillReferences(c);
 			root.SetActive(true);
 			return flow;
 		}
@@ -235,6 +232,47 @@ namespace Game.Tests
 			Host.Run(5f);
 			Assert.False(piece.gameObject.activeSelf);
 			Assert.Same(pool.group, piece.parent);
+		}
+
+		[Fact]
+		public void GhostItemBreaksIntoItsPiecesWhichFallAndGoBackToTheirPool()
+		{
+			Host.Reset(NewSave());
+			Add<GameLogic>(Tagged("GameLogic"));
+			Add<CameraCtrl>(Tagged("CameraRoot"));
+			Tagged("Player").transform.position = new Vector3(0.3f, 0.198f, 0);
+			GhostItemPiece prefab = Inactive<GhostItemPiece>("GhostItemPiece");
+			GameObject sprite = new GameObject("Piece");
+			tk2dSprite pieceSprite = sprite.AddComponent<tk2dSprite>();
+			sprite.transform.parent = prefab.transform;
+			prefab.pieceTrans = sprite.transform;
+			prefab.minX = 0.3f;
+			prefab.maxX = 0.5f;
+			Host.PutResource("GhostItemPiece", prefab.gameObject);
+			GhostItem item = Inactive<GhostItem>("GhostItem");
+			item.type = 1;
+			Host.FillReferences(item);
+			item.transform.position = new Vector3(0, 0.198f, 0);
+			item.gameObject.SetActive(true);
+			Host.Step();
+
+			// The item rises, flies at the player and breaks on the ground into seven pieces, each of its sprite.
+			item.SendMessage("Ghost");
+			for (int i = 0; i < 300 && item.spriteRender.enabled; i++)
+				Host.Step();
+			Assert.False(item.spriteRender.enabled);
+			SpawnPool pool = PoolManager.Pools["GamePool"];
+			Transform[] pieces = pool.group.Cast<Transform>().Where(t => t.gameObject.activeSelf && t.name.StartsWith("GhostItemPiece")).ToArray();
+			Assert.Equal(7, pieces.Length);
+			int[] sprites = pieces.Select(p => p.GetComponent<GhostItemPiece>().pieceTrans.GetComponent<tk2dSprite>().spriteId).Distinct().OrderBy(id => id).ToArray();
+			Assert.Equal(new[] { "Item01Piece01", "Item01Piece02", "Item01Piece03", "Item01Piece04", "Item01Piece05", "Item01Piece06" }.Select(pieceSprite.GetSpriteIdByName).OrderBy(id => id), sprites);
+			float[] x0 = pieces.Select(p => p.position.x).ToArray();
+			Host.Run(0.3f);
+			Assert.All(Enumerable.Range(0, 7), i => Assert.True(System.Math.Abs(pieces[i].position.x - x0[i]) > 0.05f));
+			// They bounce down to the ground and go back to the pool.
+			Host.Run(5f);
+			Assert.All(pieces, p => Assert.False(p.gameObject.activeSelf));
+			Assert.All(pieces, p => Assert.Same(pool.group, p.parent));
 		}
 
 		static MoneyBox Box(bool big)

@@ -13,74 +13,16 @@ namespace Game.Tests
 	// spawned from the "Enemy" pool, hit through the messages the hero's attacks send.
 	public class EnemyTests
 	{
-		static readonly List<Component> made = new List<Component>();
-
-		// The stage objects the enemies and the hero look up by tag or name, and the hero.
+		// The stage around the hero as the Player lays it out, at that difficulty; the hero also carries the
+		// attributes he shares with the enemies that catch him. Two frames run.
 		static GameLogic LayOutStage(int difficulty)
 		{
-			made.Clear();
-			Host.SceneLayout = name =>
-			{
-				Obj(made, "GameLogic", "GameLogic", typeof(GameLogic));
-				Obj(made, "PublicAudio", "PublicAudio", typeof(AudioController));
-				Obj(made, "Audio", "Audio", typeof(AudioController));
-				Obj(made, "MoneyText", "MoneyText", typeof(tk2dTextMesh), typeof(Animation));
-				Obj(made, "LevelText", null, typeof(tk2dTextMesh));
-				Obj(made, "ItemPanel", "ItemPanel", typeof(ItemPanel));
-				Obj(made, "BuyItemsButton", "BuyItemsButton", typeof(tk2dUIItem), typeof(BuyItemButton_tk2d));
-				Obj(made, "TakeWeaponsButton", "TakeWeaponsButton", typeof(tk2dUIItem), typeof(TakeWeaponsButton_tk2d));
-				Obj(made, "PickWeaponsPanel", "PickWeaponsPanel", typeof(PickWeaponsPanel));
-				Obj(made, "OrbFg", "OrbFg", typeof(tk2dSprite));
-				Obj(made, "OrbBg", "OrbBg", typeof(tk2dSprite));
-				Obj(made, "OrbMask", "OrbMask");
-				Obj(made, "OrbAnim", "OrbAnim", typeof(tk2dSpriteAnimator), typeof(MeshRenderer));
-				Obj(made, "OrbGlow", "OrbGlow", typeof(tk2dSprite), typeof(MeshRenderer), typeof(Animation));
-				Obj(made, "CameraRoot", "CameraRoot", typeof(CameraCtrl));
-				Obj(made, "UICamera", "UICamera", typeof(Camera), typeof(Animation));
-				Obj(made, "MovePad", "MovePad", typeof(MovePad));
-				Obj(made, "DarkBG", "DarkBG", typeof(DarkBG));
-				Obj(made, "SlowMotionAnim", "SlowMotionAnim", typeof(Animation));
-				Obj(made, "HpBar", "HpBar", typeof(tk2dUIProgressBar));
-				Obj(made, "HpBar02", "HpBar02", typeof(tk2dUIProgressBar));
-				Obj(made, "HpBar03", "HpBar03", typeof(tk2dUIProgressBar));
-				Obj(made, "HpBar03Sprite", "HpBar03Sprite", typeof(tk2dClippedSprite), typeof(MeshRenderer));
-				Obj(made, "SpBar", "SpBar", typeof(tk2dUIProgressBar));
-				Obj(made, "SpBar02", "SpBar02", typeof(tk2dUIProgressBar));
-				Obj(made, "ExpBar", "ExpBar", typeof(MeshRenderer));
-				Obj(made, "ATK Button", "AtkButton", typeof(tk2dUIItem), typeof(AtkButton_tk2d));
-				Obj(made, "Dodge Button", "DodgeButton", typeof(tk2dUIItem), typeof(DodgeButton_tk2d));
-				Obj(made, "Skill01 Button", "Skill01Button", typeof(tk2dUIItem), typeof(Skill01Button_tk2d));
-				Obj(made, "Jump Button", "JumpButton", typeof(tk2dUIItem), typeof(JumpButton_tk2d));
-				Obj(made, "BoundryLeft", null).transform.position = new Vector3(-3, 0, 0);
-				Obj(made, "BoundryRight", null).transform.position = new Vector3(3, 0, 0);
-
-				GameObject hero = new GameObject("Player");
-				hero.tag = "Player";
-				hero.layer = 10;
-				GameObject anim = Child(hero, "HeroAnim");
-				anim.AddComponent<BoneAnimation>();
-				anim.AddComponent<SkinnedMeshRenderer>();
-				Child(Child(anim, "Root"), "AtkMoveCtrl").transform.localScale = Vector3.zero;
-				Child(Child(anim.transform.Find("Root").gameObject, "RootBone"), "PosBone");
-				PlayerCtrl_Touch player = hero.AddComponent<PlayerCtrl_Touch>();
-				player.weaponsAttr = WeaponsAttr.w1;
-				player.petsAttr = new int[5];
-				made.Add(player);
-				foreach (Type t in new[] { typeof(HpLogic), typeof(ExpLogic), typeof(MagicLogic), typeof(SpLogic), typeof(ItemEfxLogic), typeof(ModifyColor), typeof(Boundary), typeof(PlayerWeapons), typeof(ShareAttr), typeof(BoxCollider) })
-					made.Add(hero.AddComponent(t));
-				hero.GetComponent<ExpLogic>().limitLevel = 40;
-				foreach (Component c in made)
-					Host.FillReferences(c);
-				foreach (string text in new[] { "DamageText", "FoodText", "CoinText" })
-					Host.PutResource(text, new GameObject(text, typeof(tk2dTextMesh)));
-				hero.transform.position = new Vector3(0, 0.1981766f, 0);
-			};
-			Host.LoadScene("EnemyTest");
+			PlayerCtrl_Touch player = Stage("EnemyTest", null, hero => hero.AddComponent<ShareAttr>());
 			GameLogic gl = GameObject.FindWithTag("GameLogic").GetComponent<GameLogic>();
 			gl.difficulty = difficulty;
 			Host.Step(2);
 			// The stage flow hands the controls over once its intro is done.
-			GameObject.FindWithTag("Player").GetComponent<PlayerCtrl_Touch>().movePad.CtrlTrue();
+			player.movePad.CtrlTrue();
 			return gl;
 		}
 
@@ -142,10 +84,22 @@ namespace Game.Tests
 			gl.criRate = 1;
 			enemy.gameObject.SendMessage("ProcessHp", 10);
 			Assert.Equal(EnemyAttr.enemy_Hp_Lv3 - 30, enemy.hp);
+			// Each hit taken counts on the combo; a blocked one keeps it going without counting.
+			Assert.Equal("2", gl.hitsText.text);
+			Host.Run(1.5f);
+			enemy.defRate = 1;
+			enemy.gameObject.SendMessage("ProcessHp", 10);
+			Assert.Equal(EnemyAttr.enemy_Hp_Lv3 - 30, enemy.hp);
+			Host.Run(1.5f);
+			Assert.Equal("2", gl.hitsText.text);
+			enemy.defRate = 0;
 
 			enemy.gameObject.SendMessage("ProcessHp", 999);
 			Assert.Null(gl.enemys[0]);
+			Assert.Equal("3", gl.hitsText.text);
 			Host.Run(6f);
+			// Two quiet seconds end the combo.
+			Assert.Equal("", gl.hitsText.text);
 			Assert.False(enemy.gameObject.activeSelf);
 			Assert.Equal(0, gl.enemyCount);
 			Assert.Equal(1, gl.killCount);
@@ -346,9 +300,8 @@ namespace Game.Tests
 			Fresh();
 			LayOutStage(1);
 			foreach (string bar in new[] { "HitBar01", "HitBar03", "HitBar04" })
-				new GameObject(bar).transform.position = new Vector3(-5, 0, 0);
-			new GameObject("HitBar02").transform.position = new Vector3(0.5f, 0, 0);
-			new GameObject("HitBar01Render01", typeof(MeshRenderer));
+				GameObject.Find(bar).transform.position = new Vector3(-5, 0, 0);
+			GameObject.Find("HitBar02").transform.position = new Vector3(0.5f, 0, 0);
 			GameObject prefab = new GameObject("SkeeEnemy");
 			prefab.SetActive(false);
 			// The bars are the stage's, found by name; the prefab holds only its animation.
@@ -781,6 +734,9 @@ namespace Game.Tests
 		{
 			Fresh();
 			GameLogic gl = LayOutStage(1);
+			// The hero outlives the blows, so that no slow motion of his death holds up the zombie's.
+			HpLogic heroHp = GameObject.FindWithTag("Player").GetComponent<HpLogic>();
+			heroHp.maxHp = heroHp.hp = 1000;
 			EnemyPrefab<BigZombieEnemyCtrl>("BigZombieEnemy").flipScale = 1;
 			BigZombieEnemyCtrl zombie = Spawn<BigZombieEnemyCtrl>("BigZombieEnemy", new Vector3(0.25f, 0.1981766f, 0));
 			Host.Step(2);
@@ -839,6 +795,123 @@ namespace Game.Tests
 			Assert.Equal(0, gl.enemyCountAdd);
 			Assert.Equal(1, gl.killCountAdd);
 			Assert.Equal(1, Active("GamePool", "MaggotSpark"));
+		}
+
+		[Fact]
+		public void TheCommonEnemyGivenTheAttackTurnWalksUpToTheHeroAndStrikesHimWithItsLevelsPower()
+		{
+			Fresh();
+			LayOutStage(15);
+			EnemyPrefab<EnemyCtrl>("Enemy06");
+			EnemyCtrl enemy = Spawn<EnemyCtrl>("Enemy06", new Vector3(1, 0.1981766f, 0.1f));
+			Host.Step(2);
+			Assert.True(enemy.atkStart);
+
+			Assert.InRange(FirstBlow(8f), EnemyAttr.enemy_Power_Lv15 - 1, EnemyAttr.enemy_Power_Lv15);
+			Assert.InRange(enemy.transform.position.x, 0.2f, 0.24f);
+			Assert.InRange(enemy.transform.position.z, -0.02f, 0.02f);
+		}
+
+		[Fact]
+		public void TheEnemyARopeDropsLeapsOffAndLandsOnTheGround()
+		{
+			Fresh();
+			LayOutStage(1);
+			EnemyPrefab<EnemyCtrl>("Enemy06");
+			GameObject rope = new GameObject("RopeEnemy");
+			rope.SetActive(false);
+			rope.AddComponent<Animation>();
+			RopeEnemy ctrl = rope.AddComponent<RopeEnemy>();
+			ctrl.enemyName = "Enemy06";
+			ctrl.bodyTrans = Child(rope, "Body").transform;
+			Host.FillReferences(ctrl);
+			Host.PutResource("RopeEnemy", rope);
+			SpawnPool pool = PoolManager.Pools["GamePool"];
+			pool.Spawn(pool.prefabs["RopeEnemy"], new Vector3(1, 0.6f, 0), Quaternion.identity);
+			Host.Run(0.8f);
+			EnemyCtrl enemy = PoolManager.Pools["Enemy"].group.GetComponentInChildren<EnemyCtrl>();
+			Assert.False(enemy.isGround);
+
+			for (int i = 0; i < 180 && !enemy.isGround; i++)
+				Host.Step(1);
+			Assert.True(enemy.isGround);
+			Assert.Equal(0.1981766f, enemy.transform.position.y, 4);
+			// Facing right, the rope throws it off to the left.
+			Assert.True(enemy.transform.position.x < 0.9f);
+		}
+
+		[Fact]
+		public void Stage16sSpiderWaveEndsOnceItsTenSpidersAreKilled()
+		{
+			Fresh();
+			ES2.Save(16, "Stage");
+			GameObject spiderPrefab = new GameObject("SpiderEnemy");
+			spiderPrefab.SetActive(false);
+			Host.FillReferences(spiderPrefab.AddComponent<SpiderEnemyCtrl>());
+			Host.PutResource("SpiderEnemy", spiderPrefab);
+			GameObject bodyPrefab = new GameObject("SpiderEnemyDead");
+			bodyPrefab.SetActive(false);
+			Host.FillReferences(bodyPrefab.AddComponent<SpiderEnemyDeadCtrl>());
+			Host.PutResource("SpiderEnemyDead", bodyPrefab);
+			Host.LoadScene("16");
+			Stage16Flow flow = (Stage16Flow)UnityEngine.Object.FindObjectOfType(typeof(Stage16Flow));
+			GameLogic gl = flow.GetComponent<GameLogic>();
+			// The hero stands past the spider wave's trigger, short of the first wave's.
+			GameObject.Find("Wave01_Trigger").transform.position = new Vector3(50, 0, 0);
+			GameObject.Find("Wave02_Trigger").transform.position = new Vector3(-5, 0, 0);
+
+			int killed = 0;
+			for (int i = 0; i < 120 && killed < 10; i++)
+			{
+				Host.Run(0.5f);
+				Assert.True(flow.wave02);
+				foreach (SpiderEnemyCtrl spider in PoolManager.Pools["Enemy"].group.GetComponentsInChildren<SpiderEnemyCtrl>())
+				{
+					spider.SendMessage("ProcessHp", 999);
+					killed++;
+				}
+				Assert.InRange(gl.enemyCountAdd, 0, 2);
+			}
+			Host.Step(3);
+			Assert.Equal(10, killed);
+			Assert.False(flow.wave02);
+			Assert.Equal(0, gl.enemyCountAdd);
+		}
+
+		[Fact]
+		public void TheSwimmersShotHeldOnTheSwimStageKillsASeaFloorEnemy()
+		{
+			Fresh();
+			ES2.Save(41, "Stage");
+			Host.LoadScene("41");
+			// The stage's intro: the swimmer falls in and picks up his gun.
+			Host.Run(7f);
+			Transform swimmer = GameObject.FindWithTag("PlayerSwim").transform;
+			GameObject prefab = new GameObject("SeaFloor_Enemy01");
+			prefab.SetActive(false);
+			prefab.AddComponent<Animation>();
+			SeaFloorEnemy01 fish = prefab.AddComponent<SeaFloorEnemy01>();
+			GameObject body = Child(prefab, "Enemy");
+			body.AddComponent<BoxCollider>();
+			body.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+			fish.enemyTrans = body.transform;
+			fish.enemyAnim = body.AddComponent<BoneAnimation>();
+			fish.enemyRender = body.AddComponent<MeshRenderer>();
+			fish.hitMask = 1 << 10;
+			Host.PutResource("SeaFloor_Enemy01", prefab);
+			Vector3 at = swimmer.position + new Vector3(0.4f, 0.092f, 0);
+			SeaFloorEnemy01 enemy = Spawn<SeaFloorEnemy01>("SeaFloor_Enemy01", at);
+			Host.Run(0.7f);
+
+			AtkButton_tk2d shoot = GameObject.FindWithTag("AtkButton").GetComponent<AtkButton_tk2d>();
+			shoot.Down();
+			Host.Run(0.5f);
+			shoot.Up();
+			Host.Run(1.5f);
+			Assert.False(enemy.gameObject.activeSelf);
+			// Its coin is left where it was shot.
+			Assert.Equal(1, PoolManager.Pools["GamePool"].group.Cast<Transform>().Count(t => t.gameObject.activeSelf && t.name.StartsWith("ItemCoin_SeaFloor") && Vector3.Distance(t.position, at) < 0.01f));
+			Assert.Equal(0, Active("GamePool", "SeaFloorArrow"));
 		}
 	}
 

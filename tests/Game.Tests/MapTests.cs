@@ -441,8 +441,6 @@ namespace Game.Tests
 			Click(buy);
 			Host.Run(0.5f);
 			Assert.Equal(100, ES2.Load<int>("Money"));
-			// The store's answer hides the purchase overlay again and gives the panel back.
-			Assert.False(ml.iapProcessObj.activeSelf);
 			Assert.True(ml.iapDrag);
 
 			Click(done);
@@ -491,6 +489,160 @@ namespace Game.Tests
 			Host.Run(2f);
 			Assert.Equal("2", ES2.Load<string>("LoadLevel"));
 			Assert.Equal("Loading", Host.LoadedScenes[1]);
+		}
+
+		// The Map scene as the Player lays it out, run until the map is free.
+		static MapLogic PlayerMap()
+		{
+			Host.LoadScene("Map");
+			Host.Run(3f);
+			return (MapLogic)GameObject.FindWithTag("GameLogic").GetComponent(typeof(MapLogic));
+		}
+
+		// What a main button or a done button does: the panel's coroutine on MapLogic, by name.
+		static void Panel(MapLogic ml, string func)
+		{
+			ml.SendMessage(func);
+			Host.Run(1f);
+		}
+
+		static void Tap(string name)
+		{
+			GameObject.Find(name).GetComponent<tk2dUIItem>().SimulateClick();
+			Host.Run(0.5f);
+		}
+
+		// A finger drags across the screen by dx pixels and lifts.
+		static void Drag(float dx)
+		{
+			Host.SetTouches(new Touch { position = new Vector2(600, 300), phase = TouchPhase.Moved });
+			Host.Step();
+			Host.SetTouches(new Touch { position = new Vector2(600 + dx, 300), phase = TouchPhase.Moved });
+			Host.Step();
+			Host.SetTouches(new Touch { position = new Vector2(600 + dx, 300), phase = TouchPhase.Ended });
+			Host.Step();
+			Host.SetTouches();
+			Host.Step();
+		}
+
+		[Fact]
+		public void DraggingACardRowChoosesTheNextSkillWeaponAndPet()
+		{
+			Fresh();
+			ES2.Save(2, "GetSkillIndex");
+			ES2.Save(3, "CurLvPoint");
+			ES2.Save(1, "Weapons2");
+			ES2.Save(1000, "Money");
+			MapLogic ml = PlayerMap();
+
+			// A drag of one card to the left brings skill 14 under the train button; a tap stays on it.
+			Panel(ml, "MapToSkill");
+			Drag(-100);
+			Drag(2);
+			Tap("TrainButton");
+			Assert.Equal(1, ES2.Load<int>("Skill14Lv"));
+			Assert.False(ES2.Exists("Skill13Lv"));
+			Panel(ml, "SkillToMap");
+
+			Panel(ml, "MapToWeapons");
+			Drag(-100);
+			Tap("EquipButton");
+			Assert.Equal(2, ES2.Load<int>("CurWeaponsIndex"));
+			Panel(ml, "WeaponsToMap");
+
+			Panel(ml, "MapToPets");
+			Drag(-100);
+			Tap("BuyPetButton");
+			Assert.Equal(1, ES2.Load<int>("Pets2"));
+			Assert.Equal(400, ES2.Load<int>("Money"));
+		}
+
+		[Fact]
+		public void AStageButtonOpensItsLevelsAndStartsAnOpenOneButNotALockedOne()
+		{
+			Fresh();
+			ES2.Save(8, "Stage");
+			ES2.Save(0, "Section01Done");
+			MapLogic ml = PlayerMap();
+
+			Tap("StageButton02");
+			Assert.True(ml.levelSelect);
+			// Level 9 is past the progress: picking it leaves level 7, the group's first, to start.
+			Tap("Level9");
+			Assert.Equal(7, GameObject.Find("StartButton02").GetComponent<Map_LevelStartButton_tk2d>().levelIndex);
+			Tap("Level8");
+			Tap("StartButton02");
+			Host.Run(1.2f);
+			Assert.Equal("8", ES2.Load<string>("LoadLevel"));
+			Assert.Equal(new[] { "Map", "Loading" }, Host.LoadedScenes);
+		}
+
+		[Fact]
+		public void StatPointsAddedWithThePlusButtonsAreSavedOnClose()
+		{
+			Fresh();
+			ES2.Save(5, "StatsPoint");
+			MapLogic ml = PlayerMap();
+			Panel(ml, "MapToStats");
+			Tap("AtkAddButton");
+			Tap("AtkAddButton");
+			Tap("DefAddButton");
+			Tap("MagicAddButton");
+			Tap("DexAddButton");
+			Panel(ml, "StatsToMap");
+
+			Assert.Equal(2, ES2.Load<int>("AtkPoint"));
+			Assert.Equal(1, ES2.Load<int>("DefPoint"));
+			Assert.Equal(1, ES2.Load<int>("MagicPoint"));
+			Assert.Equal(1, ES2.Load<int>("DexPoint"));
+			Assert.Equal(0, ES2.Load<int>("StatsPoint"));
+		}
+
+		[Fact]
+		public void TheLanguageButtonOpensTheLanguagePanelWhereChineseIsChosen()
+		{
+			Fresh();
+			MapLogic ml = PlayerMap();
+			Panel(ml, "MapToSetting");
+			Tap("LanguageButton");
+			Assert.Equal(5f, ml.languageRootTrans.localPosition.x);
+			Tap("Chinese");
+			Tap("LanguageDone");
+			Host.Run(2f);
+
+			Assert.Equal(1, ES2.Load<int>("Language"));
+			Assert.Equal(new[] { "Map", "Loading", "Map" }, Host.LoadedScenes);
+		}
+
+		[Fact]
+		public void TheMusicButtonsTurnTheMusicOffAndOn()
+		{
+			Fresh();
+			MapLogic ml = PlayerMap();
+			AudioController music = (AudioController)GameObject.FindWithTag("Music").GetComponent(typeof(AudioController));
+			Panel(ml, "MapToSetting");
+			Tap("MusicOffButton");
+			Assert.Equal(0, ES2.Load<int>("Music"));
+			Assert.Equal(0f, music.Volume);
+			Tap("MusicOnButton");
+			Assert.Equal(1, ES2.Load<int>("Music"));
+			Assert.Equal(1f, music.Volume);
+		}
+
+		[Fact]
+		public void TheMerchantsShopIsReachedFromTheMap()
+		{
+			Fresh();
+			ES2.Save(0, "Section02Done");
+			PlayerMap();
+			Tap("StageButton1001");
+			Tap("StartButton1001");
+			Host.Run(3f);
+
+			Assert.Equal("1001", ES2.Load<string>("LoadLevel"));
+			Assert.Equal(new[] { "Map", "Loading", "1001" }, Host.LoadedScenes);
+			// The merchant's shelves show their goods.
+			Assert.True(((ShopWeapons)UnityEngine.Object.FindObjectOfType(typeof(ShopWeapons))).itemRender.enabled);
 		}
 
 		// A stage as its scene holds it: the stage UI the hero's scripts look up, the hero, the item

@@ -40,13 +40,17 @@ namespace Game.Tests
 			PlayerTestSpawned.count = 0;
 		}
 
-		// The stage around the hero, with the dead panel and the fire magic prefab, two frames run.
+		// The stage around the hero, with the dead panel, the switch button, the level-hint banner and the fire
+		// magic prefab, two frames run.
 		// Returns the hero.
 		static PlayerCtrl_Touch LayOutStage(Action before = null)
 		{
 			PlayerCtrl_Touch player = World.Stage("PlayerTest", before, hero =>
 			{
-				Player.Scenes.LayOutDeadPanel(GameObject.FindWithTag("GameLogic").GetComponent<GameLogic>());
+				GameLogic gl = GameObject.FindWithTag("GameLogic").GetComponent<GameLogic>();
+				Player.Scenes.LayOutDeadPanel(gl);
+				Player.Scenes.LayOutSwitchButton(gl);
+				Player.Scenes.LevelHintPrefab();
 				Host.PutResource("FireMagic01", new GameObject("FireMagic01", typeof(MagicFireExp)));
 			});
 			Host.Step(2);
@@ -58,7 +62,7 @@ namespace Game.Tests
 		static PlayerTestTarget Target(Vector3 pos)
 		{
 			GameObject go = Obj("Enemy", "Enemy", typeof(BoxCollider), typeof(PlayerTestTarget));
-			go.layer = 8;
+			go.layer = 9;
 			go.transform.position = pos;
 			go.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 			return go.GetComponent<PlayerTestTarget>();
@@ -83,28 +87,127 @@ namespace Game.Tests
 			Assert.True(exp.curExp > expBefore);
 		}
 
+		static void Tap(Component c)
+		{
+			c.GetComponent<tk2dUIItem>().SimulateClick();
+		}
+
 		[Fact]
-		public void HitsTakeHpAndDeathShowsTheDeadPanelThenReliveRestoresHp()
+		public void DeathShowsTheDeadPanelWhereAFeatherRelivesOnceAndRestartReloadsTheStage()
+		{
+			Fresh();
+			ES2.Save<int>(1, "PhoenixFeatherNum");
+			ES2.Save<int>(2, "Stage");
+			Host.LoadScene("2");
+			Host.Run(1f);
+			PlayerCtrl_Touch player = GameObject.FindWithTag("Player").GetComponent<PlayerCtrl_Touch>();
+			// The stage flow hands the controls over once its intro is done.
+			player.movePad.CtrlTrue();
+			HpLogic hp = player.hL;
+			GameObject panel = player.gl.deadPanelObj;
+			Transform relive = panel.transform.Find("ReliveButton");
+			Transform restart = panel.transform.Find("RestartButton");
+
+			player.gameObject.SendMessage("ProcessHpR", hp.maxHp);
+			Host.Run(3f);
+			Assert.True(panel.activeSelf);
+			Tap(relive);
+			Host.Run(3f);
+			Assert.Equal(hp.maxHp, hp.hp);
+
+			// No feather left: the relive button is refused.
+			player.gameObject.SendMessage("ProcessHpR", hp.maxHp);
+			Host.Run(3f);
+			Tap(relive);
+			Host.Run(3f);
+			Assert.True(hp.hp <= 0);
+
+			Tap(restart);
+			Host.Run(1f);
+			Assert.Equal(new[] { "2", "2" }, Host.LoadedScenes);
+		}
+
+		[Fact]
+		public void TheHeroFightsWithTheWeaponEquippedOnTheMap()
+		{
+			Fresh();
+			ES2.Save<int>(10, "CurWeaponsIndex");
+			PlayerCtrl_Touch player = LayOutStage();
+			PlayerTestTarget enemy = Target(player.transform.position + new Vector3(0.12f, 0.08f, 0));
+
+			Button<AtkButton_tk2d>("AtkButton").Down();
+			Host.Run(2f);
+
+			// No attack points: 5 base and weapon 10's attack.
+			Assert.Equal(5 + WeaponsAttr.w10[1], enemy.damage[0]);
+		}
+
+		[Fact]
+		public void TheSwitchButtonMovesFireToIceOnceIceIsLearned()
+		{
+			Fresh();
+			ES2.Save<int>(2, "GetSkillIndex");
+			PlayerCtrl_Touch player = LayOutStage();
+			GameObject button = player.gl.switchButtonObj;
+			Assert.True(button.activeSelf);
+			Assert.Equal("Fire", player.gl.skillType);
+
+			Tap(button.transform);
+			Assert.Equal("Ice", player.gl.skillType);
+			Tap(button.transform);
+			Assert.Equal("Fire", player.gl.skillType);
+		}
+
+		[Fact]
+		public void APotionBoughtInTheShopIsCarriedToTheNextStageAndUsedFromTheItemBar()
+		{
+			Fresh();
+			ES2.Save(250, "Money");
+			LayOutStage();
+			// The merchant's shelf of health potions at 100 shows in the weapon panel.
+			PickWeaponsPanel shop = GameObject.FindWithTag("PickWeaponsPanel").GetComponent<PickWeaponsPanel>();
+			shop.RenderOnShopItem();
+			shop.IsShop();
+			shop.SetMoney(100);
+			shop.SetItemAttr(1);
+			Tap(Button<BuyItemButton_tk2d>("BuyItemsButton"));
+			Host.Step(2);
+
+			PlayerCtrl_Touch player = LayOutStage();
+			HpLogic hp = player.GetComponent<HpLogic>();
+			hp.hp = 20;
+			Transform slot = GameObject.FindWithTag("ItemPanel").transform.Find("HealthPotion Slot");
+			Tap(slot);
+			Host.Step(1);
+			Assert.Equal(70, hp.hp);
+			Assert.Equal(150, player.money);
+
+			// The bar is empty now: the slot does nothing.
+			Tap(slot);
+			Host.Step(1);
+			Assert.Equal(70, hp.hp);
+		}
+
+		[Fact]
+		public void TheOutfitBannerHoldsTheGameTillTappedAwayAndSavesTheOutfit()
 		{
 			Fresh();
 			PlayerCtrl_Touch player = LayOutStage();
-			HpLogic hp = player.GetComponent<HpLogic>();
-			int max = hp.maxHp;
+			player.gl.OutfitHint(3);
+			Host.Run(0.2f);
+			Assert.Equal(0f, Time.timeScale);
+			LevelHintCtrl banner = (LevelHintCtrl)UnityEngine.Object.FindObjectOfType(typeof(LevelHintCtrl));
 
-			player.gameObject.SendMessage("ProcessHpR", 10);
+			// Too soon: the tap is not taken yet.
+			Tap(banner);
+			Assert.Equal(0f, Time.timeScale);
 			Host.Run(1f);
-			Assert.Equal(max - 10, hp.hp);
+			Tap(banner);
+			Host.Step(1);
 
-			player.gameObject.SendMessage("ProcessHpR", max);
-			Host.Run(3f);
-			GameObject panel = player.gl.deadPanelObj;
-			Assert.True(panel.activeSelf);
-			ReliveButton relive = panel.GetComponentInChildren<ReliveButton>();
-			Assert.True(relive.canRelive);
-
-			relive.Click();
-			Host.Run(3f);
-			Assert.Equal(max, hp.hp);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(1, ES2.Load<int>("Outfit3"));
+			Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(LevelHintCtrl)));
 		}
 
 		[Fact]
@@ -603,7 +706,7 @@ namespace Game.Tests
 			ride.thisAnimation = anim.AddComponent<SmoothMoves.BoneAnimation>();
 			ride.thisAnimTrans = anim.transform;
 			ride.movePad = player.movePad;
-			ride.hitMask = 1 << 8;
+			ride.hitMask = 1 << 9;
 			ride.atkBtn = Button<AtkButton_tk2d>("AtkButton");
 			ride.jumpBtn = Button<JumpButton_tk2d>("JumpButton");
 			ride.dodgeBtn = Button<DodgeButton_tk2d>("DodgeButton");
@@ -707,8 +810,6 @@ namespace Game.Tests
 		{
 			Fresh();
 			PlayerCtrl_Touch player = LayOutStage();
-			// The hero prefab's catch reaches the kill-mode layer.
-			player.catchMask = 1 << 12;
 			player.gl.difficulty = 1;
 			GameObject prefab = new GameObject("Enemy06");
 			prefab.SetActive(false);
@@ -751,13 +852,13 @@ namespace Game.Tests
 				SuperIce ice = prefab.GetComponent<SuperIce>();
 				ice.movement = new Vector3(0, -1, 0);
 				ice.speed = 4f;
-				ice.mask = 1 << 8;
+				ice.mask = 1 << 9;
 				ice.breakPrefabName = "IceStoneBreak";
 			}
 			else
 			{
 				MagicThunder thunder = prefab.GetComponent<MagicThunder>();
-				thunder.mask = 1 << 8;
+				thunder.mask = 1 << 9;
 				thunder.sprite = prefab.GetComponent<tk2dSprite>();
 			}
 			Host.PutResource(name, prefab);
@@ -876,7 +977,7 @@ namespace Game.Tests
 			friendCtrl.dodgeRange = 0.3f;
 			friendCtrl.followStopRange = 0.5f;
 			friendCtrl.followRange = 0.5f;
-			friendCtrl.hitMask = 1 << 8;
+			friendCtrl.hitMask = 1 << 9;
 			Host.FillReferences(friendCtrl);
 			Host.PutResource("Friend_Soldier", soldier);
 			PlayerCtrl_Touch player = LayOutStage(() => new GameObject("FriendPool", typeof(FriendPool)));

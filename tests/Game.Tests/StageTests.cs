@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using PathologicalGames;
 using UnityEngine;
@@ -12,9 +13,9 @@ namespace Game.Tests
 	// and messages they use.
 	public class StageTests
 	{
-		// Loads a stage scene: its root script beside GameLogic, and around it the objects that the scene
-		// file holds (UI camera, camera root, move pad, walls, wave triggers, the player prefab). Awake
-		// runs once the whole scene is there; the first frame is run. Other scenes are the Player's.
+		// Loads a stage scene: its root script beside GameLogic, around it the stage objects as the Player
+		// lays them out (the first two wave triggers a step ahead, the third far off), and the player
+		// prefab. Awake runs once the whole scene is there; the first frame is run. Other scenes are the Player's.
 		static T Stage<T>(string scene, System.Action<T> setUp = null) where T : MonoBehaviour
 		{
 			T flow = null;
@@ -25,18 +26,10 @@ namespace Game.Tests
 					Player.Scenes.LayOut(name);
 					return;
 				}
-				Add<AudioController>(Tagged("Audio"));
-				GameObject ui = Tagged("UICamera");
-				ui.AddComponent<Camera>();
-				ui.AddComponent<Animation>();
-				Add<CameraCtrl>(Tagged("CameraRoot"));
-				Add<MovePad>(Tagged("MovePad"));
-				Add<ScorePanel>(Tagged("ScorePanel"));
-				foreach (string n in new[] { "BoundryLeft", "BoundryRight", "BoundryUp", "BoundryDown", "Boundry01", "Boundry02", "Wave0_Trigger" })
-					new GameObject(n);
-				new GameObject("Wave01_Trigger").transform.position = new Vector3(1f, 0, 0);
-				new GameObject("Wave02_Trigger").transform.position = new Vector3(2f, 0, 0);
-				new GameObject("Wave03_Trigger").transform.position = new Vector3(50f, 0, 0);
+				List<Component> made = Player.Scenes.LayOutStageObjects();
+				GameObject.Find("Wave01_Trigger").transform.position = new Vector3(1f, 0, 0);
+				GameObject.Find("Wave02_Trigger").transform.position = new Vector3(2f, 0, 0);
+				GameObject.Find("Wave03_Trigger").transform.position = new Vector3(50f, 0, 0);
 				// The player prefab; its own controller stays still, the test moves it.
 				GameObject player = Tagged("Player");
 				PlayerCtrl_Touch ctrl = player.AddComponent<PlayerCtrl_Touch>();
@@ -47,8 +40,10 @@ namespace Game.Tests
 				Host.PutResource("Players/Player", player);
 				// The root script beside GameLogic, as the Player lays out a stage.
 				GameObject root = Tagged("GameLogic");
-				Add<GameLogic>(root);
-				flow = Add<T>(root);
+				made.Add(root.AddComponent<GameLogic>());
+				made.Add(flow = root.AddComponent<T>());
+				foreach (Component c in made)
+					Host.FillReferences(c);
 				foreach (GameObject g in new[] { "fingerObj", "arrowObj" }.Select(f => typeof(T).GetField(f)?.GetValue(flow) as GameObject).Where(g => g != null))
 					g.AddComponent<MeshRenderer>();
 				setUp?.Invoke(flow);
@@ -262,24 +257,11 @@ namespace Game.Tests
 			StageEndFlow flow = Stage<StageEndFlow>("End", f =>
 			{
 				// The swim player, the moving stage and the camera effects of the ending scene.
-				Add<AudioController>(Tagged("PublicAudio"));
-				Tagged("SlowMotionAnim").AddComponent<Animation>();
-				new GameObject("MoveTarget");
-				GameObject money = Tagged("MoneyText");
-				money.AddComponent<tk2dTextMesh>();
-				money.AddComponent<Animation>();
-				moveStage = Tagged("MoveStage");
-				moveStage.AddComponent<MoveStage>();
+				moveStage = GameObject.FindWithTag("MoveStage");
 				f.moveStageTrans = moveStage.transform;
-				GameObject dark = Tagged("DarkBG");
-				dark.AddComponent<MeshRenderer>();
-				dark.AddComponent<tk2dSprite>();
-				dark.AddComponent<DarkBG>();
-				Tagged("CameraShake").AddComponent<Animation>();
-				GameObject cam = Tagged("MainCamera");
+				GameObject cam = GameObject.FindWithTag("MainCamera");
 				cam.AddComponent<CC_PhotoFilter>();
 				cam.AddComponent<CC_Wiggle>();
-				Tagged("ItemPanel").AddComponent<ItemPanel>();
 				GameObject swim = Tagged("PlayerSwim");
 				new GameObject("HeroSwimAnim").AddComponent<SmoothMoves.BoneAnimation>().transform.parent = swim.transform;
 				swim.AddComponent<PlayerSwimCtrl>();
@@ -346,7 +328,6 @@ namespace Game.Tests
 			ES2.Save(14, "Stage");
 			Stage14Flow flow = Stage<Stage14Flow>("14", f =>
 			{
-				Add<AudioController>(Tagged("PublicAudio"));
 				GameObject anim = new GameObject("BossAnim");
 				anim.transform.parent = f.boss.transform;
 				anim.AddComponent<SmoothMoves.BoneAnimation>();
@@ -373,11 +354,8 @@ namespace Game.Tests
 			Stage06Flow flow = Stage<Stage06Flow>("6", f =>
 			{
 				// The chase scene: the moving stage, the pig ride prefab, the ending hero and the props its cuts play.
-				Add<AudioController>(Tagged("PublicAudio"));
-				Tagged("MainCamera").AddComponent<Camera>();
-				Tagged("SlowMotionAnim").AddComponent<Animation>();
 				((GameObject)Host.Resource("Players/Player", typeof(GameObject))).transform.Find("HeroAnim").gameObject.AddComponent<SkinnedMeshRenderer>();
-				moveStage = Tagged("MoveStage").AddComponent<MoveStage>();
+				moveStage = GameObject.FindWithTag("MoveStage").GetComponent<MoveStage>();
 				GameObject pig = Tagged("PlayerPig");
 				new GameObject("HeroPigAnim").AddComponent<SmoothMoves.BoneAnimation>().transform.parent = pig.transform;
 				pig.AddComponent<PlayerPigCtrl>().enabled = false;

@@ -1,7 +1,6 @@
 // Stands in for iTween: real tweens on the simulated clock. Each tween is an iTween component on its
 // target, driven by its Update with the scaled deltaTime, as the package does. Calls: ValueTo, MoveTo,
-// ScaleTo, Stop, Hash; keys: from, to, time, speed, delay, easetype, position, x, y, z, islocal,
-// onupdate, onupdatetarget, oncomplete, oncompletetarget, oncompleteparams, looptype (loop, pingPong).
+// ScaleTo, Stop, Hash; keys: from, to, time, speed, easetype, position, x, y, onupdate, oncomplete.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -24,14 +23,9 @@ public class iTween : MonoBehaviour
 	private Hashtable args;
 	private EaseType ease = EaseType.easeOutExpo;
 	private float duration = 1f;
-	private float delay;
 	private float elapsed;
 	private bool started;
 	private bool stopped;
-	private bool pingPong;
-	private bool loop;
-	private bool reverse;
-	private bool isLocal;
 	private float speed = -1f;
 	private Vector4 from;
 	private Vector4 to;
@@ -94,18 +88,10 @@ public class iTween : MonoBehaviour
 		tween.args = lower;
 		if (lower.Contains("time")) tween.duration = Convert.ToSingle(lower["time"]);
 		if (lower.Contains("speed")) tween.speed = Convert.ToSingle(lower["speed"]);
-		if (lower.Contains("delay")) tween.delay = Convert.ToSingle(lower["delay"]);
 		if (lower.Contains("easetype"))
 		{
 			object e = lower["easetype"];
 			tween.ease = e is EaseType ? (EaseType)e : (EaseType)Enum.Parse(typeof(EaseType), e.ToString(), true);
-		}
-		if (lower.Contains("islocal")) tween.isLocal = Convert.ToBoolean(lower["islocal"]);
-		if (lower.Contains("looptype"))
-		{
-			string lt = lower["looptype"].ToString().ToLowerInvariant();
-			tween.loop = lt == "loop";
-			tween.pingPong = lt == "pingpong";
 		}
 	}
 
@@ -115,42 +101,20 @@ public class iTween : MonoBehaviour
 		{
 			return;
 		}
-		float dt = Time.deltaTime;
-		if (delay > 0f)
-		{
-			delay -= dt;
-			if (delay > 0f)
-			{
-				return;
-			}
-			dt = -delay;
-		}
 		if (!started)
 		{
 			Begin();
 		}
-		elapsed += dt;
+		elapsed += Time.deltaTime;
 		float t = duration > 0f ? Mathf.Clamp01(elapsed / duration) : 1f;
-		Apply(reverse ? 1f - t : t);
+		Apply(t);
 		if (t >= 1f)
 		{
-			if (loop)
-			{
-				elapsed = 0f;
-			}
-			else if (pingPong)
-			{
-				elapsed = 0f;
-				reverse = !reverse;
-			}
-			else
-			{
-				Finish(true);
-			}
+			Finish(true);
 		}
 	}
 
-	// The start values are taken when the tween begins, after its delay.
+	// The start values are taken when the tween begins.
 	private void Begin()
 	{
 		started = true;
@@ -163,7 +127,7 @@ public class iTween : MonoBehaviour
 				to = ToVector(args["to"], out shape);
 				break;
 			case Kind.Move:
-				from = isLocal ? tr.localPosition : tr.position;
+				from = tr.position;
 				to = Target(from, "position");
 				if (speed > 0f)
 				{
@@ -187,11 +151,10 @@ public class iTween : MonoBehaviour
 		if (args.Contains(whole))
 		{
 			object v = args[whole];
-			end = v is Transform ? (isLocal && whole == "position" ? ((Transform)v).localPosition : ((Transform)v).position) : (Vector3)v;
+			end = v is Transform ? ((Transform)v).position : (Vector3)v;
 		}
 		if (args.Contains("x")) end.x = Convert.ToSingle(args["x"]);
 		if (args.Contains("y")) end.y = Convert.ToSingle(args["y"]);
-		if (args.Contains("z")) end.z = Convert.ToSingle(args["z"]);
 		return end;
 	}
 
@@ -243,21 +206,16 @@ public class iTween : MonoBehaviour
 				}
 				if (args.Contains("onupdate"))
 				{
-					Receiver("onupdatetarget").SendMessage(args["onupdate"].ToString(), value, SendMessageOptions.DontRequireReceiver);
+					SendMessage(args["onupdate"].ToString(), value, SendMessageOptions.DontRequireReceiver);
 				}
 				break;
 			case Kind.Move:
-				if (isLocal) tr.localPosition = v; else tr.position = v;
+				tr.position = v;
 				break;
 			case Kind.Scale:
 				tr.localScale = v;
 				break;
 		}
-	}
-
-	private GameObject Receiver(string key)
-	{
-		return args.Contains(key) && args[key] is GameObject ? (GameObject)args[key] : gameObject;
 	}
 
 	private void Finish(bool complete)
@@ -270,7 +228,7 @@ public class iTween : MonoBehaviour
 		Destroy(this);
 		if (complete && args.Contains("oncomplete"))
 		{
-			Receiver("oncompletetarget").SendMessage(args["oncomplete"].ToString(), args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
+			SendMessage(args["oncomplete"].ToString(), SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
