@@ -13,11 +13,10 @@ namespace Game.Tests
 	// spawned from the "Enemy" pool, hit through the messages the hero's attacks send.
 	public class EnemyTests
 	{
-		// The stage around the hero as the Player lays it out, at that difficulty; the hero also carries the
-		// attributes he shares with the enemies that catch him. Two frames run.
+		// The stage around the hero as the Player lays it out, at that difficulty. Two frames run.
 		static GameLogic LayOutStage(int difficulty)
 		{
-			PlayerCtrl_Touch player = Stage("EnemyTest", null, hero => hero.AddComponent<ShareAttr>());
+			PlayerCtrl_Touch player = Stage("EnemyTest");
 			GameLogic gl = GameObject.FindWithTag("GameLogic").GetComponent<GameLogic>();
 			gl.difficulty = difficulty;
 			Host.Step(2);
