@@ -2,11 +2,12 @@ using UnityEngine;
 using System.Collections;
 using PathologicalGames;
 
-// Written for this build: the members that pieces 1 to 4 of MagicEnemyCtrl01 call or receive
-// (the player's hits, the engine's and GameLogic's messages, the pool's OnSpawned/OnDespawned,
-// the player's dodge-catch Kill and his finishers' messages) and that no piece defines. Each
-// follows its sibling: BombEnemyCtrl (.4 to .7) for the handlers, the stats and the counters,
-// ShieldEnemyCtrl.6 for the blink and the loot at death.
+// Written for this build: the members of MagicEnemyCtrl01 that src calls or sends it and that no
+// piece defines: those pieces 1 to 4 call, the hits and messages of the player, his magic, pets,
+// traps and GameLogic, the pool's OnSpawned/OnDespawned, the player's dodge-catch Kill and his
+// finishers' messages, and the helpers these call (damage text, blood, steal, stats, hp bar,
+// freeze, query, roar). Each follows its sibling: BombEnemyCtrl (.4 to .7) for the handlers, the
+// stats and the counters, ShieldEnemyCtrl.6 for the blink and the loot at death.
 public partial class MagicEnemyCtrl01 : MonoBehaviour
 {
 	/// <summary>
@@ -1693,25 +1694,17 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 		useGrav = false;
 		if(shareAttr.thisAnimTrans.localScale.x < 0){
 			thisTransform.position = targetTrans.position + new Vector3(-0.01f,0.08f,0);
-			Vector3 throwScale = thisAnimTrans.localScale;
-			throwScale.x = -0.000992f;
-			thisAnimTrans.localScale = throwScale;
+			thisAnimTrans.localScale = thisAnimTrans.localScale.WithX(-0.000992f);
 			yield return new WaitForSeconds(0.19f);
 			useGrav = true;
-			throwScale = thisAnimTrans.localScale;
-			throwScale.x = 0.000992f;
-			thisAnimTrans.localScale = throwScale;
+			thisAnimTrans.localScale = thisAnimTrans.localScale.WithX(0.000992f);
 			ProcessHpFallThrow(damege);
 		}else{
 			thisTransform.position = targetTrans.position + new Vector3(0.01f,0.08f,0);
-			Vector3 throwScale = thisAnimTrans.localScale;
-			throwScale.x = 0.000992f;
-			thisAnimTrans.localScale = throwScale;
+			thisAnimTrans.localScale = thisAnimTrans.localScale.WithX(0.000992f);
 			yield return new WaitForSeconds(0.19f);
 			useGrav = true;
-			throwScale = thisAnimTrans.localScale;
-			throwScale.x = -0.000992f;
-			thisAnimTrans.localScale = throwScale;
+			thisAnimTrans.localScale = thisAnimTrans.localScale.WithX(-0.000992f);
 			ProcessHpFallThrow(damege);
 		}
 	}
@@ -2042,23 +2035,21 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 		}
 	}
 
-	public virtual void SpawnAngerEfxR()
-	{
-		// The z tilt of -37 to -70 degrees mirrors the 37 to 70 used for the left side. The x
-		// scale sign must match the side.
-		Transform angerEfx=PoolManager.Pools["PublicPool"].Spawn(angerEfxPrefab,thisTransform.position+ new Vector3(0.015f,0.09f,0.03f), Quaternion.Euler(35,0, Random.Range(-37, -70)),thisTransform);
-		angerEfx.localScale = new Vector3(1, angerEfx.localScale.y, angerEfx.localScale.z);
-		PoolManager.Pools["PublicPool"].Despawn(angerEfx, 0.53f, PoolManager.Pools["PublicPool"].group);
-		
-	}
+	// The z tilt of -37 to -70 degrees mirrors the 37 to 70 used for the left side. The x
+	// scale sign must match the side.
+	public virtual void SpawnAngerEfxR() { SpawnAngerEfx(1, -37, -70); }
 
-	public virtual void SpawnAngerEfxL()
-	{
-		Transform angerEfx=PoolManager.Pools["PublicPool"].Spawn(angerEfxPrefab,thisTransform.position+ new Vector3(-0.015f,0.09f,0.03f), Quaternion.Euler(35,0, Random.Range(37, 70)),thisTransform);
-		angerEfx.localScale = new Vector3(-1, angerEfx.localScale.y, angerEfx.localScale.z);
-		PoolManager.Pools["PublicPool"].Despawn(angerEfx, 0.53f, PoolManager.Pools["PublicPool"].group);
-		
+	public virtual void SpawnAngerEfxL() { SpawnAngerEfx(-1, 37, 70); }
 
+	/// <summary>
+	/// One anger burst on the side given by side (1 right, -1 left), tilted by a roll from
+	/// tiltFrom to tiltTo.
+	/// </summary>
+	public virtual void SpawnAngerEfx(int side, int tiltFrom, int tiltTo)
+	{
+		Transform angerEfx=PoolManager.Pools["PublicPool"].Spawn(angerEfxPrefab,thisTransform.position+ new Vector3(0.015f*side,0.09f,0.03f), Quaternion.Euler(35,0, Random.Range(tiltFrom, tiltTo)),thisTransform);
+		angerEfx.localScale = angerEfx.localScale.WithX(side);
+		PoolManager.Pools["PublicPool"].Despawn(angerEfx, 0.53f, PoolManager.Pools["PublicPool"].group);
 	}
 
 	public virtual void DoRoar()
@@ -2254,7 +2245,7 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 		thisAnim.Play("Cought", PlayMode.StopAll);
 	}
 
-	public virtual void ProcessHpKill() { thisAnim.Play("KillShake", PlayMode.StopAll); }
+	public virtual void ProcessHpKill() { KillShake(); }
 
 	public virtual void KillShake() { thisAnim.Play("KillShake", PlayMode.StopAll); }
 
@@ -2264,7 +2255,7 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 
 	public virtual void ProcessHpKillDead() { thisAnim.Play("KillDead", PlayMode.StopAll); }
 
-	public virtual void ProcessHpKillDead02() { thisAnim.Play("KillDead", PlayMode.StopAll); }
+	public virtual void ProcessHpKillDead02() { ProcessHpKillDead(); }
 
 	public virtual void ProcessHpKillDeadBehead()
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// A snowman enemy. Only the state that ShareAttr, SiegeLogic and SpawnShadow read is kept: its hp,
-// the animated body and the siege slots around its target.
+// A snowman enemy. Only the state that ShareAttr and SiegeLogic read is kept: its hp, the animated
+// body and the siege slots around its target (SpawnShadow only checks that it is there).
 [System.Serializable]
 public class SnowManEnemyCtrl : MonoBehaviour
 {

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
+	public enum AnimationBlendMode { Additive = 1 }
 
 	public class AnimationClip : Object
 	{
@@ -17,8 +17,6 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		internal Animation m_owner;
-		internal string m_name;
 		internal AnimationClip m_clip;
 		internal bool m_enabled;
 		internal float m_time;
@@ -49,7 +47,6 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		internal Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
-		internal List<string> m_queue = new List<string>();
 		public AnimationClip clip;
 
 		internal override void Cloned()
@@ -58,11 +55,9 @@ namespace UnityEngine
 			foreach (var kv in m_states)
 			{
 				AnimationState s = (AnimationState)kv.Value.MemberwiseCopy();
-				s.m_owner = this;
 				states[kv.Key] = s;
 			}
 			m_states = states;
-			m_queue = new List<string>();
 		}
 
 		// A clip that the scene would have held is missing: a name asked for gets a state of a 1 s clip.
@@ -73,7 +68,7 @@ namespace UnityEngine
 			if (name == null) return null;
 			if (!m_states.TryGetValue(name, out s))
 			{
-				s = new AnimationState { m_owner = this, m_name = name, m_last = World.s_time };
+				s = new AnimationState { m_last = World.s_time };
 				m_states[name] = s;
 			}
 			return s;
@@ -119,11 +114,5 @@ namespace UnityEngine
 		public void Stop(string name) { AnimationState s; if (m_states.TryGetValue(name, out s)) { s.Sync(); s.m_enabled = false; s.m_time = 0f; } }
 		public bool IsPlaying(string name) { AnimationState s; return m_states.TryGetValue(name, out s) && s.enabled; }
 		internal bool isPlaying { get { foreach (AnimationState s in m_states.Values) if (s.enabled) return true; return false; } }
-	}
-
-	// A curve the scene would have held; src only keeps it in fields.
-	[Serializable]
-	public class AnimationCurve
-	{
 	}
 }

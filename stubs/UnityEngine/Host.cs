@@ -29,8 +29,6 @@ namespace UnityEngine
 			Input.Clear();
 			PlayerPrefs.Clear();
 			Time.Reset();
-			Application.s_loadedLevelName = "";
-			Application.s_loadedLevel = 0;
 			Application.s_persistentDataPath = saveFolder;
 			if (!string.IsNullOrEmpty(saveFolder)) Directory.CreateDirectory(saveFolder);
 			Random.seed = seed;

@@ -13,14 +13,10 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	// The keys that src reads (by code or by name), with Unity's values.
+	// The keys that src and the tests read by code, with Unity's values.
 	public enum KeyCode
 	{
-		None = 0, Minus = 45, Equals = 61,
-		Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
-		A = 97, D = 100, J = 106, K = 107, N = 110, O = 111, R = 114,
-		JoystickButton0 = 330, JoystickButton8 = 338, JoystickButton9 = 339, JoystickButton10 = 340, JoystickButton11 = 341,
-		JoystickButton12 = 342, JoystickButton13 = 343, JoystickButton14 = 344, JoystickButton15 = 345
+		A = 97, D = 100, O = 111
 	}
 
 	public static class Input
@@ -35,9 +31,7 @@ namespace UnityEngine
 		// The name Input.GetKey(string) knows a key by.
 		internal static string KeyName(KeyCode k)
 		{
-			if ((k >= KeyCode.A && k <= KeyCode.R) || (k >= KeyCode.Alpha0 && k <= KeyCode.Alpha9) || k == KeyCode.Minus || k == KeyCode.Equals) return ((char)k).ToString();
-			if (k >= KeyCode.JoystickButton0 && k <= KeyCode.JoystickButton15) return "joystick button " + (k - KeyCode.JoystickButton0);
-			return k.ToString().ToLowerInvariant();
+			return ((char)k).ToString();
 		}
 
 		internal static void Clear()

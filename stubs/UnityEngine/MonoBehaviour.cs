@@ -17,7 +17,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour m_owner;
 		internal string m_name;
-		internal IEnumerator m_root;
 		internal Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		internal bool m_done;
 		internal double m_waitTime = double.NegativeInfinity;

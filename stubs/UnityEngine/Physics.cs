@@ -62,14 +62,7 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		public float height = 2f;
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f)); }
-		public CollisionFlags Move(Vector3 motion)
-		{
-			transform.position += motion;
-			return CollisionFlags.None;
-		}
 	}
-
-	[Flags] public enum CollisionFlags { None = 0 }
 
 	public class Rigidbody : Component
 	{

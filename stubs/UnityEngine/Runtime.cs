@@ -56,26 +56,10 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		internal static string s_loadedLevelName = "";
-		internal static int s_loadedLevel;
 		internal static string s_persistentDataPath = "";
-		static readonly List<string> s_levelNames = new List<string>();
 
 		public static int targetFrameRate = -1;
 		public static string persistentDataPath { get { return s_persistentDataPath; } }
-
-		// Scenes have no build index here: a scene named by a number has that index, others get one in order of first load.
-		internal static int LevelIndex(string name)
-		{
-			int i = s_levelNames.IndexOf(name);
-			if (i < 0) { s_levelNames.Add(name); i = s_levelNames.Count - 1; }
-			return 100 + i;
-		}
-		static string LevelName(int index)
-		{
-			if (index >= 100 && index - 100 < s_levelNames.Count) return s_levelNames[index - 100];
-			return index.ToString(CultureInfo.InvariantCulture);
-		}
 
 		// The level loads at the end of the frame: every object not kept by DontDestroyOnLoad goes, and the host lays out the scene.
 		public static void LoadLevel(string name) { World.s_levelToLoad = name; World.s_levelOp = null; }

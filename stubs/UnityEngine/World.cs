@@ -140,7 +140,6 @@ namespace UnityEngine
 		internal static void Register(GameObject go)
 		{
 			if (go.m_asset) return;
-			go.m_registered = true;
 			s_objects.Add(go);
 		}
 
@@ -438,9 +437,6 @@ namespace UnityEngine
 			}
 			s_destroyQueue.RemoveAll(e => e.Key.m_destroyed);
 			Compact();
-			Application.s_loadedLevelName = name;
-			int n;
-			Application.s_loadedLevel = int.TryParse(name, out n) ? n : Application.LevelIndex(name);
 			Host.LoadedScenes.Add(name);
 			if (Host.SceneLayout != null)
 			{
@@ -472,7 +468,7 @@ namespace UnityEngine
 				return null;
 			}
 			Coroutine co = new Coroutine();
-			co.m_owner = owner; co.m_name = name; co.m_root = routine;
+			co.m_owner = owner; co.m_name = name;
 			co.m_stack.Push(routine);
 			s_all.Add(co);
 			Step(co);

@@ -10,13 +10,11 @@ namespace SmoothMoves
 {
 	public class BoneAnimationState
 	{
-		public string name;
 		public float speed = 1f;
 		public float fps = 60f;
 		public float length = 1f;
 		internal bool playing;
 		internal float played;
-		internal float startAt = -1f;
 		private float t;
 
 		public float time
@@ -35,7 +33,6 @@ namespace SmoothMoves
 			playing = true;
 			t = speed < 0f ? length : 0f;
 			played = 0f;
-			startAt = -1f;
 		}
 
 		internal void Advance(float dt)
@@ -104,7 +101,7 @@ namespace SmoothMoves
 			BoneAnimationState s;
 			if (!states.TryGetValue(name, out s))
 			{
-				s = new BoneAnimationState { name = name };
+				s = new BoneAnimationState();
 				states[name] = s;
 			}
 			return s;

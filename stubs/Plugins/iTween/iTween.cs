@@ -9,12 +9,7 @@ public class iTween : MonoBehaviour
 {
 	public enum EaseType
 	{
-		easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic,
-		easeInQuart, easeOutQuart, easeInOutQuart, easeInQuint, easeOutQuint, easeInOutQuint,
-		easeInSine, easeOutSine, easeInOutSine, easeInExpo, easeOutExpo, easeInOutExpo,
-		easeInCirc, easeOutCirc, easeInOutCirc, linear, spring,
-		easeInBounce, easeOutBounce, easeInOutBounce, easeInBack, easeOutBack, easeInOutBack,
-		easeInElastic, easeOutElastic, easeInOutElastic, punch
+		easeInQuad, easeOutQuad, easeOutExpo, linear
 	}
 
 	private enum Kind { Value, Move, Scale }
@@ -29,7 +24,7 @@ public class iTween : MonoBehaviour
 	private float speed = -1f;
 	private Vector4 from;
 	private Vector4 to;
-	private int valueShape; // 0 float, 1 Vector2, 2 Vector3, 3 Color, 4 Vector4
+	private int valueShape; // 0 float, 3 Color
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -90,8 +85,7 @@ public class iTween : MonoBehaviour
 		if (lower.Contains("speed")) tween.speed = Convert.ToSingle(lower["speed"]);
 		if (lower.Contains("easetype"))
 		{
-			object e = lower["easetype"];
-			tween.ease = e is EaseType ? (EaseType)e : (EaseType)Enum.Parse(typeof(EaseType), e.ToString(), true);
+			tween.ease = (EaseType)lower["easetype"];
 		}
 	}
 
@@ -128,7 +122,7 @@ public class iTween : MonoBehaviour
 				break;
 			case Kind.Move:
 				from = tr.position;
-				to = Target(from, "position");
+				to = (Vector3)args["position"];
 				if (speed > 0f)
 				{
 					duration = Vector3.Distance(from, to) / speed;
@@ -136,23 +130,14 @@ public class iTween : MonoBehaviour
 				break;
 			case Kind.Scale:
 				from = tr.localScale;
-				to = Target(from, "scale");
-				if (speed > 0f)
-				{
-					duration = Vector3.Distance(from, to) / speed;
-				}
+				to = Target(from);
 				break;
 		}
 	}
 
-	private Vector3 Target(Vector3 start, string whole)
+	private Vector3 Target(Vector3 start)
 	{
 		Vector3 end = start;
-		if (args.Contains(whole))
-		{
-			object v = args[whole];
-			end = v is Transform ? ((Transform)v).position : (Vector3)v;
-		}
 		if (args.Contains("x")) end.x = Convert.ToSingle(args["x"]);
 		if (args.Contains("y")) end.y = Convert.ToSingle(args["y"]);
 		return end;
@@ -165,23 +150,6 @@ public class iTween : MonoBehaviour
 			Color c = (Color)v;
 			shape = 3;
 			return new Vector4(c.r, c.g, c.b, c.a);
-		}
-		if (v is Vector2)
-		{
-			shape = 1;
-			Vector2 v2 = (Vector2)v;
-			return new Vector4(v2.x, v2.y, 0f, 0f);
-		}
-		if (v is Vector3)
-		{
-			shape = 2;
-			Vector3 v3 = (Vector3)v;
-			return new Vector4(v3.x, v3.y, v3.z, 0f);
-		}
-		if (v is Vector4)
-		{
-			shape = 4;
-			return (Vector4)v;
 		}
 		shape = 0;
 		return new Vector4(Convert.ToSingle(v), 0f, 0f, 0f);
@@ -198,10 +166,7 @@ public class iTween : MonoBehaviour
 				object value;
 				switch (valueShape)
 				{
-					case 1: value = new Vector2(v.x, v.y); break;
-					case 2: value = new Vector3(v.x, v.y, v.z); break;
 					case 3: value = new Color(v.x, v.y, v.z, v.w); break;
-					case 4: value = v; break;
 					default: value = v.x; break;
 				}
 				if (args.Contains("onupdate"))
@@ -235,74 +200,13 @@ public class iTween : MonoBehaviour
 	// The share of the way from start to end at time t (0 to 1) for each ease.
 	private static float Ease(EaseType type, float t)
 	{
-		const float pi = Mathf.PI;
 		switch (type)
 		{
 			case EaseType.linear: return t;
 			case EaseType.easeInQuad: return t * t;
 			case EaseType.easeOutQuad: return t * (2f - t);
-			case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-			case EaseType.easeInCubic: return t * t * t;
-			case EaseType.easeOutCubic: return 1f - Mathf.Pow(1f - t, 3f);
-			case EaseType.easeInOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - Mathf.Pow(2f - 2f * t, 3f) / 2f;
-			case EaseType.easeInQuart: return Mathf.Pow(t, 4f);
-			case EaseType.easeOutQuart: return 1f - Mathf.Pow(1f - t, 4f);
-			case EaseType.easeInOutQuart: return t < 0.5f ? 8f * Mathf.Pow(t, 4f) : 1f - Mathf.Pow(2f - 2f * t, 4f) / 2f;
-			case EaseType.easeInQuint: return Mathf.Pow(t, 5f);
-			case EaseType.easeOutQuint: return 1f - Mathf.Pow(1f - t, 5f);
-			case EaseType.easeInOutQuint: return t < 0.5f ? 16f * Mathf.Pow(t, 5f) : 1f - Mathf.Pow(2f - 2f * t, 5f) / 2f;
-			case EaseType.easeInSine: return 1f - Mathf.Cos(t * pi / 2f);
-			case EaseType.easeOutSine: return Mathf.Sin(t * pi / 2f);
-			case EaseType.easeInOutSine: return (1f - Mathf.Cos(pi * t)) / 2f;
-			case EaseType.easeInExpo: return t <= 0f ? 0f : Mathf.Pow(2f, 10f * (t - 1f));
 			case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t);
-			case EaseType.easeInOutExpo:
-				if (t <= 0f || t >= 1f) return t;
-				return t < 0.5f ? Mathf.Pow(2f, 20f * t - 10f) / 2f : (2f - Mathf.Pow(2f, -20f * t + 10f)) / 2f;
-			case EaseType.easeInCirc: return 1f - Mathf.Sqrt(1f - t * t);
-			case EaseType.easeOutCirc: return Mathf.Sqrt(1f - (t - 1f) * (t - 1f));
-			case EaseType.easeInOutCirc:
-				return t < 0.5f ? (1f - Mathf.Sqrt(1f - 4f * t * t)) / 2f : (Mathf.Sqrt(1f - Mathf.Pow(2f - 2f * t, 2f)) + 1f) / 2f;
-			case EaseType.spring:
-				return t >= 1f ? 1f : (Mathf.Sin(t * pi * (0.2f + 2.5f * t * t * t)) * Mathf.Pow(1f - t, 2.2f) + t) * (1f + 1.2f * (1f - t));
-			case EaseType.easeInBounce: return 1f - Bounce(1f - t);
-			case EaseType.easeOutBounce: return Bounce(t);
-			case EaseType.easeInOutBounce: return t < 0.5f ? (1f - Bounce(1f - 2f * t)) / 2f : (1f + Bounce(2f * t - 1f)) / 2f;
-			case EaseType.easeInBack: return 2.70158f * t * t * t - 1.70158f * t * t;
-			case EaseType.easeOutBack: return 1f + 2.70158f * Mathf.Pow(t - 1f, 3f) + 1.70158f * Mathf.Pow(t - 1f, 2f);
-			case EaseType.easeInOutBack:
-				{
-					const float c = 1.70158f * 1.525f;
-					return t < 0.5f
-						? (Mathf.Pow(2f * t, 2f) * ((c + 1f) * 2f * t - c)) / 2f
-						: (Mathf.Pow(2f * t - 2f, 2f) * ((c + 1f) * (t * 2f - 2f) + c) + 2f) / 2f;
-				}
-			case EaseType.easeInElastic:
-				if (t <= 0f || t >= 1f) return t;
-				return -Mathf.Pow(2f, 10f * t - 10f) * Mathf.Sin((t * 10f - 10.75f) * (2f * pi / 3f));
-			case EaseType.easeOutElastic:
-				if (t <= 0f || t >= 1f) return t;
-				return Mathf.Pow(2f, -10f * t) * Mathf.Sin((t * 10f - 0.75f) * (2f * pi / 3f)) + 1f;
-			case EaseType.easeInOutElastic:
-				if (t <= 0f || t >= 1f) return t;
-				return t < 0.5f
-					? -(Mathf.Pow(2f, 20f * t - 10f) * Mathf.Sin((20f * t - 11.125f) * (2f * pi / 4.5f))) / 2f
-					: Mathf.Pow(2f, -20f * t + 10f) * Mathf.Sin((20f * t - 11.125f) * (2f * pi / 4.5f)) / 2f + 1f;
-			case EaseType.punch:
-				// A shake that dies away and ends where it started.
-				if (t <= 0f || t >= 1f) return 0f;
-				return Mathf.Pow(2f, -10f * t) * Mathf.Sin((t - 0.075f) * (2f * pi) / 0.3f);
 			default: return t;
 		}
-	}
-
-	private static float Bounce(float t)
-	{
-		const float n = 7.5625f, d = 2.75f;
-		if (t < 1f / d) return n * t * t;
-		if (t < 2f / d) { t -= 1.5f / d; return n * t * t + 0.75f; }
-		if (t < 2.5f / d) { t -= 2.25f / d; return n * t * t + 0.9375f; }
-		t -= 2.625f / d;
-		return n * t * t + 0.984375f;
 	}
 }

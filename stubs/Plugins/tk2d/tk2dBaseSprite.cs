@@ -10,7 +10,6 @@ public class tk2dBaseSprite : MonoBehaviour
 	public Color color = Color.white;
 	public Vector3 scale = Vector3.one;
 	public int spriteId;
-	private tk2dSpriteCollectionData collection;
 
 	public int GetSpriteIdByName(string name)
 	{
@@ -25,7 +24,6 @@ public class tk2dBaseSprite : MonoBehaviour
 
 	public void SetSprite(tk2dSpriteCollectionData newCollection, string spriteName)
 	{
-		collection = newCollection;
 		spriteId = GetSpriteIdByName(spriteName);
 	}
 }

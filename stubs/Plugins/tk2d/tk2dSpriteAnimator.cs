@@ -5,7 +5,6 @@ using UnityEngine;
 public class tk2dSpriteAnimator : MonoBehaviour
 {
 	private const float Fps = 30f;
-	private string clip;
 	private int startFrame;
 	private float startTime;
 	private bool playing;
@@ -22,7 +21,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 
 	public void PlayFromFrame(string name, int frame)
 	{
-		clip = name;
 		startFrame = frame;
 		startTime = Time.time;
 		playing = true;
