@@ -20,8 +20,8 @@ namespace UnityEngine
 	{
 		static System.Random s_rng = new System.Random(1);
 		internal static int seed { set { s_rng = new System.Random(value); } }
-		// The int overload excludes max; the float overload includes it.
-		public static int Range(int min, int max) { return max <= min ? min : s_rng.Next(min, max); }
+		// The int overload excludes max (with min above max, a value in (max, min]); the float overload includes it.
+		public static int Range(int min, int max) { return max == min ? min : max < min ? s_rng.Next(max + 1, min + 1) : s_rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)s_rng.NextDouble() * (max - min); }
 		public static float value { get { return (float)s_rng.NextDouble(); } }
 		public static Vector2 insideUnitCircle

@@ -383,7 +383,7 @@ namespace Game.Tests
 		public void TheWeaponAnEnemyCarriesIsTheOneItDropsForTheHero()
 		{
 			// With this seed the first kill rolls the one-in-twenty weapon drop.
-			Fresh(25);
+			Fresh(124);
 			GameLogic gl = LayOutStage(1);
 			gl.enemyWeapons = new[] { 12 };
 			gl.canDropWeapons = true;
