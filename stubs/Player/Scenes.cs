@@ -497,8 +497,9 @@ namespace Player
 				// What the hero prefab holds: its reach and the attributes of its starting weapon.
 				player.weaponsAttr = WeaponsAttr.w1;
 				player.petsAttr = new int[5];
-				// The enemies stand on layer 9, on layer 12 in kill mode; the weapon is put away 5 s after a blow.
-				player.hitMask = 1 << 9;
+				// He strikes the enemies on layer 9 (28 as they fall dead) and the boxes, nests and doors on 15, and
+				// catches those on layer 12 in kill mode; the weapon is put away 5 s after a blow.
+				player.hitMask = (1 << 9) | (1 << 15) | (1 << 28);
 				player.catchMask = 1 << 12;
 				player.putWeaponTime = 5;
 				hero.GetComponent<ShareAttr>().player = true;
@@ -523,6 +524,8 @@ namespace Player
 				if (controller != "PlayerSwimCtrl") scripts.Add(hero.AddComponent<Boundary>());
 				if (tag != null) scripts.Add(hero.AddComponent<HpLogic>());
 				if (tag != null) scripts.Add(hero.AddComponent<ExpLogic>());
+				// The swimmer shoots five times a second while the button is held.
+				if (scripts[0] is PlayerSwimCtrl) ((PlayerSwimCtrl)scripts[0]).shootTimeInterval = 0.2f;
 				// The skier jumps and falls as the hero does, on the hero's ground.
 				PlayerSkeeCtrl skee = scripts[0] as PlayerSkeeCtrl;
 				if (skee != null)
@@ -595,6 +598,8 @@ namespace Player
 					if (depth > 0 && o is Component && o.GetType().Assembly == typeof(GameLogic).Assembly)
 					{
 						Parts(blank, o.GetType());
+						// A box that the hero breaks stands in his sweep.
+						if (o is MoneyBox) Body(blank);
 						if (o.GetType().Name.EndsWith("BossCtrl"))
 						{
 							blank.tag = "Boss";
@@ -625,9 +630,21 @@ namespace Player
 			return boss;
 		}
 
-		// A boss's bone animation below it, with the bones its script looks up.
+		// A boss's bone animation below it, with the bones its script looks up; the body that the hero's sweep
+		// strikes on the enemies' layer 9; its own sweeps strike the hero's layer 10 and the pets' layer 24; its
+		// particle object carries the ParticleSystem that its script takes from it.
 		static void BossRig(GameObject boss)
 		{
+			boss.layer = 9;
+			Body(boss);
+			foreach (MonoBehaviour script in boss.GetComponents<MonoBehaviour>())
+			{
+				if (!script.GetType().Name.EndsWith("BossCtrl")) continue;
+				FieldInfo hitMask = script.GetType().GetField("hitMask");
+				if (hitMask != null) hitMask.SetValue(script, (LayerMask)((1 << 10) | (1 << 24)));
+				FieldInfo parObj = script.GetType().GetField("parObj");
+				if (parObj != null) parObj.SetValue(script, new GameObject("ParObj", typeof(ParticleSystem)));
+			}
 			GameObject anim = Child(boss, "BossAnim");
 			anim.AddComponent<SmoothMoves.BoneAnimation>();
 			anim.AddComponent<SkinnedMeshRenderer>();
@@ -711,6 +728,8 @@ namespace Player
 					// The robot boss stands in the scene; the cut launches it.
 					GameObject boss = Boss("RobotBossCtrl");
 					((Stage24Flow)flow).bossTrans = boss.transform;
+					// The electric orb that the boss drops is the one the hero walks to.
+					((Stage24Flow)flow).elecTrans = boss.GetComponent<RobotBossCtrl>().elecTrans = new GameObject("Elec").transform;
 					foreach (Component c in boss.GetComponents<Component>()) Fill(c);
 					break;
 				}
@@ -788,6 +807,7 @@ namespace Player
 			box.bossBox = true;
 			box.bigBox = big;
 			box.autoBoss = true;
+			Body(box.gameObject);
 			GameObject anim = Child(box.gameObject, "BoxAnim");
 			box.boxAnim = anim.AddComponent<tk2dSpriteAnimator>();
 			box.boxSprite = anim.AddComponent<tk2dSprite>();
@@ -830,6 +850,7 @@ namespace Player
 			anim.AddComponent<SmoothMoves.BoneAnimation>();
 			anim.AddComponent<SkinnedMeshRenderer>();
 			Child(anim, "Root/MoveCtrl");
+			Body(go);
 			// It strikes the hero's layer 10 and the pets' layer 24.
 			go.AddComponent<EnemyCtrl>().hitMask = (1 << 10) | (1 << 24);
 			foreach (Type t in new[] { typeof(SpawnShadow), typeof(ModifyColor), typeof(SiegeLogic), typeof(EnemyWeapons) })
@@ -838,6 +859,14 @@ namespace Player
 		}
 
 		// ---- Helpers ----
+
+		// The collider that the sweeps find a figure or box by: a box around its body, standing on its ground.
+		static void Body(GameObject go)
+		{
+			BoxCollider body = go.AddComponent<BoxCollider>();
+			body.center = new Vector3(0f, 0.15f, 0f);
+			body.size = new Vector3(0.2f, 0.3f, 0.1f);
+		}
 
 		// An object named and tagged so, with those components.
 		static GameObject Tagged(string tag, params string[] components)

@@ -903,8 +903,9 @@ namespace Game.Tests
 			Host.Run(0.7f);
 
 			AtkButton_tk2d shoot = GameObject.FindWithTag("AtkButton").GetComponent<AtkButton_tk2d>();
+			// Held for a second: five shots, the five hits that the fish takes.
 			shoot.Down();
-			Host.Run(0.5f);
+			Host.Run(1f);
 			shoot.Up();
 			Host.Run(1.5f);
 			Assert.False(enemy.gameObject.activeSelf);
