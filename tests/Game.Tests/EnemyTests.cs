@@ -267,14 +267,7 @@ namespace Game.Tests
 			GameLogic gl = LayOutStage(1);
 			new GameObject("BoundryUp").transform.position = new Vector3(0, 0, 1);
 			new GameObject("BoundryDown").transform.position = new Vector3(0, 0, -1);
-			GameObject spiderPrefab = new GameObject("SpiderEnemy");
-			spiderPrefab.SetActive(false);
-			Host.FillReferences(spiderPrefab.AddComponent<SpiderEnemyCtrl>());
-			Host.PutResource("SpiderEnemy", spiderPrefab);
-			GameObject bodyPrefab = new GameObject("SpiderEnemyDead");
-			bodyPrefab.SetActive(false);
-			Host.FillReferences(bodyPrefab.AddComponent<SpiderEnemyDeadCtrl>());
-			Host.PutResource("SpiderEnemyDead", bodyPrefab);
+			SpiderPrefabs();
 			SpiderEnemyCtrl spider = Spawn<SpiderEnemyCtrl>("SpiderEnemy", new Vector3(1, 0.1981766f, 0));
 			Host.Step(2);
 			Assert.Same(spider.gameObject, gl.enemysSub[0]);
@@ -839,11 +832,9 @@ namespace Game.Tests
 			Assert.True(enemy.transform.position.x < 0.9f);
 		}
 
-		[Fact]
-		public void Stage16sSpiderWaveEndsOnceItsTenSpidersAreKilled()
+		// The spider of the "Enemy" pool and the body it leaves, as the stage's pools hold them.
+		static void SpiderPrefabs()
 		{
-			Fresh();
-			ES2.Save(16, "Stage");
 			GameObject spiderPrefab = new GameObject("SpiderEnemy");
 			spiderPrefab.SetActive(false);
 			Host.FillReferences(spiderPrefab.AddComponent<SpiderEnemyCtrl>());
@@ -852,6 +843,14 @@ namespace Game.Tests
 			bodyPrefab.SetActive(false);
 			Host.FillReferences(bodyPrefab.AddComponent<SpiderEnemyDeadCtrl>());
 			Host.PutResource("SpiderEnemyDead", bodyPrefab);
+		}
+
+		[Fact]
+		public void Stage16sSpiderWaveEndsOnceItsTenSpidersAreKilled()
+		{
+			Fresh();
+			ES2.Save(16, "Stage");
+			SpiderPrefabs();
 			Host.LoadScene("16");
 			Stage16Flow flow = (Stage16Flow)UnityEngine.Object.FindObjectOfType(typeof(Stage16Flow));
 			GameLogic gl = flow.GetComponent<GameLogic>();
