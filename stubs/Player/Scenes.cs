@@ -694,6 +694,16 @@ namespace Player
 					// The intro's cut enemies come back as the common enemies of the Enemy pool.
 					EnemyPrefab("Enemy03");
 					EnemyPrefab("Enemy03_2");
+					// The wild enemy that the boss spits and the waves bring falls, walks and keeps its ranges as the
+					// common enemy does, and turns to face the hero.
+					WildEnemyCtrl wild = (WildEnemyCtrl)EnemyPrefab("WildEnemy01", typeof(WildEnemyCtrl));
+					wild.gravity = 4.5f;
+					wild.moveSpeed = 0.204f;
+					wild.limitRange = 0.1f;
+					wild.dodgeRange = 0.3f;
+					wild.followStopRange = 0.5f;
+					wild.followRange = 0.5f;
+					wild.flipScale = 1f;
 					break;
 				}
 				case "Stage11Flow":
@@ -839,9 +849,10 @@ namespace Player
 			return items;
 		}
 
-		// A common enemy of the "Enemy" pool: EnemyCtrl with the scripts beside it and its animated body "EnemyAnim",
-		// on the enemies' layer 9.
-		static void EnemyPrefab(string name)
+		// An enemy of the "Enemy" pool: its script (the common EnemyCtrl unless another is given) with the scripts
+		// beside it and its animated body "EnemyAnim", on the enemies' layer 9. Another script takes its dust
+		// particles from parObj and parObjFall, and its other references are filled as a prefab's.
+		static MonoBehaviour EnemyPrefab(string name, Type script = null)
 		{
 			GameObject go = new GameObject(name);
 			go.tag = "Enemy";
@@ -851,11 +862,19 @@ namespace Player
 			anim.AddComponent<SkinnedMeshRenderer>();
 			Child(anim, "Root/MoveCtrl");
 			Body(go);
+			MonoBehaviour ctrl = (MonoBehaviour)go.AddComponent(script ?? typeof(EnemyCtrl));
 			// It strikes the hero's layer 10 and the pets' layer 24.
-			go.AddComponent<EnemyCtrl>().hitMask = (1 << 10) | (1 << 24);
+			ctrl.GetType().GetField("hitMask").SetValue(ctrl, (LayerMask)((1 << 10) | (1 << 24)));
 			foreach (Type t in new[] { typeof(SpawnShadow), typeof(ModifyColor), typeof(SiegeLogic), typeof(EnemyWeapons) })
 				go.AddComponent(t);
+			if (script != null)
+			{
+				foreach (string f in new[] { "parObj", "parObjFall" })
+					script.GetField(f).SetValue(ctrl, Child(go, f).AddComponent<ParticleSystem>().gameObject);
+				Fill(ctrl, go);
+			}
 			Host.PutResource(name, go);
+			return ctrl;
 		}
 
 		// ---- Helpers ----
