@@ -660,6 +660,10 @@ public class AutoBossCtrl : MonoBehaviour
 		boundryTrans.localPosition = _v3;
 		yield return new WaitForSeconds(0.15f);
 		dashAtk = false;
+		// Puts the hit boundary back beside the body on its current facing side.
+		_v3 = boundryTrans.localPosition;
+		_v3.x = thisAnimTrans.localScale.x < 0 ? 0.04561678f : -0.04561678f;
+		boundryTrans.localPosition = _v3;
 	}
 	
 	/// <summary>
