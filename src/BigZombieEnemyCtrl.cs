@@ -309,6 +309,7 @@ public class BigZombieEnemyCtrl : MonoBehaviour
 			// coroutine starts exactly once.
 			if (dead)
 			{
+				StopCoroutine("Attack");
 				StartCoroutine(Dead());
 				dead = false;
 			}
@@ -317,6 +318,7 @@ public class BigZombieEnemyCtrl : MonoBehaviour
 		{
 			if (!(thisTransform.position.x > waveSpawnL.position.x + 0.11f))
 			{
+				ArrayRemove();
 				PathologicalGames.PoolManager.Pools["Enemy"].Despawn(thisTransform);
 				spawnShadow.DeSpawn();
 			}
