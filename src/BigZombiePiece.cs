@@ -56,7 +56,7 @@ public class BigZombiePiece : MonoBehaviour {
 		{
 			// The small tolerance catches a piece that lands just above the ground, not only one
 			// that sinks below it. The position is then snapped back to groundHeight.
-			if(thisTrans.position.y <= groundHeight + 0.005f)
+			if(thisTrans.position.y <= groundHeight + 0.005f && verticalSpeed <= 0)
 			{
 				isGround = true;
 				verticalSpeed = 0;
