@@ -194,9 +194,9 @@ public partial class BombEnemyCtrl : MonoBehaviour {
 		}
 		
 		if (canMove) {
-			// The vector points from the target to this enemy, so Jink backs away, with a random
+			// The vector points from this enemy to the target, so Jink closes in, with a random
 			// depth offset.
-			movement = thisTransform.TransformDirection(thisTransform.position.x - targetTrans.position.x, 0, thisTransform.position.z - targetTrans.position.z + zPos);
+			movement = thisTransform.TransformDirection(targetTrans.position.x - thisTransform.position.x, 0, targetTrans.position.z - thisTransform.position.z + zPos);
 		} else if (!canMove) {
 			movement = thisTransform.TransformDirection(0, 0, 0);
 		}
