@@ -132,7 +132,7 @@ public class BonusStage01UI : MonoBehaviour {
 	public virtual global::System.Collections.IEnumerator TimerFalse() {
 		this.timer = false;
 		yield return new global::UnityEngine.WaitForSeconds((float)1);
-		if (this.sec >= 30 && this.carTrophy != 1) {
+		if ((this.min > 0 || this.sec >= 30) && this.carTrophy != 1) {
 			this.carTrophy = 1;
 			ES2.Save<int>(1, "CarTrophy");
 			this.gl.SendMessage("ShowTrophyHint", (object)13, global::UnityEngine.SendMessageOptions.DontRequireReceiver);
