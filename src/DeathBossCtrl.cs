@@ -306,6 +306,7 @@ public class DeathBossCtrl : MonoBehaviour
 				 atkWaitTime += Time.deltaTime;
 				 if (atkWaitTime >= 2)
 				 {
+					 atkWaitTime = 0;
 					 if(atkMode)
 					 {
 						 atkMode = false;
@@ -357,7 +358,7 @@ public class DeathBossCtrl : MonoBehaviour
 						StartCoroutine("Wink");
 				}
 			}
-			if(magicTime >= atkTimeInterval && !isAttack)
+			if(magicTime >= magicTimeInterval && !isAttack)
 			{
 				magicMode = true;
 				magicTime = 0;
