@@ -234,6 +234,10 @@ public class EaterFishCtrl : MonoBehaviour
 
 	public virtual void Dead ()
 	{
+		if (dead)
+		{
+			return;
+		}
 		canAtk = false;
 		dead = true;
 		AudioController.Play("Hit");
