@@ -1076,7 +1076,7 @@ public class FishBossCtrl:MonoBehaviour
 
 		// Death waits while a Jump or Rush animation plays. The attack groups check hp afterwards
 		// and run ComeOutWaterDead instead.
-		if((hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
+		if(firstDead&&(hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
 		{StartCoroutine(Dead());}
 		
 		SoundFX();
@@ -1107,7 +1107,7 @@ public class FishBossCtrl:MonoBehaviour
 		StartCoroutine("ApplyDamage", damage);
 		}
 
-		if((hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
+		if(firstDead&&(hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
 		{StartCoroutine(Dead());}
 		
 		SoundFX();
@@ -1138,7 +1138,7 @@ public class FishBossCtrl:MonoBehaviour
 		StartCoroutine("ApplyDamage", damage);
 		}
 
-		if((hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
+		if(firstDead&&(hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
 		{StartCoroutine(Dead());}
 		
 		SoundFX();
@@ -1156,7 +1156,7 @@ public class FishBossCtrl:MonoBehaviour
 
 		if(hp>0){hp-=damage;}
 		
-		if((hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
+		if(firstDead&&(hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
 		{StartCoroutine(Dead());}
 	}	
 
@@ -1169,7 +1169,7 @@ public class FishBossCtrl:MonoBehaviour
 
 		if(hp>0){hp-=damage;}
 	
-		if((hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
+		if(firstDead&&(hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
 		{StartCoroutine(Dead());}
 		
 		SoundFX();
@@ -1184,7 +1184,7 @@ public class FishBossCtrl:MonoBehaviour
 
 		if(hp>0){hp-=damage;}
 		
-		if((hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
+		if(firstDead&&(hp<=0)&&(!thisAnim.IsPlaying("Jump"))&&(!thisAnim.IsPlaying("Rush")))
 		{StartCoroutine(Dead());}
 	}
 
