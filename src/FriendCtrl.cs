@@ -2455,6 +2455,7 @@ public class FriendCtrl : MonoBehaviour
 		StopAllCoroutines();
 		hp = hpSet;
 		firstDead = true;
+		firstGo = true;
 		behead = false;
 		gameObject.layer = 24;
 	}
