@@ -540,7 +540,7 @@ public class HitsAppraiseText : UnityEngine.MonoBehaviour
 		text1.text = "L";
 		text2.text = "O";
 		text3.text = "V";
-		text4.text = "E";
+		text4.text = "A";
 		text5.text = "B";
 		text6.text = "L";
 		text7.text = "E";
