@@ -191,8 +191,8 @@ public class HpLogic : UnityEngine.MonoBehaviour
 		playerCtrl = (PlayerCtrl_Touch)GetComponent(typeof(PlayerCtrl_Touch));
 		if (playerCtrl != null)
 		{
-			// The outfit multiplier runs after Awake has used the unscaled maximum, and the cast
-			// truncates: 110 * 0.7 = 77.
+			// The outfit multiplier runs after Awake, so an hp that was not saved is set again
+			// below; the cast truncates: 110 * 0.7 = 77.
 			if (playerCtrl.outfit == 4)
 			{
 				maxHp = (int)(maxHp * 1.2f);
@@ -204,6 +204,10 @@ public class HpLogic : UnityEngine.MonoBehaviour
 					maxHp = (int)(maxHp * 0.7f);
 				}
 			}
+		}
+		if (!ES2.Exists("Hp"))
+		{
+			hp = maxHp;
 		}
 		potionRayPrefab = PathologicalGames.PoolManager.Pools["PublicPool"].prefabs["PotionRay"];
 		potionParPrefab = PathologicalGames.PoolManager.Pools["PublicPool"].prefabs["PotionPar"];
