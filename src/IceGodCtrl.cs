@@ -197,7 +197,10 @@ public class IceGodCtrl : MonoBehaviour
 					}
 
 					FollowAttack();
-					ProcessAnim();
+					if (!isAttack)
+					{
+						ProcessAnim();
+					}
 					Flip02();
 					findEnemyTime += Time.deltaTime;
 					// While engaged, the rescan runs every 5 seconds whatever findEnemyInterval
@@ -392,9 +395,11 @@ public class IceGodCtrl : MonoBehaviour
 				else if (atkMode)
 				{
 					// AttackRandom starts its coroutine synchronously, and that coroutine calls
-					// Play before its first yield. isAttack is therefore true on the next Update,
-					// so this is reached only once per armed atkMode.
+					// Play before its first yield. isAttack is set at once so ProcessAnim does not
+					// cross-fade over the clip, and the clip keeps it true on the next Updates, so
+					// this is reached only once per armed atkMode.
 					AttackRandom();
+					isAttack = true;
 				}
 				else if (Mathf.Abs(moveTargetInstance.position.x - enemyTargetTrans.position.x) > 0.3f)
 				{
@@ -416,6 +421,7 @@ public class IceGodCtrl : MonoBehaviour
 				else if (atkMode)
 				{
 					AttackRandom();
+					isAttack = true;
 				}
 				else if (Mathf.Abs(moveTargetInstance.position.x - enemyTargetTrans.position.x) > 0.3f)
 				{
