@@ -89,6 +89,7 @@ public class LevelHintCtrl : MonoBehaviour
         
         starTime				= 0.0f;
         canStar					= true;
+        lastRealTime			= Time.realtimeSinceStartup;
         
         // Stopping before playing rewinds the move-in clip, so a reused instance starts from the
         // beginning rather than resuming mid-clip.
@@ -98,15 +99,14 @@ public class LevelHintCtrl : MonoBehaviour
     
     public virtual void Update ()
     {
+        // This is the real time elapsed since the last LateUpdate. It is refreshed every frame,
+        // so the timers below run on real time at any game speed.
+        realTime = Time.realtimeSinceStartup - lastRealTime;
+        
         // The clip times are only pushed forward by hand while the game is slowed or paused; at
         // full speed Unity advances them itself.
         if(Time.timeScale < 1)
         {
-            // This is the real time elapsed since the last LateUpdate. It is only refreshed while
-            // paused, so at normal speed the timers below reuse the last value measured while
-            // paused, or 0 if there never was one.
-            realTime = Time.realtimeSinceStartup - lastRealTime;
-            
             thisAnim["LevelHintMoveIn"].time		+= realTime;
             msgAnim["MessageShow"].time				+= realTime;
             msgAnim["MessageShake"].time			+= realTime;
@@ -130,7 +130,7 @@ public class LevelHintCtrl : MonoBehaviour
         {
             starTime	+= realTime;
             
-            // With 60 updates per second the 0.15 s threshold is passed on about the 10th paused
+            // With 60 updates per second the 0.15 s threshold is passed on about the 10th
             // frame.
             if(starTime > 0.15f)
             {
@@ -142,7 +142,7 @@ public class LevelHintCtrl : MonoBehaviour
             }
         }
         
-        // This is a one-shot message reveal that fires after 0.25 s of accumulated paused time.
+        // This is a one-shot message reveal that fires after 0.25 s of accumulated real time.
         if(canMsg)
         {
             msgTime		+= realTime;
