@@ -1159,7 +1159,7 @@ public partial class MagicEnemyCtrl01
 				thisTransform.Translate(animMove * Time.deltaTime);
 			}
 		}
-		else
+		else if (!isAttack)
 		{
 			animMove.x = 0f;
 			animMove.y = verticalSpeed;
