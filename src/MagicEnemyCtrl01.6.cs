@@ -285,12 +285,12 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 		triggerObjTextInstanceD = (Transform)PoolManager.Pools["Trigger"].Spawn(triggerEnterTextD,enemyOnCollis.position,Quaternion.Euler(0,0,0));
 		triggerObjTextInstanceD.parent = enemyOnCollis;
 
-		healthPointBar.GetComponent<HpUI>().hud = this;
-		healthPointBar.GetComponent<HpUI>().maxHP = HP;
-		healthPointBar.GetComponent<HpUI>().hpBarParent = healthPointBar;
-		healthPointBar.GetComponent<HpUI>().hpLabel = healthPoint;
-		healthPointBar.GetComponent<HpUI>().timer = 0;
 		hpBarInstance = (Transform)PoolManager.Pools["PrePool"].Spawn(healthPointBar,thisTransform.position + new Vector3(0, healthPointBar.localPosition.y, 0),Quaternion.Euler(0,0,0));
+		hpBarInstance.GetComponent<HpUI>().hud = this;
+		hpBarInstance.GetComponent<HpUI>().maxHP = HP;
+		hpBarInstance.GetComponent<HpUI>().hpBarParent = hpBarInstance;
+		hpBarInstance.GetComponent<HpUI>().hpLabel = healthPoint;
+		hpBarInstance.GetComponent<HpUI>().timer = 0;
 				
 		modifyColor.ColorRecover();
 		
@@ -360,7 +360,7 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 		}
 		else
 		{
-			Query();
+			StartCoroutine("Query");
 		}
 		
 		float rand02 = Random.value;
@@ -394,7 +394,7 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 		}
 		else
 		{
-			Query();
+			StartCoroutine("Query");
 		}
 	}
 	
