@@ -479,9 +479,9 @@ public class MagicLogic : MonoBehaviour {
     
     //ElectricMagicAtk
     public void ThunderRushExp() {
-        // The scaled value is written back into playerCtrl.thunderPower, so the next call
-        // multiplies whatever this call stored. For example, 10 becomes 13, and then 16 on the
-        // following cast.
+        // The scaled value is held in playerCtrl.thunderPower only while the bolt reads it, and
+        // the stored value is put back afterwards, so each cast scales the same base.
+        int baseThunderPower = playerCtrl.thunderPower;
         if(skill15Lv > 2) playerCtrl.thunderPower = (int)(playerCtrl.thunderPower * skill15Lv3Rate);
         ElecMagicTrophy();
         cameraCtrl.Shake04();
@@ -517,6 +517,7 @@ public class MagicLogic : MonoBehaviour {
             PoolManager.Pools["PublicPool"].Despawn(thunderInstance, 0.76f);
             PoolManager.Pools["PublicPool"].Despawn(thunderLightInstance, 0.3f);
         }
+        playerCtrl.thunderPower = baseThunderPower;
     }
     
     public void FireRain() {
@@ -909,9 +910,9 @@ public class MagicLogic : MonoBehaviour {
         if(spLogic.sp >= spLogic.thunderSp) {
             ElecMagicTrophy();
             spLogic.ThunderSp();
-            // The power is scaled and written back after the SP has been spent. Any change to
-            // playerCtrl.thunderPower persists into the next Thunder, ThunderSub or ThunderRushExp
-            // call.
+            // The power is scaled after the SP has been spent, and the stored
+            // playerCtrl.thunderPower is put back once the bolt has read it.
+            int baseThunderPower = playerCtrl.thunderPower;
             if(skill15Lv > 2) playerCtrl.thunderPower = (int)(playerCtrl.thunderPower * skill15Lv3Rate);
             cameraCtrl.Shake04();
             if(thisAnimTrans.localScale.x > 0)		{
@@ -942,13 +943,15 @@ public class MagicLogic : MonoBehaviour {
                 PoolManager.Pools["PublicPool"].Despawn(thunderInstance, 0.76f);
                 PoolManager.Pools["PublicPool"].Despawn(thunderLightInstance, 0.3f);
             }
+            playerCtrl.thunderPower = baseThunderPower;
         }
         else LackSpSmoke();
     }
     
     public void ThunderSub() {
-        // Like ThunderRushExp, this writes the 1.3 multiplier back into playerCtrl.thunderPower
-        // before the bolt reads it through the ThunderPower02 message.
+        // Like ThunderRushExp, this holds the 1.3 multiplier in playerCtrl.thunderPower while
+        // the bolt reads it through the ThunderPower02 message, and puts the stored value back.
+        int baseThunderPower = playerCtrl.thunderPower;
         if(skill15Lv > 2) playerCtrl.thunderPower = (int)(playerCtrl.thunderPower * skill15Lv3Rate);
         ElecMagicTrophy();
         cameraCtrl.Shake04();
@@ -980,6 +983,7 @@ public class MagicLogic : MonoBehaviour {
             PoolManager.Pools["PublicPool"].Despawn(thunderInstance, 0.76f);
             PoolManager.Pools["PublicPool"].Despawn(thunderLightInstance, 0.3f);
         }
+        playerCtrl.thunderPower = baseThunderPower;
     }
     
     /// <summary>
