@@ -68,10 +68,9 @@ public class Map_CreditsText : UnityEngine.MonoBehaviour
 		// With no saved "Language" key the screen falls back to language 0, the English fonts.
 		if (ES2.Exists("Language")) language = ES2.Load<int>("Language");
 		else language = 0;
-		// Transforms are cached only when a Chinese layout flag is set; the publisher branch in
-		// Start moves text1 to text5, so it needs usePosCH or useScaleCH enabled or SetLocalY gets
-		// a null transform.
-		if (usePosCH || useScaleCH)
+		// Transforms are cached when a Chinese layout flag is set or for the publisher variant,
+		// whose branch in Start moves text1 to text5 with SetLocalY.
+		if (usePosCH || useScaleCH || publisher)
 		{
 			text1Trans = (UnityEngine.Transform)((UnityEngine.Component)text1).GetComponent(typeof(UnityEngine.Transform));
 			text2Trans = (UnityEngine.Transform)((UnityEngine.Component)text2).GetComponent(typeof(UnityEngine.Transform));
