@@ -72,9 +72,9 @@ public class Map_Trophy : MonoBehaviour
 			text1Trans = text1.GetComponent<Transform>();
 			text2Trans = text2.GetComponent<Transform>();
 		}
-		// The transform for text3 is looked up only when the Chinese scale override for it is
-		// turned on.
-		if (useScaleCH2)
+		// The transform for text3 is looked up only when the Chinese position or scale override
+		// for it is turned on.
+		if (usePosCH2 || useScaleCH2)
 		{
 			text3Trans = text3.GetComponent<Transform>();
 		}
