@@ -310,6 +310,7 @@ public class ModifyColor : MonoBehaviour
 	
 	public virtual IEnumerator RedFlash()
 	{
+		canColor = true;
 		RedColor();
 		yield return new WaitForSeconds(.1f);
 		RedColor();
@@ -323,6 +324,8 @@ public class ModifyColor : MonoBehaviour
 		RedColor();
 		yield return new WaitForSeconds(.1f);
 		RedColor();
+		yield return new WaitForSeconds(.1f);
+		canColor = false;
 	}
 	
 	public virtual void ColorRecover()
