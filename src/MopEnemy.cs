@@ -5,9 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// Disguised enemy: it idles with a mop until a cutscene or any hit reveals it. The reveal hides
-/// its own sprite and shadow and spawns a pooled Enemy11 fighter at its position. Because no
-/// handler checks whether a fighter was already spawned, every hit message that reaches this object
-/// spawns another one.
+/// its own sprite and shadow and spawns a pooled Enemy11 fighter at its position. Once a fighter
+/// has been spawned, further hit messages that reach this object are ignored.
 /// </summary>
 [Serializable]
 public class MopEnemy : MonoBehaviour
@@ -96,6 +95,8 @@ public class MopEnemy : MonoBehaviour
 
     public virtual IEnumerator ProcessHp(int dmg)
     {
+        if (enemyInstance != null)
+            yield break;
         // Moving to layer 14 before the first yield is what cancels a pending CutAnim reveal.
         // Every hit handler below repeats this same sequence, so a change here must be made in all
         // of them.
@@ -132,6 +133,8 @@ public class MopEnemy : MonoBehaviour
 
     public virtual IEnumerator ProcessHpFall(int dmg)
     {
+        if (enemyInstance != null)
+            yield break;
         gameObject.layer = 14;
         shadowRender.enabled = false;
         thisAnim.Stop();
@@ -154,6 +157,8 @@ public class MopEnemy : MonoBehaviour
 
     public virtual IEnumerator ProcessHpAir(int dmg)
     {
+        if (enemyInstance != null)
+            yield break;
         gameObject.layer = 14;
         shadowRender.enabled = false;
         thisAnim.Stop();
@@ -176,6 +181,8 @@ public class MopEnemy : MonoBehaviour
 
     public virtual IEnumerator ProcessHpAdd(int dmg)
     {
+        if (enemyInstance != null)
+            yield break;
         gameObject.layer = 14;
         shadowRender.enabled = false;
         thisAnim.Stop();
@@ -201,6 +208,8 @@ public class MopEnemy : MonoBehaviour
 
     public virtual IEnumerator ProcessHpFreeze(int dmg)
     {
+        if (enemyInstance != null)
+            yield break;
         gameObject.layer = 14;
         shadowRender.enabled = false;
         thisAnim.Stop();
@@ -223,6 +232,8 @@ public class MopEnemy : MonoBehaviour
 
     public virtual IEnumerator Electric(int dmg)
     {
+        if (enemyInstance != null)
+            yield break;
         gameObject.layer = 14;
         shadowRender.enabled = false;
         thisAnim.Stop();
@@ -245,6 +256,8 @@ public class MopEnemy : MonoBehaviour
 
     public virtual IEnumerator IceHurt(int dmg)
     {
+        if (enemyInstance != null)
+            yield break;
         gameObject.layer = 14;
         shadowRender.enabled = false;
         thisAnim.Stop();
