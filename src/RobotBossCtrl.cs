@@ -272,6 +272,7 @@ public class RobotBossCtrl : MonoBehaviour
 				atkWaitTime += Time.deltaTime;
 				if(atkWaitTime >= 2)
 				{
+					atkWaitTime = 0;
 					if(atk01Mode == true)
 					{
 						atk01Mode = false;
@@ -382,9 +383,9 @@ public class RobotBossCtrl : MonoBehaviour
 					scale.x = -1;
 					thisAnimTrans.localScale = scale;
 				}
-				// The boundary offset is set only if it is currently negative, so it is written
+				// The boundary offset is set only if it is not already negative, so it is written
 				// once per side change rather than every frame.
-				if(!(boundryTrans.localPosition.x >= 0))
+				if(!(boundryTrans.localPosition.x <= 0))
 				{
 					Vector3 boundryPos = boundryTrans.localPosition;
 					boundryPos.x = -0.0931159f;
@@ -399,7 +400,7 @@ public class RobotBossCtrl : MonoBehaviour
 					scale.x = 1;
 					thisAnimTrans.localScale = scale;
 				}
-				if(!(boundryTrans.localPosition.x <= 0))
+				if(!(boundryTrans.localPosition.x >= 0))
 				{
 					Vector3 boundryPos = boundryTrans.localPosition;
 					boundryPos.x = 0.0367863f;
@@ -423,7 +424,7 @@ public class RobotBossCtrl : MonoBehaviour
 				scale.x = -1;
 				thisAnimTrans.localScale = scale;
 			}
-			if(!(boundryTrans.localPosition.x >= 0))
+			if(!(boundryTrans.localPosition.x <= 0))
 			{
 				Vector3 boundryPos = boundryTrans.localPosition;
 				boundryPos.x = -0.0931159f;
@@ -438,7 +439,7 @@ public class RobotBossCtrl : MonoBehaviour
 				scale.x = 1;
 				thisAnimTrans.localScale = scale;
 			}
-			if(!(boundryTrans.localPosition.x <= 0))
+			if(!(boundryTrans.localPosition.x >= 0))
 			{
 				Vector3 boundryPos = boundryTrans.localPosition;
 				boundryPos.x = 0.0367863f;
@@ -1091,9 +1092,9 @@ public class RobotBossCtrl : MonoBehaviour
 		}
 		if(thisTrans.position.x < targetTrans.position.x)
 		{
-			// The boundary offset goes back to the side value only if its sign does not match yet.
+			// The boundary offset goes back to the side value only if it does not hold that value yet.
 			// With equal x neither branch runs.
-			if(!(boundryTrans.localPosition.x >= 0))
+			if(boundryTrans.localPosition.x != -0.0931159f)
 			{
 				Vector3 boundryLocal = boundryTrans.localPosition;
 				boundryLocal.x = -0.0931159f;
@@ -1104,7 +1105,7 @@ public class RobotBossCtrl : MonoBehaviour
 		{
 			if(thisTrans.position.x > targetTrans.position.x)
 			{
-				if(!(boundryTrans.localPosition.x <= 0))
+				if(boundryTrans.localPosition.x != 0.0367863f)
 				{
 					Vector3 boundryLocal = boundryTrans.localPosition;
 					boundryLocal.x = 0.0367863f;
