@@ -321,6 +321,9 @@ public class SeaMonsterHeadCtrl : MonoBehaviour
         laserRootAnim.Stop ("Laser01");
         laserRootAnim.Stop ("Laser02");
         laserCastTime = 0;
+        if (laserSfx != null)
+            laserSfx.FadeOut (3);
+        laserSfx = null;
         laserTrans.gameObject.SetActiveRecursively (false);
         eyeGlowRender.enabled = false;
         Color c = eyeGlowSprite.color;
@@ -381,6 +384,11 @@ public class SeaMonsterHeadCtrl : MonoBehaviour
     {
         StopCoroutine ("Laser");
         iTween.Stop (gameObject);
+        laserRootAnim.Stop ("Laser01");
+        laserRootAnim.Stop ("Laser02");
+        if (laserSfx != null)
+            laserSfx.FadeOut (3);
+        laserSfx = null;
         laserTrans.gameObject.SetActiveRecursively (false);
         eyeGlowRender.enabled = false;
         Color c = eyeGlowSprite.color;
