@@ -86,9 +86,9 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 							gee.jumpAir = true;
 						}
 						gee.fallAnim = true;
-						// The knockback direction follows the facing sign. Scale x of 0 or more
-						// gives +fallSpeedx, for example 0.55; a negative scale gives -0.55.
-						if (!(gee.thisAnimTrans.localScale.x >= 0))
+						// The knockback direction follows the facing sign. Scale x above 0
+						// gives -fallSpeedx, for example -0.55; a scale of 0 or less gives 0.55.
+						if (!(gee.thisAnimTrans.localScale.x <= 0))
 						{
 							gee.fallX = -gee.fallSpeedx;
 						}
@@ -247,7 +247,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 							owner.jumpAir = true;
 						}
 						owner.fallAnim = true;
-						// The sign is the reverse of the routine above. A positive scale gives
+						// The sign matches the routine above. A positive scale gives
 						// -fallSpeedx, and a scale of 0 or less gives +fallSpeedx.
 						if (!(owner.thisAnimTrans.localScale.x <= 0))
 						{
