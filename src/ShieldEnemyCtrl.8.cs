@@ -330,9 +330,9 @@ public partial class ShieldEnemyCtrl : MonoBehaviour {
     		
        	float randomBattle = Random.value;
        	if(randomBattle > 0.5f){
-     		Query();
+     		StartCoroutine(Query());
      	}else{
- 			Angry();
+ 			StartCoroutine(Angry());
  		}
    }
    		
