@@ -239,11 +239,12 @@ public class SlimeBossCtrl : MonoBehaviour {
 				}
 			}
             // A requested move that has not fired within 2 s, for example because the player
-            // stayed out of range, is dropped and its timer restarts. atkWaitTime is only reset
-            // when Attack, Jump or Call actually begins.
+            // stayed out of range, is dropped and its timer restarts. atkWaitTime is reset here
+            // and when Attack, Jump or Call actually begins.
             if (atkMode || jumpMode || callMode) {
                 atkWaitTime += Time.deltaTime;
                 if (atkWaitTime >= 2) {
+                    atkWaitTime = 0;
                     if (atkMode) {
 						atkMode = false;
 						atkTime = 0;
