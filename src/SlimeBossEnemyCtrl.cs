@@ -608,11 +608,19 @@ public class SlimeBossEnemyCtrl : MonoBehaviour
 			iTween.Stop(gameObject);
 			iTween.MoveTo(gameObject, new Hash { { "position", pos }, { "time", 0.4f }, { "easetype", iTween.EaseType.linear } });
 			yield return new WaitForSeconds(0.4f);
+			if (!firstDead)
+			{
+				yield break;
+			}
 			AudioController.Play("SlimeMove");
 			// Each jump switches the layer to 9 once the leap ends; the layer stays 14 from
 			// OnSpawned until the first landing and again after death.
 			gameObject.layer = 9;
 			yield return new WaitForSeconds(0.4f);
+			if (!firstDead)
+			{
+				yield break;
+			}
 			thisAnim.Stop("Jump01");
 			thisAnim.Play("Move");
 			// A random start phase keeps several slimes from moving in lockstep.
@@ -624,9 +632,17 @@ public class SlimeBossEnemyCtrl : MonoBehaviour
 			iTween.Stop(gameObject);
 			iTween.MoveTo(gameObject, new Hash { { "position", pos }, { "time", 0.5f }, { "easetype", iTween.EaseType.linear } });
 			yield return new WaitForSeconds(0.5f);
+			if (!firstDead)
+			{
+				yield break;
+			}
 			AudioController.Play("SlimeMove");
 			gameObject.layer = 9;
 			yield return new WaitForSeconds(0.39f);
+			if (!firstDead)
+			{
+				yield break;
+			}
 			thisAnim.Stop("Jump02");
 			thisAnim.Play("Move");
 			thisAnim["Move"].normalizedTime = Random.value;
@@ -637,9 +653,17 @@ public class SlimeBossEnemyCtrl : MonoBehaviour
 			iTween.Stop(gameObject);
 			iTween.MoveTo(gameObject, new Hash { { "position", pos }, { "time", 0.58f }, { "easetype", iTween.EaseType.linear } });
 			yield return new WaitForSeconds(0.58f);
+			if (!firstDead)
+			{
+				yield break;
+			}
 			AudioController.Play("SlimeMove");
 			gameObject.layer = 9;
 			yield return new WaitForSeconds(0.39f);
+			if (!firstDead)
+			{
+				yield break;
+			}
 			thisAnim.Stop("Jump03");
 			thisAnim.Play("Move");
 			thisAnim["Move"].normalizedTime = Random.value;
