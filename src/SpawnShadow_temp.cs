@@ -120,12 +120,13 @@ public class SpawnShadow_temp : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The reference is kept after despawn, so Update keeps moving the pooled instance until a new
+	/// The reference is cleared after despawn, so Update stops moving the pooled instance until a new
 	/// spawn replaces it.
 	/// </summary>
 	public void DespawnShadow () {
 		if(shadowInstance != null){
 			PoolManager.Pools["PublicPool"].Despawn(shadowInstance);
+			shadowInstance = null;
 		}
 	}
 	
@@ -153,6 +154,7 @@ public class SpawnShadow_temp : MonoBehaviour {
 	public void DespawnBarrierShadow () {
 		if(barrierShadowInstance != null){
 			PoolManager.Pools["PublicPool"].Despawn(barrierShadowInstance);
+			barrierShadowInstance = null;
 		}
 	}
 	
