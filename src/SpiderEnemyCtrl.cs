@@ -62,6 +62,7 @@ public class SpiderEnemyCtrl : MonoBehaviour
 	public tk2dUIProgressBar hpBar02;
 	bool showBar;
 	bool canHp02 = true;
+	bool isDead;
 	
 	public void Awake ()
 	{
@@ -124,7 +125,7 @@ public class SpiderEnemyCtrl : MonoBehaviour
 		
 			// The int overload of Random.Range excludes its maximum, so the next interval is 3, 4
 			// or 5 seconds.
-			if (atkTime >= atkTimeInterval && !isAttack) {
+			if (atkTime >= atkTimeInterval && !isAttack && gameObject.layer == 9) {
 				atkTime = 0;
 				if (bossMode)
 					atkTimeInterval = Random.Range (3, 6);
@@ -464,6 +465,9 @@ public class SpiderEnemyCtrl : MonoBehaviour
 	/// </summary>
 	public IEnumerator SpiderDead (int damage)
 	{
+		if (isDead)
+			yield break;
+		isDead = true;
 		ArrayRemove ();
 		gameObject.layer = 14;
 		
@@ -508,6 +512,7 @@ public class SpiderEnemyCtrl : MonoBehaviour
 		
 		atkTime = 0;
 		winkTime = 0;
+		isDead = false;
 		thisAnimRender.enabled = false;
 		
 		canAtk = false;
