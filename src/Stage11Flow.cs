@@ -663,7 +663,7 @@ public class Stage11Flow : MonoBehaviour
         /***************************************************************** NextStage */
 
         if (nextStage)
-            if (playerTrans.position.x >= 3.72f - 0)
+            if (playerTrans.position.x >= (screenRatio == "3/2" ? 3.72f - 0.083f : 3.72f) - 0)
             {
                 StartCoroutine(NextStage());
                 nextStage = false;
