@@ -864,8 +864,8 @@ public class Stage14Flow : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as Default, except the default camera maximum is 7.05 for "3/2", "4/3" and "16/9",
-    /// which opens the arena far to the right.
+    /// Same as Default, except the default camera maximum is 7.05, which opens the arena far to the
+    /// right.
     /// </summary>
     public virtual void Default02()
     {
@@ -922,7 +922,7 @@ public class Stage14Flow : MonoBehaviour
                     if (screenRatio == "19.5/9")
                     {
                         defaultPosMinX = 0.25f;
-                        defaultPosMaxX = 1.8f;
+                        defaultPosMaxX = 7.05f;
                         float leftX = defaultPosMinX - 0.5285f;
                         Vector3 leftPos = boundryLeft.position;
                         float leftSetX = leftPos.x = leftX;
