@@ -256,57 +256,73 @@ public class Stage18_Bomb : MonoBehaviour {
 			new Vector3(thisTrans.position.x + Random.Range(-0.05f,0.05f), 
 			thisTrans.position.y + Random.Range(0.05f,0.15f), 
 			thisTrans.position.z + Random.Range(0.05f,-0.05f)), Quaternion.Euler(0,0,0));	
-		pieceInstance.gameObject.SendMessage("Sprite01", SendMessageOptions.DontRequireReceiver);
-		pieceInstance.gameObject.SendMessage("Gravity01", SendMessageOptions.DontRequireReceiver);
+		if(pieceInstance != null){
+			pieceInstance.gameObject.SendMessage("Sprite01", SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity01", SendMessageOptions.DontRequireReceiver);
+		}
 		
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, 
 			new Vector3(thisTrans.position.x + Random.Range(-0.05f,0.05f), 
 			thisTrans.position.y + Random.Range(0.05f,0.15f), 
 			thisTrans.position.z + Random.Range(0.05f,-0.05f)), Quaternion.Euler(0,0,0));	
-		pieceInstance.gameObject.SendMessage("Sprite02", SendMessageOptions.DontRequireReceiver);
-		pieceInstance.gameObject.SendMessage("Gravity02", SendMessageOptions.DontRequireReceiver);
+		if(pieceInstance != null){
+			pieceInstance.gameObject.SendMessage("Sprite02", SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity02", SendMessageOptions.DontRequireReceiver);
+		}
 		
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, 
 			new Vector3(thisTrans.position.x + Random.Range(-0.05f,0.05f), 
 			thisTrans.position.y + Random.Range(0.05f,0.15f), 
 			thisTrans.position.z + Random.Range(0.05f,-0.05f)), Quaternion.Euler(0,0,0));	
-		pieceInstance.gameObject.SendMessage("Sprite03", SendMessageOptions.DontRequireReceiver);
-		pieceInstance.gameObject.SendMessage("Gravity03", SendMessageOptions.DontRequireReceiver);
+		if(pieceInstance != null){
+			pieceInstance.gameObject.SendMessage("Sprite03", SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity03", SendMessageOptions.DontRequireReceiver);
+		}
 		
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, 
 			new Vector3(thisTrans.position.x + Random.Range(-0.05f,0.05f), 
 			thisTrans.position.y + Random.Range(0.05f,0.15f), 
 			thisTrans.position.z + Random.Range(0.05f,-0.05f)), Quaternion.Euler(0,0,0));	
-		pieceInstance.gameObject.SendMessage("Sprite04", SendMessageOptions.DontRequireReceiver);
-		pieceInstance.gameObject.SendMessage("Gravity02", SendMessageOptions.DontRequireReceiver);
+		if(pieceInstance != null){
+			pieceInstance.gameObject.SendMessage("Sprite04", SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity02", SendMessageOptions.DontRequireReceiver);
+		}
 		
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, 
 			new Vector3(thisTrans.position.x + Random.Range(-0.05f,0.05f), 
 			thisTrans.position.y + Random.Range(0.05f,0.15f), 
 			thisTrans.position.z + Random.Range(0.05f,-0.05f)), Quaternion.Euler(0,0,0));	
-		pieceInstance.gameObject.SendMessage("Sprite05", SendMessageOptions.DontRequireReceiver);
-		pieceInstance.gameObject.SendMessage("Gravity01", SendMessageOptions.DontRequireReceiver);
+		if(pieceInstance != null){
+			pieceInstance.gameObject.SendMessage("Sprite05", SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity01", SendMessageOptions.DontRequireReceiver);
+		}
 		
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, 
 			new Vector3(thisTrans.position.x + Random.Range(-0.05f,0.05f), 
 			thisTrans.position.y + Random.Range(0.05f,0.15f), 
 			thisTrans.position.z + Random.Range(0.05f,-0.05f)), Quaternion.Euler(0,0,0));	
-		pieceInstance.gameObject.SendMessage("Sprite06", SendMessageOptions.DontRequireReceiver);
-		pieceInstance.gameObject.SendMessage("Gravity01", SendMessageOptions.DontRequireReceiver);
+		if(pieceInstance != null){
+			pieceInstance.gameObject.SendMessage("Sprite06", SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity01", SendMessageOptions.DontRequireReceiver);
+		}
 		
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, 
 			new Vector3(thisTrans.position.x + Random.Range(-0.05f,0.05f), 
 			thisTrans.position.y + Random.Range(0.05f,0.15f), 
 			thisTrans.position.z + Random.Range(0.05f,-0.05f)), Quaternion.Euler(0,0,0));	
-		pieceInstance.gameObject.SendMessage("Sprite02", SendMessageOptions.DontRequireReceiver);
-		pieceInstance.gameObject.SendMessage("Gravity01", SendMessageOptions.DontRequireReceiver);
+		if(pieceInstance != null){
+			pieceInstance.gameObject.SendMessage("Sprite02", SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity01", SendMessageOptions.DontRequireReceiver);
+		}
 		
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, 
 			new Vector3(thisTrans.position.x + Random.Range(-0.05f,0.05f), 
 			thisTrans.position.y + Random.Range(0.05f,0.15f), 
 			thisTrans.position.z + Random.Range(0.05f,-0.05f)), Quaternion.Euler(0,0,0));	
-		pieceInstance.gameObject.SendMessage("Sprite08", SendMessageOptions.DontRequireReceiver);
-		pieceInstance.gameObject.SendMessage("Gravity03", SendMessageOptions.DontRequireReceiver);
+		if(pieceInstance != null){
+			pieceInstance.gameObject.SendMessage("Sprite08", SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity03", SendMessageOptions.DontRequireReceiver);
+		}
 	}
 	
 	public void SoundFX(){
