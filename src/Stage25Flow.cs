@@ -530,7 +530,8 @@ public class Stage25Flow : MonoBehaviour
 				waveProgress = 1;
 				Default();
 				// Clearing the last wave arms the exit. It fires once the player walks to x >=
-				// 7.40, which lies inside the unlocked right wall of about 7.3855 to 7.4685.
+				// 7.40 (7.317 on 3/2), 0.0685 inside the unlocked right wall at 7.4685 (7.3855 on
+				// 3/2).
 				nextStage = true;
 			}
 			if(enemyTime >= 1)
@@ -562,7 +563,7 @@ public class Stage25Flow : MonoBehaviour
 		 
 		if(nextStage)
 		{
-				if(playerTrans.position.x >= 7.40f)
+				if(playerTrans.position.x >= (screenRatio == "3/2" ? 7.40f - 0.083f : 7.40f))
 				{
 					StartCoroutine(NextStage());
 					// Cleared right away, so NextStage starts only once.
