@@ -399,7 +399,7 @@ public class Stage35Flow : MonoBehaviour
 		if(darkStage == true){
 			if(playerTrans.position.x >= darkStage_Triger.position.x){
 				darkStage = false;
-				StartCoroutine(DarkStage());
+				StartCoroutine("DarkStage");
 			}
 		}
 		
@@ -647,7 +647,7 @@ public class Stage35Flow : MonoBehaviour
 	public void DarkStageRecover()
 	{
 		// StopCoroutine by name only stops coroutines that were started by name; DarkStage is
-		// started with StartCoroutine(DarkStage()), so this call may leave it running.
+		// started with StartCoroutine("DarkStage"), so this call stops it.
 		StopCoroutine("DarkStage");
 		canDarkStageCtrl = false;
 		darkStageCtrlAnim.Stop("FadeIn");
