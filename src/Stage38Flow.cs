@@ -1625,9 +1625,11 @@ public virtual IEnumerator ObjWave02_R() {
 		}
       	
       	// The per-wave counters reset so the next wave counts from zero. The big-enemy counters
-      	// are not reset here.
+      	// are reset here too.
       	gl.totleCount = 0;
      	gl.killCount = 0;
+     	gl.totleCountBig = 0;
+     	gl.killCountBig = 0;
 
      	gl.totleCountAdd = 0;
      	gl.killCountAdd = 0;
@@ -1636,7 +1638,8 @@ public virtual IEnumerator ObjWave02_R() {
 	}
 	
 	/// <summary>
-	/// Same steps as Default. Only the end of the opening wave calls it.
+	/// Same steps as Default, except the big-enemy counters, which the opening wave leaves at 0. Only
+	/// the end of the opening wave calls it.
 	/// </summary>
 	public virtual void Default02() {
 		
