@@ -451,7 +451,7 @@ public class Stage39Flow : MonoBehaviour
                 time = 0;
                 timeInterval = Random.Range(0.5f, 2);
             }
-            if (gl.totleCount >= 20 && gl.killCount >= 20 && gl.totleCount >= 3 && gl.killCount >= 3)
+            if (gl.totleCount >= 20 && gl.killCount >= 20 && gl.totleCountBig >= 3 && gl.killCountBig >= 3)
             {
                 wave02 = false;
                 Default();
