@@ -326,14 +326,20 @@ public		virtual 		IEnumerator RestartLevel()
 /// <summary>
 /// Sets the wide default limits and moves the walls to match at once, while the camera limits widen
 /// gradually in Update. It also resets both counters. For "3/2" the right wall goes to 7 + 0.5285 -
-/// 0.083 = 7.4455. The "19.5/9" ratio has no case here, so on that ratio the defaults stay 0 and
-/// the walls are not moved.
+/// 0.083 = 7.4455. On the "19.5/9" ratio only the default limits are set and the walls are not
+/// moved.
 /// </summary>
 public		virtual 		void Default()
 		{
 				toDefault = true;
 				switch(screenRatio)
 				{
+					case "19.5/9":
+					{
+							defaultPosMinX = 0.19f;
+							defaultPosMaxX = 7;
+							break;
+					}
 					case "3/2":
 					{
 							defaultPosMinX = 0.19f;
@@ -403,6 +409,12 @@ public		virtual 		void Default02()
 				toDefault = true;
 				switch(screenRatio)
 				{
+					case "19.5/9":
+					{
+							defaultPosMinX = 0.19f;
+							defaultPosMaxX = 7;
+							break;
+					}
 					case "3/2":
 					{
 							defaultPosMinX = 0.19f;
