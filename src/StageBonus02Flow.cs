@@ -352,6 +352,8 @@ public class StageBonus02Flow : MonoBehaviour
 	public void Default()
 	{
 		toDefault = true;
+		defaultPosMinX = 0.19f;
+		defaultPosMaxX = 7;
 		
 		if(screenRatio == "3/2")
 		{			
@@ -404,6 +406,8 @@ public class StageBonus02Flow : MonoBehaviour
 	public void Default02()
 	{
 		toDefault = true;
+		defaultPosMinX = 0.19f;
+		defaultPosMaxX = 7;
 		
 		if(screenRatio == "3/2")
 		{			
