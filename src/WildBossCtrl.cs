@@ -1431,6 +1431,9 @@ public class WildBossCtrl : MonoBehaviour
 		StopCoroutine("Spit");
 		StopCoroutine("Rush");
 		StopCoroutine("Roll");
+		StopCoroutine("RollTurn");
+		StopCoroutine("Jump");
+		jump = false;
 		atkMode = false;
 		spitMode = false;
 		rollMode = false;
