@@ -271,6 +271,7 @@ public class GoblinBossCtrl : MonoBehaviour {
 				if(atkMode||smashMode){
 					atkWaitTime+=Time.deltaTime;
 					if(atkWaitTime>=1){
+						atkWaitTime=0;
 						if(atkMode){
 							atkMode=false;
 							atkTime=0;
