@@ -274,6 +274,7 @@ public class SpiderBossCtrl : MonoBehaviour
 				// This keeps the boss from waiting forever for a range condition.
 				if(atkWaitTime >= 3)
 				{
+					atkWaitTime = 0;
 					if(atkMode)
 					{
 						atkMode = false;
@@ -1383,6 +1384,10 @@ public class SpiderBossCtrl : MonoBehaviour
 		
 		StopCoroutine("Attack");
 		StopCoroutine("Spurt");
+		StopCoroutine("Dash");
+		StopCoroutine("DashTurn");
+		StopCoroutine("Jump");
+		jump = false;
 		
 		thisAnim.Stop();
 		
