@@ -365,8 +365,8 @@ public class GhostEnemyCtrl : MonoBehaviour
 	
 
 	/// <summary>
-	/// Moves the target directly away from the current victim on x, with a random z bias of -1, 0
-	/// or 1 that is re-drawn every 0.3 to 1 s, so the retreat wobbles in depth.
+	/// Moves the target straight toward the current victim on x, with a random z bias of -1, 0
+	/// or 1 that is re-drawn every 0.3 to 1 s, so the approach wobbles in depth.
 	/// </summary>
 	public virtual void Jink ()
 	{
@@ -382,7 +382,7 @@ public class GhostEnemyCtrl : MonoBehaviour
 		}
 		// The vector is normalized below, so only its direction counts. The speed is always
 		// moveSpeed units per second, whatever the distance.
-		movement = ghostTargetInstance.TransformDirection (ghostTargetInstance.position.x - targetTrans.position.x, 0, ghostTargetInstance.position.z - targetTrans.position.z + zPos);
+		movement = ghostTargetInstance.TransformDirection (targetTrans.position.x - ghostTargetInstance.position.x, 0, targetTrans.position.z - ghostTargetInstance.position.z + zPos);
 		movement.Normalize ();
 		movement.x = movement.x * moveSpeed;
 		movement.z = movement.z * moveSpeed;
