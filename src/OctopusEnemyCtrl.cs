@@ -781,7 +781,7 @@ public class OctopusEnemyCtrl : MonoBehaviour {
 		}
 		
 		//Calculate Direction
-		if (canMove) movement = thisTransform.TransformDirection(thisTransform.position.x - targetTrans.position.x, 0, ( thisTransform.position.z - targetTrans.position.z ) + zPos);
+		if (canMove) movement = thisTransform.TransformDirection(targetTrans.position.x - thisTransform.position.x, 0, ( targetTrans.position.z - thisTransform.position.z ) + zPos);
 		else if (!canMove) movement = thisTransform.TransformDirection(0, 0, 0);
 		movement.Normalize();
 		movement.y += verticalSpeed;
