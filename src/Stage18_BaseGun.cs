@@ -234,29 +234,53 @@ public class Stage18_BaseGun : UnityEngine.MonoBehaviour
 		// pieceInstance, so only the last piece is kept in the field. The z range is given high to
 		// low but still gives a value between -0.05 and 0.05.
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite01", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		if (pieceInstance != null)
+		{
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite02", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity02", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		if (pieceInstance != null)
+		{
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite02", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity02", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite03", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity03", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		if (pieceInstance != null)
+		{
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite03", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity03", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite04", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity02", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		if (pieceInstance != null)
+		{
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite04", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity02", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite05", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		if (pieceInstance != null)
+		{
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite05", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite06", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		if (pieceInstance != null)
+		{
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite06", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite02", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		if (pieceInstance != null)
+		{
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite02", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite08", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity03", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		if (pieceInstance != null)
+		{
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite08", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity03", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		}
 	}
 
 	public virtual void SoundFX()
