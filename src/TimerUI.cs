@@ -151,7 +151,7 @@ public class TimerUI : MonoBehaviour
 	{
 		// Gives the achievement only if at least 14 whole seconds remain on the clock when this is
 		// called. The saved flag of 1 keeps the hint from showing again.
-		if (sec >= 14)
+		if (min > 0 || sec >= 14)
 		{
 			if (ES2.Exists("BombTimeTrophy"))
 				bombTimeTrophy = ES2.Load<int>("BombTimeTrophy");
