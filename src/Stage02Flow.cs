@@ -513,7 +513,7 @@ public class Stage02Flow : MonoBehaviour
 		{
 			// nextStage is cleared right after starting the coroutine, so the load is started only
 			// once.
-			if (playerTrans.position.x >= 2.640516f)
+			if (playerTrans.position.x >= (screenRatio == "3/2" ? 2.640516f - 0.083f : 2.640516f))
 			{
 				StartCoroutine (NextStage());
 				nextStage = false;
