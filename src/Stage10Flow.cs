@@ -567,7 +567,7 @@ public class Stage10Flow : MonoBehaviour
 		// right away so the coroutine starts only once.
 		if (nextStage)
 		{
-			if (!(playerTrans.position.x < 3.7f))
+			if (!(playerTrans.position.x < (screenRatio == "3/2" ? 3.7f - 0.083f : 3.7f)))
 			{
 				StartCoroutine(NextStage());
 				nextStage = false;
