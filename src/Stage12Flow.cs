@@ -573,7 +573,7 @@ public class Stage12Flow : MonoBehaviour{
 			
 			// nextStage is cleared in the same frame the exit coroutine starts, so NextStage runs
 			// once.
-			if(playerTrans.position.x >= 3.75226f){
+			if(playerTrans.position.x >= (screenRatio == "3/2" ? 3.75226f - 0.083f : 3.75226f)){
 				
 				StartCoroutine(NextStage());
 				nextStage = false;
