@@ -375,7 +375,7 @@ public class Stage13Flow : MonoBehaviour
 		if(nextStage == true)
 		{
 			// After the last wave the level ends only when the player walks past this x position.
-			if(playerTrans.position.x >= 3.752260f)
+			if(playerTrans.position.x >= (screenRatio == "3/2" ? 3.752260f - 0.083f : 3.752260f))
 			{
 				
 				StartCoroutine(NextStage());
