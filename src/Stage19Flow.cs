@@ -504,7 +504,7 @@ public class Stage19Flow : MonoBehaviour
 		if (nextStage){
 			// The player must walk to x >= 6, past the default right clamp of 5.5. nextStage is
 			// cleared at once so that NextStage runs only once.
-			if (playerTrans.position.x>=6){
+			if (playerTrans.position.x>=(screenRatio=="3/2" ? 6-0.083f : 6)){
 				StartCoroutine(NextStage());
 				nextStage=false;
 			}
