@@ -459,7 +459,7 @@ public class Stage21Flow : MonoBehaviour {
 		// nextStage is cleared as soon as NextStage starts, so the level load is started only
 		// once.
 		if (nextStage){
-			if (playerTrans.position.x>=7.4f){
+			if (playerTrans.position.x>=(screenRatio=="3/2" ? 7.4f-0.083f : 7.4f)){
 				StartCoroutine(NextStage());
 				nextStage=false;
 			}
