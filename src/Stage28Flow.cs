@@ -644,7 +644,7 @@ public class Stage28Flow : MonoBehaviour{
 		//*********************		
 		
 		if(nextStage) {
-			if(playerTrans.position.x >= 3.8f) {
+			if(playerTrans.position.x >= (screenRatio == "3/2" ? 3.8f - 0.083f : 3.8f)) {
 				StartCoroutine(NextStage());
 				nextStage= false;
 			}
