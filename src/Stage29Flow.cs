@@ -928,7 +928,7 @@ public class Stage29Flow : MonoBehaviour {
 		if (nextStage == true) {
 			// The flag is cleared as soon as the coroutine starts, so crossing x 8.6 on later
 			// frames cannot load the level twice.
-			if (!(playerTrans.position.x < 8.6f)) {
+			if (!(playerTrans.position.x < (screenRatio == "3/2" ? 8.6f - 0.083f : 8.6f))) {
 				StartCoroutine(NextStage());
 				nextStage = false;
 			}
