@@ -648,7 +648,7 @@ public class Stage30Flow : MonoBehaviour
 		{
 			// Walking past x 7.5 after the last wave starts the exit; nextStage is cleared in the
 			// same frame so NextStage runs only once.
-			if (playerTrans.position.x >= 7.5f)
+			if (playerTrans.position.x >= (screenRatio == "3/2" ? 7.5f - 0.083f : 7.5f))
 			{
 				StartCoroutine(NextStage());
 				nextStage = false;
