@@ -303,7 +303,7 @@ public class Stage32Flow : MonoBehaviour {
 		// makes sure it only starts once, even though the player stays past x = 2.179652 on later
 		// frames.
 		if(nextStage == true){
-			if(playerTrans.position.x >= 2.179652f){
+			if(playerTrans.position.x >= (screenRatio == "3/2" ? 2.179652f - 0.083f : 2.179652f)){
 				StartCoroutine(NextStage());
 				nextStage = false;
 			}
