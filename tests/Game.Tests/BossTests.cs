@@ -45,6 +45,14 @@ namespace Game.Tests
 		public void Hurt() { hits.Add("Hurt"); }
 	}
 
+	// The stage beside GameLogic as a boss's death reaches it: it records the messages it gets.
+	public class BossTestStage : MonoBehaviour
+	{
+		public List<string> got = new List<string>();
+		public void SaveStageProgress() { got.Add("Save"); }
+		public void Score() { got.Add("Score"); }
+	}
+
 	// The bosses, traps, props, debris and reward boxes as a stage scene joins them.
 	public class BossTests
 	{
@@ -708,6 +716,71 @@ namespace Game.Tests
 			Assert.Equal(1, Active("GamePool", "LaserBeam"));
 			Host.Run(0.5f);
 			Assert.Equal(0, Active("GamePool", "LaserBeam"));
+		}
+
+		// Blows and an ice hurt that land as the fish boss goes down start no second death.
+		[Fact]
+		public void FishBossDiesOnceThoughMoreHitsLandAfterItsKillingBlow()
+		{
+			Host.Reset(NewSave());
+			BossTestPlayer player;
+			FishBossCtrl boss = Fight<FishBossCtrl>(100, new Vector3(0.2f, 0.2f, 0), out player);
+			BossTestStage stage = GameObject.FindWithTag("GameLogic").AddComponent<BossTestStage>();
+			boss.SendMessage("ProcessHp", 120);
+			boss.SendMessage("ProcessHp", 30);
+			boss.SendMessage("IceHurt", 30);
+			Host.Run(9f);
+			Assert.Equal(new[] { "Save", "Score" }, stage.got);
+		}
+
+		// Killed as it winds up a leap, the wild boss neither lands it on the player nor comes back
+		// onto the hittable layer.
+		[Fact]
+		public void WildBossKilledAsItWindsUpALeapDoesNotLandIt()
+		{
+			Host.Reset(NewSave());
+			BossTestPlayer player;
+			WildBossCtrl boss = Fight<WildBossCtrl>(100, new Vector3(0.2f, 0.2f, 0), out player);
+			BoneAnimation anim = boss.transform.Find("BossAnim").GetComponent<BoneAnimation>();
+			boss.SendMessage("CanMove");
+			for (int i = 0; i < 1800 && !anim.IsPlaying("Jump"); i++)
+				Host.Step();
+			Assert.True(anim.IsPlaying("Jump"));
+			boss.SendMessage("ProcessHp", 200);
+			Host.Step();
+			player.hits.Clear();
+			Host.Run(3f);
+			Assert.Empty(player.hits);
+			Assert.Equal(14, boss.gameObject.layer);
+		}
+
+		// The ice spirit beside the player closes on an enemy and fires one volley an attack: four to
+		// fourteen shards, not one volley a frame.
+		[Fact]
+		public void IceSpiritFiresOneVolleyAnAttackAtItsEnemy()
+		{
+			Host.Reset(NewSave());
+			Tagged("Player");
+			new GameObject("BoundryUp");
+			new GameObject("BoundryDown");
+			GameObject enemy = Target("Enemy", 9, new Vector3(1, 0.2f, 0)).gameObject;
+			enemy.AddComponent<ShareAttr>().hp = 100;
+			IceGodCtrl god = Inactive<IceGodCtrl>("IceGod");
+			god.transform.position = new Vector3(0.5f, 0.2f, 0);
+			GameObject anim = new GameObject("IceGodAnim");
+			anim.transform.parent = god.transform;
+			god.thisAnim = anim.AddComponent<BoneAnimation>();
+			god.thisAnimTrans = anim.transform;
+			god.smokeInterval = 100;
+			god.findRange = 1;
+			god.findMask = 1 << 9;
+			god.findEnemyInterval = 0.1f;
+			god.followPlayerRange = 0.5f;
+			god.followPosIntervalMin = god.followPosIntervalMax = 1;
+			god.gameObject.SetActive(true);
+			Host.Run(2.5f);
+			Assert.Same(enemy.transform, god.enemyTargetTrans);
+			Assert.InRange(Active("PublicPool", "SuperIce01"), 4, 14);
 		}
 	}
 }
