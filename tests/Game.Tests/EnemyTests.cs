@@ -287,6 +287,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASpiderHitAgainAsItDiesLeavesOneBodyAndIsCountedOnce()
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			new GameObject("BoundryUp").transform.position = new Vector3(0, 0, 1);
+			new GameObject("BoundryDown").transform.position = new Vector3(0, 0, -1);
+			SpiderPrefabs();
+			SpiderEnemyCtrl spider = Spawn<SpiderEnemyCtrl>("SpiderEnemy", new Vector3(1, 0.1981766f, 0));
+			Host.Step(2);
+
+			// Two blows of one combo land in the frame that kills it.
+			spider.gameObject.SendMessage("ProcessHp", 999);
+			spider.gameObject.SendMessage("ProcessHp", 999);
+			Host.Step(3);
+			Assert.False(spider.gameObject.activeSelf);
+			Assert.Equal(1, Active("Enemy", "SpiderEnemyDead"));
+			Assert.Equal(1, gl.killCountAdd);
+		}
+
+		[Fact]
 		public void ASkiingEnemyFallsOnAHitBarSlidesOnFasterAndLeavesAtTheLeftEdge()
 		{
 			Fresh();
@@ -660,6 +680,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AFishHitTwiceAsItDiesCountsOnceTowardTheFishTrophy()
+		{
+			Fresh();
+			LayOutStage(1);
+			River();
+			// Twenty-nine fish, each struck twice as it dies, are short of the thirty that win it.
+			for (int i = 0; i < 29; i++)
+			{
+				EaterFishCtrl fish = Spawn<EaterFishCtrl>("EaterFishEnemy", new Vector3(2, -0.021f, -0.32f));
+				fish.SendMessage("ProcessHp", 10);
+				fish.SendMessage("ProcessHp", 10);
+				Host.Step(2);
+			}
+			Assert.False(ES2.Exists("KillFishTrophy"));
+		}
+
+		[Fact]
 		public void TheEnemyStandingAtTheRiverFliesIntoTheWaterAtAHitAndSplashesOnceTheCameraComes()
 		{
 			Fresh();
@@ -751,6 +788,27 @@ namespace Game.Tests
 			Assert.Equal(0, gl.enemyCountBig);
 			Assert.Equal(1, gl.killCountBig);
 			Assert.Equal(14, Active("GamePool", "BigZombiePiece"));
+		}
+
+		[Fact]
+		public void ABigZombieKilledInTheMiddleOfItsAttackStaysWhereItFalls()
+		{
+			Fresh();
+			LayOutStage(1);
+			GameObject hero = GameObject.FindWithTag("Player");
+			HpLogic heroHp = hero.GetComponent<HpLogic>();
+			heroHp.maxHp = heroHp.hp = 1000;
+			EnemyPrefab<BigZombieEnemyCtrl>("BigZombieEnemy").flipScale = 1;
+			BigZombieEnemyCtrl zombie = Spawn<BigZombieEnemyCtrl>("BigZombieEnemy", new Vector3(0.25f, 0.1981766f, 0));
+			Host.Step(2);
+			// Killed as its first swing lands, before its spit; then the hero steps away.
+			Assert.InRange(FirstBlow(4f), 5, 8);
+			zombie.SendMessage("ProcessHp", 999);
+			hero.transform.position = new Vector3(-1, 0.1981766f, 0);
+			float fell = zombie.transform.position.x;
+			Host.Run(3f);
+			Assert.True(zombie.gameObject.activeSelf);
+			Assert.Equal(fell, zombie.transform.position.x, 4);
 		}
 
 		[Fact]
