@@ -374,6 +374,36 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void InChineseATrophyWithOnlyItsLineMovedIsNamedAndThePublisherCreditsAreLaidOut()
+		{
+			Fresh();
+			ES2.Save(1, "Language");
+			Map_Trophy trophy = null;
+			Map_CreditsText credits = null;
+			Map(m =>
+			{
+				m.trophyCheckArray = new int[46];
+				trophy = Obj("Trophy1").AddComponent<Map_Trophy>();
+				trophy.loadName = "Trophy1";
+				trophy.trophyIndex = 1;
+				trophy.mapLogic = m;
+				trophy.usePosCH2 = true;
+				trophy.posCH2 = new Vector3(0, -0.3f, 0);
+				Host.FillReferences(trophy);
+				credits = Obj("Credits").AddComponent<Map_CreditsText>();
+				credits.publisher = true;
+				Host.FillReferences(credits);
+			});
+			Host.Step();
+
+			Assert.Equal(TrophyAttr.n1_CH, trophy.text1.text);
+			Assert.Equal(TrophyAttr.i1_CH, trophy.text3.text);
+			Assert.Equal(-0.3f, trophy.text3.transform.localPosition.y);
+			Assert.Equal(-230f, credits.text5.transform.localPosition.y);
+			Assert.Equal(0.88f, credits.text5.scale.x);
+		}
+
+		[Fact]
 		public void SwitchingLanguageSavesItAndReloadsTheMapThroughLoading()
 		{
 			Fresh();
