@@ -911,6 +911,54 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ThunderStrikesKeepTheSkillBonusFromCastToCast()
+		{
+			Fresh();
+			ES2.Save<int>(40, "MagicPoint");
+			ES2.Save<int>(3, "Skill15Lv");
+			ES2.Save<int>(1, "Skill11Lv");
+			PutMagicPrefab("Thunder", typeof(MagicThunder));
+			PlayerCtrl_Touch player = LayOutStage();
+			player.gl.skillType = "Electric";
+			// The sword's thunder always comes, as a prefab's rate of 1 makes it.
+			player.skill11Lv1Rate = 1f;
+			PlayerTestElementHits enemy = Target(player.transform.position + new Vector3(0.25f, 0.05f, 0)).gameObject.AddComponent<PlayerTestElementHits>();
+			AtkButton_tk2d atk = Button<AtkButton_tk2d>("AtkButton");
+
+			atk.Down();
+			atk.Up();
+			Host.Run(3f);
+			int swordPower = enemy.power;
+			Assert.True(swordPower > 0);
+			Assert.Contains("Electric", TapMagic(enemy));
+			Host.Run(3f);
+
+			// Neither the magic's thunder nor the sword's own adds to the next sword thunder.
+			for (int i = 0; i < 2; i++)
+			{
+				enemy.hits.Clear();
+				atk.Down();
+				atk.Up();
+				Host.Run(3f);
+				Assert.Contains("Electric", enemy.hits);
+				Assert.Equal(swordPower, enemy.power);
+			}
+		}
+
+		[Fact]
+		public void TheOutfitThatRaisesMaximumHpStartsTheFirstGameAtFullHealth()
+		{
+			Fresh();
+			PlayerCtrl_Touch player = World.Stage("PlayerTest", null, hero => hero.GetComponent<PlayerCtrl_Touch>().outfit = 4);
+			Host.Step(2);
+			HpLogic hp = player.hL;
+
+			// 80 hp with no defence, and a fifth more in outfit 4.
+			Assert.Equal(96, hp.maxHp);
+			Assert.Equal(hp.maxHp, hp.hp);
+		}
+
+		[Fact]
 		public void TheHeroJumpsAndLandsBackOnTheGround()
 		{
 			Fresh();
