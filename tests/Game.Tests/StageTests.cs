@@ -15,8 +15,8 @@ namespace Game.Tests
 	{
 		// Loads a stage scene: its root script beside GameLogic, around it the stage objects as the Player
 		// lays them out (the first two wave triggers a step ahead, the third far off), and the player
-		// prefab. Awake runs once the whole scene is there; the first frame is run. Other scenes are the Player's.
-		static T Stage<T>(string scene, System.Action<T> setUp = null) where T : MonoBehaviour
+		// prefab. Awake runs once the whole scene is there, then awoken, then the first frame. Other scenes are the Player's.
+		static T Stage<T>(string scene, System.Action<T> setUp = null, System.Action<T> awoken = null) where T : MonoBehaviour
 		{
 			T flow = null;
 			Host.SceneLayout = name =>
@@ -49,6 +49,7 @@ namespace Game.Tests
 				setUp?.Invoke(flow);
 			};
 			Host.LoadScene(scene);
+			awoken?.Invoke(flow);
 			Host.Step();
 			return flow;
 		}
@@ -93,6 +94,51 @@ namespace Game.Tests
 			Assert.Equal(11, ES2.Load<int>("Stage"));
 			Assert.Equal("11", ES2.Load<string>("LoadLevel"));
 			Assert.Equal(new[] { "10", "Loading" }, Host.LoadedScenes.Take(2));
+		}
+
+		[Fact]
+		public void OnAThreeByTwoScreenTheExitAfterTheLastWaveLiesWithinTheRightWall()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(11, "Stage");
+			// The stand-in screen is 16:9: a 3:2 phone is played by giving GameLogic that ratio once it has
+			// measured the screen, before the flow reads it.
+			Stage11Flow flow = Stage<Stage11Flow>("11", f => f.nextLevelName = "12", f => f.GetComponent<GameLogic>().screenRatio = "3/2");
+			GameLogic gl = flow.GetComponent<GameLogic>();
+			Host.Run(4f);
+			ThePlayer.transform.position = new Vector3(1.1f, 0.2f, -0.3f);
+			Host.Step(2);
+			gl.totleCount = gl.killCount = 8;
+			Host.Step(2);
+			ThePlayer.transform.position = new Vector3(2.1f, 0.2f, -0.3f);
+			Host.Step(2);
+			gl.totleCount = gl.killCount = 6;
+			Host.Step(2);
+			// The last wave is cleared; the player walks right up to the right wall.
+			float wallX = GameObject.Find("BoundryRight").transform.position.x;
+			ThePlayer.transform.position = new Vector3(wallX - 0.02f, 0.2f, -0.3f);
+			Host.Run(2f);
+			Assert.Equal(12, ES2.Load<int>("Stage"));
+			Assert.Equal("12", ES2.Load<string>("LoadLevel"));
+		}
+
+		[Fact]
+		public void ShipWaveTwoEndsOnlyOnceItsThreeBigEnemiesAreSpawnedAndKilled()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(39, "Stage");
+			Stage39Flow flow = Stage<Stage39Flow>("39");
+			GameLogic gl = flow.GetComponent<GameLogic>();
+			Host.Run(1f);
+			flow.SendMessage("Wave02");
+			Host.Step(2);
+			// All twenty regular enemies are spawned and killed, no big one yet.
+			gl.totleCount = gl.killCount = 20;
+			Host.Run(1f);
+			Assert.True(flow.wave02);
+			gl.totleCountBig = gl.killCountBig = 3;
+			Host.Step(2);
+			Assert.False(flow.wave02);
 		}
 
 		[Fact]
@@ -160,6 +206,44 @@ namespace Game.Tests
 			Assert.Equal(1, ES2.Load<int>("CarTrophy"));
 			Assert.Equal("7", ES2.Load<string>("LoadLevel"));
 			Assert.Equal("Loading", Host.LoadedScenes[1]);
+		}
+
+		[Fact]
+		public void BonusOneGivesTheCarTrophyWithAMinuteLeftThoughUnderThirtySeconds()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(7, "Stage");
+			StageBonus01Flow flow = Stage<StageBonus01Flow>("Bonus1", f =>
+			{
+				Host.FillReferences(f.bonusStage01UI);
+				f.bonusStage01UI.min = 1;
+				f.bonusStage01UI.sec = 20;
+			});
+			Host.Run(12f);
+			flow.SendMessage("CarDead");
+			Assert.Equal(1, flow.bonusStage01UI.min);
+			Assert.True(flow.bonusStage01UI.sec < 30);
+			Host.Run(1.5f);
+			Assert.Equal(1, ES2.Load<int>("CarTrophy"));
+		}
+
+		[Fact]
+		public void ALevelHintShownLateInAStageTakesNoTapBeforeItsSecond()
+		{
+			Host.Reset(NewSave());
+			ES2.Save(10, "Stage");
+			Stage10Flow flow = Stage<Stage10Flow>("10", f => Player.Scenes.LevelHintPrefab());
+			Host.Run(3f);
+			GameLogic gl = flow.GetComponent<GameLogic>();
+			gl.OutfitHint(3);
+			Host.Step(2);
+			GameObject banner = GameObject.Find("LevelHint(Clone)");
+			banner.SendMessage("MsgTap");
+			Assert.Equal(0f, Time.timeScale);
+			Host.Run(1.1f);
+			banner.SendMessage("MsgTap");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(1, ES2.Load<int>("Outfit3"));
 		}
 
 		[Fact]
