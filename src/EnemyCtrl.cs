@@ -7,7 +7,7 @@ using SmoothMoves;
 // and the stage flows spawn and then hit through messages. Only what src reads and sends is
 // here: hp and the state that ShareAttr, SiegeLogic, SpawnShadow and EnemyLocator read, and the
 // messages IsGround, FlipL/R, KillModeTrue, ThrowOutDead, the ProcessHp family, and
-// Kill with the messages of the player's finishers (PlayerCtrl_Touch.15).
+// Kill with the messages of the player's finishers (PlayerCtrl_Touch.Kills.cs).
 // It fights as its siblings do (BombEnemyCtrl, MagicEnemyCtrl01): on its attack turn (AtkStart) it
 // walks up beside the hero and strikes him in reach with its level's power; otherwise it walks to
 // the siege place that SiegeLogic flags; it laughs and roars with the others, drops from a rope

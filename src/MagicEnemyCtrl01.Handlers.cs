@@ -3,11 +3,11 @@ using System.Collections;
 using PathologicalGames;
 
 // Written for this build: the members of MagicEnemyCtrl01 that src calls or sends it and that no
-// piece defines: those pieces 1 to 4 call, the hits and messages of the player, his magic, pets,
+// piece defines: those MagicEnemyCtrl01.cs, .Movement.cs, .Attacks.cs and .Falls.cs call, the hits and messages of the player, his magic, pets,
 // traps and GameLogic, the pool's OnSpawned/OnDespawned, the player's dodge-catch Kill and his
 // finishers' messages, and the helpers these call (damage text, blood, steal, stats, hp bar,
-// freeze, query, roar). Each follows its sibling: BombEnemyCtrl (.4 to .7) for the handlers, the
-// stats and the counters, ShieldEnemyCtrl.6 for the blink and the loot at death.
+// freeze, query, roar). Each follows its sibling: BombEnemyCtrl (.Falls.cs, .Damage.cs, .Spawn.cs, .Reactions.cs) for the handlers, the
+// stats and the counters, ShieldEnemyCtrl.Reactions.cs for the blink and the loot at death.
 public partial class MagicEnemyCtrl01 : MonoBehaviour
 {
 	/// <summary>

@@ -413,7 +413,7 @@ public partial class MapLogic : MonoBehaviour
 
         /// <summary>
         /// The debug text is cleared once when the scene starts, then the map's start-up (dnc,
-        /// MapLogic.3.cs) runs.
+        /// MapLogic.StartUp.cs) runs.
         /// </summary>
         public virtual IEnumerator Start()
         {

@@ -49,7 +49,7 @@ public partial class MapLogic : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Closes the pets panel: the compiled PetsOutGenerator (MapLogic.4.cs).
+	/// Closes the pets panel: the compiled PetsOutGenerator (MapLogic.WeaponsPetsOut.cs).
 	/// </summary>
 	public virtual IEnumerator PetsToMap()
 	{

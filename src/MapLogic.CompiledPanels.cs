@@ -752,7 +752,7 @@ public partial class MapLogic : MonoBehaviour
 		}
 	}
 
-	// Moved from MapLogic.3.cs and MapLogic.4.cs: compiled copies of MapToSkill (dne), MapToTrophy (dni),
+	// Moved from MapLogic.StartUp.cs and MapLogic.WeaponsPetsOut.cs: compiled copies of MapToSkill (dne), MapToTrophy (dni),
 	// TrophyToMap (dnk), MapToStats, StatsToMap, MapToWeapons, MapToPets and the head of dny (MapToSetting),
 	// all built from MapLogic.cs and MapLogic.js.cs.
     /// <summary>

@@ -543,7 +543,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour {
 			thisAnimation.Play("Jump02");
 	}
 
-	// Moved here from PlayerCtrl_Touch.16.cs: repeats of StopKeep (P.2), PutWeapon, TakeWeapon, ShowWeapon (P.2) and ChargeKeep (P.4).
+	// Moved here from PlayerCtrl_Touch.JumpBuffer.cs: repeats of StopKeep (PlayerCtrl_Touch.Update.cs), PutWeapon, TakeWeapon, ShowWeapon (PlayerCtrl_Touch.Update.cs) and ChargeKeep (PlayerCtrl_Touch.Attack.cs).
 	public IEnumerator StopKeep(){
 		if (thunderKeep) thunderKeep=false;
 		if (thisAnimation.IsPlaying("Magic01Keep")) {
@@ -610,7 +610,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour {
 		magicGlowInstance=null;
 	}
 
-	// Moved here from PlayerCtrl_Touch.2.cs: a landing routine of another character controller (its members are declared nowhere); the JumpBuffer built is in PlayerCtrl_Touch.16.cs.
+	// Moved here from PlayerCtrl_Touch.Update.cs: a landing routine of another character controller (its members are declared nowhere); the JumpBuffer built is in PlayerCtrl_Touch.JumpBuffer.cs.
 		//★※跳躍慣性流程
 		public virtual IEnumerator JumpBuffer ()
 		{

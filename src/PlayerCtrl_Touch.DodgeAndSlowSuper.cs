@@ -4,7 +4,7 @@ using System.Collections;
 [System.Serializable]
 public partial class PlayerCtrl_Touch : MonoBehaviour
 {
-    // Field block moved here from PlayerCtrl_Touch.7.cs: it repeats PlayerCtrl_Touch.cs.
+    // Field block moved here from PlayerCtrl_Touch.Charge.cs: it repeats PlayerCtrl_Touch.cs.
     public string atlasName;
 
     public bool barrierMode;
