@@ -6,9 +6,9 @@ using UnityEngine;
 
 public partial class MapLogic : MonoBehaviour
 {
-	internal sealed partial class dny : GenericGenerator<WaitForSeconds>
+	internal sealed partial class MapToSettingGenerator : GenericGenerator<WaitForSeconds>
 	{
-		internal sealed partial class dnz : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class MapToSettingEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			public override bool MoveNext()
 			{
@@ -21,40 +21,40 @@ public partial class MapLogic : MonoBehaviour
 				case 2:
 					// Stop before Play restarts the clip from its first frame, even when it is
 					// already playing.
-					mtw.settingAnim.Stop("Map_SettingMoveIn");
-					mtw.settingAnim.Play("Map_SettingMoveIn");
+					owner.settingAnim.Stop("Map_SettingMoveIn");
+					owner.settingAnim.Play("Map_SettingMoveIn");
 					mtu = 0;
-					mtv = mtw.settingRootTrans.localPosition;
+					mtv = owner.settingRootTrans.localPosition;
 					mtv.x = mtu;
-					mtw.settingRootTrans.localPosition = mtv;
+					owner.settingRootTrans.localPosition = mtv;
 					return Yield(3, new WaitForSeconds(0.4f));
 				case 3:
 					// settingDrag is set only after the 0.4 s slide-in. The close routine needs
 					// mapDrag false and settingDrag true, so a close request during the slide-in
 					// is ignored.
-					mtw.settingDrag = true;
-					mtw.detector.minDragDistance = 5;
+					owner.settingDrag = true;
+					owner.detector.minDragDistance = 5;
 					YieldDefault(1);
 					return false;
 				}
 				// Entry guard. The panel opens only while the map is draggable and no other panel
 				// flag is set. Otherwise the enumerator ends at once without yielding, so repeated
 				// taps do nothing.
-				if (!mtw.mapDrag || mtw.skillDrag || mtw.statsDrag || mtw.weaponsDrag || mtw.trophyDrag || mtw.settingDrag || mtw.iapDrag || mtw.petsDrag)
+				if (!owner.mapDrag || owner.skillDrag || owner.statsDrag || owner.weaponsDrag || owner.trophyDrag || owner.settingDrag || owner.iapDrag || owner.petsDrag)
 				{
 					YieldDefault(1);
 					return false;
 				}
 				// Clearing mapDrag first closes the guard above at once. A second open request in
 				// the same frame is refused, even though settingDrag is set only 0.4 s later.
-				mtw.mapDrag = false;
-				mtw.dragCam.CamZoomIn();
-				mtw.MainButtonOut();
-				mtw.fadeBG.StopCoroutine("FadeOut");
-				mtw.fadeBG.StopCoroutine("FadeIn");
-				mtw.fadeBG.StartCoroutine("FadeIn");
-				iTween.Stop(mtw.gameObject);
-				iTween.ValueTo(mtw.gameObject, new Hash
+				owner.mapDrag = false;
+				owner.dragCam.CamZoomIn();
+				owner.MainButtonOut();
+				owner.fadeBG.StopCoroutine("FadeOut");
+				owner.fadeBG.StopCoroutine("FadeIn");
+				owner.fadeBG.StartCoroutine("FadeIn");
+				iTween.Stop(owner.gameObject);
+				iTween.ValueTo(owner.gameObject, new Hash
 				{
 					{ "from", 0 },
 					{ "to", 1 },
@@ -62,7 +62,7 @@ public partial class MapLogic : MonoBehaviour
 					{ "onupdate", "UpdateUiAlpha" },
 					{ "easetype", iTween.EaseType.linear }
 				});
-				iTween.ValueTo(mtw.gameObject, new Hash
+				iTween.ValueTo(owner.gameObject, new Hash
 				{
 					{ "from", 0 },
 					{ "to", 1 },
@@ -82,14 +82,14 @@ public partial class MapLogic : MonoBehaviour
 	/// park the settings and credits roots.
 	/// </summary>
 	[Serializable]
-	internal sealed class doa : GenericGenerator<WaitForSeconds>
+	internal sealed class SettingToMapGenerator : GenericGenerator<WaitForSeconds>
 	{
 		/// <summary>
 		/// The MapLogic whose panels, flags and camera the enumerator drives.
 		/// </summary>
 		internal MapLogic owner;
 
-		public doa(MapLogic self_)
+		public SettingToMapGenerator(MapLogic self_)
 		{
 			owner = self_;
 		}
@@ -100,11 +100,11 @@ public partial class MapLogic : MonoBehaviour
 		/// </summary>
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new dob(owner);
+			return new SettingToMapEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class dob : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class SettingToMapEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int settingX;
 
@@ -116,7 +116,7 @@ public partial class MapLogic : MonoBehaviour
 
 			internal MapLogic owner;
 
-			public dob(MapLogic self_)
+			public SettingToMapEnumerator(MapLogic self_)
 			{
 				owner = self_;
 			}
@@ -202,22 +202,22 @@ public partial class MapLogic : MonoBehaviour
 	/// Opens the store panel in the same sequence as the settings open.
 	/// </summary>
 	[Serializable]
-	internal sealed class doc : GenericGenerator<WaitForSeconds>
+	internal sealed class MapToIAPGenerator : GenericGenerator<WaitForSeconds>
 	{
 		internal MapLogic owner;
 
-		public doc(MapLogic self_)
+		public MapToIAPGenerator(MapLogic self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new dod(owner);
+			return new MapToIAPEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class dod : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class MapToIAPEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int iapX;
 
@@ -225,7 +225,7 @@ public partial class MapLogic : MonoBehaviour
 
 			internal MapLogic owner;
 
-			public dod(MapLogic self_)
+			public MapToIAPEnumerator(MapLogic self_)
 			{
 				owner = self_;
 			}
@@ -292,22 +292,22 @@ public partial class MapLogic : MonoBehaviour
 	/// root.
 	/// </summary>
 	[Serializable]
-	internal sealed class doe : GenericGenerator<WaitForSeconds>
+	internal sealed class IAPToMapGenerator : GenericGenerator<WaitForSeconds>
 	{
 		internal MapLogic owner;
 
-		public doe(MapLogic self_)
+		public IAPToMapGenerator(MapLogic self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new dof(owner);
+			return new IAPToMapEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class dof : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class IAPToMapEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int iapX;
 
@@ -315,7 +315,7 @@ public partial class MapLogic : MonoBehaviour
 
 			internal MapLogic owner;
 
-			public dof(MapLogic self_)
+			public IAPToMapEnumerator(MapLogic self_)
 			{
 				owner = self_;
 			}
@@ -380,7 +380,7 @@ public partial class MapLogic : MonoBehaviour
 	/// Opens the level-info panel for the level group numbered index.
 	/// </summary>
 	[Serializable]
-	internal sealed class dok : GenericGenerator<WaitForSeconds>
+	internal sealed class MapToLevelGroupGenerator : GenericGenerator<WaitForSeconds>
 	{
 		internal int index;
 
@@ -389,7 +389,7 @@ public partial class MapLogic : MonoBehaviour
 		/// <summary>
 		/// index picks the level group to reveal; the owner supplies the transforms and flags.
 		/// </summary>
-		public dok(int index, MapLogic self_)
+		public MapToLevelGroupGenerator(int index, MapLogic self_)
 		{
 			this.index = index;
 			owner = self_;
@@ -397,11 +397,11 @@ public partial class MapLogic : MonoBehaviour
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new dol(index, owner);
+			return new MapToLevelGroupEnumerator(index, owner);
 		}
 
 		[Serializable]
-		internal sealed class dol : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class MapToLevelGroupEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int levelInfoY;
 
@@ -471,7 +471,7 @@ public partial class MapLogic : MonoBehaviour
 
 			internal MapLogic owner;
 
-			public dol(int index, MapLogic self_)
+			public MapToLevelGroupEnumerator(int index, MapLogic self_)
 			{
 				this.index = index;
 				owner = self_;
@@ -752,30 +752,30 @@ public partial class MapLogic : MonoBehaviour
 		}
 	}
 
-	// Moved from MapLogic.StartUp.cs and MapLogic.WeaponsPetsOut.cs: compiled copies of MapToSkill (dne), MapToTrophy (dni),
-	// TrophyToMap (dnk), MapToStats, StatsToMap, MapToWeapons, MapToPets and the head of dny (MapToSetting),
+	// Moved from MapLogic.StartUp.cs and MapLogic.WeaponsPetsOut.cs: compiled copies of MapToSkill (MapToSkillGenerator), MapToTrophy (MapToTrophyGenerator),
+	// TrophyToMap (TrophyToMapGenerator), MapToStats, StatsToMap, MapToWeapons, MapToPets and the head of MapToSettingGenerator (MapToSetting),
 	// all built from MapLogic.cs and MapLogic.js.cs.
     /// <summary>
-    /// dne opens the skill-card panel. It starts only when the map is idle and no other panel flag
+    /// MapToSkillGenerator opens the skill-card panel. It starts only when the map is idle and no other panel flag
     /// is set.
     /// </summary>
     [System.Serializable]
-    internal sealed class dne : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class MapToSkillGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal MapLogic self;
 
-        public dne(MapLogic self_) { self = self_; }
+        public MapToSkillGenerator(MapLogic self_) { self = self_; }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new dne.dnf(self);
+            return new MapToSkillGenerator.MapToSkillEnumerator(self);
         }
         [System.Serializable]
-        internal sealed class dnf : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class MapToSkillEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal MapLogic self;
 
-            public dnf(MapLogic self_) { self = self_; }
+            public MapToSkillEnumerator(MapLogic self_) { self = self_; }
 
             public override bool MoveNext()
             {
@@ -829,26 +829,26 @@ public partial class MapLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// dnj opens the trophy panel. It uses the same guard and timing as dne, but it does not call
+    /// MapToTrophyEnumerator opens the trophy panel. It uses the same guard and timing as MapToSkillGenerator, but it does not call
     /// IconFadeIn and it moves the panel on x rather than y.
     /// </summary>
     [System.Serializable]
-    internal sealed class dni : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class MapToTrophyGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal MapLogic self;
 
-        public dni(MapLogic self_) { self = self_; }
+        public MapToTrophyGenerator(MapLogic self_) { self = self_; }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new dni.dnj(self);
+            return new MapToTrophyGenerator.MapToTrophyEnumerator(self);
         }
         [System.Serializable]
-        internal sealed class dnj : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class MapToTrophyEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal MapLogic self;
 
-            public dnj(MapLogic self_) { self = self_; }
+            public MapToTrophyEnumerator(MapLogic self_) { self = self_; }
 
             public override bool MoveNext()
             {
@@ -902,30 +902,30 @@ public partial class MapLogic : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed partial class dnk : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed partial class TrophyToMapGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
-        internal MapLogic msn;
+        internal MapLogic self;
 
-        public dnk(MapLogic self_) { msn = self_; }
+        public TrophyToMapGenerator(MapLogic self_) { self = self_; }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new dnk.dnl(msn);
+            return new TrophyToMapGenerator.TrophyToMapEnumerator(self);
         }
         [System.Serializable]
-        internal sealed partial class dnl : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed partial class TrophyToMapEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal int mso;
             internal UnityEngine.Vector3 msp;
-            internal MapLogic msq;
+            internal MapLogic self;
 
-            public dnl(MapLogic self_) { msq = self_; }
+            public TrophyToMapEnumerator(MapLogic self_) { self = self_; }
         }
     }
 
-	internal sealed partial class dnk : GenericGenerator<WaitForSeconds>
+	internal sealed partial class TrophyToMapGenerator : GenericGenerator<WaitForSeconds>
 	{
-		internal sealed partial class dnl : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class TrophyToMapEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			public override bool MoveNext()
 			{
@@ -936,56 +936,56 @@ public partial class MapLogic : MonoBehaviour
 				case 1:
 					return false;
 				case 2:
-					msq.MainButtonIn();
+					self.MainButtonIn();
 					return Yield(3, new WaitForSeconds(0.07f));
 				case 3:
 					// Both fade coroutines are stopped before FadeOut is restarted, so a FadeIn
 					// still running cannot fight it. StopCoroutine by name reaches only coroutines
 					// started by name.
-					msq.fadeBG.StopCoroutine("FadeOut");
-					msq.fadeBG.StopCoroutine("FadeIn");
-					msq.fadeBG.StartCoroutine("FadeOut");
+					self.fadeBG.StopCoroutine("FadeOut");
+					self.fadeBG.StopCoroutine("FadeIn");
+					self.fadeBG.StartCoroutine("FadeOut");
 					return Yield(4, new WaitForSeconds(0.3f));
 				case 4:
 					// The panel is pushed off-screen only after the 0.08 + 0.07 + 0.3 s waits, so
 					// it stays visible while the fades run. Map dragging comes back in the same
 					// step.
 					mso = 3000;
-					msp = msq.trophyRootTrans.localPosition;
+					msp = self.trophyRootTrans.localPosition;
 					msp.x = mso;
-					msq.trophyRootTrans.localPosition = msp;
-					msq.mapDrag = true;
+					self.trophyRootTrans.localPosition = msp;
+					self.mapDrag = true;
 					// A drag threshold of 30 on the map and 5 inside panels makes small movements
 					// count as drags only while a panel is open.
-					msq.detector.minDragDistance = 30;
+					self.detector.minDragDistance = 30;
 					break;
 				default:
 					// This closes only while the trophy panel is open and map dragging is still
 					// off. Clearing trophyDrag below makes a second call during the close fall
 					// through and end.
-					if (msq.mapDrag || !msq.trophyDrag)
+					if (self.mapDrag || !self.trophyDrag)
 					{
 						break;
 					}
-					msq.trophyDrag = false;
-					msq.dragCam.CamZoomOut();
+					self.trophyDrag = false;
+					self.dragCam.CamZoomOut();
 					// Stopping the tweens on this object first keeps an earlier open fade from
 					// still driving the same alpha callbacks.
-					iTween.Stop(msq.gameObject);
+					iTween.Stop(self.gameObject);
 					Hash uiFade = new Hash();
 					uiFade.Add("from", 1);
 					uiFade.Add("to", 0);
 					uiFade.Add("time", 0.25f);
 					uiFade.Add("onupdate", "UpdateUiAlpha");
 					uiFade.Add("easetype", iTween.EaseType.linear);
-					iTween.ValueTo(msq.gameObject, uiFade);
+					iTween.ValueTo(self.gameObject, uiFade);
 					Hash fontFade = new Hash();
 					fontFade.Add("from", 1);
 					fontFade.Add("to", 0);
 					fontFade.Add("time", 0.25f);
 					fontFade.Add("onupdate", "UpdateFontAlpha");
 					fontFade.Add("easetype", iTween.EaseType.linear);
-					iTween.ValueTo(msq.gameObject, fontFade);
+					iTween.ValueTo(self.gameObject, fontFade);
 					return Yield(2, new WaitForSeconds(0.08f));
 				}
 				YieldDefault(1);
@@ -1428,33 +1428,33 @@ public partial class MapLogic : MonoBehaviour
 
 
 	[Serializable]
-	internal sealed partial class dny : GenericGenerator<WaitForSeconds>
+	internal sealed partial class MapToSettingGenerator : GenericGenerator<WaitForSeconds>
 	{
 		[Serializable]
-		internal sealed partial class dnz : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class MapToSettingEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int mtu;
 
 			internal Vector3 mtv;
 
-			internal MapLogic mtw;
+			internal MapLogic owner;
 
-			public dnz(MapLogic self_)
+			public MapToSettingEnumerator(MapLogic self_)
 			{
-				mtw = self_;
+				owner = self_;
 			}
 		}
 
-		internal MapLogic mtt;
+		internal MapLogic owner;
 
-		public dny(MapLogic self_)
+		public MapToSettingGenerator(MapLogic self_)
 		{
-			mtt = self_;
+			owner = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new dnz(mtt);
+			return new MapToSettingEnumerator(owner);
 		}
 	}
 }

@@ -259,7 +259,7 @@ public partial class MapLogic : MonoBehaviour
 
 	// Moved from MapLogic.cs: C# copies of SkillToMap and WeaponsToMap, which use card members
 	// (buttonPress, _renderer, configed, canPress) that no card class has; the build uses the compiled
-	// copies dng (MapLogic.StartUp.cs) and WeaponsOutGenerator (MapLogic.WeaponsPetsOut.cs).
+	// copies SkillToMapGenerator (MapLogic.StartUp.cs) and WeaponsOutGenerator (MapLogic.WeaponsPetsOut.cs).
         public virtual IEnumerator SkillToMap()
         {
             // Closing needs the map to be inactive and this panel open. Clearing skillDrag at once

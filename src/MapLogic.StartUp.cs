@@ -57,22 +57,22 @@ public partial class MapLogic : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// dnc runs the map entry setup: audio, screen orientation, off-screen panels, and restoring
+    /// StartGenerator runs the map entry setup: audio, screen orientation, off-screen panels, and restoring
     /// stage progress from Easy Save.
     /// </summary>
     [System.Serializable]
-    internal sealed class dnc : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class StartGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal MapLogic self;
 
-        public dnc(MapLogic self_) { self = self_; }
+        public StartGenerator(MapLogic self_) { self = self_; }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new dnc.dnd(self);
+            return new StartGenerator.StartEnumerator(self);
         }
         [System.Serializable]
-        internal sealed class dnd : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class StartEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal int section01Done;
             internal int section02Done;
@@ -86,7 +86,7 @@ public partial class MapLogic : UnityEngine.MonoBehaviour
             internal int section10Done;
             internal MapLogic self;
 
-            public dnd(MapLogic self_) { self = self_; }
+            public StartEnumerator(MapLogic self_) { self = self_; }
 
             public override bool MoveNext()
             {
@@ -273,25 +273,25 @@ public partial class MapLogic : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// dng closes the skill-card panel and is the reverse of dne.
+    /// SkillToMapGenerator closes the skill-card panel and is the reverse of MapToSkillGenerator.
     /// </summary>
     [System.Serializable]
-    internal sealed class dng : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class SkillToMapGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal MapLogic self;
 
-        public dng(MapLogic self_) { self = self_; }
+        public SkillToMapGenerator(MapLogic self_) { self = self_; }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new dng.dnh(self);
+            return new SkillToMapGenerator.SkillToMapEnumerator(self);
         }
         [System.Serializable]
-        internal sealed class dnh : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class SkillToMapEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal MapLogic self;
 
-            public dnh(MapLogic self_) { self = self_; }
+            public SkillToMapEnumerator(MapLogic self_) { self = self_; }
 
             public override bool MoveNext()
             {

@@ -412,7 +412,7 @@ public partial class MapLogic : MonoBehaviour
         }
 
         /// <summary>
-        /// The debug text is cleared once when the scene starts, then the map's start-up (dnc,
+        /// The debug text is cleared once when the scene starts, then the map's start-up (StartGenerator,
         /// MapLogic.StartUp.cs) runs.
         /// </summary>
         public virtual IEnumerator Start()
@@ -423,7 +423,7 @@ public partial class MapLogic : MonoBehaviour
                 debugText_Temp.text = "";
             }
 
-            yield return StartCoroutine(new dnc(this).GetEnumerator());
+            yield return StartCoroutine(new StartGenerator(this).GetEnumerator());
             yield break;
 
         }
@@ -532,7 +532,7 @@ public partial class MapLogic : MonoBehaviour
 
         public virtual IEnumerator SkillToMap()
         {
-            return new dng(this).GetEnumerator();
+            return new SkillToMapGenerator(this).GetEnumerator();
         }
 
         public virtual IEnumerator MapToTrophy()
