@@ -10,9 +10,9 @@ using Object = UnityEngine.Object;
 
 public partial class PlayerCtrl_Touch : MonoBehaviour
 {
-    internal sealed partial class bgu : GenericGenerator<WaitForSeconds>
+    internal sealed partial class Combo01PlusGenerator : GenericGenerator<WaitForSeconds>
     {
-        internal sealed partial class bgv : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed partial class Combo01PlusEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             public override bool MoveNext()
             {
@@ -23,109 +23,109 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                     case 1:
                         return false;
                     case 2:
-                        hsc.AtkFlip();
-                        hsc.autoCombo = false;
-                        hsc.autoComboUp = false;
-                        hsc.autoComboDown = false;
-                        hsc.atkCurTime = 0;
-                        hsc.SetAtkPower();
-                        hsc.thisAnimation.RestoreBoneTexture("Head");
+                        player.AtkFlip();
+                        player.autoCombo = false;
+                        player.autoComboUp = false;
+                        player.autoComboDown = false;
+                        player.atkCurTime = 0;
+                        player.SetAtkPower();
+                        player.thisAnimation.RestoreBoneTexture("Head");
                         // StopCoroutine with a string stops only coroutines started with that
                         // string. The Combo01 started by name in the opening step is cut off here
                         // before Combo02Plus plays.
-                        hsc.StopCoroutine("Combo01");
-                        hsc.StopCoroutine("Combo02");
-                        hsc.StopCoroutine("Combo03");
-                        hsc.StopCoroutine("Combo04");
-                        hsc.StopCoroutine("Magic01Combo03_2");
-                        hsc.StopCoroutine("Dodge");
-                        hsc.StopCoroutine("PutWeapon");
-                        hsc.putTime = 0;
-                        hsc.thisAnimation.Stop("PutWeapon");
+                        player.StopCoroutine("Combo01");
+                        player.StopCoroutine("Combo02");
+                        player.StopCoroutine("Combo03");
+                        player.StopCoroutine("Combo04");
+                        player.StopCoroutine("Magic01Combo03_2");
+                        player.StopCoroutine("Dodge");
+                        player.StopCoroutine("PutWeapon");
+                        player.putTime = 0;
+                        player.thisAnimation.Stop("PutWeapon");
                         // If weaponState was 0, WeaponHand runs here and again below. The second
                         // call sees weaponState 1 and the restored Hand_b texture.
-                        if (hsc.weaponState == 0) hsc.WeaponHand();
-                        hsc.weaponState = 1;
-                        hsc.thisAnimation.RestoreBoneTexture("Hand_b");
-                        hsc.WeaponHand();
-                        hsc.thisAnimation.Play("Combo02Plus");
+                        if (player.weaponState == 0) player.WeaponHand();
+                        player.weaponState = 1;
+                        player.thisAnimation.RestoreBoneTexture("Hand_b");
+                        player.WeaponHand();
+                        player.thisAnimation.Play("Combo02Plus");
                         return Yield(3, new WaitForSeconds(0.3f));
                     case 3:
                         AudioController.Play("Swish");
-                        if (hsc.skill11Lv != 0) hsc.MagicSword();
-                        if (hsc.isGround)
+                        if (player.skill11Lv != 0) player.MagicSword();
+                        if (player.isGround)
                         {
                             // RunSmoke is started from an enumerator rather than by name, so the
                             // StopCoroutine name calls above never stop it.
-                            if (hsc.canRunSmoke) hsc.StartCoroutine(hsc.RunSmoke());
-                            if (hsc.canRunWater) hsc.gameObject.SendMessage("RunWater", SendMessageOptions.DontRequireReceiver);
+                            if (player.canRunSmoke) player.StartCoroutine(player.RunSmoke());
+                            if (player.canRunWater) player.gameObject.SendMessage("RunWater", SendMessageOptions.DontRequireReceiver);
                         }
                         // Facing comes from the sign of the animation transform's x scale, and
                         // zero counts as facing left. The cast starts atkPointX behind the player
                         // and runs atkDist forward, so enemies overlapping the player are also
                         // caught.
-                        if (!(hsc.thisAnimTrans.localScale.x <= 0)) hsc.hits = Physics.SphereCastAll(hsc.thisTransform.position + new Vector3(-hsc.atkPointX, 0.08f, 0.005f), hsc.atkRange, Vector3.right, hsc.atkDist, hsc.hitMask.value);
-                        else hsc.hits = Physics.SphereCastAll(hsc.thisTransform.position + new Vector3(hsc.atkPointX, 0.08f, 0.005f), hsc.atkRange, Vector3.left, hsc.atkDist, hsc.hitMask.value);
+                        if (!(player.thisAnimTrans.localScale.x <= 0)) player.hits = Physics.SphereCastAll(player.thisTransform.position + new Vector3(-player.atkPointX, 0.08f, 0.005f), player.atkRange, Vector3.right, player.atkDist, player.hitMask.value);
+                        else player.hits = Physics.SphereCastAll(player.thisTransform.position + new Vector3(player.atkPointX, 0.08f, 0.005f), player.atkRange, Vector3.left, player.atkDist, player.hitMask.value);
                         // When nothing is in range, hits is empty. Neither loop then runs, and no
                         // shake, orb or experience is given.
-                        if (hsc.isGround)
+                        if (player.isGround)
                         {
                             hsb = 0;
-                            for (; hsb < hsc.hits.Length; )
+                            for (; hsb < player.hits.Length; )
                             {
-                                hsc.hit = hsc.hits[hsb];
+                                player.hit = player.hits[hsb];
                                 // Shake and zoom run at most once per swing, and only for the
                                 // first entry in hits. They are skipped when that first collider
                                 // is on layer 15, even if later ones are not.
-                                if (hsb == 0 && hsc.hit.collider.gameObject.layer != 15)
+                                if (hsb == 0 && player.hit.collider.gameObject.layer != 15)
                                 {
-                                    hsc.Shake();
-                                    hsc.cameraCtrl.Zoom();
+                                    player.Shake();
+                                    player.cameraCtrl.Zoom();
                                 }
                                 // Targets get FlipL while the player faces right and FlipR while
                                 // the player faces left.
-                                if (!(hsc.thisAnimTrans.localScale.x <= 0)) hsc.hit.collider.SendMessage("FlipL", SendMessageOptions.DontRequireReceiver);
-                                else hsc.hit.collider.SendMessage("FlipR", SendMessageOptions.DontRequireReceiver);
+                                if (!(player.thisAnimTrans.localScale.x <= 0)) player.hit.collider.SendMessage("FlipL", SendMessageOptions.DontRequireReceiver);
+                                else player.hit.collider.SendMessage("FlipR", SendMessageOptions.DontRequireReceiver);
                                 // Grounded swings send ProcessHp, and the airborne loop below
                                 // sends ProcessHpAir. DontRequireReceiver lets a collider without
                                 // these handlers be hit without an error.
-                                hsc.hit.collider.SendMessage("ProcessHp", hsc.atkPower, SendMessageOptions.DontRequireReceiver);
-                                hsc.hit.collider.SendMessage("StageAtk", hsc.atkPower, SendMessageOptions.DontRequireReceiver);
+                                player.hit.collider.SendMessage("ProcessHp", player.atkPower, SendMessageOptions.DontRequireReceiver);
+                                player.hit.collider.SendMessage("StageAtk", player.atkPower, SendMessageOptions.DontRequireReceiver);
                                 // Every collider hit grants an orb, including layers 15 and 28.
                                 // Experience skips those two layers and stops once playerLevel
                                 // reaches limitLevel.
-                                hsc.IncreaseOrb();
-                                if (hsc.hit.collider.gameObject.layer != 15 && hsc.hit.collider.gameObject.layer != 28 && hsc.eL.playerLevel < hsc.eL.limitLevel) hsc.IncreaseExp();
+                                player.IncreaseOrb();
+                                if (player.hit.collider.gameObject.layer != 15 && player.hit.collider.gameObject.layer != 28 && player.eL.playerLevel < player.eL.limitLevel) player.IncreaseExp();
                                 hsb++;
                             }
                         }
-                        if (!hsc.isGround)
+                        if (!player.isGround)
                         {
                             hsb = 0;
-                            for (; hsb < hsc.hits.Length; )
+                            for (; hsb < player.hits.Length; )
                             {
-                                hsc.hit = hsc.hits[hsb];
-                                if (hsb == 0 && hsc.hit.collider.gameObject.layer != 15)
+                                player.hit = player.hits[hsb];
+                                if (hsb == 0 && player.hit.collider.gameObject.layer != 15)
                                 {
-                                    hsc.Shake();
-                                    hsc.cameraCtrl.Zoom();
+                                    player.Shake();
+                                    player.cameraCtrl.Zoom();
                                 }
-                                if (!(hsc.thisAnimTrans.localScale.x <= 0)) hsc.hit.collider.SendMessage("FlipL", SendMessageOptions.DontRequireReceiver);
-                                else hsc.hit.collider.SendMessage("FlipR", SendMessageOptions.DontRequireReceiver);
-                                hsc.hit.collider.SendMessage("ProcessHpAir", hsc.atkPower, SendMessageOptions.DontRequireReceiver);
-                                hsc.hit.collider.SendMessage("StageAtk", hsc.atkPower, SendMessageOptions.DontRequireReceiver);
-                                hsc.IncreaseOrb();
-                                if (hsc.hit.collider.gameObject.layer != 15 && hsc.hit.collider.gameObject.layer != 28 && hsc.eL.playerLevel < hsc.eL.limitLevel) hsc.IncreaseExp();
+                                if (!(player.thisAnimTrans.localScale.x <= 0)) player.hit.collider.SendMessage("FlipL", SendMessageOptions.DontRequireReceiver);
+                                else player.hit.collider.SendMessage("FlipR", SendMessageOptions.DontRequireReceiver);
+                                player.hit.collider.SendMessage("ProcessHpAir", player.atkPower, SendMessageOptions.DontRequireReceiver);
+                                player.hit.collider.SendMessage("StageAtk", player.atkPower, SendMessageOptions.DontRequireReceiver);
+                                player.IncreaseOrb();
+                                if (player.hit.collider.gameObject.layer != 15 && player.hit.collider.gameObject.layer != 28 && player.eL.playerLevel < player.eL.limitLevel) player.IncreaseExp();
                                 hsb++;
                             }
                         }
                         // putTime is zeroed again after the hit, since 0.3 s have passed since the
                         // reset in the previous step.
-                        hsc.putTime = 0;
+                        player.putTime = 0;
                         return Yield(4, new WaitForSeconds(0.33f));
                     case 4:
-                        hsc.thisAnimation.Stop("Combo02Plus");
-                        hsc.thisAnimation.Play("Combo01toIdle");
+                        player.thisAnimation.Stop("Combo02Plus");
+                        player.thisAnimation.Play("Combo01toIdle");
                         // YieldDefault(1) moves to state 1, so any further MoveNext returns false
                         // at once.
                         YieldDefault(1);
@@ -134,7 +134,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                         // Combo01 is started by name so the next step can stop it by name.
                         // Timeline: Combo01 at 0, Combo02Plus at 0.15 s, hit at 0.45 s, idle at
                         // 0.78 s.
-                        hsc.StartCoroutine("Combo01");
+                        player.StartCoroutine("Combo01");
                         return Yield(2, new WaitForSeconds(0.15f));
                 }
             }
@@ -142,23 +142,23 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class bgw : GenericGenerator<WaitForSeconds>
+    internal sealed class Combo02PlusGenerator : GenericGenerator<WaitForSeconds>
     {
         internal PlayerCtrl_Touch player;
-        public bgw( PlayerCtrl_Touch self_ )
+        public Combo02PlusGenerator( PlayerCtrl_Touch self_ )
         {
             player = self_;
         }
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new bgx(player);
+            return new Combo02PlusEnumerator(player);
         }
 
         [Serializable]
-        internal sealed class bgx : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Combo02PlusEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal PlayerCtrl_Touch player;
-            public bgx( PlayerCtrl_Touch self_ )
+            public Combo02PlusEnumerator( PlayerCtrl_Touch self_ )
             {
                 player = self_;
             }
@@ -223,24 +223,24 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class bgy : GenericGenerator<WaitForSeconds>
+    internal sealed class Combo02Plus02Generator : GenericGenerator<WaitForSeconds>
     {
         internal PlayerCtrl_Touch player;
-        public bgy( PlayerCtrl_Touch self_ )
+        public Combo02Plus02Generator( PlayerCtrl_Touch self_ )
         {
             player = self_;
         }
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new bgz(player);
+            return new Combo02Plus02Enumerator(player);
         }
 
         [Serializable]
-        internal sealed class bgz : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Combo02Plus02Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal int hitIndex;
             internal PlayerCtrl_Touch player;
-            public bgz( PlayerCtrl_Touch self_ )
+            public Combo02Plus02Enumerator( PlayerCtrl_Touch self_ )
             {
                 player = self_;
             }
@@ -343,23 +343,23 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class bha : GenericGenerator<WaitForSeconds>
+    internal sealed class RushAttackGenerator : GenericGenerator<WaitForSeconds>
     {
         internal PlayerCtrl_Touch player;
-        public bha( PlayerCtrl_Touch self_ )
+        public RushAttackGenerator( PlayerCtrl_Touch self_ )
         {
             player = self_;
         }
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new bhb(player);
+            return new RushAttackEnumerator(player);
         }
 
         [Serializable]
-        internal sealed class bhb : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class RushAttackEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal PlayerCtrl_Touch player;
-            public bhb( PlayerCtrl_Touch self_ )
+            public RushAttackEnumerator( PlayerCtrl_Touch self_ )
             {
                 player = self_;
             }
@@ -390,23 +390,23 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class bhc : GenericGenerator<WaitForSeconds>
+    internal sealed class WhirlAttackGenerator : GenericGenerator<WaitForSeconds>
     {
         internal PlayerCtrl_Touch player;
-        public bhc( PlayerCtrl_Touch self_ )
+        public WhirlAttackGenerator( PlayerCtrl_Touch self_ )
         {
             player = self_;
         }
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new bhd(player);
+            return new WhirlAttackEnumerator(player);
         }
 
         [Serializable]
-        internal sealed class bhd : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class WhirlAttackEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal PlayerCtrl_Touch player;
-            public bhd( PlayerCtrl_Touch self_ )
+            public WhirlAttackEnumerator( PlayerCtrl_Touch self_ )
             {
                 player = self_;
             }
@@ -437,23 +437,23 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class bhe : GenericGenerator<WaitForSeconds>
+    internal sealed class ChargeAttackGenerator : GenericGenerator<WaitForSeconds>
     {
         internal PlayerCtrl_Touch player;
-        public bhe( PlayerCtrl_Touch self_ )
+        public ChargeAttackGenerator( PlayerCtrl_Touch self_ )
         {
             player = self_;
         }
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new bhf(player);
+            return new ChargeAttackEnumerator(player);
         }
 
         [Serializable]
-        internal sealed class bhf : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class ChargeAttackEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal PlayerCtrl_Touch player;
-            public bhf( PlayerCtrl_Touch self_ )
+            public ChargeAttackEnumerator( PlayerCtrl_Touch self_ )
             {
                 player = self_;
             }
@@ -500,24 +500,24 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class bhg : GenericGenerator<WaitForSeconds>
+    internal sealed class ChargeAttack02Generator : GenericGenerator<WaitForSeconds>
     {
         internal PlayerCtrl_Touch player;
-        public bhg( PlayerCtrl_Touch self_ )
+        public ChargeAttack02Generator( PlayerCtrl_Touch self_ )
         {
             player = self_;
         }
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new bhh(player);
+            return new ChargeAttack02Enumerator(player);
         }
 
         [Serializable]
-        internal sealed class bhh : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class ChargeAttack02Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal int castIndex;
             internal PlayerCtrl_Touch player;
-            public bhh( PlayerCtrl_Touch self_ )
+            public ChargeAttack02Enumerator( PlayerCtrl_Touch self_ )
             {
                 player = self_;
             }
@@ -577,23 +577,23 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class bhi : GenericGenerator<WaitForSeconds>
+    internal sealed class ChargeAttack03Generator : GenericGenerator<WaitForSeconds>
     {
         internal PlayerCtrl_Touch player;
-        public bhi( PlayerCtrl_Touch self_ )
+        public ChargeAttack03Generator( PlayerCtrl_Touch self_ )
         {
             player = self_;
         }
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new bhj(player);
+            return new ChargeAttack03Enumerator(player);
         }
 
         [Serializable]
-        internal sealed class bhj : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class ChargeAttack03Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal PlayerCtrl_Touch player;
-            public bhj( PlayerCtrl_Touch self_ )
+            public ChargeAttack03Enumerator( PlayerCtrl_Touch self_ )
             {
                 player = self_;
             }

@@ -8,9 +8,9 @@ using Boo.Lang;
 
 public partial class PlayerCtrl_Touch : MonoBehaviour
 {
-    internal sealed partial class bia : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed partial class Magic01Combo03Generator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
-        internal sealed partial class bib : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed partial class Magic01Combo03Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             public override bool MoveNext()
             {
@@ -21,72 +21,72 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                 {
                     default:
                         {
-                            hto.SetMagicPower();
-                            hto.AtkFlip();
-                            hto.autoCombo = false;
-                            hto.autoComboUp = false;
-                            hto.autoComboDown = false;
-                            hto.atkCurTime = 0;
-                            hto.SetAtkPower();
-                            hto.thisAnimation.RestoreBoneTexture("Head");
+                            player.SetMagicPower();
+                            player.AtkFlip();
+                            player.autoCombo = false;
+                            player.autoComboUp = false;
+                            player.autoComboDown = false;
+                            player.atkCurTime = 0;
+                            player.SetAtkPower();
+                            player.thisAnimation.RestoreBoneTexture("Head");
                             // Stopping by name only reaches coroutines that were started with the
                             // string overload of StartCoroutine. Any started from an IEnumerator
                             // keep running.
-                            hto.StopCoroutine("Combo01");
-                            hto.StopCoroutine("Combo02");
-                            hto.StopCoroutine("Combo03");
-                            hto.StopCoroutine("Combo04");
-                            hto.StopCoroutine("Combo05");
-                            hto.StopCoroutine("Combo01Plus");
-                            hto.StopCoroutine("Combo02Plus");
-                            hto.StopCoroutine("Combo02Plus02");
-                            hto.StopCoroutine("ComboUp");
-                            hto.StopCoroutine("ComboUp02");
-                            hto.StopCoroutine("Combo02Plus02");
-                            hto.StopCoroutine("RushAttack");
-                            hto.StopCoroutine("JumpBuffer");
-                            hto.StopCoroutine("ComboCharge");
-                            hto.StopCoroutine("MagicRush");
-                            hto.StopCoroutine("MagicRushFire");
-                            hto.StopCoroutine("MagicRushElectric");
-                            hto.StopCoroutine("MagicRushG");
-                            hto.StopCoroutine("PutWeapon");
-                            hto.thisAnimation.Stop("PutWeapon");
-                            hto.WeaponBack();
+                            player.StopCoroutine("Combo01");
+                            player.StopCoroutine("Combo02");
+                            player.StopCoroutine("Combo03");
+                            player.StopCoroutine("Combo04");
+                            player.StopCoroutine("Combo05");
+                            player.StopCoroutine("Combo01Plus");
+                            player.StopCoroutine("Combo02Plus");
+                            player.StopCoroutine("Combo02Plus02");
+                            player.StopCoroutine("ComboUp");
+                            player.StopCoroutine("ComboUp02");
+                            player.StopCoroutine("Combo02Plus02");
+                            player.StopCoroutine("RushAttack");
+                            player.StopCoroutine("JumpBuffer");
+                            player.StopCoroutine("ComboCharge");
+                            player.StopCoroutine("MagicRush");
+                            player.StopCoroutine("MagicRushFire");
+                            player.StopCoroutine("MagicRushElectric");
+                            player.StopCoroutine("MagicRushG");
+                            player.StopCoroutine("PutWeapon");
+                            player.thisAnimation.Stop("PutWeapon");
+                            player.WeaponBack();
                             // Same weapon reset as the dodge and the air strike: putWeaponTime 5,
                             // weaponState 0, and the hand texture swapped. Keep these copies in
                             // step.
-                            hto.putWeaponTime = 5;
-                            hto.weaponState = 0;
-                            hto.thisAnimation.SwapBoneTexture("Hand_b", hto.atlasName, "Elf_Hand_01", hto.atlasName, "Elf_Hand_01_02");
-                            hto.putTime = 0;
+                            player.putWeaponTime = 5;
+                            player.weaponState = 0;
+                            player.thisAnimation.SwapBoneTexture("Hand_b", player.atlasName, "Elf_Hand_01", player.atlasName, "Elf_Hand_01_02");
+                            player.putTime = 0;
                             // The reference is cleared only when an active instance was despawned.
                             // An inactive instance keeps its reference.
-                            if (hto.chargeSpinEfxInstance != null && hto.chargeSpinEfxInstance.gameObject.active)
+                            if (player.chargeSpinEfxInstance != null && player.chargeSpinEfxInstance.gameObject.active)
                             {
-                                global::PathologicalGames.PoolManager.Pools["PublicPool"].Despawn(hto.chargeSpinEfxInstance);
-                                hto.chargeSpinEfxInstance = null;
+                                global::PathologicalGames.PoolManager.Pools["PublicPool"].Despawn(player.chargeSpinEfxInstance);
+                                player.chargeSpinEfxInstance = null;
                             }
                             // Movement input is sampled once, before any wait, so turning the
                             // stick during the wind-up doesn't change the choice. htn later
                             // decides between the moving MagicRushG and a standing thunder cast.
                             // Any non-zero pad position, axis hv[0], or the A/D keys counts as
                             // moving.
-                            if (hto.movePad.padTouchPosition.x != 0 || hto.movePad.padTouchPosition.y != 0 || UnityEngine.Input.GetAxis(hto.hv[0]) != 0 || UnityEngine.Input.GetKey("a") || UnityEngine.Input.GetKey("d"))
+                            if (player.movePad.padTouchPosition.x != 0 || player.movePad.padTouchPosition.y != 0 || UnityEngine.Input.GetAxis(player.hv[0]) != 0 || UnityEngine.Input.GetKey("a") || UnityEngine.Input.GetKey("d"))
                                 htn = true;
                             else
                                 htn = false;
-                            hto.thisAnimation["Magic02r"].speed = 0.8f;
-                            if (!hto.isGround)
-                                hto.thisAnimation.Play("MagicAirR");
+                            player.thisAnimation["Magic02r"].speed = 0.8f;
+                            if (!player.isGround)
+                                player.thisAnimation.Play("MagicAirR");
                             else
-                                hto.thisAnimation.Play("Magic01r");
+                                player.thisAnimation.Play("Magic01r");
                             // Both waits are fractions of Magic01r's playtime at speed 0.8: the
                             // clip length divided by 0.8, split 60% then 40%. A 1.0 s clip gives
                             // 1.25 s in all, so the first wait is 0.75 s and the second 0.5 s.
                             // Only Magic02r's speed is set above, so this split assumes Magic01r
                             // also plays at 0.8; change the two factors together.
-                            return Yield(2, new WaitForSeconds(hto.thisAnimation["Magic01r"].length / 0.8f * 0.6f));
+                            return Yield(2, new WaitForSeconds(player.thisAnimation["Magic01r"].length / 0.8f * 0.6f));
                         }
                     case 1:
                         {
@@ -99,112 +99,112 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                             // at least iceStoneSp. It returns false directly, so no idle
                             // transition is played. If any test fails, the cast goes on to the
                             // normal release in state 3.
-                            if (hto.gl.skillType == "Ice" && !(hto.holdTime < hto.thisAnimation["Magic01r"].length / 0.8f * 0.6f) && hto.skill14Lv > 1 && !(hto.spLogic.sp < hto.spLogic.iceStoneSp))
+                            if (player.gl.skillType == "Ice" && !(player.holdTime < player.thisAnimation["Magic01r"].length / 0.8f * 0.6f) && player.skill14Lv > 1 && !(player.spLogic.sp < player.spLogic.iceStoneSp))
                             {
-                                hto.magicLogic.IceBarrier();
+                                player.magicLogic.IceBarrier();
                                 return false;
                             }
-                            return Yield(3, new WaitForSeconds(hto.thisAnimation["Magic01r"].length / 0.8f * 0.4f));
+                            return Yield(3, new WaitForSeconds(player.thisAnimation["Magic01r"].length / 0.8f * 0.4f));
                         }
                     case 3:
                         {
-                            if (hto.gl.skillType == "Fire")
+                            if (player.gl.skillType == "Fire")
                             {
                                 // The threshold is Magic02r's playtime at the 0.8 speed set above.
                                 // A shorter hold casts FireExp. A longer hold casts FireRain, or
                                 // FireExp if a fire rain is already active. The two hold tests are
                                 // complementary, so exactly one branch runs.
-                                if (!(hto.holdTime >= hto.thisAnimation["Magic02r"].length / 0.8f))
-                                    hto.StartCoroutine(hto.magicLogic.FireExp());
-                                else if (!(hto.holdTime < hto.thisAnimation["Magic02r"].length / 0.8f))
-                                    if (!hto.magicLogic.isFireRain)
-                                        hto.magicLogic.FireRain();
+                                if (!(player.holdTime >= player.thisAnimation["Magic02r"].length / 0.8f))
+                                    player.StartCoroutine(player.magicLogic.FireExp());
+                                else if (!(player.holdTime < player.thisAnimation["Magic02r"].length / 0.8f))
+                                    if (!player.magicLogic.isFireRain)
+                                        player.magicLogic.FireRain();
                                     else
-                                        hto.StartCoroutine(hto.magicLogic.FireExp());
-                                if (hto.thunderKeep)
-                                    hto.thisAnimation.Play("Magic01Keep");
-                                else if (!hto.thunderKeep)
-                                    hto.thisAnimation.Play("Magic01");
+                                        player.StartCoroutine(player.magicLogic.FireExp());
+                                if (player.thunderKeep)
+                                    player.thisAnimation.Play("Magic01Keep");
+                                else if (!player.thunderKeep)
+                                    player.thisAnimation.Play("Magic01");
                                 AudioController.Play("Swish");
                                 // With thunderKeep set, there is no wait and no Combo01toIdle, so
                                 // the Magic01Keep loop keeps playing.
-                                if (!hto.thunderKeep)
-                                    return Yield(4, new WaitForSeconds(hto.thisAnimation["Magic01"].length));
+                                if (!player.thunderKeep)
+                                    return Yield(4, new WaitForSeconds(player.thisAnimation["Magic01"].length));
                             }
-                            else if (hto.gl.skillType == "Ice")
+                            else if (player.gl.skillType == "Ice")
                             {
-                                if (!(hto.holdTime >= hto.thisAnimation["Magic02r"].length / 0.8f))
-                                    hto.StartCoroutine(hto.magicLogic.IceStone());
-                                else if (!(hto.holdTime < hto.thisAnimation["Magic02r"].length / 0.8f))
-                                    hto.magicLogic.IceBarrier();
-                                if (!hto.isGround)
+                                if (!(player.holdTime >= player.thisAnimation["Magic02r"].length / 0.8f))
+                                    player.StartCoroutine(player.magicLogic.IceStone());
+                                else if (!(player.holdTime < player.thisAnimation["Magic02r"].length / 0.8f))
+                                    player.magicLogic.IceBarrier();
+                                if (!player.isGround)
                                 {
-                                    if (hto.thunderKeep)
-                                        hto.thisAnimation.Play("Magic01Keep");
-                                    else if (!hto.thunderKeep)
-                                        hto.thisAnimation.Play("MagicAir");
+                                    if (player.thunderKeep)
+                                        player.thisAnimation.Play("Magic01Keep");
+                                    else if (!player.thunderKeep)
+                                        player.thisAnimation.Play("MagicAir");
                                 }
-                                else if (hto.thunderKeep)
-                                    hto.thisAnimation.Play("Magic01Keep");
-                                else if (!hto.thunderKeep)
-                                    hto.thisAnimation.Play("Magic01");
+                                else if (player.thunderKeep)
+                                    player.thisAnimation.Play("Magic01Keep");
+                                else if (!player.thunderKeep)
+                                    player.thisAnimation.Play("Magic01");
                                 AudioController.Play("Swish");
                                 // With thunderKeep or barrierMode set, the coroutine ends here
                                 // without the return-to-idle step, so the ongoing keep or barrier
                                 // pose is not interrupted.
-                                if (!hto.thunderKeep && !hto.barrierMode)
-                                    return Yield(5, new WaitForSeconds(hto.thisAnimation["Magic01"].length));
+                                if (!player.thunderKeep && !player.barrierMode)
+                                    return Yield(5, new WaitForSeconds(player.thisAnimation["Magic01"].length));
                             }
-                            else if (hto.gl.skillType == "Electric")
+                            else if (player.gl.skillType == "Electric")
                             {
                                 // Electric always checks sp against fireExpSp. Without enough sp,
                                 // a plain Thunder is cast whatever the hold length or movement.
-                                if (!(hto.holdTime >= hto.thisAnimation["Magic02r"].length / 0.8f))
+                                if (!(player.holdTime >= player.thisAnimation["Magic02r"].length / 0.8f))
                                 {
-                                    if (!(hto.spLogic.sp < hto.spLogic.fireExpSp))
+                                    if (!(player.spLogic.sp < player.spLogic.fireExpSp))
                                     {
                                         if (htn)
-                                            hto.StartCoroutine("MagicRushG");
+                                            player.StartCoroutine("MagicRushG");
                                         else
                                         {
                                             // A standing short-hold thunder waits out Magic01
                                             // before the idle transition in state 6.
-                                            hto.magicLogic.Thunder();
-                                            hto.thisAnimation.Play("Magic01");
-                                            return Yield(6, new WaitForSeconds(hto.thisAnimation["Magic01"].length));
+                                            player.magicLogic.Thunder();
+                                            player.thisAnimation.Play("Magic01");
+                                            return Yield(6, new WaitForSeconds(player.thisAnimation["Magic01"].length));
                                         }
                                     }
                                     else
                                     {
-                                        hto.magicLogic.Thunder();
-                                        hto.thisAnimation.Play("Magic01");
-                                        return Yield(7, new WaitForSeconds(hto.thisAnimation["Magic01"].length));
+                                        player.magicLogic.Thunder();
+                                        player.thisAnimation.Play("Magic01");
+                                        return Yield(7, new WaitForSeconds(player.thisAnimation["Magic01"].length));
                                     }
                                 }
-                                else if (!(hto.holdTime < hto.thisAnimation["Magic02r"].length / 0.8f))
+                                else if (!(player.holdTime < player.thisAnimation["Magic02r"].length / 0.8f))
                                 {
                                     // With enough sp, a long hold either dashes (MagicRushG) when
                                     // moving or starts ThunderKeep when standing still; neither
                                     // waits here.
-                                    if (!(hto.spLogic.sp < hto.spLogic.fireExpSp))
+                                    if (!(player.spLogic.sp < player.spLogic.fireExpSp))
                                     {
                                         if (htn)
-                                            hto.StartCoroutine("MagicRushG");
+                                            player.StartCoroutine("MagicRushG");
                                         else
-                                            hto.magicLogic.ThunderKeep();
+                                            player.magicLogic.ThunderKeep();
                                     }
                                     else
                                     {
-                                        hto.magicLogic.Thunder();
-                                        hto.thisAnimation.Play("Magic01");
-                                        return Yield(8, new WaitForSeconds(hto.thisAnimation["Magic01"].length));
+                                        player.magicLogic.Thunder();
+                                        player.thisAnimation.Play("Magic01");
+                                        return Yield(8, new WaitForSeconds(player.thisAnimation["Magic01"].length));
                                     }
                                 }
                                 // Reached after a standing long-hold cast with enough sp. The keep
                                 // loop plays only if thunderKeep is set by now; otherwise the
                                 // coroutine ends without an idle transition.
-                                if (hto.thunderKeep)
-                                    hto.thisAnimation.Play("Magic01Keep");
+                                if (player.thunderKeep)
+                                    player.thisAnimation.Play("Magic01Keep");
                             }
                             YieldDefault(1);
                             return false;
@@ -212,7 +212,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                     case 4:
                     case 5:
                         {
-                            hto.thisAnimation.Play("Combo01toIdle");
+                            player.thisAnimation.Play("Combo01toIdle");
                             YieldDefault(1);
                             return false;
                         }
@@ -222,9 +222,9 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                     case 7:
                     case 8:
                         {
-                            hto.thisAnimation.Play("Combo01toIdle");
-                            if (hto.thunderKeep)
-                                hto.thisAnimation.Play("Magic01Keep");
+                            player.thisAnimation.Play("Combo01toIdle");
+                            if (player.thunderKeep)
+                                player.thisAnimation.Play("Magic01Keep");
                             YieldDefault(1);
                             return false;
                         }

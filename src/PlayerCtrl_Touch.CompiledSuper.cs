@@ -6,33 +6,33 @@ using PathologicalGames;
 
 public partial class PlayerCtrl_Touch : MonoBehaviour {
 
-internal sealed partial class bjv : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-  internal sealed partial class bjw : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+internal sealed partial class SuperIceTimeGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+  internal sealed partial class SuperIceTimeEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
     public override bool MoveNext() {
       switch (_state) {
       case 0:
         // The ice attack takes over from any super combo that is still flagged, and isSuperIce
         // blocks other input until the final step.
-        hwk.isSuperCombo = false;
-        hwk.isSuperIce = true;
-        hwk.darkBG.Recover();
-        hwk.darkBG.changeSpeed = 4;
-        hwk.gl.gameObject.SendMessage("DarkObjectOut", SendMessageOptions.DontRequireReceiver);
+        self.isSuperCombo = false;
+        self.isSuperIce = true;
+        self.darkBG.Recover();
+        self.darkBG.changeSpeed = 4;
+        self.gl.gameObject.SendMessage("DarkObjectOut", SendMessageOptions.DontRequireReceiver);
         return Yield(2, new WaitForSeconds(0.15f));
       case 2:
-        hwk.magicLogic.Nova();
-        hwk.IceGodSpawn();
+        self.magicLogic.Nova();
+        self.IceGodSpawn();
         return Yield(3, new WaitForSeconds(0.05f));
       case 3:
-        hwk.safeMode = false;
-        hwk.magicLogic.IceMagicTrophy();
+        self.safeMode = false;
+        self.magicLogic.IceMagicTrophy();
         // The earlier steps already waited 0.15 + 0.05 = 0.2 s, so subtracting 0.2 makes the whole
         // sequence last iceGodTime; an iceGodTime below 0.2 gives a negative wait, which finishes
         // on the next frame.
-        return Yield(4, new WaitForSeconds(hwk.iceGodTime - 0.2f));
+        return Yield(4, new WaitForSeconds(self.iceGodTime - 0.2f));
       case 4:
-        hwk.IceGodDespawn();
-        hwk.isSuperIce = false;
+        self.IceGodDespawn();
+        self.isSuperIce = false;
         YieldDefault(1);
         return false;
       }
@@ -43,7 +43,7 @@ internal sealed partial class bjv : Boo.Lang.GenericGenerator<UnityEngine.WaitFo
 }
 
 [Serializable]
-internal sealed class bjx : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class SuperThunderGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
   [Serializable]
   internal sealed class SuperThunderEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
     internal int rightScaleX;
@@ -240,17 +240,17 @@ internal sealed class bjx : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds
 
   internal PlayerCtrl_Touch self;
 
-  public bjx(PlayerCtrl_Touch self_) {
+  public SuperThunderGenerator(PlayerCtrl_Touch self_) {
     self = self_;
   }
 
   public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-    return new bjx.SuperThunderEnumerator(self);
+    return new SuperThunderGenerator.SuperThunderEnumerator(self);
   }
 }
 
 [Serializable]
-internal sealed class bjz : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class ReliveGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
   [Serializable]
   internal sealed class ReliveEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
     internal PlayerCtrl_Touch self;
@@ -320,17 +320,17 @@ internal sealed class bjz : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds
 
   internal PlayerCtrl_Touch self;
 
-  public bjz(PlayerCtrl_Touch self_) {
+  public ReliveGenerator(PlayerCtrl_Touch self_) {
     self = self_;
   }
 
   public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-    return new bjz.ReliveEnumerator(self);
+    return new ReliveGenerator.ReliveEnumerator(self);
   }
 }
 
 [Serializable]
-internal sealed class bkb : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+internal sealed class MagicRushGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
   [Serializable]
   internal sealed class AirMagicEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
     internal PlayerCtrl_Touch self;
@@ -622,12 +622,12 @@ internal sealed class bkb : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds
 
   internal PlayerCtrl_Touch self;
 
-  public bkb(PlayerCtrl_Touch self_) {
+  public MagicRushGenerator(PlayerCtrl_Touch self_) {
     self = self_;
   }
 
   public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-    return new bkb.AirMagicEnumerator(self);
+    return new MagicRushGenerator.AirMagicEnumerator(self);
   }
 }
 

@@ -10,11 +10,11 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 {
     public virtual IEnumerator MagicRushG()
     {
-        return new bkh(this).GetEnumerator();
+        return new MagicRushGGenerator(this).GetEnumerator();
     }
 
     [Serializable]
-    internal sealed partial class bkh : GenericGenerator<WaitForSeconds>
+    internal sealed partial class MagicRushGGenerator : GenericGenerator<WaitForSeconds>
     {
         /// <summary>
         /// The component whose routine this is; it is handed to every enumerator that GetEnumerator
@@ -22,7 +22,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         /// </summary>
         internal PlayerCtrl_Touch owner;
 
-        public bkh(PlayerCtrl_Touch self_)
+        public MagicRushGGenerator(PlayerCtrl_Touch self_)
         {
             owner = self_;
         }
@@ -35,11 +35,11 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         {
             // Only the owner reference is carried over; none of the per-stage fields are copied
             // from an earlier run.
-            return new bki(owner);
+            return new MagicRushGEnumerator(owner);
         }
 
         [Serializable]
-        internal sealed partial class bki : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed partial class MagicRushGEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             /// <summary>
             /// The thirty-two counter and position pairs start at their defaults, 0 and
@@ -183,7 +183,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
             /// </summary>
             internal PlayerCtrl_Touch idg;
 
-            public bki(PlayerCtrl_Touch self_)
+            public MagicRushGEnumerator(PlayerCtrl_Touch self_)
             {
                 idg = self_;
             }

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public partial class PlayerCtrl_Touch : MonoBehaviour
 {
-    internal sealed partial class bkh : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed partial class MagicRushGGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
-        internal sealed partial class bki
+        internal sealed partial class MagicRushGEnumerator
             : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>,
               System.Collections.IEnumerator
         {
