@@ -381,34 +381,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -421,19 +421,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill01NeedLv[skill01Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -448,34 +448,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -485,19 +485,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill02NeedLv[skill02Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -512,34 +512,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -549,19 +549,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill09NeedLv[skill09Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -576,34 +576,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -613,19 +613,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill05NeedLv[skill05Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -640,34 +640,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -677,19 +677,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill06NeedLv[skill06Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -705,34 +705,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -742,19 +742,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f随故事流程解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -769,34 +769,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -806,19 +806,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f随故事流程解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -833,34 +833,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -870,19 +870,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f随故事流程解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -897,34 +897,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -934,19 +934,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill08NeedLv[skill08Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -961,34 +961,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -998,19 +998,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill03NeedLv[skill03Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -1025,34 +1025,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -1062,19 +1062,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill10NeedLv[skill10Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -1089,34 +1089,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -1126,19 +1126,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill04NeedLv[skill04Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -1153,34 +1153,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -1190,19 +1190,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill07NeedLv[skill07Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -1217,34 +1217,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -1254,19 +1254,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill12NeedLv[skill12Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -1281,34 +1281,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (int)(-30);
+						float x01 = pos01.x = -30;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = (float)(-0.05f);
+						float x01 = pos01.x = -0.05f;
 						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = (int)(-30);
+						float x02 = pos02.x = -30;
 						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = (int)(-30);
+						float x03 = pos03.x = -30;
 						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = (int)(-30);
+					float x01 = pos01.x = -30;
 					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = (float)(-0.05f);
+					float x02 = pos02.x = -0.05f;
 					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
@@ -1318,19 +1318,19 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill11NeedLv[skill11Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = (int)(-30);
+					float x03 = pos03.x = -30;
 					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = (int)(-30);
+				float x01 = pos01.x = -30;
 				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = (int)(-30);
+				float x02 = pos02.x = -30;
 				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = (float)(-0.05f);
+				float x03 = pos03.x = -0.05f;
 				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 			}
 		}
@@ -1351,13 +1351,13 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 	/// </summary>
 	public virtual void HideLimitText() {
 		Vector3 pos01 = limitText01Trans.localPosition;
-		float x01 = pos01.x = (int)(-30);
+		float x01 = pos01.x = -30;
 		Vector3 newPos01 = limitText01Trans.localPosition = pos01;
 		Vector3 pos02 = limitText02Trans.localPosition;
-		float x02 = pos02.x = (int)(-30);
+		float x02 = pos02.x = -30;
 		Vector3 newPos02 = limitText02Trans.localPosition = pos02;
 		Vector3 pos03 = limitText03Trans.localPosition;
-		float x03 = pos03.x = (int)(-30);
+		float x03 = pos03.x = -30;
 		Vector3 newPos03 = limitText03Trans.localPosition = pos03;
 	}
 	/// <summary>
@@ -1624,14 +1624,14 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 	/// </summary>
 	public virtual void UpdateSkillInfo(int s) {
 		// Makes the panel fully opaque again.
-		int alpha = (int)(1);
+		int alpha = 1;
 		Color infoColor = skillInfoText.color;
 		float newAlpha = infoColor.a = (float)(alpha);
 		Color newColor = skillInfoText.color = infoColor;
 		if (s == -7) {
 			if (skill01Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				// Stops any typing still running before starting the new one, so two texts never
 				// type into the same panel.
@@ -1640,21 +1640,21 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 			}
 			if (skill01Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 101);
 			}
 			if (skill01Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 102);
 			}
 			if (skill01Lv >= skill01Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 103);
@@ -1663,28 +1663,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -6) {
 			if (skill02Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill02Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 201);
 			}
 			if (skill02Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 202);
 			}
 			if (skill02Lv >= skill02Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 203);
@@ -1693,28 +1693,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 2) {
 			if (skill09Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill09Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 901);
 			}
 			if (skill09Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 902);
 			}
 			if (skill09Lv >= skill09Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 903);
@@ -1723,28 +1723,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 3) {
 			if (skill05Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill05Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 501);
 			}
 			if (skill05Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 502);
 			}
 			if (skill05Lv >= skill05Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 503);
@@ -1753,28 +1753,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 4) {
 			if (skill06Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill06Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 601);
 			}
 			if (skill06Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 602);
 			}
 			if (skill06Lv >= skill06Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 603);
@@ -1783,28 +1783,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 0) {
 			if (skill13Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill13Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1301);
 			}
 			if (skill13Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1302);
 			}
 			if (skill13Lv >= skill13Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1303);
@@ -1813,28 +1813,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 1) {
 			if (skill14Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill14Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1401);
 			}
 			if (skill14Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1402);
 			}
 			if (skill14Lv >= skill14Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1403);
@@ -1843,28 +1843,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -1) {
 			if (skill15Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill15Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1501);
 			}
 			if (skill15Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1502);
 			}
 			if (skill15Lv >= skill15Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1503);
@@ -1873,28 +1873,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 5) {
 			if (skill08Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill08Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 801);
 			}
 			if (skill08Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 802);
 			}
 			if (skill08Lv >= skill08Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 803);
@@ -1903,28 +1903,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -2) {
 			if (skill03Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill03Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 301);
 			}
 			if (skill03Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 302);
 			}
 			if (skill03Lv >= skill03Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 303);
@@ -1933,28 +1933,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -5) {
 			if (skill10Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill10Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1001);
 			}
 			if (skill10Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1002);
 			}
 			if (skill10Lv >= skill10Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1003);
@@ -1963,28 +1963,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 6) {
 			if (skill04Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill04Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 401);
 			}
 			if (skill04Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 402);
 			}
 			if (skill04Lv >= skill04Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 403);
@@ -1993,28 +1993,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 7) {
 			if (skill07Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill07Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 701);
 			}
 			if (skill07Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 702);
 			}
 			if (skill07Lv >= skill07Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 703);
@@ -2023,28 +2023,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -3) {
 			if (skill12Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill12Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1201);
 			}
 			if (skill12Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1202);
 			}
 			if (skill12Lv >= skill12Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1203);
@@ -2053,28 +2053,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -4) {
 			if (skill11Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill11Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1101);
 			}
 			if (skill11Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.442f);
+				float y = pos.y = -0.442f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1102);
 			}
 			if (skill11Lv >= skill11Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1103);
@@ -2089,35 +2089,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 	/// </summary>
 	public virtual void UpdateSkillInfo02(int s) {
 		// Makes the panel fully opaque again.
-		int alpha = (int)(1);
+		int alpha = 1;
 		Color infoColor = skillInfo02Text.color;
 		float newAlpha = infoColor.a = (float)(alpha);
 		Color newColor = skillInfo02Text.color = infoColor;
 		if (s == -7) {
 			if (skill01Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 101);
 			}
 			if (skill01Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 102);
 			}
 			if (skill01Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 103);
 			}
 			if (skill01Lv >= skill01Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2126,28 +2126,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -6) {
 			if (skill02Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 201);
 			}
 			if (skill02Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 202);
 			}
 			if (skill02Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 203);
 			}
 			if (skill02Lv >= skill02Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2156,28 +2156,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 2) {
 			if (skill09Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 901);
 			}
 			if (skill09Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 902);
 			}
 			if (skill09Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 903);
 			}
 			if (skill09Lv >= skill09Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2186,28 +2186,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 3) {
 			if (skill05Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 501);
 			}
 			if (skill05Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 502);
 			}
 			if (skill05Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 503);
 			}
 			if (skill05Lv >= skill05Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2216,28 +2216,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 4) {
 			if (skill06Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 601);
 			}
 			if (skill06Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 602);
 			}
 			if (skill06Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 603);
 			}
 			if (skill06Lv >= skill06Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2246,28 +2246,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 0) {
 			if (skill13Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1301);
 			}
 			if (skill13Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1302);
 			}
 			if (skill13Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1303);
 			}
 			if (skill13Lv >= skill13Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2276,28 +2276,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 1) {
 			if (skill14Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1401);
 			}
 			if (skill14Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1402);
 			}
 			if (skill14Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1403);
 			}
 			if (skill14Lv >= skill14Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2306,28 +2306,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -1) {
 			if (skill15Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1501);
 			}
 			if (skill15Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1502);
 			}
 			if (skill15Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1503);
 			}
 			if (skill15Lv >= skill15Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2336,28 +2336,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 5) {
 			if (skill08Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 801);
 			}
 			if (skill08Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 802);
 			}
 			if (skill08Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 803);
 			}
 			if (skill08Lv >= skill08Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2366,28 +2366,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -2) {
 			if (skill03Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 301);
 			}
 			if (skill03Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 302);
 			}
 			if (skill03Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 303);
 			}
 			if (skill03Lv >= skill03Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2396,28 +2396,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -5) {
 			if (skill10Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1001);
 			}
 			if (skill10Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1002);
 			}
 			if (skill10Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1003);
 			}
 			if (skill10Lv >= skill10Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2426,28 +2426,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 6) {
 			if (skill04Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 401);
 			}
 			if (skill04Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 402);
 			}
 			if (skill04Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 403);
 			}
 			if (skill04Lv >= skill04Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2456,28 +2456,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 7) {
 			if (skill07Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 701);
 			}
 			if (skill07Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 702);
 			}
 			if (skill07Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 703);
 			}
 			if (skill07Lv >= skill07Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2486,28 +2486,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -3) {
 			if (skill12Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1201);
 			}
 			if (skill12Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1202);
 			}
 			if (skill12Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1203);
 			}
 			if (skill12Lv >= skill12Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
@@ -2516,28 +2516,28 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -4) {
 			if (skill11Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.632f);
+				float y = pos.y = -0.632f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1101);
 			}
 			if (skill11Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1102);
 			}
 			if (skill11Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1103);
 			}
 			if (skill11Lv >= skill11Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = (float)(-0.712f);
+				float y = pos.y = -0.712f;
 				Vector3 newPos = info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);

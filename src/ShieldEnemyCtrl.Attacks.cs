@@ -36,7 +36,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
             // Facing right (positive x scale), the sphere starts 0.15 behind the body and sweeps
             // 0.4 forward with radius 0.09. Its front edge reaches about 0.15 behind + 0.4 + 0.09,
             // which is 0.34 ahead of the transform, and the start covers colliders just behind it.
-            hits = Physics.SphereCastAll((thisTransform.position + new Vector3((float)(-0.15f), (float)(0.1f), 0)), (float)(0.09f), Vector3.right, (float)(0.4f), hitMask.value);
+            hits = Physics.SphereCastAll((thisTransform.position + new Vector3(-0.15f, 0.1f, 0)), 0.09f, Vector3.right, 0.4f, hitMask.value);
             for (int i = 0; i < hits.Length; i++)
             {
                 hit = hits[i];
@@ -45,7 +45,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
                 if (hit.collider.gameObject.layer == 10)
                 {
                     hit.collider.SendMessage("ProcessHpL", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
                 else if (hit.collider.gameObject.layer == 24)
                 {
@@ -57,7 +57,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
                     // way when ProcessHp runs.
                     hit.collider.SendMessage("FlipL", SendMessageOptions.DontRequireReceiver);
                     hit.collider.SendMessage("ProcessHp", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
@@ -65,21 +65,21 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         {
             // This mirrors the right-facing cast: the origin is 0.15 to the right of the body and
             // the sweep runs left.
-            hits = Physics.SphereCastAll((thisTransform.position + new Vector3((float)(0.15f), (float)(0.1f), 0)), (float)(0.09f), Vector3.left, (float)(0.4f), hitMask.value);
+            hits = Physics.SphereCastAll((thisTransform.position + new Vector3(0.15f, 0.1f, 0)), 0.09f, Vector3.left, 0.4f, hitMask.value);
             for (int i = 0; i < hits.Length; i++)
             {
                 hit = hits[i];
                 if (hit.collider.gameObject.layer == 10)
                 {
                     hit.collider.SendMessage("ProcessHpR", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
                 else if (hit.collider.gameObject.layer == 24)
                 {
                     if (i == 0) hit.collider.SendMessage("SoundFX02");
                     hit.collider.SendMessage("FlipR", SendMessageOptions.DontRequireReceiver);
                     hit.collider.SendMessage("ProcessHp", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
@@ -106,7 +106,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         else thisAnim.Play("Attack02", PlayMode.StopAll); // squash stretch
         if (thisAnimTrans.localScale.x > 0)
         {
-            hits = Physics.SphereCastAll((thisTransform.position + new Vector3((float)(-0.15f), (float)(0.1f), 0)), (float)(0.09f), Vector3.right, (float)(0.4f), hitMask.value);
+            hits = Physics.SphereCastAll((thisTransform.position + new Vector3(-0.15f, 0.1f, 0)), 0.09f, Vector3.right, 0.4f, hitMask.value);
             // The debug line is drawn for one second and only marks 0.22 ahead; the real cast
             // reaches farther than this.
             Debug.DrawLine(thisTransform.position, thisTransform.position + new Vector3(0.22f, 0, 0), Color.green, 1); // size range (x)                
@@ -116,20 +116,20 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
                 if (hit.collider.gameObject.layer == 10)
                 {
                     hit.collider.SendMessage("ProcessHpL", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
                 else if (hit.collider.gameObject.layer == 24)
                 {
                     if (i == 0) hit.collider.SendMessage("SoundFX02");
                     hit.collider.SendMessage("FlipL", SendMessageOptions.DontRequireReceiver);
                     hit.collider.SendMessage("ProcessHp", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
         else
         {
-            hits = Physics.SphereCastAll((thisTransform.position + new Vector3((float)(0.15f), (float)(0.1f), 0)), (float)(0.09f), Vector3.left, (float)(0.4f), hitMask.value);
+            hits = Physics.SphereCastAll((thisTransform.position + new Vector3(0.15f, 0.1f, 0)), 0.09f, Vector3.left, 0.4f, hitMask.value);
             Debug.DrawLine(thisTransform.position, thisTransform.position + new Vector3(-0.22f, 0, 0), Color.green, 1); // size range (x)                
             for (int i = 0; i < hits.Length; i++)
             {
@@ -137,14 +137,14 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
                 if (hit.collider.gameObject.layer == 10)
                 {
                     hit.collider.SendMessage("ProcessHpR", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
                 else if (hit.collider.gameObject.layer == 24)
                 {
                     if (i == 0) hit.collider.SendMessage("SoundFX02");
                     hit.collider.SendMessage("FlipR", SendMessageOptions.DontRequireReceiver);
                     hit.collider.SendMessage("ProcessHp", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
@@ -165,7 +165,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         thisAnim.Play("Attack02_Def", PlayMode.StopAll); // squash stretch
         if (thisAnimTrans.localScale.x > 0)
         {
-            hits = Physics.SphereCastAll((thisTransform.position + new Vector3((float)(-0.15f), (float)(0.1f), 0)), (float)(0.09f), Vector3.right, (float)(0.4f), hitMask.value);
+            hits = Physics.SphereCastAll((thisTransform.position + new Vector3(-0.15f, 0.1f, 0)), 0.09f, Vector3.right, 0.4f, hitMask.value);
             Debug.DrawLine(thisTransform.position, thisTransform.position + new Vector3(0.22f, 0, 0), Color.green, 1); // size range (x)                
             for (int i = 0; i < hits.Length; i++)
             {
@@ -173,20 +173,20 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
                 if (hit.collider.gameObject.layer == 10)
                 {
                     hit.collider.SendMessage("ProcessHpL", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
                 else if (hit.collider.gameObject.layer == 24)
                 {
                     if (i == 0) hit.collider.SendMessage("SoundFX02");
                     hit.collider.SendMessage("FlipL", SendMessageOptions.DontRequireReceiver);
                     hit.collider.SendMessage("ProcessHp", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
         else
         {
-            hits = Physics.SphereCastAll((thisTransform.position + new Vector3((float)(0.15f), (float)(0.1f), 0)), (float)(0.09f), Vector3.left, (float)(0.4f), hitMask.value);
+            hits = Physics.SphereCastAll((thisTransform.position + new Vector3(0.15f, 0.1f, 0)), 0.09f, Vector3.left, 0.4f, hitMask.value);
             Debug.DrawLine(thisTransform.position, thisTransform.position + new Vector3(-0.22f, 0, 0), Color.green, 1); // size range (x)                
             for (int i = 0; i < hits.Length; i++)
             {
@@ -194,14 +194,14 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
                 if (hit.collider.gameObject.layer == 10)
                 {
                     hit.collider.SendMessage("ProcessHpR", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
                 else if (hit.collider.gameObject.layer == 24)
                 {
                     if (i == 0) hit.collider.SendMessage("SoundFX02");
                     hit.collider.SendMessage("FlipR", SendMessageOptions.DontRequireReceiver);
                     hit.collider.SendMessage("ProcessHp", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
@@ -225,7 +225,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         else thisAnim.Play("Attack03", PlayMode.StopAll); // squash stretch
         if (thisAnimTrans.localScale.x > 0)
         {
-            hits = Physics.SphereCastAll((thisTransform.position + new Vector3((float)(-0.15f), (float)(0.1f), 0)), (float)(0.09f), Vector3.right, (float)(0.4f), hitMask.value);
+            hits = Physics.SphereCastAll((thisTransform.position + new Vector3(-0.15f, 0.1f, 0)), 0.09f, Vector3.right, 0.4f, hitMask.value);
             Debug.DrawLine(thisTransform.position, thisTransform.position + new Vector3(0.22f, 0, 0), Color.green, 1); // size range (x)                
             for (int i = 0; i < hits.Length; i++)
             {
@@ -233,20 +233,20 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
                 if (hit.collider.gameObject.layer == 10)
                 {
                     hit.collider.SendMessage("ProcessHpL", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
                 else if (hit.collider.gameObject.layer == 24)
                 {
                     if (i == 0) hit.collider.SendMessage("SoundFX02");
                     hit.collider.SendMessage("FlipL", SendMessageOptions.DontRequireReceiver);
                     hit.collider.SendMessage("ProcessHp", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
         else
         {
-            hits = Physics.SphereCastAll((thisTransform.position + new Vector3((float)(0.15f), (float)(0.1f), 0)), (float)(0.09f), Vector3.left, (float)(0.4f), hitMask.value);
+            hits = Physics.SphereCastAll((thisTransform.position + new Vector3(0.15f, 0.1f, 0)), 0.09f, Vector3.left, 0.4f, hitMask.value);
             Debug.DrawLine(thisTransform.position, thisTransform.position + new Vector3(-0.22f, 0, 0), Color.green, 1); // size range (x)                
             for (int i = 0; i < hits.Length; i++)
             {
@@ -254,14 +254,14 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
                 if (hit.collider.gameObject.layer == 10)
                 {
                     hit.collider.SendMessage("ProcessHpR", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
                 else if (hit.collider.gameObject.layer == 24)
                 {
                     if (i == 0) hit.collider.SendMessage("SoundFX02");
                     hit.collider.SendMessage("FlipR", SendMessageOptions.DontRequireReceiver);
                     hit.collider.SendMessage("ProcessHp", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
@@ -284,41 +284,41 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         thisAnim.Play("Attack04", PlayMode.StopAll); // squash stretch
         if (thisAnimTrans.localScale.x > 0)
         {
-            hits = Physics.SphereCastAll((thisTransform.position + new Vector3((float)(-0.15f), (float)(0.1f), 0)), (float)(0.09f), Vector3.right, (float)(0.4f), hitMask.value);
+            hits = Physics.SphereCastAll((thisTransform.position + new Vector3(-0.15f, 0.1f, 0)), 0.09f, Vector3.right, 0.4f, hitMask.value);
             for (int i = 0; i < hits.Length; i++)
             {
                 hit = hits[i];
                 if (hit.collider.gameObject.layer == 10)
                 {
                     hit.collider.SendMessage("ProcessHpL", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
                 else if (hit.collider.gameObject.layer == 24)
                 {
                     if (i == 0) hit.collider.SendMessage("SoundFX02");
                     hit.collider.SendMessage("FlipL", SendMessageOptions.DontRequireReceiver);
                     hit.collider.SendMessage("ProcessHp", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
         else
         {
-            hits = Physics.SphereCastAll((thisTransform.position + new Vector3((float)(0.15f), (float)(0.1f), 0)), (float)(0.09f), Vector3.left, (float)(0.4f), hitMask.value);
+            hits = Physics.SphereCastAll((thisTransform.position + new Vector3(0.15f, 0.1f, 0)), 0.09f, Vector3.left, 0.4f, hitMask.value);
             for (int i = 0; i < hits.Length; i++)
             {
                 hit = hits[i];
                 if (hit.collider.gameObject.layer == 10)
                 {
                     hit.collider.SendMessage("ProcessHpR", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
                 else if (hit.collider.gameObject.layer == 24)
                 {
                     if (i == 0) hit.collider.SendMessage("SoundFX02");
                     hit.collider.SendMessage("FlipR", SendMessageOptions.DontRequireReceiver);
                     hit.collider.SendMessage("ProcessHp", atk, SendMessageOptions.DontRequireReceiver);
-                    hit.collider.SendMessage("StageAtk", (int)(1), SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessage("StageAtk", 1, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
@@ -334,7 +334,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
     public virtual IEnumerator Throw()
     {
         thisAnim.Play("throwR", PlayMode.StopAll); // squash stretch
-        yield return new WaitForSeconds((float)(0.48f)); // def start end time
+        yield return new WaitForSeconds(0.48f); // def start end time
         AudioController.Play("Swish");
         thisAnim.Play("throw", PlayMode.StopAll); // squash stretch            
         atkMode = false;
@@ -353,7 +353,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
             int rand;
             // The integer overload of Random.Range excludes the upper bound, so this picks 0, 1 or
             // 2 with equal odds.
-            rand = UnityEngine.Random.Range(0, (int)(3));
+            rand = UnityEngine.Random.Range(0, 3);
             // The coroutines are started by name so that Defense and the damage handlers can stop
             // them by the same string.
             if (rand == 0) StartCoroutine("Attack01");
@@ -376,7 +376,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         {
             int rand;
             // Random.Range(0, 2) picks 0 or 1, choosing between the two guard attacks.
-            rand = UnityEngine.Random.Range(0, (int)(2));
+            rand = UnityEngine.Random.Range(0, 2);
             if (rand == 0) StartCoroutine("Attack01_Def");
             else if (rand == 1) StartCoroutine("Attack02_Def");
             // The anger state and its effect run only on the branch that also starts an attack.
@@ -412,11 +412,11 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         Vector3 scale;
         float scaleX;
         float flipX;
-        flipX = (float)(-0.000992f);
+        flipX = -0.000992f;
         scale = thisAnimTrans.localScale;
         // Only x is rewritten: the sign sets the facing and 0.000992 is the magnitude. y and z
         // keep their current values.
-        flipX = scaleX = (((float)(-0.000992f)));
+        flipX = scaleX = ((-0.000992f));
         scale.x = scaleX;
         scale = (thisAnimTrans.localScale = scale);
     }
@@ -433,7 +433,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         scale = thisAnimTrans.localScale;
         // This is the mirror of FlipL. The magnitude must stay equal to FlipL's so that turning
         // does not change the sprite width.
-        flipX = scaleX = (((float)(0.000992f)));
+        flipX = scaleX = ((0.000992f));
         scale.x = scaleX;
         scale = (thisAnimTrans.localScale = scale);
     }
@@ -502,15 +502,15 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         else if (thisAnim.IsPlaying("Hurt04")) thisAnim.Stop("Hurt04");
         int rand; // hit efx
         // The upper bound is excluded, so this is 1 to 4 with equal odds, one for each Hurt clip.
-        rand = UnityEngine.Random.Range(1, (int)(5)); // load hit efx
+        rand = UnityEngine.Random.Range(1, 5); // load hit efx
         if (rand == 1) thisAnim.Play("Hurt01");
         else if (rand == 2) thisAnim.Play("Hurt02");
         else if (rand == 3) thisAnim.Play("Hurt03");
         else if (rand == 4) thisAnim.Play("Hurt04");
         // HurtR is queued behind the chosen hurt clip and plays at speed 150, so it is almost
         // instant.
-        thisAnim.PlayQueued("HurtR").speed = (float)(150f);
-        yield return new WaitForSeconds((float)(0.62f));
+        thisAnim.PlayQueued("HurtR").speed = 150f;
+        yield return new WaitForSeconds(0.62f);
         startHurt = false; // stop
     }
 
@@ -533,15 +533,15 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         {
             // On the ground the enemy gets 5, 3 or 4 falls. In the air the two branches below give
             // only 2 or 3.
-            if (f == 0) fallCount = (int)(5);
-            if (f == 1) fallCount = (int)(3);
-            if (f == 2) fallCount = (int)(4);
+            if (f == 0) fallCount = 5;
+            if (f == 1) fallCount = 3;
+            if (f == 2) fallCount = 4;
         }
         if (!isGround)
         {
-            if (f == 0) fallCount = (int)(2);
-            if (f == 1) fallCount = (int)(3);
-            if (f == 2) fallCount = (int)(2);
+            if (f == 0) fallCount = 2;
+            if (f == 1) fallCount = 3;
+            if (f == 2) fallCount = 2;
         }
         // The first jump speed is applied before jumpAir is set, so an airborne hit both launches
         // the enemy and marks it as being in the air.
@@ -564,7 +564,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         // HurtR is stopped here so that a queued HurtR left over from ApplyDamage cannot cut into
         // the fall.
         if (thisAnim.IsPlaying("HurtR")) thisAnim.Stop("HurtR");
-        par.emissionRate = (float)(40f);
+        par.emissionRate = 40f;
         par.startSize = UnityEngine.Random.Range(0.04f, 0.05f); // size random
         par.Play(); // hit x
         StopCoroutine("Attack01");
@@ -573,7 +573,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         StopCoroutine("Throw"); // stop attack
         // The layer switches to 14 only after 0.8 s, so until then the enemy stays on whatever
         // layer the caller gave it.
-        yield return new WaitForSeconds((float)(0.8f));
+        yield return new WaitForSeconds(0.8f);
         this.gameObject.layer = 14;
     }
 
@@ -592,15 +592,15 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         f = UnityEngine.Random.Range(0, (int)3);
         if (isGround)
         {
-            if (f == 0) fallCount = (int)(5);
-            if (f == 1) fallCount = (int)(3);
-            if (f == 2) fallCount = (int)(4);
+            if (f == 0) fallCount = 5;
+            if (f == 1) fallCount = 3;
+            if (f == 2) fallCount = 4;
         }
         if (!isGround)
         {
-            if (f == 0) fallCount = (int)(2);
-            if (f == 1) fallCount = (int)(3);
-            if (f == 2) fallCount = (int)(2);
+            if (f == 0) fallCount = 2;
+            if (f == 1) fallCount = 3;
+            if (f == 2) fallCount = 2;
         }
         FirstJumpSpeedThrow();
         if (!isGround) jumpAir = true;
@@ -628,7 +628,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         StopCoroutine("Attack02");
         StopCoroutine("Attack03");
         StopCoroutine("Throw"); // stop attack
-        yield return new WaitForSeconds((float)(0.8f));
+        yield return new WaitForSeconds(0.8f);
         this.gameObject.layer = 14; // layer enemy
     }
 
@@ -648,15 +648,15 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         f = UnityEngine.Random.Range(0, (int)3);
         if (isGround)
         {
-            if (f == 0) fallCount = (int)(2);
-            if (f == 1) fallCount = (int)(3);
-            if (f == 2) fallCount = (int)(2);
+            if (f == 0) fallCount = 2;
+            if (f == 1) fallCount = 3;
+            if (f == 2) fallCount = 2;
         }
         if (!isGround)
         {
-            if (f == 0) fallCount = (int)(2);
-            if (f == 1) fallCount = (int)(3);
-            if (f == 2) fallCount = (int)(2);
+            if (f == 0) fallCount = 2;
+            if (f == 1) fallCount = 3;
+            if (f == 2) fallCount = 2;
         }
         FirstJumpSpeedThrow();
         if (!isGround) jumpAir = true;
@@ -688,7 +688,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
         StopCoroutine("Attack02");
         StopCoroutine("Attack03");
         StopCoroutine("Throw"); // stop attack
-        yield return new WaitForSeconds((float)(0.8f));
+        yield return new WaitForSeconds(0.8f);
         this.gameObject.layer = 14; // layer enemy            
     }
 }
