@@ -56,17 +56,17 @@ public class MagicFireExp : MonoBehaviour
 		for (int i = 0; i < ((Array)hits).Length; i++)
 		{
 			hit = (Collider)hits[i];
-			((Component)((Component)hit).GetComponent<Collider>()).SendMessage("ProcessHpFire", dmg, SendMessageOptions.DontRequireReceiver);
+			((Component)hit.GetComponent<Collider>()).SendMessage("ProcessHpFire", dmg, SendMessageOptions.DontRequireReceiver);
 			// Waits one frame after the fire damage, so the remaining messages for each target
 			// land a frame later and targets are processed one per frame.
 			yield return null;
-			((Component)((Component)hit).GetComponent<Collider>()).SendMessage("ProcessHpAir", dmg, SendMessageOptions.DontRequireReceiver);
-			((Component)((Component)hit).GetComponent<Collider>()).SendMessage("StageAtk", dmg, SendMessageOptions.DontRequireReceiver);
+			((Component)hit.GetComponent<Collider>()).SendMessage("ProcessHpAir", dmg, SendMessageOptions.DontRequireReceiver);
+			((Component)hit.GetComponent<Collider>()).SendMessage("StageAtk", dmg, SendMessageOptions.DontRequireReceiver);
 			float rand_0 = UnityEngine.Random.value;
 			// About a one-in-three chance per target.
 			if (rand_0 < 0.33f)
 			{
-				((Component)((Component)hit).GetComponent<Collider>()).SendMessage("Burn", 7, SendMessageOptions.DontRequireReceiver);
+				((Component)hit.GetComponent<Collider>()).SendMessage("Burn", 7, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

@@ -68,13 +68,13 @@ public class MagicFireRain : MonoBehaviour
 			hit = (Collider)hits[i];
 			// r1 is never read.
 			int r1 = UnityEngine.Random.Range(1, 4);
-			((Component)((Component)hit).GetComponent<Collider>()).SendMessage("ProcessHpAdd", dur, SendMessageOptions.DontRequireReceiver);
-			((Component)((Component)hit).GetComponent<Collider>()).SendMessage("StageAtk", dur, SendMessageOptions.DontRequireReceiver);
+			((Component)hit.GetComponent<Collider>()).SendMessage("ProcessHpAdd", dur, SendMessageOptions.DontRequireReceiver);
+			((Component)hit.GetComponent<Collider>()).SendMessage("StageAtk", dur, SendMessageOptions.DontRequireReceiver);
 			float rand = UnityEngine.Random.value;
 			// About a 15% burn chance per target.
 			if (rand < 0.15f)
 			{
-				((Component)((Component)hit).GetComponent<Collider>()).SendMessage("Burn", 4, SendMessageOptions.DontRequireReceiver);
+				((Component)hit.GetComponent<Collider>()).SendMessage("Burn", 4, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		sparkInstance = PoolManager.Pools["PublicPool"].Spawn(sparkPrefab, thisTrans.position, Quaternion.Euler(0f, 0f, 0f));

@@ -72,13 +72,13 @@ public class Map_CreditsText : UnityEngine.MonoBehaviour
 		// whose branch in Start moves text1 to text5 with SetLocalY.
 		if (usePosCH || useScaleCH || publisher)
 		{
-			text1Trans = (UnityEngine.Transform)((UnityEngine.Component)text1).GetComponent(typeof(UnityEngine.Transform));
-			text2Trans = (UnityEngine.Transform)((UnityEngine.Component)text2).GetComponent(typeof(UnityEngine.Transform));
-			text3Trans = (UnityEngine.Transform)((UnityEngine.Component)text3).GetComponent(typeof(UnityEngine.Transform));
-			text4Trans = (UnityEngine.Transform)((UnityEngine.Component)text4).GetComponent(typeof(UnityEngine.Transform));
-			text5Trans = (UnityEngine.Transform)((UnityEngine.Component)text5).GetComponent(typeof(UnityEngine.Transform));
-			text6Trans = (UnityEngine.Transform)((UnityEngine.Component)text6).GetComponent(typeof(UnityEngine.Transform));
-			text7Trans = (UnityEngine.Transform)((UnityEngine.Component)text7).GetComponent(typeof(UnityEngine.Transform));
+			text1Trans = (UnityEngine.Transform)text1.GetComponent(typeof(UnityEngine.Transform));
+			text2Trans = (UnityEngine.Transform)text2.GetComponent(typeof(UnityEngine.Transform));
+			text3Trans = (UnityEngine.Transform)text3.GetComponent(typeof(UnityEngine.Transform));
+			text4Trans = (UnityEngine.Transform)text4.GetComponent(typeof(UnityEngine.Transform));
+			text5Trans = (UnityEngine.Transform)text5.GetComponent(typeof(UnityEngine.Transform));
+			text6Trans = (UnityEngine.Transform)text6.GetComponent(typeof(UnityEngine.Transform));
+			text7Trans = (UnityEngine.Transform)text7.GetComponent(typeof(UnityEngine.Transform));
 		}
 	}
 

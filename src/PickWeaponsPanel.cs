@@ -243,22 +243,22 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 		// Awake caches the renderers and animations of the assigned text meshes and sprites. Every
 		// one of those fields must be assigned in the inspector, or this throws.
 		thisTrans = (UnityEngine.Transform)GetComponent(typeof(UnityEngine.Transform));
-		icon01Render = (UnityEngine.Renderer)((UnityEngine.Component)icon01Sprite).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		icon02Render = (UnityEngine.Renderer)((UnityEngine.Component)icon02Sprite).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		icon03Render = (UnityEngine.Renderer)((UnityEngine.Component)icon03Sprite).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		sign01Render = (UnityEngine.Renderer)((UnityEngine.Component)sign01).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		sign02Render = (UnityEngine.Renderer)((UnityEngine.Component)sign02).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		sign03Render = (UnityEngine.Renderer)((UnityEngine.Component)sign03).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		sign04Render = (UnityEngine.Renderer)((UnityEngine.Component)sign04).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		attr01Render = (UnityEngine.Renderer)((UnityEngine.Component)attr01).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		attr02Render = (UnityEngine.Renderer)((UnityEngine.Component)attr02).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		attr03Render = (UnityEngine.Renderer)((UnityEngine.Component)attr03).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		itemNumRender = (UnityEngine.Renderer)((UnityEngine.Component)itemNum).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		itemNumAnim = (UnityEngine.Animation)((UnityEngine.Component)itemNum).gameObject.GetComponent(typeof(UnityEngine.Animation));
-		levelRender = (UnityEngine.Renderer)((UnityEngine.Component)levelText).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		nameRender = (UnityEngine.Renderer)((UnityEngine.Component)nameText).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		nameShadowRender = (UnityEngine.Renderer)((UnityEngine.Component)nameShadowText).gameObject.GetComponent(typeof(UnityEngine.Renderer));
-		moneyRender = (UnityEngine.Renderer)((UnityEngine.Component)moneyText).gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		icon01Render = (UnityEngine.Renderer)icon01Sprite.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		icon02Render = (UnityEngine.Renderer)icon02Sprite.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		icon03Render = (UnityEngine.Renderer)icon03Sprite.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		sign01Render = (UnityEngine.Renderer)sign01.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		sign02Render = (UnityEngine.Renderer)sign02.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		sign03Render = (UnityEngine.Renderer)sign03.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		sign04Render = (UnityEngine.Renderer)sign04.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		attr01Render = (UnityEngine.Renderer)attr01.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		attr02Render = (UnityEngine.Renderer)attr02.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		attr03Render = (UnityEngine.Renderer)attr03.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		itemNumRender = (UnityEngine.Renderer)itemNum.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		itemNumAnim = (UnityEngine.Animation)itemNum.gameObject.GetComponent(typeof(UnityEngine.Animation));
+		levelRender = (UnityEngine.Renderer)levelText.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		nameRender = (UnityEngine.Renderer)nameText.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		nameShadowRender = (UnityEngine.Renderer)nameShadowText.gameObject.GetComponent(typeof(UnityEngine.Renderer));
+		moneyRender = (UnityEngine.Renderer)moneyText.gameObject.GetComponent(typeof(UnityEngine.Renderer));
 		arrowAnim = (UnityEngine.Animation)arrowAnimObj.GetComponent(typeof(UnityEngine.Animation));
 		arrowSprite = (tk2dSprite)arrowAnimObj.GetComponent(typeof(tk2dSprite));
 	}
@@ -445,7 +445,7 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 		color.a = num4;
 		((tk2dBaseSprite)arrowSprite).color = color;
 		arrowAnim.Play("PickUpArrow");
-		((UnityEngine.Component)buyItemButton).gameObject.SetActiveRecursively(true);
+		buyItemButton.gameObject.SetActiveRecursively(true);
 	}
 
 	/// <summary>
@@ -486,7 +486,7 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 		color.a = num4;
 		((tk2dBaseSprite)arrowSprite).color = color;
 		arrowAnim.Play("PickUpArrow");
-		((UnityEngine.Component)buyItemButton).gameObject.SetActiveRecursively(true);
+		buyItemButton.gameObject.SetActiveRecursively(true);
 	}
 
 	/// <summary>
@@ -529,7 +529,7 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 			attr03down.enabled = false;
 		}
 		arrowAnimObj.SetActiveRecursively(false);
-		((UnityEngine.Component)buyItemButton).gameObject.SetActiveRecursively(false);
+		buyItemButton.gameObject.SetActiveRecursively(false);
 	}
 
 	public virtual void SetAttr(int index)

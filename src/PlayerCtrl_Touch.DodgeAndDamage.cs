@@ -53,7 +53,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         // is checked again on the next cancel.
         if (chargeSpinEfxInstance != null)
         {
-            if (((Component)chargeSpinEfxInstance).gameObject.active)
+            if (chargeSpinEfxInstance.gameObject.active)
             {
                 PoolManager.Pools["PublicPool"].Despawn(chargeSpinEfxInstance);
                 chargeSpinEfxInstance = null;
@@ -296,7 +296,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 
             if (chargeSpinEfxInstance != null)
             {
-                if (((Component)chargeSpinEfxInstance).gameObject.active)
+                if (chargeSpinEfxInstance.gameObject.active)
                 {
                     PoolManager.Pools["PublicPool"].Despawn(chargeSpinEfxInstance);
                     chargeSpinEfxInstance = null;
@@ -324,9 +324,9 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 
             // The sign of the x scale picks the facing. A scale of exactly zero counts as left.
             if (thisAnimTrans.localScale.x > 0)
-                ((Component)this).gameObject.SendMessage("DodgeSmokeR", SendMessageOptions.DontRequireReceiver);
+                this.gameObject.SendMessage("DodgeSmokeR", SendMessageOptions.DontRequireReceiver);
             else
-                ((Component)this).gameObject.SendMessage("DodgeSmokeL", SendMessageOptions.DontRequireReceiver);
+                this.gameObject.SendMessage("DodgeSmokeL", SendMessageOptions.DontRequireReceiver);
             // The waits add up to the Dodge clip length: (L - 0.3) + 0.2 + 0.1 = L. The dodge
             // bonus window therefore closes 0.3 s before the clip ends, and the landing clip
             // starts exactly at its end.
@@ -335,9 +335,9 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
             yield return new WaitForSeconds(0.2f);
 
             if (thisAnimTrans.localScale.x > 0)
-                ((Component)this).gameObject.SendMessage("DodgeFallDownSmokeR", SendMessageOptions.DontRequireReceiver);
+                this.gameObject.SendMessage("DodgeFallDownSmokeR", SendMessageOptions.DontRequireReceiver);
             else
-                ((Component)this).gameObject.SendMessage("DodgeFallDownSmokeL", SendMessageOptions.DontRequireReceiver);
+                this.gameObject.SendMessage("DodgeFallDownSmokeL", SendMessageOptions.DontRequireReceiver);
             yield return new WaitForSeconds(0.1f);
             thisAnimation["JumpBuffer02"].speed = 0.8f;
             thisAnimation.Play("JumpBuffer02");
@@ -408,10 +408,10 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 
     public virtual IEnumerator DodgeLayer()
     {
-        ((Component)this).gameObject.layer = 31;// ignorecollision
+        this.gameObject.layer = 31;// ignorecollision
         // If this coroutine is stopped during the wait, the layer is left at 31.
         yield return new WaitForSeconds(dodgeSafeTime);
-        ((Component)this).gameObject.layer = 10;
+        this.gameObject.layer = 10;
     }
 
     /// <summary>
@@ -461,7 +461,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 
             if (chargeSpinEfxInstance != null)
             {
-                if (((Component)chargeSpinEfxInstance).gameObject.active)
+                if (chargeSpinEfxInstance.gameObject.active)
                 {
                     PoolManager.Pools["PublicPool"].Despawn(chargeSpinEfxInstance);
                     chargeSpinEfxInstance = null;
@@ -718,7 +718,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 		// After 0.8 s the body moves to layer 14. Fall returns it to 10 once the get-up has
 		// finished.
 		yield return new WaitForSeconds(0.8f);
-		((Component)this).gameObject.layer = 14;
+		this.gameObject.layer = 14;
     }
 
     /// <summary>
@@ -779,7 +779,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
             yield return new WaitForSeconds(0.4f);
             StartCoroutine("JumpBuffer");
             yield return new WaitForSeconds(0.7f);
-            ((Component)this).gameObject.layer = 10;
+            this.gameObject.layer = 10;
         }
         thisTransform.Translate(new Vector3(fallX, 0, fallSpeedz) * Time.deltaTime);
     }
@@ -860,7 +860,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 		StopCoroutine(func[12]);
 		
 		yield return new WaitForSeconds(0.8f);
-		((Component)this).gameObject.layer = 14;
+		this.gameObject.layer = 14;
     }
 
     /// <summary>
@@ -991,7 +991,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         StopCoroutine("Dodge");
         if (chargeSpinEfxInstance != null)
         {
-            if (((Component)chargeSpinEfxInstance).gameObject.active)
+            if (chargeSpinEfxInstance.gameObject.active)
             {
                 PoolManager.Pools["PublicPool"].Despawn(chargeSpinEfxInstance);
                 chargeSpinEfxInstance = null;
@@ -1056,7 +1056,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         // and restarts the slow motion from the top.
         if (hL.hp <= 0)
         {
-            ((Component)this).gameObject.layer = 14;
+            this.gameObject.layer = 14;
             StopCoroutine(func[14]);
             StopCoroutine(func[15]);
             StartCoroutine(func[15], damage);
@@ -1121,7 +1121,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
             StopCoroutine("ComboCharge");
             if (chargeSpinEfxInstance != null)
             {
-                if (((Component)chargeSpinEfxInstance).gameObject.active)
+                if (chargeSpinEfxInstance.gameObject.active)
                 {
                     PoolManager.Pools["PublicPool"].Despawn(chargeSpinEfxInstance);
                     chargeSpinEfxInstance = null;
@@ -1160,7 +1160,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 
             if (hL.hp <= 0)
             {
-                ((Component)this).gameObject.layer = 14;
+                this.gameObject.layer = 14;
                 StopCoroutine(func[14]);
                 StopCoroutine(func[15]);
                 StartCoroutine(func[15], damage);

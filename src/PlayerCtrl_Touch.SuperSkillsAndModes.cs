@@ -80,7 +80,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         // The spin effect is despawned only if it is active. Otherwise the reference is kept.
         if (chargeSpinEfxInstance != null)
         {
-            if (((Component)chargeSpinEfxInstance).gameObject.active == true)
+            if (chargeSpinEfxInstance.gameObject.active == true)
             {
                 PathologicalGames.PoolManager.Pools["PublicPool"].Despawn(chargeSpinEfxInstance);
                 chargeSpinEfxInstance = null;
@@ -90,7 +90,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         thisAnimation.Stop("PutWeapon");
         darkBG.changeSpeed = 7;
         darkBG.FadeIn();
-        ((Component)gl).gameObject.SendMessage("DarkObjectIn",SendMessageOptions.DontRequireReceiver);
+        gl.gameObject.SendMessage("DarkObjectIn",SendMessageOptions.DontRequireReceiver);
         // This short wait runs at time scale 1, after every other action has been stopped. The
         // slow scale of 0.11 is set only after it.
         yield return new WaitForSeconds (0.01f);
@@ -139,7 +139,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         isSuperIce = true;
         darkBG.Recover();
         darkBG.changeSpeed = 4;
-        ((Component)gl).gameObject.SendMessage("DarkObjectOut",SendMessageOptions.DontRequireReceiver);
+        gl.gameObject.SendMessage("DarkObjectOut",SendMessageOptions.DontRequireReceiver);
         yield return new WaitForSeconds (0.15f);
         magicLogic.Nova();       
         IceGodSpawn();
@@ -166,7 +166,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     {
         if (iceGodTrans != null)
         {
-            ((Component)iceGodTrans).gameObject.SendMessage("CanDespawnTrue", SendMessageOptions.DontRequireReceiver);
+            iceGodTrans.gameObject.SendMessage("CanDespawnTrue", SendMessageOptions.DontRequireReceiver);
             iceGodTrans = null;
             AudioController.Play("IceGodWink");
             if (iceGodFlySfx != null)
@@ -252,7 +252,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         StopCoroutine("PutWeapon");
         if (chargeSpinEfxInstance != null)
         {
-            if (((Component)chargeSpinEfxInstance).gameObject.active == true)
+            if (chargeSpinEfxInstance.gameObject.active == true)
             {
                 PathologicalGames.PoolManager.Pools["PublicPool"].Despawn(chargeSpinEfxInstance);
                 chargeSpinEfxInstance = null;
@@ -262,7 +262,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         thisAnimation.Stop("PutWeapon");
         darkBG.changeSpeed = 7;
         darkBG.FadeIn();
-        ((Component)gl).gameObject.SendMessage("DarkObjectIn",SendMessageOptions.DontRequireReceiver);
+        gl.gameObject.SendMessage("DarkObjectIn",SendMessageOptions.DontRequireReceiver);
         yield return new WaitForSeconds (0.01f);
         gl.ScreenFlash05();
         slowMotionObj.SetActiveRecursively(true);
@@ -334,7 +334,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         {
             darkBG.Recover();
             darkBG.changeSpeed = 4;
-            ((Component)gl).gameObject.SendMessage("DarkObjectOut",SendMessageOptions.DontRequireReceiver);
+            gl.gameObject.SendMessage("DarkObjectOut",SendMessageOptions.DontRequireReceiver);
         }
         PathologicalGames.PoolManager.Pools["PublicPool"].Despawn(superShadowInstance);
         superShadowInstance = null;
@@ -368,7 +368,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         reliveEfx01Instance = null;         
         darkBG.changeSpeed = 1;
         darkBG.FadeIn();
-        ((Component)gl).gameObject.SendMessage("DarkObjectIn",SendMessageOptions.DontRequireReceiver);
+        gl.gameObject.SendMessage("DarkObjectIn",SendMessageOptions.DontRequireReceiver);
         yield return new WaitForSeconds (0.1f);
         thisAnimation.Stop("FallDownDead");
         thisAnimation.Play("Relive01");
@@ -393,7 +393,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         gl.ScreenFlash01();
         ReliveCast();
         darkBG.Recover();
-        ((Component)gl).gameObject.SendMessage("DarkObjectOut",SendMessageOptions.DontRequireReceiver);
+        gl.gameObject.SendMessage("DarkObjectOut",SendMessageOptions.DontRequireReceiver);
         yield return new WaitForSeconds (0.15f);
 
         reliveEfx03Instance = PathologicalGames.PoolManager.Pools["PublicPool"].
@@ -406,7 +406,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         // The controls come back 0.15 s after the last effect appears.
         movePad.CtrlTrue();
         yield return new WaitForSeconds (0.3f);
-        ((Component)this).gameObject.layer = 10;
+        this.gameObject.layer = 10;
         darkBG.changeSpeed = 4;
     }
     public virtual void ReliveCast()
@@ -427,7 +427,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     {
         // The controller is looked up once here and kept for later use.
         dragonTrans = trans;
-        playerDragonCtrl = (PlayerDragonCtrl)((Component)dragonTrans).gameObject.GetComponent(typeof(PlayerDragonCtrl));
+        playerDragonCtrl = (PlayerDragonCtrl)dragonTrans.gameObject.GetComponent(typeof(PlayerDragonCtrl));
     }
     public virtual void DragonModeTrue()
     {
@@ -435,21 +435,21 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         // them is active does nothing.
         if (dragonMode == false && fistMode == false && cutRideMode == false && barrierMode == false)
         {
-            ((Component)this).gameObject.layer = 31;
+            this.gameObject.layer = 31;
             dragonMode = true;
             ((SkinnedMeshRenderer)(SkinnedMeshRenderer)characterObj.GetComponent(typeof(SkinnedMeshRenderer))).enabled = false;
-            ((Component)this).gameObject.SendMessage("DespawnShadow",SendMessageOptions.DontRequireReceiver);
-            ((Component)dragonTrans).gameObject.SendMessage("CtrlTrue",SendMessageOptions.DontRequireReceiver);
-            ((Component)dragonTrans).gameObject.SendMessage("ChangeWeapons",weaponsIndex,SendMessageOptions.DontRequireReceiver);
+            this.gameObject.SendMessage("DespawnShadow",SendMessageOptions.DontRequireReceiver);
+            dragonTrans.gameObject.SendMessage("CtrlTrue",SendMessageOptions.DontRequireReceiver);
+            dragonTrans.gameObject.SendMessage("ChangeWeapons",weaponsIndex,SendMessageOptions.DontRequireReceiver);
             // The mount power is power + 5 + the weapon bonus + the pet bonus. For example, 10 + 5
             // + 3 + 2 = 20.
             int dragonPower = power + 5 + weaponsAttr[1] + petsAttr[1];
-            ((Component)dragonTrans).gameObject.SendMessage("SetPower",dragonPower,SendMessageOptions.DontRequireReceiver);
+            dragonTrans.gameObject.SendMessage("SetPower",dragonPower,SendMessageOptions.DontRequireReceiver);
             // The mount is turned to face the same way as the player.
             if (thisAnimTrans.localScale.x > 0)
-                ((Component)dragonTrans).gameObject.SendMessage("FlipR",SendMessageOptions.DontRequireReceiver);
+                dragonTrans.gameObject.SendMessage("FlipR",SendMessageOptions.DontRequireReceiver);
             else
-                ((Component)dragonTrans).gameObject.SendMessage("FlipL",SendMessageOptions.DontRequireReceiver);
+                dragonTrans.gameObject.SendMessage("FlipL",SendMessageOptions.DontRequireReceiver);
         }      
     }
     public virtual void DragonModeFalse()
@@ -459,21 +459,21 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
             // The jump-off coroutine starts before the flag and layer are reset.
             StartCoroutine(JumpDragon());
             dragonMode = false;
-            ((Component)this).gameObject.layer = 10;
+            this.gameObject.layer = 10;
             ((SkinnedMeshRenderer)(SkinnedMeshRenderer)characterObj.GetComponent(typeof(SkinnedMeshRenderer))).enabled = true;
-            ((Component)this).gameObject.SendMessage("SpawnShadow",SendMessageOptions.DontRequireReceiver);
+            this.gameObject.SendMessage("SpawnShadow",SendMessageOptions.DontRequireReceiver);
         }       
     }
     public virtual void DragonWeapon()
     {
         if (dragonMode == true)
-            ((Component)dragonTrans).gameObject.SendMessage("ChangeWeapons",weaponsIndex,SendMessageOptions.DontRequireReceiver);
+            dragonTrans.gameObject.SendMessage("ChangeWeapons",weaponsIndex,SendMessageOptions.DontRequireReceiver);
 
     }
     public virtual void DragonJump()
     {
         DragonModeFalse();
-        ((Component)dragonTrans).gameObject.SendMessage("CtrlFalse",SendMessageOptions.DontRequireReceiver);
+        dragonTrans.gameObject.SendMessage("CtrlFalse",SendMessageOptions.DontRequireReceiver);
     }
     public virtual void EnemyKill()
     {
@@ -527,24 +527,24 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     public virtual void GetFistTrans(Transform trans)
     {
         fistTrans = trans;
-        playerFistCtrl = (PlayerFistCtrl)((Component)fistTrans).gameObject.GetComponent(typeof(PlayerFistCtrl));
+        playerFistCtrl = (PlayerFistCtrl)fistTrans.gameObject.GetComponent(typeof(PlayerFistCtrl));
     }
     public virtual void FistModeTrue()
     {
         if (fistMode == false && dragonMode == false && cutRideMode == false && barrierMode == false)
         {
-            ((Component)this).gameObject.layer = 31;
+            this.gameObject.layer = 31;
             fistMode = true;
             ((SkinnedMeshRenderer)(SkinnedMeshRenderer)characterObj.GetComponent(typeof(SkinnedMeshRenderer))).enabled = false;
-            ((Component)this).gameObject.SendMessage("DespawnShadow",SendMessageOptions.DontRequireReceiver);
-            ((Component)fistTrans).gameObject.SendMessage("CtrlTrue",SendMessageOptions.DontRequireReceiver);
+            this.gameObject.SendMessage("DespawnShadow",SendMessageOptions.DontRequireReceiver);
+            fistTrans.gameObject.SendMessage("CtrlTrue",SendMessageOptions.DontRequireReceiver);
             // Uses the same power formula as the dragon mount.
             int fistPower = power + 5 + weaponsAttr[1] + petsAttr[1];
-            ((Component)fistTrans).gameObject.SendMessage("SetPower",fistPower,SendMessageOptions.DontRequireReceiver);
+            fistTrans.gameObject.SendMessage("SetPower",fistPower,SendMessageOptions.DontRequireReceiver);
             if (thisAnimTrans.localScale.x > 0)
-                ((Component)fistTrans).gameObject.SendMessage("FlipR",SendMessageOptions.DontRequireReceiver);
+                fistTrans.gameObject.SendMessage("FlipR",SendMessageOptions.DontRequireReceiver);
             else
-                ((Component)fistTrans).gameObject.SendMessage("FlipL",SendMessageOptions.DontRequireReceiver);
+                fistTrans.gameObject.SendMessage("FlipL",SendMessageOptions.DontRequireReceiver);
         }      
     }
     public virtual void FistModeFalse()
@@ -553,22 +553,22 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         {
             StartCoroutine(JumpFist());
             fistMode = false;
-            ((Component)this).gameObject.layer = 10;
+            this.gameObject.layer = 10;
             ((SkinnedMeshRenderer)(SkinnedMeshRenderer)characterObj.GetComponent(typeof(SkinnedMeshRenderer))).enabled = true;
-            ((Component)this).gameObject.SendMessage("SpawnShadow",SendMessageOptions.DontRequireReceiver);
+            this.gameObject.SendMessage("SpawnShadow",SendMessageOptions.DontRequireReceiver);
         }       
     }
     public virtual void FistJump()
     {
         FistModeFalse();
-        ((Component)fistTrans).gameObject.SendMessage("CtrlFalse",SendMessageOptions.DontRequireReceiver);
+        fistTrans.gameObject.SendMessage("CtrlFalse",SendMessageOptions.DontRequireReceiver);
     }
     public virtual void CutRideModeTrue()
     {
         if (cutRideMode == false && dragonMode == false && fistMode == false && barrierMode == false)
         {
             cutRideMode = true;
-            ((Component)gl).gameObject.SendMessage("CutRideTrue",SendMessageOptions.DontRequireReceiver);
+            gl.gameObject.SendMessage("CutRideTrue",SendMessageOptions.DontRequireReceiver);
         }       
     }
     public virtual void CutRideModeFalse()
@@ -577,7 +577,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         {
             // The flag is cleared before gl is told, so a repeat call does nothing.
             cutRideMode = false;
-            ((Component)gl).gameObject.SendMessage("CutRideFalse",SendMessageOptions.DontRequireReceiver);
+            gl.gameObject.SendMessage("CutRideFalse",SendMessageOptions.DontRequireReceiver);
         }
     }
     public virtual void BarrierModeTrue()
@@ -586,18 +586,18 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         // mode is active.
         if (barrierMode == false)
         {
-            ((Component)this).gameObject.layer = 31;
+            this.gameObject.layer = 31;
             barrierMode = true;
             AudioController.Play("IceStone");
             AudioController.Play("IceFreeze");
             ((SkinnedMeshRenderer)(SkinnedMeshRenderer)characterObj.GetComponent(typeof(SkinnedMeshRenderer))).enabled = false;
-            ((Component)this).gameObject.SendMessage("DespawnShadow",SendMessageOptions.DontRequireReceiver);
-            ((Component)this).gameObject.SendMessage("SpawnBarrierShadow",SendMessageOptions.DontRequireReceiver);
+            this.gameObject.SendMessage("DespawnShadow",SendMessageOptions.DontRequireReceiver);
+            this.gameObject.SendMessage("SpawnBarrierShadow",SendMessageOptions.DontRequireReceiver);
             barrierInstance = PathologicalGames.PoolManager.Pools["PublicPool"].
                                         Spawn(barrierPrefab,
                                         new Vector3 (thisTransform.position.x,thisTransform.position.y + 0.0038f,thisTransform.position.z),
                                         Quaternion.Euler(0, 0, 0));
-           ((Component)barrierInstance).gameObject.SendMessage("GetPlayerTrans",thisTransform,SendMessageOptions.DontRequireReceiver);                            
+           barrierInstance.gameObject.SendMessage("GetPlayerTrans",thisTransform,SendMessageOptions.DontRequireReceiver);                            
             // The barrier faces the same way as the player.
             if (thisAnimTrans.localScale.x > 0)
             {
@@ -636,11 +636,11 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         if (barrierMode == true)
         {
             barrierMode = false;
-            ((Component)this).gameObject.layer = 10;            
+            this.gameObject.layer = 10;            
             ((SkinnedMeshRenderer)(SkinnedMeshRenderer)characterObj.GetComponent(typeof(SkinnedMeshRenderer))).enabled = true;
-            ((Component)this).gameObject.SendMessage("SpawnShadow",SendMessageOptions.DontRequireReceiver);
-            ((Component)this).gameObject.SendMessage("DespawnBarrierShadow",SendMessageOptions.DontRequireReceiver);
-            ((Component)this).gameObject.SendMessage("CoolFlash");
+            this.gameObject.SendMessage("SpawnShadow",SendMessageOptions.DontRequireReceiver);
+            this.gameObject.SendMessage("DespawnBarrierShadow",SendMessageOptions.DontRequireReceiver);
+            this.gameObject.SendMessage("CoolFlash");
             // The barrier is despawned only if an instance exists. The break effect and sound
             // still play either way.
             if (barrierInstance!=null)

@@ -684,10 +684,10 @@ public class PlayerSkeeCtrl : MonoBehaviour
     /// </summary>
     public IEnumerator ProcessHp(int damage)
     {
-        ((Component)thisAnim).gameObject.SendMessage("CoolFlash", SendMessageOptions.DontRequireReceiver);
+        thisAnim.gameObject.SendMessage("CoolFlash", SendMessageOptions.DontRequireReceiver);
         Vector3 damagePos = thisTrans.position + thisAnimTrans.rotation * new Vector3(-0.08f, 0.23f, -0.01f);
         damageInstance = PathologicalGames.PoolManager.Pools["PublicPool"].Spawn(damagePrefab, damagePos, thisAnimTrans.rotation);
-        textMesh = (tk2dTextMesh)(((Component)damageInstance).gameObject.GetComponent(typeof(tk2dTextMesh)) as tk2dTextMesh);
+        textMesh = (tk2dTextMesh)(damageInstance.gameObject.GetComponent(typeof(tk2dTextMesh)) as tk2dTextMesh);
         textMesh.text = damage.ToString();
         textMesh.Commit();
         PathologicalGames.PoolManager.Pools["PublicPool"].Despawn(damageInstance, 0.7f);
@@ -851,10 +851,10 @@ public class PlayerSkeeCtrl : MonoBehaviour
     public void Gain(int coinNum)
     {
         AudioController.Play("Gold");
-        ((Component)thisAnim).gameObject.SendMessage("EatFlash");
+        thisAnim.gameObject.SendMessage("EatFlash");
         Vector3 coinTextPos = thisTrans.position + thisAnimTrans.rotation * new Vector3(0, 0.22f, -0.01f);
         Transform coinText = PathologicalGames.PoolManager.Pools["PublicPool"].Spawn(coinTextPrefab, coinTextPos, thisAnimTrans.rotation);
-        tk2dTextMesh textMesh = (tk2dTextMesh)(((Component)coinText).gameObject.GetComponent(typeof(tk2dTextMesh)) as tk2dTextMesh);
+        tk2dTextMesh textMesh = (tk2dTextMesh)(coinText.gameObject.GetComponent(typeof(tk2dTextMesh)) as tk2dTextMesh);
         textMesh.text = coinNum.ToString();
         textMesh.Commit();
         PathologicalGames.PoolManager.Pools["PublicPool"].Despawn(coinText, 0.7f);
@@ -864,11 +864,11 @@ public class PlayerSkeeCtrl : MonoBehaviour
     public void HealthPotion(int foodNum)
     {
         AudioController.Play("Gold");
-        ((Component)thisAnim).gameObject.SendMessage("HealthPotionFlash", SendMessageOptions.DontRequireReceiver);
+        thisAnim.gameObject.SendMessage("HealthPotionFlash", SendMessageOptions.DontRequireReceiver);
         // Unlike Gain, this offset is not rotated by thisAnimTrans.
         Vector3 foodTextPos = thisTrans.position + new Vector3(-0.07f, 0.25f, -0.01f);
         Transform foodText = PathologicalGames.PoolManager.Pools["PublicPool"].Spawn(foodTextPrefab, foodTextPos, thisAnimTrans.rotation);
-        tk2dTextMesh textMesh = (tk2dTextMesh)(((Component)foodText).gameObject.GetComponent(typeof(tk2dTextMesh)) as tk2dTextMesh);
+        tk2dTextMesh textMesh = (tk2dTextMesh)(foodText.gameObject.GetComponent(typeof(tk2dTextMesh)) as tk2dTextMesh);
         textMesh.text = foodNum.ToString();
         textMesh.Commit();
         hL.StopCoroutine("SpawnHealthPotionEfx");

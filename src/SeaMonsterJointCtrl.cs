@@ -337,11 +337,11 @@ public class SeaMonsterJointCtrl : UnityEngine.MonoBehaviour
 				// R handlers.
 				if (tentIndex == 1 || tentIndex == 2)
 				{
-					((UnityEngine.Component)((UnityEngine.Component)hit).GetComponent<UnityEngine.Collider>()).SendMessage("ProcessHpCutterL", 20, UnityEngine.SendMessageOptions.DontRequireReceiver);
+					((UnityEngine.Component)hit.GetComponent<UnityEngine.Collider>()).SendMessage("ProcessHpCutterL", 20, UnityEngine.SendMessageOptions.DontRequireReceiver);
 				}
 				else
 				{
-					((UnityEngine.Component)((UnityEngine.Component)hit).GetComponent<UnityEngine.Collider>()).SendMessage("ProcessHpCutterR", 20, UnityEngine.SendMessageOptions.DontRequireReceiver);
+					((UnityEngine.Component)hit.GetComponent<UnityEngine.Collider>()).SendMessage("ProcessHpCutterR", 20, UnityEngine.SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}
@@ -380,11 +380,11 @@ public class SeaMonsterJointCtrl : UnityEngine.MonoBehaviour
 			{
 				if (tentIndex == 1 || tentIndex == 2)
 				{
-					((UnityEngine.Component)((UnityEngine.Component)hit).GetComponent<UnityEngine.Collider>()).SendMessage("CatchTrue02", gameObject, UnityEngine.SendMessageOptions.DontRequireReceiver);
+					((UnityEngine.Component)hit.GetComponent<UnityEngine.Collider>()).SendMessage("CatchTrue02", gameObject, UnityEngine.SendMessageOptions.DontRequireReceiver);
 				}
 				else
 				{
-					((UnityEngine.Component)((UnityEngine.Component)hit).GetComponent<UnityEngine.Collider>()).SendMessage("CatchTrue02", gameObject, UnityEngine.SendMessageOptions.DontRequireReceiver);
+					((UnityEngine.Component)hit.GetComponent<UnityEngine.Collider>()).SendMessage("CatchTrue02", gameObject, UnityEngine.SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}
@@ -399,11 +399,11 @@ public class SeaMonsterJointCtrl : UnityEngine.MonoBehaviour
 		catching = true;
 		cameraCtrl.DontClamp();
 		cameraCtrl.DontLimitPosY();
-		((UnityEngine.Component)playerTrans).gameObject.SendMessage("CutThruTrue", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		playerTrans.gameObject.SendMessage("CutThruTrue", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		Tex02();
 		if (tentIndex == 1 || tentIndex == 2)
 		{
-			((UnityEngine.Component)playerTrans).gameObject.SendMessage("ScaleL", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			playerTrans.gameObject.SendMessage("ScaleL", UnityEngine.SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Vector3 catchScale = tentCatchTrans.localScale;
 			catchScale.x = 0.85f;
 			tentCatchTrans.localScale = catchScale;
@@ -411,7 +411,7 @@ public class SeaMonsterJointCtrl : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			((UnityEngine.Component)playerTrans).gameObject.SendMessage("ScaleR", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			playerTrans.gameObject.SendMessage("ScaleR", UnityEngine.SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Vector3 catchScale = tentCatchTrans.localScale;
 			catchScale.x = -0.85f;
 			tentCatchTrans.localScale = catchScale;
@@ -425,27 +425,27 @@ public class SeaMonsterJointCtrl : UnityEngine.MonoBehaviour
 		catching = false;
 		cameraCtrl.Clamp();
 		cameraCtrl.LimitPosY();
-		((UnityEngine.Component)playerTrans).gameObject.SendMessage("CutThruFalse", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		playerTrans.gameObject.SendMessage("CutThruFalse", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		Tex01();
 		UnityEngine.Vector3 catchPos = tentCatchTrans.position;
 		// Parks the grab sprite at x = -3 to hide it once the player is let go.
 		catchPos.x = -3;
 		tentCatchTrans.position = catchPos;
-		((UnityEngine.Component)playerTrans).gameObject.SendMessage("CatchFalse", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		playerTrans.gameObject.SendMessage("CatchFalse", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		if (tentIndex == 1 || tentIndex == 2)
 		{
 			playerTrans.position = targetPos.position + new UnityEngine.Vector3(0f, 0f, 0f);
-			((UnityEngine.Component)playerTrans).gameObject.SendMessage("ProcessHpCutterL", 30, UnityEngine.SendMessageOptions.DontRequireReceiver);
+			playerTrans.gameObject.SendMessage("ProcessHpCutterL", 30, UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		else
 		{
 			playerTrans.position = targetPos.position + new UnityEngine.Vector3(0f, 0f, 0f);
-			((UnityEngine.Component)playerTrans).gameObject.SendMessage("ProcessHpCutterR", 30, UnityEngine.SendMessageOptions.DontRequireReceiver);
+			playerTrans.gameObject.SendMessage("ProcessHpCutterR", 30, UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		Smoke();
 		// Waits one frame after the player is placed and hurt before the fall speed-up is sent.
 		yield return null;
-		((UnityEngine.Component)playerTrans).gameObject.SendMessage("FallSpeedUp", UnityEngine.Random.Range(1.1f, 1.4f), UnityEngine.SendMessageOptions.DontRequireReceiver);
+		playerTrans.gameObject.SendMessage("FallSpeedUp", UnityEngine.Random.Range(1.1f, 1.4f), UnityEngine.SendMessageOptions.DontRequireReceiver);
 		gameObject.layer = 9;
 		yield return new UnityEngine.WaitForSeconds(0.47f);
 		thisAnim.Play("Idle");
@@ -657,27 +657,27 @@ public class SeaMonsterJointCtrl : UnityEngine.MonoBehaviour
 			UnityEngine.Vector3 catchPos = tentCatchTrans.position;
 			catchPos.x = -3;
 			tentCatchTrans.position = catchPos;
-			((UnityEngine.Component)playerTrans).gameObject.SendMessage("CatchFalse", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			playerTrans.gameObject.SendMessage("CatchFalse", UnityEngine.SendMessageOptions.DontRequireReceiver);
 			if (tentIndex == 1 || tentIndex == 2)
 			{
 				playerTrans.position = targetPos.position + new UnityEngine.Vector3(0f, 0f, 0f);
-				((UnityEngine.Component)playerTrans).gameObject.SendMessage("ProcessHpCutterL", 30, UnityEngine.SendMessageOptions.DontRequireReceiver);
+				playerTrans.gameObject.SendMessage("ProcessHpCutterL", 30, UnityEngine.SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
 				playerTrans.position = targetPos.position + new UnityEngine.Vector3(0f, 0f, 0f);
-				((UnityEngine.Component)playerTrans).gameObject.SendMessage("ProcessHpCutterR", 30, UnityEngine.SendMessageOptions.DontRequireReceiver);
+				playerTrans.gameObject.SendMessage("ProcessHpCutterR", 30, UnityEngine.SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		// The marker can still be out if death lands during the wind-up, before the strike
 		// despawns it.
-		if (tentTargetInstance != null && ((UnityEngine.Component)tentTargetInstance).gameObject.active)
+		if (tentTargetInstance != null && tentTargetInstance.gameObject.active)
 		{
 			PathologicalGames.PoolManager.Pools["GamePool"].Despawn(tentTargetInstance);
 			tentTargetInstance = null;
 		}
 		ai = false;
-		((UnityEngine.Component)gl).gameObject.SendMessage("BreakJoint");
+		gl.gameObject.SendMessage("BreakJoint");
 		renderTip.enabled = false;
 		gameObject.layer = 14;
 		// The visible tip is swapped for a separate falling tip, and dead makes Update spawn blood
@@ -717,7 +717,7 @@ public class SeaMonsterJointCtrl : UnityEngine.MonoBehaviour
 		// instance came back.
 		if (damageInstance != null)
 		{
-			textMesh = (tk2dTextMesh)((UnityEngine.Component)damageInstance).gameObject.GetComponent(typeof(tk2dTextMesh));
+			textMesh = (tk2dTextMesh)damageInstance.gameObject.GetComponent(typeof(tk2dTextMesh));
 			textMesh.text = damage.ToString();
 			textMesh.Commit();
 			PathologicalGames.PoolManager.Pools["PublicPool"].Despawn(damageInstance, 0.7f);

@@ -573,8 +573,8 @@ public class ShooterEnemyCtrl : MonoBehaviour
 			if (!(((this.isGround != false) ? 1 : 0) != 0)) {
 				this.jumped = true;
 			}
-			if ((((((Component)this).gameObject.layer == 9) != false) ? 1 : 0) != 0) {
-				((Component)this).gameObject.layer = 22;
+			if ((((this.gameObject.layer == 9) != false) ? 1 : 0) != 0) {
+				this.gameObject.layer = 22;
 			}
 		}
 		// isAttack really means "busy". Any clip in this list blocks AI movement, flipping and new
@@ -2373,7 +2373,7 @@ public class ShooterEnemyCtrl : MonoBehaviour
 	public virtual void  FirstDeadDo ()
 	{
 		this.ArrayRemove();
-		((Component)this).gameObject.SendMessage("DespawnLocator", SendMessageOptions.DontRequireReceiver);
+		this.gameObject.SendMessage("DespawnLocator", SendMessageOptions.DontRequireReceiver);
 		this.cameraCtrl.Shake04();
 		// An enemy that had started attacking asks GameLogic to pick the next attacker.
 		if ((((this.atkStart == true) ? 1 : 0) != 0)) {
@@ -2475,7 +2475,7 @@ public class ShooterEnemyCtrl : MonoBehaviour
 	public virtual void  FirstDeadDoNoBehead ()
 	{
 		this.ArrayRemove();
-		((Component)this).gameObject.SendMessage("DespawnLocator", SendMessageOptions.DontRequireReceiver);
+		this.gameObject.SendMessage("DespawnLocator", SendMessageOptions.DontRequireReceiver);
 		this.cameraCtrl.Shake04();
 		if ((((this.atkStart == true) ? 1 : 0) != 0)) {
 			this.gl.SendMessage("Select", SendMessageOptions.DontRequireReceiver);

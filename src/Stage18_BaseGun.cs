@@ -162,8 +162,8 @@ public class Stage18_BaseGun : UnityEngine.MonoBehaviour
 		((tk2dBaseSprite)gun01Sprite).spriteId = ((tk2dBaseSprite)gun01Sprite).GetSpriteIdByName("BaseGun01_3");
 		((tk2dBaseSprite)gun02Sprite).spriteId = ((tk2dBaseSprite)gun02Sprite).GetSpriteIdByName("BaseGun02_3");
 		((tk2dBaseSprite)gun03Sprite).spriteId = ((tk2dBaseSprite)gun03Sprite).GetSpriteIdByName("BaseGun03_2");
-		UnityEngine.Transform gun01Trans = (((UnityEngine.Transform)(((UnityEngine.Component)gun01Sprite).gameObject.GetComponent(typeof(UnityEngine.Transform)))) as UnityEngine.Transform);
-		UnityEngine.Transform gun02Trans = (((UnityEngine.Transform)(((UnityEngine.Component)gun02Sprite).gameObject.GetComponent(typeof(UnityEngine.Transform)))) as UnityEngine.Transform);
+		UnityEngine.Transform gun01Trans = (((UnityEngine.Transform)(gun01Sprite.gameObject.GetComponent(typeof(UnityEngine.Transform)))) as UnityEngine.Transform);
+		UnityEngine.Transform gun02Trans = (((UnityEngine.Transform)(gun02Sprite.gameObject.GetComponent(typeof(UnityEngine.Transform)))) as UnityEngine.Transform);
 		// Fixed pose for the broken barrel parts; rotation is set in world space while position is
 		// local.
 		gun01Trans.localPosition = new UnityEngine.Vector3(0.0283f, 0.0806f, 0.051f);
@@ -236,50 +236,50 @@ public class Stage18_BaseGun : UnityEngine.MonoBehaviour
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
 		if (pieceInstance != null)
 		{
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite01", UnityEngine.SendMessageOptions.DontRequireReceiver);
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Sprite01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
 		if (pieceInstance != null)
 		{
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite02", UnityEngine.SendMessageOptions.DontRequireReceiver);
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity02", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Sprite02", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity02", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
 		if (pieceInstance != null)
 		{
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite03", UnityEngine.SendMessageOptions.DontRequireReceiver);
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity03", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Sprite03", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity03", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
 		if (pieceInstance != null)
 		{
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite04", UnityEngine.SendMessageOptions.DontRequireReceiver);
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity02", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Sprite04", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity02", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
 		if (pieceInstance != null)
 		{
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite05", UnityEngine.SendMessageOptions.DontRequireReceiver);
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Sprite05", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
 		if (pieceInstance != null)
 		{
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite06", UnityEngine.SendMessageOptions.DontRequireReceiver);
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Sprite06", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
 		if (pieceInstance != null)
 		{
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite02", UnityEngine.SendMessageOptions.DontRequireReceiver);
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Sprite02", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity01", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		pieceInstance = PathologicalGames.PoolManager.Pools["GamePool"].Spawn(piecePrefab, new UnityEngine.Vector3(thisTrans.position.x + UnityEngine.Random.Range(-(0.1f), 0.05f), thisTrans.position.y + UnityEngine.Random.Range(0.05f, 0.15f), thisTrans.position.z + UnityEngine.Random.Range(0.05f, -(0.05f))), UnityEngine.Quaternion.Euler(0, 0, 0));
 		if (pieceInstance != null)
 		{
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Sprite08", UnityEngine.SendMessageOptions.DontRequireReceiver);
-			((UnityEngine.Component)pieceInstance).gameObject.SendMessage("Gravity03", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Sprite08", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			pieceInstance.gameObject.SendMessage("Gravity03", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

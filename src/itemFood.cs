@@ -37,8 +37,8 @@ public class itemFood : MonoBehaviour
 			itemRender = (Renderer)transform.Find("Food").GetComponent(typeof(Renderer));
 		}
 		itemAnim = (Animation)GetComponentInChildren(typeof(Animation));
-		itemAnimTrans = (Transform)((Component)itemAnim).gameObject.GetComponent(typeof(Transform));
-		thisSprite = (tk2dSprite)((Component)itemAnim).gameObject.GetComponent(typeof(tk2dSprite));
+		itemAnimTrans = (Transform)itemAnim.gameObject.GetComponent(typeof(Transform));
+		thisSprite = (tk2dSprite)itemAnim.gameObject.GetComponent(typeof(tk2dSprite));
 	}
 
 	public virtual void Start()
@@ -49,7 +49,7 @@ public class itemFood : MonoBehaviour
 		if (notSpawn)
 		{
 			itemRender.enabled = true;
-			((Component)itemAnim).gameObject.layer = 16;
+			itemAnim.gameObject.layer = 16;
 		}
 	}
 
@@ -58,7 +58,7 @@ public class itemFood : MonoBehaviour
 		int num = default(int);
 		// Layer 16 marks the item as collectable; while the bounce runs it sits on layer 14, so
 		// the player cannot grab food that has just dropped.
-		if (Vector3.Distance(thisTrans.position, playerTrans.position) < 0.06f && ((Component)itemAnim).gameObject.layer == 16)
+		if (Vector3.Distance(thisTrans.position, playerTrans.position) < 0.06f && itemAnim.gameObject.layer == 16)
 		{
 			if (!spec)
 			{
@@ -113,11 +113,11 @@ public class itemFood : MonoBehaviour
 		thisSprite.spriteId = thisSprite.GetSpriteIdByName(RuntimeServices.op_Addition("Food", spriteIndex.ToString()));
 		itemRender.enabled = true;
 		itemAnim.Play("itemBounce");
-		((Component)itemAnim).gameObject.layer = 14;
+		itemAnim.gameObject.layer = 14;
 		// After 0.52 seconds of bounce the item becomes collectable, and after 20 more seconds it
 		// starts blinking before it returns to the pool.
 		yield return new WaitForSeconds(0.52f);
-		((Component)itemAnim).gameObject.layer = 16;
+		itemAnim.gameObject.layer = 16;
 		yield return new WaitForSeconds(20f);
 		StartCoroutine(Twink());
 	}
@@ -151,7 +151,7 @@ public class itemFood : MonoBehaviour
 
 	public virtual void HideThis()
 	{
-		((Component)this).gameObject.SetActiveRecursively(false);
+		this.gameObject.SetActiveRecursively(false);
 	}
 
 	public virtual void DespawnShadow()

@@ -26,7 +26,7 @@ public class itemTriger : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((Component)other).gameObject.layer == 10)
+		if (other.gameObject.layer == 10)
 		{
 			// Range(0, 2) yields 0 or 1, so each pickup grants 1 or 2 coins with equal odds.
 			int num = UnityEngine.Random.Range(0, 2);
@@ -39,7 +39,7 @@ public class itemTriger : MonoBehaviour
 				coin = 2;
 			}
 			((Component)thisTrans.parent).gameObject.SendMessage("DeSpawn", SendMessageOptions.DontRequireReceiver);
-			((Component)other).gameObject.SendMessage("Gain", coin, SendMessageOptions.DontRequireReceiver);
+			other.gameObject.SendMessage("Gain", coin, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
