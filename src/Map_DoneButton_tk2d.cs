@@ -110,22 +110,22 @@ public class Map_DoneButton_tk2d : UnityEngine.MonoBehaviour
 		// once, one click would start several transitions.
 		if (mapLogic.skillDrag && !mapLogic.training)
 		{
-			((UnityEngine.MonoBehaviour)this).StartCoroutine(mapLogic.SkillToMap());
+			this.StartCoroutine(mapLogic.SkillToMap());
 			AudioController.Play("Button2");
 		}
 		if (mapLogic.weaponsDrag && !mapLogic.training)
 		{
-			((UnityEngine.MonoBehaviour)this).StartCoroutine(mapLogic.WeaponsToMap());
+			this.StartCoroutine(mapLogic.WeaponsToMap());
 			AudioController.Play("Button2");
 		}
 		if (mapLogic.petsDrag && !mapLogic.training)
 		{
-			((UnityEngine.MonoBehaviour)this).StartCoroutine(mapLogic.PetsToMap());
+			this.StartCoroutine(mapLogic.PetsToMap());
 			AudioController.Play("Button2");
 		}
 		if (mapLogic.trophyDrag && !mapLogic.training)
 		{
-			((UnityEngine.MonoBehaviour)this).StartCoroutine(mapLogic.TrophyToMap());
+			this.StartCoroutine(mapLogic.TrophyToMap());
 			AudioController.Play("Button2");
 		}
 		if (mapLogic.settingDrag && !mapLogic.training)
@@ -134,15 +134,15 @@ public class Map_DoneButton_tk2d : UnityEngine.MonoBehaviour
 			// below, so it runs SettingToMap as well unless language is set too.
 			if (credits)
 			{
-				((UnityEngine.MonoBehaviour)this).StartCoroutine(mapLogic.CreditsToSetting());
+				this.StartCoroutine(mapLogic.CreditsToSetting());
 			}
 			if (this.language)
 			{
-				((UnityEngine.MonoBehaviour)this).StartCoroutine(mapLogic.LanguageToSetting());
+				this.StartCoroutine(mapLogic.LanguageToSetting());
 			}
 			else
 			{
-				((UnityEngine.MonoBehaviour)this).StartCoroutine(mapLogic.SettingToMap());
+				this.StartCoroutine(mapLogic.SettingToMap());
 			}
 			AudioController.Play("Button2");
 		}
@@ -168,17 +168,17 @@ public class Map_DoneButton_tk2d : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				((UnityEngine.MonoBehaviour)this).StartCoroutine(mapLogic.IAPToMap());
+				this.StartCoroutine(mapLogic.IAPToMap());
 			}
 			AudioController.Play("Button2");
 		}
 		if (mapLogic.statsDrag && !mapLogic.training)
 		{
-			((UnityEngine.MonoBehaviour)this).StartCoroutine(mapLogic.StatsToMap());
+			this.StartCoroutine(mapLogic.StatsToMap());
 		}
 		if (mapLogic.levelSelect && !mapLogic.training)
 		{
-			((UnityEngine.MonoBehaviour)this).StartCoroutine(mapLogic.LevelGroupToMap());
+			this.StartCoroutine(mapLogic.LevelGroupToMap());
 			AudioController.Play("Button2");
 		}
 	}

@@ -388,8 +388,8 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 		}
 		panel01Render.enabled = true;
 		panel03Render.enabled = true;
-		((UnityEngine.Animation)panel03Anim).Stop("ShopPanelAnim");
-		((UnityEngine.Animation)panel03Anim).Play("ShopPanelAnim");
+		panel03Anim.Stop("ShopPanelAnim");
+		panel03Anim.Play("ShopPanelAnim");
 		moneyRender.enabled = true;
 		weaponsRender.enabled = true;
 		weaponsShadowRender.enabled = true;
@@ -430,8 +430,8 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 		}
 		panel01Render.enabled = true;
 		panel03Render.enabled = true;
-		((UnityEngine.Animation)panel03Anim).Stop("ShopPanelAnim");
-		((UnityEngine.Animation)panel03Anim).Play("ShopPanelAnim");
+		panel03Anim.Stop("ShopPanelAnim");
+		panel03Anim.Play("ShopPanelAnim");
 		moneyRender.enabled = true;
 		itemsRender.enabled = true;
 		sign04Render.enabled = true;
@@ -474,8 +474,8 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 		}
 		panel01Render.enabled = true;
 		panel03Render.enabled = true;
-		((UnityEngine.Animation)panel03Anim).Stop("ShopPanelAnim");
-		((UnityEngine.Animation)panel03Anim).Play("ShopPanelAnim");
+		panel03Anim.Stop("ShopPanelAnim");
+		panel03Anim.Play("ShopPanelAnim");
 		moneyRender.enabled = true;
 		outfitsRender.enabled = true;
 		nameRender.enabled = true;
@@ -1682,8 +1682,8 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 		{
 			((tk2dBaseSprite)itemCheckSprite).spriteId = ((tk2dBaseSprite)itemCheckSprite).GetSpriteIdByName("WeaponGetIcon");
 			itemCheckTrans.localPosition = new UnityEngine.Vector3(-0.1207f, 0.0267f, -0.001f);
-			((UnityEngine.Animation)itemCheckAnim).Stop("ItemCheckShake");
-			((UnityEngine.Animation)itemCheckAnim).Play("ItemCheckShake");
+			itemCheckAnim.Stop("ItemCheckShake");
+			itemCheckAnim.Play("ItemCheckShake");
 			itemCheckRender.enabled = true;
 		}
 		// Outside the shop the panel only offers to take the weapon, so the money check is
@@ -1848,8 +1848,8 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 		{
 			((tk2dBaseSprite)itemCheckSprite).spriteId = ((tk2dBaseSprite)itemCheckSprite).GetSpriteIdByName("ItemMaxIcon");
 			itemCheckTrans.localPosition = new UnityEngine.Vector3(-0.053f, 0.1216f, 0.0653f);
-			((UnityEngine.Animation)itemCheckAnim).Stop("ItemCheckShake");
-			((UnityEngine.Animation)itemCheckAnim).Play("ItemCheckShake");
+			itemCheckAnim.Stop("ItemCheckShake");
+			itemCheckAnim.Play("ItemCheckShake");
 			itemCheckRender.enabled = true;
 		}
 		else
@@ -2247,8 +2247,8 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 			// The owned mark reuses the weapon icon and its position. The item limit icon sits
 			// somewhere else.
 			itemCheckTrans.localPosition = new UnityEngine.Vector3(-0.1207f, 0.0267f, -0.001f);
-			((UnityEngine.Animation)itemCheckAnim).Stop("ItemCheckShake");
-			((UnityEngine.Animation)itemCheckAnim).Play("ItemCheckShake");
+			itemCheckAnim.Stop("ItemCheckShake");
+			itemCheckAnim.Play("ItemCheckShake");
 			itemCheckRender.enabled = true;
 		}
 		playerMoney = playerCtrl.money;
@@ -2288,8 +2288,8 @@ public class PickWeaponsPanel : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void PlayItemNumAnim()
 	{
-		((UnityEngine.Animation)itemNumAnim).Stop("ItemNumBounce");
-		((UnityEngine.Animation)itemNumAnim).Play("ItemNumBounce");
+		itemNumAnim.Stop("ItemNumBounce");
+		itemNumAnim.Play("ItemNumBounce");
 	}
 
 	/// <summary>

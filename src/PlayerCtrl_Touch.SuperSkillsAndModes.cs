@@ -420,7 +420,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         for(var i=0; i < hits.Length; i++)
         {
             hit = hits[i];
-            ((Component)((Collider)hit).GetComponent<Collider>()).SendMessage("ProcessHpAir",atkPower,SendMessageOptions.DontRequireReceiver);
+            ((Component)hit.GetComponent<Collider>()).SendMessage("ProcessHpAir",atkPower,SendMessageOptions.DontRequireReceiver);
         }
     }
     public virtual void GetDragonTrans(Transform trans)
@@ -627,7 +627,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
             // Each enemy in range has about an 80% chance of getting Query02.
             if (rndC >= 0.2f)
             {
-                ((Component)((Collider)hitC).GetComponent<Collider>()).SendMessage("Query02",SendMessageOptions.DontRequireReceiver);
+                ((Component)hitC.GetComponent<Collider>()).SendMessage("Query02",SendMessageOptions.DontRequireReceiver);
             }
         }
     }

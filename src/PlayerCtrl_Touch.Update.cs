@@ -672,18 +672,18 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
 				// Facing is read from the sign of the animation transform's x scale: positive
 				// means right.
 				if (thisAnimTrans.localScale.x > 0) {
-						((GameObject)gameObject).SendMessage ("FallDownSmokeR", SendMessageOptions.DontRequireReceiver);
+						gameObject.SendMessage ("FallDownSmokeR", SendMessageOptions.DontRequireReceiver);
 				} else {
-						((GameObject)gameObject).SendMessage ("FallDownSmokeL", SendMessageOptions.DontRequireReceiver);
+						gameObject.SendMessage ("FallDownSmokeL", SendMessageOptions.DontRequireReceiver);
 				}
 		}
 		
 		public virtual void FallSmashSmoke ()
 		{
 				if (thisAnimTrans.localScale.x > 0) {
-						((GameObject)gameObject).SendMessage ("FallSmashSmokeR", SendMessageOptions.DontRequireReceiver);
+						gameObject.SendMessage ("FallSmashSmokeR", SendMessageOptions.DontRequireReceiver);
 				} else {
-						((GameObject)gameObject).SendMessage ("FallSmashSmokeL", SendMessageOptions.DontRequireReceiver);
+						gameObject.SendMessage ("FallSmashSmokeL", SendMessageOptions.DontRequireReceiver);
 				}
 		}
 		

@@ -335,7 +335,7 @@ public class Stage08Flow : MonoBehaviour
 	yield return new WaitForSeconds(0.4f);
 	
 	PlayerAutoMove01();
-	((Transform)playerTrans).gameObject.SendMessage("SpawnShadow",SendMessageOptions.DontRequireReceiver);
+	playerTrans.gameObject.SendMessage("SpawnShadow",SendMessageOptions.DontRequireReceiver);
 	
 	boxEnemy01.Play("Idle");
 	boxEnemy02.Play("Idle02");	
@@ -344,8 +344,8 @@ public class Stage08Flow : MonoBehaviour
 	// from cutscene mode and the camera is pointed at cameraPoint01.
 	yield return new WaitForSeconds(2f);
 	
-	((Transform)playerTrans).gameObject.SendMessage("NotCut",SendMessageOptions.DontRequireReceiver);
-	((Transform)playerTrans).gameObject.SendMessage("CutThruFalse",SendMessageOptions.DontRequireReceiver);
+	playerTrans.gameObject.SendMessage("NotCut",SendMessageOptions.DontRequireReceiver);
+	playerTrans.gameObject.SendMessage("CutThruFalse",SendMessageOptions.DontRequireReceiver);
 	cameraCtrl.enable = true;
 	ChangeCameraTarget01();
 	
@@ -1079,8 +1079,8 @@ public class Stage08Flow : MonoBehaviour
 		//Player move
 	public void PlayerAutoMove01()
 	{
-		((Transform)playerTrans).gameObject.SendMessage("AutoMoveTarget",new Vector3(0.07369385f,0.1981766f,-0.2959051f),SendMessageOptions.DontRequireReceiver);
-		((Transform)playerTrans).gameObject.SendMessage("AutoMoveTargetDir",false,SendMessageOptions.DontRequireReceiver);																															
+		playerTrans.gameObject.SendMessage("AutoMoveTarget",new Vector3(0.07369385f,0.1981766f,-0.2959051f),SendMessageOptions.DontRequireReceiver);
+		playerTrans.gameObject.SendMessage("AutoMoveTargetDir",false,SendMessageOptions.DontRequireReceiver);																															
 	}																							
 	
 	/// <summary>
@@ -1091,9 +1091,9 @@ public class Stage08Flow : MonoBehaviour
 	{
 		movePad.SendMessage("CtrlFalse");
 		
-		((Transform)playerTrans).gameObject.SendMessage("DragonJump",SendMessageOptions.DontRequireReceiver);
-		((Transform)playerTrans).gameObject.SendMessage("CutThruTrue",SendMessageOptions.DontRequireReceiver);
-		((Transform)playerTrans).gameObject.SendMessage("AutoMoveTarget",new Vector3(99,0.1981766f,playerTrans.position.z),SendMessageOptions.DontRequireReceiver);
+		playerTrans.gameObject.SendMessage("DragonJump",SendMessageOptions.DontRequireReceiver);
+		playerTrans.gameObject.SendMessage("CutThruTrue",SendMessageOptions.DontRequireReceiver);
+		playerTrans.gameObject.SendMessage("AutoMoveTarget",new Vector3(99,0.1981766f,playerTrans.position.z),SendMessageOptions.DontRequireReceiver);
 		playerCtrl.SendMessage("SaveHp",SendMessageOptions.DontRequireReceiver);
 		yield return new WaitForSeconds(1f);
 		
@@ -1172,8 +1172,8 @@ public class Stage08Flow : MonoBehaviour
 		
 		// Waits briefly after the spawn before sending the flip and jump messages.
 		yield return new WaitForSeconds(0.001f);
-		((Transform)enemyInstance).gameObject.SendMessage("FlipL",SendMessageOptions.DontRequireReceiver);		
-		((Transform)enemyInstance).gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
+		enemyInstance.gameObject.SendMessage("FlipL",SendMessageOptions.DontRequireReceiver);		
+		enemyInstance.gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
 	}
 
 	public IEnumerator GrassEnemy02()
@@ -1191,8 +1191,8 @@ public class Stage08Flow : MonoBehaviour
 		AudioController.Play("HitGrass");		
 	
 		yield return new WaitForSeconds(0.001f);
-		((Transform)enemyInstance).gameObject.SendMessage("FlipR",SendMessageOptions.DontRequireReceiver);				
-		((Transform)enemyInstance).gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
+		enemyInstance.gameObject.SendMessage("FlipR",SendMessageOptions.DontRequireReceiver);				
+		enemyInstance.gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
 		// Raises wave01's spawn cap; see the wave01 spawn check.
 		spEnemy = true;
 	}
@@ -1223,8 +1223,8 @@ public class Stage08Flow : MonoBehaviour
 		AudioController.Play("HitGrass");		
 		
 		yield return new WaitForSeconds(0.001f);
-		((Transform)enemyInstance).gameObject.SendMessage("FlipL",SendMessageOptions.DontRequireReceiver);		
-		((Transform)enemyInstance).gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
+		enemyInstance.gameObject.SendMessage("FlipL",SendMessageOptions.DontRequireReceiver);		
+		enemyInstance.gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
 		spEnemy = true;
 	}
 
@@ -1243,8 +1243,8 @@ public class Stage08Flow : MonoBehaviour
 		AudioController.Play("HitGrass");		
 		
 		yield return new WaitForSeconds(0.001f);
-		((Transform)enemyInstance).gameObject.SendMessage("FlipR",SendMessageOptions.DontRequireReceiver);				
-		((Transform)enemyInstance).gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
+		enemyInstance.gameObject.SendMessage("FlipR",SendMessageOptions.DontRequireReceiver);				
+		enemyInstance.gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
 	}
 
 	public IEnumerator GrassEnemy05()
@@ -1262,8 +1262,8 @@ public class Stage08Flow : MonoBehaviour
 		AudioController.Play("HitGrass");
 		
 		yield return new WaitForSeconds(0.001f);
-		((Transform)enemyInstance).gameObject.SendMessage("FlipL",SendMessageOptions.DontRequireReceiver);		
-		((Transform)enemyInstance).gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
+		enemyInstance.gameObject.SendMessage("FlipL",SendMessageOptions.DontRequireReceiver);		
+		enemyInstance.gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
 		spEnemy = true;
 	}
 
@@ -1289,8 +1289,8 @@ public class Stage08Flow : MonoBehaviour
 		AudioController.Play("HitGrass");		
 		
 		yield return new WaitForSeconds(0.001f);
-		((Transform)enemyInstance).gameObject.SendMessage("FlipR",SendMessageOptions.DontRequireReceiver);				
-		((Transform)enemyInstance).gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
+		enemyInstance.gameObject.SendMessage("FlipR",SendMessageOptions.DontRequireReceiver);				
+		enemyInstance.gameObject.SendMessage("JumpAir",SendMessageOptions.DontRequireReceiver);
 		spEnemy = true;
 	} 
 	

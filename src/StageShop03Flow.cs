@@ -118,7 +118,7 @@ public class StageShop03Flow : MonoBehaviour
 			// "Players/Outfit/Player_O2". Outfit 0 uses the base player.
 			playerPrefabObj = (GameObject)Resources.Load(("Players/Outfit/Player_O" + gl.outfit));
 		}
-		playerPrefab = ((Transform)(((GameObject)playerPrefabObj).GetComponent(typeof(Transform))));
+		playerPrefab = ((Transform)(playerPrefabObj.GetComponent(typeof(Transform))));
 		
 		cameraCtrl = ((CameraCtrl)(((GameObject)GameObject.FindWithTag("CameraRoot")).GetComponent(typeof(CameraCtrl))));
 		
