@@ -131,7 +131,8 @@ public class Map_DoneButton_tk2d : UnityEngine.MonoBehaviour
 		if (mapLogic.settingDrag && !mapLogic.training)
 		{
 			// A credits button starts CreditsToSetting and then also falls into the language check
-			// below, so it runs SettingToMap as well unless language is set too.
+			// below, so it starts SettingToMap as well (LanguageToSetting if language is set too),
+			// which does nothing: CreditsToSetting has already cleared settingDrag.
 			if (credits)
 			{
 				this.StartCoroutine(mapLogic.CreditsToSetting());
