@@ -381,35 +381,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						// The level text shows the requirement for the next level, which is the
@@ -421,20 +421,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill01NeedLv[skill01Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 02.
@@ -448,35 +448,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill02NeedLv[skill02Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -485,20 +485,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill02NeedLv[skill02Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 09.
@@ -512,35 +512,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill09NeedLv[skill09Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -549,20 +549,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill09NeedLv[skill09Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 05.
@@ -576,35 +576,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill05NeedLv[skill05Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -613,20 +613,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill05NeedLv[skill05Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 06.
@@ -640,35 +640,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill06NeedLv[skill06Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -677,20 +677,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill06NeedLv[skill06Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 13. This skill is gated by story unlock instead of player level, so the lock
@@ -705,35 +705,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fUnlock with the story proceeds " + "^cffff-";
@@ -742,20 +742,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f随故事流程解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 14. It is unlocked only when getSkillIndex is above 1.
@@ -769,35 +769,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fUnlock with the story proceeds " + "^cffff-";
@@ -806,20 +806,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f随故事流程解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 15. It is unlocked only when getSkillIndex is above 2.
@@ -833,35 +833,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fUnlock with the story proceeds " + "^cffff-";
@@ -870,20 +870,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f随故事流程解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 08.
@@ -897,35 +897,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill08NeedLv[skill08Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -934,20 +934,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill08NeedLv[skill08Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 03.
@@ -961,35 +961,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill03NeedLv[skill03Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -998,20 +998,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill03NeedLv[skill03Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 10.
@@ -1025,35 +1025,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill10NeedLv[skill10Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -1062,20 +1062,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill10NeedLv[skill10Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 04.
@@ -1089,35 +1089,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill04NeedLv[skill04Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -1126,20 +1126,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill04NeedLv[skill04Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 07.
@@ -1153,35 +1153,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill07NeedLv[skill07Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -1190,20 +1190,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill07NeedLv[skill07Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 12.
@@ -1217,35 +1217,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill12NeedLv[skill12Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -1254,20 +1254,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill12NeedLv[skill12Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 		// Skill 11.
@@ -1281,35 +1281,35 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						text01.color = new Color(1f, 1f, 1f, 1f);
 						text02.color = new Color(0f, 0f, 0f, 0.301000010967254f);
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -30;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -30;
+						limitText01Trans.localPosition = pos01;
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					} else {
 						TrainDisabled();
 						Vector3 pos01 = limitText01Trans.localPosition;
-						float x01 = pos01.x = -0.05f;
-						Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+						pos01.x = -0.05f;
+						limitText01Trans.localPosition = pos01;
 						limitText01Anim.Play("LimitTextAnim");
 						Vector3 pos02 = limitText02Trans.localPosition;
-						float x02 = pos02.x = -30;
-						Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+						pos02.x = -30;
+						limitText02Trans.localPosition = pos02;
 						Vector3 pos03 = limitText03Trans.localPosition;
-						float x03 = pos03.x = -30;
-						Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+						pos03.x = -30;
+						limitText03Trans.localPosition = pos03;
 					}
 				} else {
 					TrainDisabled();
 					Vector3 pos01 = limitText01Trans.localPosition;
-					float x01 = pos01.x = -30;
-					Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+					pos01.x = -30;
+					limitText01Trans.localPosition = pos01;
 					Vector3 pos02 = limitText02Trans.localPosition;
-					float x02 = pos02.x = -0.05f;
-					Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+					pos02.x = -0.05f;
+					limitText02Trans.localPosition = pos02;
 					limitText02Anim.Play("LimitTextAnim");
 					if (language == 0) {
 						limitText02.text = "^cffff- ^cfd0fLevel " + "^cf40f" + skill11NeedLv[skill11Lv].ToString() + "^cfd0f required " + "^cffff-";
@@ -1318,20 +1318,20 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 						limitText02.text = "^cffff- ^cfd0f角色 " + "^cf40f" + skill11NeedLv[skill11Lv].ToString() + "^cfd0f 级后解锁 " + "^cffff-";
 					}
 					Vector3 pos03 = limitText03Trans.localPosition;
-					float x03 = pos03.x = -30;
-					Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+					pos03.x = -30;
+					limitText03Trans.localPosition = pos03;
 				}
 			} else {
 				TrainDisabled();
 				Vector3 pos01 = limitText01Trans.localPosition;
-				float x01 = pos01.x = -30;
-				Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+				pos01.x = -30;
+				limitText01Trans.localPosition = pos01;
 				Vector3 pos02 = limitText02Trans.localPosition;
-				float x02 = pos02.x = -30;
-				Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+				pos02.x = -30;
+				limitText02Trans.localPosition = pos02;
 				Vector3 pos03 = limitText03Trans.localPosition;
-				float x03 = pos03.x = -0.05f;
-				Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+				pos03.x = -0.05f;
+				limitText03Trans.localPosition = pos03;
 			}
 		}
 	}
@@ -1351,14 +1351,14 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 	/// </summary>
 	public virtual void HideLimitText() {
 		Vector3 pos01 = limitText01Trans.localPosition;
-		float x01 = pos01.x = -30;
-		Vector3 newPos01 = limitText01Trans.localPosition = pos01;
+		pos01.x = -30;
+		limitText01Trans.localPosition = pos01;
 		Vector3 pos02 = limitText02Trans.localPosition;
-		float x02 = pos02.x = -30;
-		Vector3 newPos02 = limitText02Trans.localPosition = pos02;
+		pos02.x = -30;
+		limitText02Trans.localPosition = pos02;
 		Vector3 pos03 = limitText03Trans.localPosition;
-		float x03 = pos03.x = -30;
-		Vector3 newPos03 = limitText03Trans.localPosition = pos03;
+		pos03.x = -30;
+		limitText03Trans.localPosition = pos03;
 	}
 	/// <summary>
 	/// Spends points on one level of the given skill and saves the result. The cost and max-level
@@ -1626,13 +1626,13 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		// Makes the panel fully opaque again.
 		int alpha = 1;
 		Color infoColor = skillInfoText.color;
-		float newAlpha = infoColor.a = (float)(alpha);
-		Color newColor = skillInfoText.color = infoColor;
+		infoColor.a = (float)(alpha);
+		skillInfoText.color = infoColor;
 		if (s == -7) {
 			if (skill01Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				// Stops any typing still running before starting the new one, so two texts never
 				// type into the same panel.
 				skillInfo.StopCoroutine("TypeText");
@@ -1640,22 +1640,22 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 			}
 			if (skill01Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 101);
 			}
 			if (skill01Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 102);
 			}
 			if (skill01Lv >= skill01Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 103);
 			}
@@ -1663,29 +1663,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -6) {
 			if (skill02Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill02Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 201);
 			}
 			if (skill02Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 202);
 			}
 			if (skill02Lv >= skill02Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 203);
 			}
@@ -1693,29 +1693,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 2) {
 			if (skill09Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill09Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 901);
 			}
 			if (skill09Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 902);
 			}
 			if (skill09Lv >= skill09Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 903);
 			}
@@ -1723,29 +1723,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 3) {
 			if (skill05Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill05Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 501);
 			}
 			if (skill05Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 502);
 			}
 			if (skill05Lv >= skill05Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 503);
 			}
@@ -1753,29 +1753,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 4) {
 			if (skill06Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill06Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 601);
 			}
 			if (skill06Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 602);
 			}
 			if (skill06Lv >= skill06Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 603);
 			}
@@ -1783,29 +1783,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 0) {
 			if (skill13Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill13Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1301);
 			}
 			if (skill13Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1302);
 			}
 			if (skill13Lv >= skill13Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1303);
 			}
@@ -1813,29 +1813,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 1) {
 			if (skill14Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill14Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1401);
 			}
 			if (skill14Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1402);
 			}
 			if (skill14Lv >= skill14Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1403);
 			}
@@ -1843,29 +1843,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -1) {
 			if (skill15Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill15Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1501);
 			}
 			if (skill15Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1502);
 			}
 			if (skill15Lv >= skill15Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1503);
 			}
@@ -1873,29 +1873,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 5) {
 			if (skill08Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill08Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 801);
 			}
 			if (skill08Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 802);
 			}
 			if (skill08Lv >= skill08Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 803);
 			}
@@ -1903,29 +1903,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -2) {
 			if (skill03Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill03Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 301);
 			}
 			if (skill03Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 302);
 			}
 			if (skill03Lv >= skill03Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 303);
 			}
@@ -1933,29 +1933,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -5) {
 			if (skill10Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill10Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1001);
 			}
 			if (skill10Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1002);
 			}
 			if (skill10Lv >= skill10Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1003);
 			}
@@ -1963,29 +1963,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 6) {
 			if (skill04Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill04Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 401);
 			}
 			if (skill04Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 402);
 			}
 			if (skill04Lv >= skill04Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 403);
 			}
@@ -1993,29 +1993,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 7) {
 			if (skill07Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill07Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 701);
 			}
 			if (skill07Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 702);
 			}
 			if (skill07Lv >= skill07Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 703);
 			}
@@ -2023,29 +2023,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -3) {
 			if (skill12Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill12Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1201);
 			}
 			if (skill12Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1202);
 			}
 			if (skill12Lv >= skill12Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1203);
 			}
@@ -2053,29 +2053,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -4) {
 			if (skill11Lv == 0) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 0);
 			}
 			if (skill11Lv == 1) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1101);
 			}
 			if (skill11Lv == 2) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.442f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.442f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1102);
 			}
 			if (skill11Lv >= skill11Attr.Length) {
 				Vector3 pos = infoTrans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = infoTrans.localPosition = pos;
+				pos.y = -0.632f;
+				infoTrans.localPosition = pos;
 				skillInfo.StopCoroutine("TypeText");
 				skillInfo.StartCoroutine("TypeText", 1103);
 			}
@@ -2091,34 +2091,34 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		// Makes the panel fully opaque again.
 		int alpha = 1;
 		Color infoColor = skillInfo02Text.color;
-		float newAlpha = infoColor.a = (float)(alpha);
-		Color newColor = skillInfo02Text.color = infoColor;
+		infoColor.a = (float)(alpha);
+		skillInfo02Text.color = infoColor;
 		if (s == -7) {
 			if (skill01Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 101);
 			}
 			if (skill01Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 102);
 			}
 			if (skill01Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 103);
 			}
 			if (skill01Lv >= skill01Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2126,29 +2126,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -6) {
 			if (skill02Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 201);
 			}
 			if (skill02Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 202);
 			}
 			if (skill02Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 203);
 			}
 			if (skill02Lv >= skill02Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2156,29 +2156,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 2) {
 			if (skill09Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 901);
 			}
 			if (skill09Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 902);
 			}
 			if (skill09Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 903);
 			}
 			if (skill09Lv >= skill09Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2186,29 +2186,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 3) {
 			if (skill05Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 501);
 			}
 			if (skill05Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 502);
 			}
 			if (skill05Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 503);
 			}
 			if (skill05Lv >= skill05Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2216,29 +2216,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 4) {
 			if (skill06Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 601);
 			}
 			if (skill06Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 602);
 			}
 			if (skill06Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 603);
 			}
 			if (skill06Lv >= skill06Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2246,29 +2246,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 0) {
 			if (skill13Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1301);
 			}
 			if (skill13Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1302);
 			}
 			if (skill13Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1303);
 			}
 			if (skill13Lv >= skill13Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2276,29 +2276,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 1) {
 			if (skill14Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1401);
 			}
 			if (skill14Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1402);
 			}
 			if (skill14Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1403);
 			}
 			if (skill14Lv >= skill14Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2306,29 +2306,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -1) {
 			if (skill15Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1501);
 			}
 			if (skill15Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1502);
 			}
 			if (skill15Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1503);
 			}
 			if (skill15Lv >= skill15Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2336,29 +2336,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 5) {
 			if (skill08Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 801);
 			}
 			if (skill08Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 802);
 			}
 			if (skill08Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 803);
 			}
 			if (skill08Lv >= skill08Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2366,29 +2366,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -2) {
 			if (skill03Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 301);
 			}
 			if (skill03Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 302);
 			}
 			if (skill03Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 303);
 			}
 			if (skill03Lv >= skill03Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2396,29 +2396,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -5) {
 			if (skill10Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1001);
 			}
 			if (skill10Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1002);
 			}
 			if (skill10Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1003);
 			}
 			if (skill10Lv >= skill10Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2426,29 +2426,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 6) {
 			if (skill04Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 401);
 			}
 			if (skill04Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 402);
 			}
 			if (skill04Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 403);
 			}
 			if (skill04Lv >= skill04Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2456,29 +2456,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == 7) {
 			if (skill07Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 701);
 			}
 			if (skill07Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 702);
 			}
 			if (skill07Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 703);
 			}
 			if (skill07Lv >= skill07Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2486,29 +2486,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -3) {
 			if (skill12Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1201);
 			}
 			if (skill12Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1202);
 			}
 			if (skill12Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1203);
 			}
 			if (skill12Lv >= skill12Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}
@@ -2516,29 +2516,29 @@ public class Map_TrainSkillButton_tk2d : MonoBehaviour {
 		if (s == -4) {
 			if (skill11Lv == 0) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.632f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.632f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1101);
 			}
 			if (skill11Lv == 1) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1102);
 			}
 			if (skill11Lv == 2) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 1103);
 			}
 			if (skill11Lv >= skill11Attr.Length) {
 				Vector3 pos = info02Trans.localPosition;
-				float y = pos.y = -0.712f;
-				Vector3 newPos = info02Trans.localPosition = pos;
+				pos.y = -0.712f;
+				info02Trans.localPosition = pos;
 				skillInfo02.StopCoroutine("TypeText");
 				skillInfo02.StartCoroutine("TypeText", 0);
 			}

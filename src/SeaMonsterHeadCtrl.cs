@@ -217,7 +217,7 @@ public class SeaMonsterHeadCtrl : MonoBehaviour
         eyeGlowRender.enabled = true;
         Color c = eyeGlowSprite.color;
         float num = c.a = 0;
-        Color color = eyeGlowSprite.color = c;
+        eyeGlowSprite.color = c;
         // Any running glow tween is stopped first so two ValueTo calls never drive UpdateGlowAlpha
         // at the same time.
         iTween.Stop (gameObject);
@@ -286,8 +286,8 @@ public class SeaMonsterHeadCtrl : MonoBehaviour
         // The alpha is zeroed as well as the renderer disabled, so the next charge fades in from
         // 0.
         Color c2 = eyeGlowSprite.color;
-        float num2 = c2.a = 0;
-        Color color2 = eyeGlowSprite.color = c2;
+        c2.a = 0;
+        eyeGlowSprite.color = c2;
         canWinkEye = true;
         thisAnim.Play ("HeadWave");
         yield break;
@@ -328,7 +328,7 @@ public class SeaMonsterHeadCtrl : MonoBehaviour
         eyeGlowRender.enabled = false;
         Color c = eyeGlowSprite.color;
         float num = c.a = 0;
-        Color color = eyeGlowSprite.color = c;
+        eyeGlowSprite.color = c;
     }
 
     public virtual void UpdateGlowAlpha (float a)
@@ -336,7 +336,7 @@ public class SeaMonsterHeadCtrl : MonoBehaviour
         float a3 = a;
         Color c = eyeGlowSprite.color;
         float num = c.a = a3;
-        Color color = eyeGlowSprite.color = c;
+        eyeGlowSprite.color = c;
     }
 
     public virtual void WinkEye ()
@@ -393,7 +393,7 @@ public class SeaMonsterHeadCtrl : MonoBehaviour
         eyeGlowRender.enabled = false;
         Color c = eyeGlowSprite.color;
         float num = c.a = 0;
-        Color color = eyeGlowSprite.color = c;
+        eyeGlowSprite.color = c;
         // A marker is despawned and cleared only if it is still active. An inactive marker keeps
         // its reference.
         if (tentTargetInstance01 != null && tentTargetInstance01.gameObject.active) {

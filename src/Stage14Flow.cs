@@ -200,12 +200,12 @@ public class Stage14Flow : MonoBehaviour
             Vector3 leftPos = boundryLeft.position;
             // Transform.position returns a copy of the Vector3 struct, so x is changed on the copy
             // and the whole vector is written back.
-            float leftSetX = leftPos.x = leftX;
-            Vector3 leftSet = boundryLeft.position = leftPos;
+            leftPos.x = leftX;
+            boundryLeft.position = leftPos;
             float rightX = cameraCtrl.maxPos.x + 0.5285f - 0.083f;
             Vector3 rightPos = boundryRight.position;
-            float rightSetX = rightPos.x = rightX;
-            Vector3 rightSet = boundryRight.position = rightPos;
+            rightPos.x = rightX;
+            boundryRight.position = rightPos;
         }
         else
         {
@@ -215,12 +215,12 @@ public class Stage14Flow : MonoBehaviour
                 cameraCtrl.maxPos.x = 7.01f;
                 float leftX = cameraCtrl.minPos.x - 0.5285f;
                 Vector3 leftPos = boundryLeft.position;
-                float leftSetX = leftPos.x = leftX;
-                Vector3 leftSet = boundryLeft.position = leftPos;
+                leftPos.x = leftX;
+                boundryLeft.position = leftPos;
                 float rightX = cameraCtrl.maxPos.x + 0.5285f;
                 Vector3 rightPos = boundryRight.position;
-                float rightSetX = rightPos.x = rightX;
-                Vector3 rightSet = boundryRight.position = rightPos;
+                rightPos.x = rightX;
+                boundryRight.position = rightPos;
             }
             else
             {
@@ -230,12 +230,12 @@ public class Stage14Flow : MonoBehaviour
                     cameraCtrl.maxPos.x = 7.01f;
                     float leftX = cameraCtrl.minPos.x - 0.5285f;
                     Vector3 leftPos = boundryLeft.position;
-                    float leftSetX = leftPos.x = leftX;
-                    Vector3 leftSet = boundryLeft.position = leftPos;
+                    leftPos.x = leftX;
+                    boundryLeft.position = leftPos;
                     float rightX = cameraCtrl.maxPos.x + 0.5285f;
                     Vector3 rightPos = boundryRight.position;
-                    float rightSetX = rightPos.x = rightX;
-                    Vector3 rightSet = boundryRight.position = rightPos;
+                    rightPos.x = rightX;
+                    boundryRight.position = rightPos;
                 }
                 else
                 {
@@ -248,12 +248,12 @@ public class Stage14Flow : MonoBehaviour
                         cameraCtrl.maxPos.x = 6.853f;
                         float leftX = cameraCtrl.minPos.x - 0.157f - 0.5285f;
                         Vector3 leftPos = boundryLeft.position;
-                        float leftSetX = leftPos.x = leftX;
-                        Vector3 leftSet = boundryLeft.position = leftPos;
+                        leftPos.x = leftX;
+                        boundryLeft.position = leftPos;
                         float rightX = cameraCtrl.maxPos.x + 0.157f + 0.5285f;
                         Vector3 rightPos = boundryRight.position;
-                        float rightSetX = rightPos.x = rightX;
-                        Vector3 rightSet = boundryRight.position = rightPos;
+                        rightPos.x = rightX;
+                        boundryRight.position = rightPos;
                     }
                 }
             }
@@ -333,12 +333,12 @@ public class Stage14Flow : MonoBehaviour
                     // back in world space.
                     float leftX = wave0_Trigger.localPosition.x - 0.55f + 0.083f;
                     Vector3 leftPos = boundryLeft.localPosition;
-                    float leftSetX = leftPos.x = leftX;
-                    Vector3 leftSet = boundryLeft.localPosition = leftPos;
+                    leftPos.x = leftX;
+                    boundryLeft.localPosition = leftPos;
                     float rightX = wave0_Trigger.localPosition.x + 1 - 0.083f;
                     Vector3 rightPos = boundryRight.localPosition;
-                    float rightSetX = rightPos.x = rightX;
-                    Vector3 rightSet = boundryRight.localPosition = rightPos;
+                    rightPos.x = rightX;
+                    boundryRight.localPosition = rightPos;
                     cameraCtrl.minPos.x = (boundryLeft.position.x + 0.5285f);
                     cameraCtrl.maxPos.x = (boundryRight.position.x - 0.5285f);
                 }
@@ -348,12 +348,12 @@ public class Stage14Flow : MonoBehaviour
                     {
                         float leftX = wave0_Trigger.localPosition.x - 0.55f;
                         Vector3 leftPos = boundryLeft.localPosition;
-                        float leftSetX = leftPos.x = leftX;
-                        Vector3 leftSet = boundryLeft.localPosition = leftPos;
+                        leftPos.x = leftX;
+                        boundryLeft.localPosition = leftPos;
                         float rightX = wave0_Trigger.localPosition.x + 1;
                         Vector3 rightPos = boundryRight.localPosition;
-                        float rightSetX = rightPos.x = rightX;
-                        Vector3 rightSet = boundryRight.localPosition = rightPos;
+                        rightPos.x = rightX;
+                        boundryRight.localPosition = rightPos;
                         cameraCtrl.minPos.x = (boundryLeft.position.x + 0.5285f);
                         cameraCtrl.maxPos.x = (boundryRight.position.x - 0.5285f);
                     }
@@ -363,12 +363,12 @@ public class Stage14Flow : MonoBehaviour
                         {
                             float leftX = wave0_Trigger.localPosition.x - 0.55f;
                             Vector3 leftPos = boundryLeft.localPosition;
-                            float leftSetX = leftPos.x = leftX;
-                            Vector3 leftSet = boundryLeft.localPosition = leftPos;
+                            leftPos.x = leftX;
+                            boundryLeft.localPosition = leftPos;
                             float rightX = wave0_Trigger.localPosition.x + 1;
                             Vector3 rightPos = boundryRight.localPosition;
-                            float rightSetX = rightPos.x = rightX;
-                            Vector3 rightSet = boundryRight.localPosition = rightPos;
+                            rightPos.x = rightX;
+                            boundryRight.localPosition = rightPos;
                             cameraCtrl.minPos.x = (boundryLeft.position.x + 0.5285f);
                             cameraCtrl.maxPos.x = (boundryRight.position.x - 0.5285f);
                         }
@@ -378,12 +378,12 @@ public class Stage14Flow : MonoBehaviour
                             {
                                 float leftX = wave0_Trigger.localPosition.x - 0.55f;
                                 Vector3 leftPos = boundryLeft.localPosition;
-                                float leftSetX = leftPos.x = leftX;
-                                Vector3 leftSet = boundryLeft.localPosition = leftPos;
+                                leftPos.x = leftX;
+                                boundryLeft.localPosition = leftPos;
                                 float rightX = wave0_Trigger.localPosition.x + 1;
                                 Vector3 rightPos = boundryRight.localPosition;
-                                float rightSetX = rightPos.x = rightX;
-                                Vector3 rightSet = boundryRight.localPosition = rightPos;
+                                rightPos.x = rightX;
+                                boundryRight.localPosition = rightPos;
                                 // For "19.5/9" the camera keeps uneven margins from the walls:
                                 // 0.68 on the left and 0.655 on the right.
                                 cameraCtrl.minPos.x = (boundryLeft.position.x + 0.68f);
@@ -396,8 +396,8 @@ public class Stage14Flow : MonoBehaviour
                 // and the spawners use it to choose which wall enemies enter from.
                 float centerX = (boundryRight.position.x - boundryLeft.position.x) / 2 + boundryLeft.position.x;
                 Vector3 wavePos = waveLocation.position;
-                float waveSetX = wavePos.x = centerX;
-                Vector3 waveSet = waveLocation.position = wavePos;
+                wavePos.x = centerX;
+                waveLocation.position = wavePos;
                 wave0_start = false;
             }
             // One shared timer paces every wave, checked every 0.3 s.
@@ -428,12 +428,12 @@ public class Stage14Flow : MonoBehaviour
                     // The arena here reaches 0.7 left of the trigger instead of 0.55.
                     float leftX = wave01_Trigger.localPosition.x - 0.7f + 0.083f;
                     Vector3 leftPos = boundryLeft.localPosition;
-                    float leftSetX = leftPos.x = leftX;
-                    Vector3 leftSet = boundryLeft.localPosition = leftPos;
+                    leftPos.x = leftX;
+                    boundryLeft.localPosition = leftPos;
                     float rightX = wave01_Trigger.localPosition.x + 1 - 0.083f;
                     Vector3 rightPos = boundryRight.localPosition;
-                    float rightSetX = rightPos.x = rightX;
-                    Vector3 rightSet = boundryRight.localPosition = rightPos;
+                    rightPos.x = rightX;
+                    boundryRight.localPosition = rightPos;
                     cameraCtrl.minPos.x = (boundryLeft.position.x + 0.5285f);
                     cameraCtrl.maxPos.x = (boundryRight.position.x - 0.5285f);
                 }
@@ -443,12 +443,12 @@ public class Stage14Flow : MonoBehaviour
                     {
                         float leftX = wave01_Trigger.localPosition.x - 0.7f;
                         Vector3 leftPos = boundryLeft.localPosition;
-                        float leftSetX = leftPos.x = leftX;
-                        Vector3 leftSet = boundryLeft.localPosition = leftPos;
+                        leftPos.x = leftX;
+                        boundryLeft.localPosition = leftPos;
                         float rightX = wave01_Trigger.localPosition.x + 1;
                         Vector3 rightPos = boundryRight.localPosition;
-                        float rightSetX = rightPos.x = rightX;
-                        Vector3 rightSet = boundryRight.localPosition = rightPos;
+                        rightPos.x = rightX;
+                        boundryRight.localPosition = rightPos;
                         cameraCtrl.minPos.x = (boundryLeft.position.x + 0.5285f);
                         cameraCtrl.maxPos.x = (boundryRight.position.x - 0.5285f);
                     }
@@ -458,12 +458,12 @@ public class Stage14Flow : MonoBehaviour
                         {
                             float leftX = wave01_Trigger.localPosition.x - 0.7f;
                             Vector3 leftPos = boundryLeft.localPosition;
-                            float leftSetX = leftPos.x = leftX;
-                            Vector3 leftSet = boundryLeft.localPosition = leftPos;
+                            leftPos.x = leftX;
+                            boundryLeft.localPosition = leftPos;
                             float rightX = wave01_Trigger.localPosition.x + 1;
                             Vector3 rightPos = boundryRight.localPosition;
-                            float rightSetX = rightPos.x = rightX;
-                            Vector3 rightSet = boundryRight.localPosition = rightPos;
+                            rightPos.x = rightX;
+                            boundryRight.localPosition = rightPos;
                             cameraCtrl.minPos.x = (boundryLeft.position.x + 0.5285f);
                             cameraCtrl.maxPos.x = (boundryRight.position.x - 0.5285f);
                         }
@@ -473,12 +473,12 @@ public class Stage14Flow : MonoBehaviour
                             {
                                 float leftX = wave01_Trigger.localPosition.x - 0.7f;
                                 Vector3 leftPos = boundryLeft.localPosition;
-                                float leftSetX = leftPos.x = leftX;
-                                Vector3 leftSet = boundryLeft.localPosition = leftPos;
+                                leftPos.x = leftX;
+                                boundryLeft.localPosition = leftPos;
                                 float rightX = wave01_Trigger.localPosition.x + 1;
                                 Vector3 rightPos = boundryRight.localPosition;
-                                float rightSetX = rightPos.x = rightX;
-                                Vector3 rightSet = boundryRight.localPosition = rightPos;
+                                rightPos.x = rightX;
+                                boundryRight.localPosition = rightPos;
                                 cameraCtrl.minPos.x = (boundryLeft.position.x + 0.68f);
                                 cameraCtrl.maxPos.x = (boundryRight.position.x - 0.655f);
                             }
@@ -487,8 +487,8 @@ public class Stage14Flow : MonoBehaviour
                 }
                 float centerX = (boundryRight.position.x - boundryLeft.position.x) / 2 + boundryLeft.position.x;
                 Vector3 wavePos = waveLocation.position;
-                float waveSetX = wavePos.x = centerX;
-                Vector3 waveSet = waveLocation.position = wavePos;
+                wavePos.x = centerX;
+                waveLocation.position = wavePos;
                 wave01_start = false;
             }
             time += Time.deltaTime;
@@ -802,12 +802,12 @@ public class Stage14Flow : MonoBehaviour
             defaultPosMaxX = 1.8f;
             float leftX = defaultPosMinX - 0.56f + 0.083f;
             Vector3 leftPos = boundryLeft.position;
-            float leftSetX = leftPos.x = leftX;
-            Vector3 leftSet = boundryLeft.position = leftPos;
+            leftPos.x = leftX;
+            boundryLeft.position = leftPos;
             float rightX = defaultPosMaxX + 0.48f - 0.083f;
             Vector3 rightPos = boundryRight.position;
-            float rightSetX = rightPos.x = rightX;
-            Vector3 rightSet = boundryRight.position = rightPos;
+            rightPos.x = rightX;
+            boundryRight.position = rightPos;
         }
         else
         {
@@ -817,12 +817,12 @@ public class Stage14Flow : MonoBehaviour
                 defaultPosMaxX = 1.8f;
                 float leftX = defaultPosMinX - 0.56f;
                 Vector3 leftPos = boundryLeft.position;
-                float leftSetX = leftPos.x = leftX;
-                Vector3 leftSet = boundryLeft.position = leftPos;
+                leftPos.x = leftX;
+                boundryLeft.position = leftPos;
                 float rightX = defaultPosMaxX + 0.48f;
                 Vector3 rightPos = boundryRight.position;
-                float rightSetX = rightPos.x = rightX;
-                Vector3 rightSet = boundryRight.position = rightPos;
+                rightPos.x = rightX;
+                boundryRight.position = rightPos;
             }
             else
             {
@@ -832,12 +832,12 @@ public class Stage14Flow : MonoBehaviour
                     defaultPosMaxX = 1.8f;
                     float leftX = defaultPosMinX - 0.56f;
                     Vector3 leftPos = boundryLeft.position;
-                    float leftSetX = leftPos.x = leftX;
-                    Vector3 leftSet = boundryLeft.position = leftPos;
+                    leftPos.x = leftX;
+                    boundryLeft.position = leftPos;
                     float rightX = defaultPosMaxX + 0.48f;
                     Vector3 rightPos = boundryRight.position;
-                    float rightSetX = rightPos.x = rightX;
-                    Vector3 rightSet = boundryRight.position = rightPos;
+                    rightPos.x = rightX;
+                    boundryRight.position = rightPos;
                 }
                 else
                 {
@@ -847,12 +847,12 @@ public class Stage14Flow : MonoBehaviour
                         defaultPosMaxX = 1.8f;
                         float leftX = defaultPosMinX - 0.5285f;
                         Vector3 leftPos = boundryLeft.position;
-                        float leftSetX = leftPos.x = leftX;
-                        Vector3 leftSet = boundryLeft.position = leftPos;
+                        leftPos.x = leftX;
+                        boundryLeft.position = leftPos;
                         float rightX = defaultPosMaxX + 0.5285f;
                         Vector3 rightPos = boundryRight.position;
-                        float rightSetX = rightPos.x = rightX;
-                        Vector3 rightSet = boundryRight.position = rightPos;
+                        rightPos.x = rightX;
+                        boundryRight.position = rightPos;
                     }
                 }
             }
@@ -880,12 +880,12 @@ public class Stage14Flow : MonoBehaviour
             defaultPosMaxX = 7.05f;
             float leftX = defaultPosMinX - 0.56f + 0.083f;
             Vector3 leftPos = boundryLeft.position;
-            float leftSetX = leftPos.x = leftX;
-            Vector3 leftSet = boundryLeft.position = leftPos;
+            leftPos.x = leftX;
+            boundryLeft.position = leftPos;
             float rightX = defaultPosMaxX + 0.48f - 0.083f;
             Vector3 rightPos = boundryRight.position;
-            float rightSetX = rightPos.x = rightX;
-            Vector3 rightSet = boundryRight.position = rightPos;
+            rightPos.x = rightX;
+            boundryRight.position = rightPos;
         }
         else
         {
@@ -895,12 +895,12 @@ public class Stage14Flow : MonoBehaviour
                 defaultPosMaxX = 7.05f;
                 float leftX = defaultPosMinX - 0.56f;
                 Vector3 leftPos = boundryLeft.position;
-                float leftSetX = leftPos.x = leftX;
-                Vector3 leftSet = boundryLeft.position = leftPos;
+                leftPos.x = leftX;
+                boundryLeft.position = leftPos;
                 float rightX = defaultPosMaxX + 0.48f;
                 Vector3 rightPos = boundryRight.position;
-                float rightSetX = rightPos.x = rightX;
-                Vector3 rightSet = boundryRight.position = rightPos;
+                rightPos.x = rightX;
+                boundryRight.position = rightPos;
             }
             else
             {
@@ -910,12 +910,12 @@ public class Stage14Flow : MonoBehaviour
                     defaultPosMaxX = 7.05f;
                     float leftX = defaultPosMinX - 0.56f;
                     Vector3 leftPos = boundryLeft.position;
-                    float leftSetX = leftPos.x = leftX;
-                    Vector3 leftSet = boundryLeft.position = leftPos;
+                    leftPos.x = leftX;
+                    boundryLeft.position = leftPos;
                     float rightX = defaultPosMaxX + 0.48f;
                     Vector3 rightPos = boundryRight.position;
-                    float rightSetX = rightPos.x = rightX;
-                    Vector3 rightSet = boundryRight.position = rightPos;
+                    rightPos.x = rightX;
+                    boundryRight.position = rightPos;
                 }
                 else
                 {
@@ -925,12 +925,12 @@ public class Stage14Flow : MonoBehaviour
                         defaultPosMaxX = 7.05f;
                         float leftX = defaultPosMinX - 0.5285f;
                         Vector3 leftPos = boundryLeft.position;
-                        float leftSetX = leftPos.x = leftX;
-                        Vector3 leftSet = boundryLeft.position = leftPos;
+                        leftPos.x = leftX;
+                        boundryLeft.position = leftPos;
                         float rightX = defaultPosMaxX + 0.5285f;
                         Vector3 rightPos = boundryRight.position;
-                        float rightSetX = rightPos.x = rightX;
-                        Vector3 rightSet = boundryRight.position = rightPos;
+                        rightPos.x = rightX;
+                        boundryRight.position = rightPos;
                     }
                 }
             }
@@ -1176,12 +1176,12 @@ public class Stage14Flow : MonoBehaviour
         ChangeCameraTarget05();
         float playerX = 1.065220236778259f;
         Vector3 playerPos = playerTrans.position;
-        float playerSetX = playerPos.x = playerX;
-        Vector3 playerSet = playerTrans.position = playerPos;
+        playerPos.x = playerX;
+        playerTrans.position = playerPos;
         float playerZ = -0.3060897290706635f;
         Vector3 playerPos2 = playerTrans.position;
-        float playerSetZ = playerPos2.z = playerZ;
-        Vector3 playerSet2 = playerTrans.position = playerPos2;
+        playerPos2.z = playerZ;
+        playerTrans.position = playerPos2;
         playerCtrl.ScaleR();
         fadeObj.SendMessage("FadeOut", SendMessageOptions.DontRequireReceiver);
         yield return new WaitForSeconds(1.5f);
@@ -1222,12 +1222,12 @@ public class Stage14Flow : MonoBehaviour
             defaultPosMaxX = 1.8f;
             float leftX = defaultPosMinX - 0.5285f + 0.083f;
             Vector3 leftPos = boundryLeft.position;
-            float leftSetX = leftPos.x = leftX;
-            Vector3 leftSet = boundryLeft.position = leftPos;
+            leftPos.x = leftX;
+            boundryLeft.position = leftPos;
             float rightX = defaultPosMaxX + 0.5285f - 0.083f;
             Vector3 rightPos = boundryRight.position;
-            float rightSetX = rightPos.x = rightX;
-            Vector3 rightSet = boundryRight.position = rightPos;
+            rightPos.x = rightX;
+            boundryRight.position = rightPos;
         }
         else
         {
@@ -1237,12 +1237,12 @@ public class Stage14Flow : MonoBehaviour
                 defaultPosMaxX = 1.8f;
                 float leftX = defaultPosMinX - 0.5285f;
                 Vector3 leftPos = boundryLeft.position;
-                float leftSetX = leftPos.x = leftX;
-                Vector3 leftSet = boundryLeft.position = leftPos;
+                leftPos.x = leftX;
+                boundryLeft.position = leftPos;
                 float rightX = defaultPosMaxX + 0.5285f;
                 Vector3 rightPos = boundryRight.position;
-                float rightSetX = rightPos.x = rightX;
-                Vector3 rightSet = boundryRight.position = rightPos;
+                rightPos.x = rightX;
+                boundryRight.position = rightPos;
             }
             else
             {
@@ -1252,12 +1252,12 @@ public class Stage14Flow : MonoBehaviour
                     defaultPosMaxX = 1.8f;
                     float leftX = defaultPosMinX - 0.5285f;
                     Vector3 leftPos = boundryLeft.position;
-                    float leftSetX = leftPos.x = leftX;
-                    Vector3 leftSet = boundryLeft.position = leftPos;
+                    leftPos.x = leftX;
+                    boundryLeft.position = leftPos;
                     float rightX = defaultPosMaxX + 0.5285f;
                     Vector3 rightPos = boundryRight.position;
-                    float rightSetX = rightPos.x = rightX;
-                    Vector3 rightSet = boundryRight.position = rightPos;
+                    rightPos.x = rightX;
+                    boundryRight.position = rightPos;
                 }
                 else
                 {
@@ -1267,12 +1267,12 @@ public class Stage14Flow : MonoBehaviour
                         defaultPosMaxX = 1.8f;
                         float leftX = defaultPosMinX - 0.5285f;
                         Vector3 leftPos = boundryLeft.position;
-                        float leftSetX = leftPos.x = leftX;
-                        Vector3 leftSet = boundryLeft.position = leftPos;
+                        leftPos.x = leftX;
+                        boundryLeft.position = leftPos;
                         float rightX = defaultPosMaxX + 0.5285f;
                         Vector3 rightPos = boundryRight.position;
-                        float rightSetX = rightPos.x = rightX;
-                        Vector3 rightSet = boundryRight.position = rightPos;
+                        rightPos.x = rightX;
+                        boundryRight.position = rightPos;
                     }
                 }
             }

@@ -224,11 +224,11 @@ public class Stage22Flow : MonoBehaviour
             cameraCtrl.maxPos.x = 10.9f;
             float a = cameraCtrl.minPos.x - 0.5285f + 0.083f;
             Vector3 b = boundryLeft.position;
-            float x = b.x = a;
+            b.x = a;
             boundryLeft.position = b;
             float c = cameraCtrl.maxPos.x + 0.5285f - 0.083f;
             Vector3 d = boundryRight.position;
-            float x1 = d.x = c;
+            d.x = c;
             boundryRight.position = d;
         }
         else if (screenRatio == "4/3")
@@ -239,11 +239,11 @@ public class Stage22Flow : MonoBehaviour
             // right 11.4285.
             float e = cameraCtrl.minPos.x - 0.5285f;
             Vector3 f = boundryLeft.position;
-            float x2 = f.x = e;
+            f.x = e;
             boundryLeft.position = f;
             float g = cameraCtrl.maxPos.x + 0.5285f;
             Vector3 h = boundryRight.position;
-            float x3 = h.x = g;
+            h.x = g;
             boundryRight.position = h;
         }
         else if (screenRatio == "16/9")
@@ -252,11 +252,11 @@ public class Stage22Flow : MonoBehaviour
             cameraCtrl.maxPos.x = 10.9f;
             float i = cameraCtrl.minPos.x - 0.5285f;
             Vector3 j = boundryLeft.position;
-            float x4 = j.x = i;
+            j.x = i;
             boundryLeft.position = j;
             float k = cameraCtrl.maxPos.x + 0.5285f;
             Vector3 l = boundryRight.position;
-            float x5 = l.x = k;
+            l.x = k;
             boundryRight.position = l;
         }
         else if (screenRatio == "19.5/9")
@@ -268,11 +268,11 @@ public class Stage22Flow : MonoBehaviour
             cameraCtrl.maxPos.x = 10.743f;
             float m = cameraCtrl.minPos.x - 0.157f - 0.5285f;
             Vector3 n = boundryLeft.position;
-            float x6 = n.x = m;
+            n.x = m;
             boundryLeft.position = n;
             float o = cameraCtrl.maxPos.x + 0.157f + 0.5285f;
             Vector3 p = boundryRight.position;
-            float x7 = p.x = o;
+            p.x = o;
             boundryRight.position = p;
             // Shifts the camera right by the same 0.157 so its start position lies inside the
             // narrowed minimum of 0.347.
@@ -327,13 +327,13 @@ public class Stage22Flow : MonoBehaviour
                         // 0.5285 margin inside each wall.
                         float a = wave0_Trigger.localPosition.x - 0.519717f + 0.083f;
                         Vector3 b = boundryLeft.localPosition;
-                        float x = b.x = a;
+                        b.x = a;
                         boundryLeft.localPosition = b;
                     }
                     {
                         float c = wave0_Trigger.localPosition.x + 1.044381f - 0.083f;
                         Vector3 d = boundryRight.localPosition;
-                        float x1 = d.x = c;
+                        d.x = c;
                         boundryRight.localPosition = d;
                     }
                     cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
@@ -344,13 +344,13 @@ public class Stage22Flow : MonoBehaviour
                     {
                         float e = wave0_Trigger.localPosition.x - 0.519717f;
                         Vector3 f = boundryLeft.localPosition;
-                        float x2 = f.x = e;
+                        f.x = e;
                         boundryLeft.localPosition = f;
                     }
                     {
                         float g = wave0_Trigger.localPosition.x + 1.044381f;
                         Vector3 h = boundryRight.localPosition;
-                        float x3 = h.x = g;
+                        h.x = g;
                         boundryRight.localPosition = h;
                     }
                     cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
@@ -361,13 +361,13 @@ public class Stage22Flow : MonoBehaviour
                     {
                         float i = wave0_Trigger.localPosition.x - 0.519717f;
                         Vector3 j = boundryLeft.localPosition;
-                        float x4 = j.x = i;
+                        j.x = i;
                         boundryLeft.localPosition = j;
                     }
                     {
                         float k = wave0_Trigger.localPosition.x + 1.044381f;
                         Vector3 l = boundryRight.localPosition;
-                        float x5 = l.x = k;
+                        l.x = k;
                         boundryRight.localPosition = l;
                     }
                     cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
@@ -378,13 +378,13 @@ public class Stage22Flow : MonoBehaviour
                     {
                         float m = wave0_Trigger.localPosition.x - 0.519717f;
                         Vector3 n = boundryLeft.localPosition;
-                        float x6 = n.x = m;
+                        n.x = m;
                         boundryLeft.localPosition = n;
                     }
                     {
                         float o = wave0_Trigger.localPosition.x + 1.044381f;
                         Vector3 p = boundryRight.localPosition;
-                        float x7 = p.x = o;
+                        p.x = o;
                         boundryRight.localPosition = p;
                     }
                     // For the widest shape the camera margins are 0.68 on the left and 0.655 on
@@ -397,7 +397,7 @@ public class Stage22Flow : MonoBehaviour
                 // choose a side.
                 float q = (boundryRight.position.x - boundryLeft.position.x) / 2 + boundryLeft.position.x;
                 Vector3 r = waveLocation.position;
-                float x8 = r.x = q;
+                r.x = q;
                 waveLocation.position = r;
                 // The wave0 flag itself is set only at the end of PaperCut, so the spawn loop
                 // below stays idle during the scene.
@@ -448,13 +448,13 @@ public class Stage22Flow : MonoBehaviour
                     {
                         float a = wave01_Trigger.localPosition.x - 0.519717f + 0.083f;
                         Vector3 b = boundryLeft.localPosition;
-                        float x = b.x = a;
+                        b.x = a;
                         boundryLeft.localPosition = b;
                     }
                     {
                         float c = wave01_Trigger.localPosition.x + 1.044381f - 0.083f;
                         Vector3 d = boundryRight.localPosition;
-                        float x1 = d.x = c;
+                        d.x = c;
                         boundryRight.localPosition = d;
                     }
                     cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
@@ -465,13 +465,13 @@ public class Stage22Flow : MonoBehaviour
                     {
                         float e = wave01_Trigger.localPosition.x - 0.519717f;
                         Vector3 f = boundryLeft.localPosition;
-                        float x2 = f.x = e;
+                        f.x = e;
                         boundryLeft.localPosition = f;
                     }
                     {
                         float g = wave01_Trigger.localPosition.x + 1.044381f;
                         Vector3 h = boundryRight.localPosition;
-                        float x3 = h.x = g;
+                        h.x = g;
                         boundryRight.localPosition = h;
                     }
                     cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
@@ -482,13 +482,13 @@ public class Stage22Flow : MonoBehaviour
                     {
                         float i = wave01_Trigger.localPosition.x - 0.519717f;
                         Vector3 j = boundryLeft.localPosition;
-                        float x4 = j.x = i;
+                        j.x = i;
                         boundryLeft.localPosition = j;
                     }
                     {
                         float k = wave01_Trigger.localPosition.x + 1.044381f;
                         Vector3 l = boundryRight.localPosition;
-                        float x5 = l.x = k;
+                        l.x = k;
                         boundryRight.localPosition = l;
                     }
                     cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
@@ -499,13 +499,13 @@ public class Stage22Flow : MonoBehaviour
                     {
                         float m = wave01_Trigger.localPosition.x - 0.519717f;
                         Vector3 n = boundryLeft.localPosition;
-                        float x6 = n.x = m;
+                        n.x = m;
                         boundryLeft.localPosition = n;
                     }
                     {
                         float o = wave01_Trigger.localPosition.x + 1.044381f;
                         Vector3 p = boundryRight.localPosition;
-                        float x7 = p.x = o;
+                        p.x = o;
                         boundryRight.localPosition = p;
                     }
                     cameraCtrl.minPos.x = boundryLeft.position.x + 0.68f;
@@ -513,7 +513,7 @@ public class Stage22Flow : MonoBehaviour
                 }
                 float q = (boundryRight.position.x - boundryLeft.position.x) / 2 + boundryLeft.position.x;
                 Vector3 r = waveLocation.position;
-                float x8 = r.x = q;
+                r.x = q;
                 waveLocation.position = r;
                 wave01_start = false;
             }
@@ -567,11 +567,11 @@ public class Stage22Flow : MonoBehaviour
             {
                 float a = bg02Trans.position.x;
                 Vector3 b = bg01Trans.position;
-                float x = b.x = a;
+                b.x = a;
                 bg01Trans.position = b;
                 float c = bg02Trans.position.x + 2.169f;
                 Vector3 d = bg02Trans.position;
-                float x1 = d.x = c;
+                d.x = c;
                 bg02Trans.position = d;
             }
             // This is the mirror case for moving left. bg02 takes bg01's place and bg01 moves one
@@ -580,11 +580,11 @@ public class Stage22Flow : MonoBehaviour
             {
                 float e = bg01Trans.position.x;
                 Vector3 f = bg02Trans.position;
-                float x2 = f.x = e;
+                f.x = e;
                 bg02Trans.position = f;
                 float g = bg01Trans.position.x - 2.169f;
                 Vector3 h = bg01Trans.position;
-                float x3 = h.x = g;
+                h.x = g;
                 bg01Trans.position = h;
             }
         }
@@ -827,11 +827,11 @@ public class Stage22Flow : MonoBehaviour
             defaultPosMaxX = 10.9f;
             float a = defaultPosMinX - 0.5285f + 0.083f;
             Vector3 b = boundryLeft.position;
-            float x = b.x = a;
+            b.x = a;
             boundryLeft.position = b;
             float c = defaultPosMaxX + 0.5285f - 0.083f;
             Vector3 d = boundryRight.position;
-            float x1 = d.x = c;
+            d.x = c;
             boundryRight.position = d;
         }
         else if (screenRatio == "4/3")
@@ -840,11 +840,11 @@ public class Stage22Flow : MonoBehaviour
             defaultPosMaxX = 10.9f;
             float e = defaultPosMinX - 0.5285f;
             Vector3 f = boundryLeft.position;
-            float x2 = f.x = e;
+            f.x = e;
             boundryLeft.position = f;
             float g = defaultPosMaxX + 0.5285f;
             Vector3 h = boundryRight.position;
-            float x3 = h.x = g;
+            h.x = g;
             boundryRight.position = h;
         }
         else if (screenRatio == "16/9")
@@ -853,11 +853,11 @@ public class Stage22Flow : MonoBehaviour
             defaultPosMaxX = 10.9f;
             float i = defaultPosMinX - 0.5285f;
             Vector3 j = boundryLeft.position;
-            float x4 = j.x = i;
+            j.x = i;
             boundryLeft.position = j;
             float k = defaultPosMaxX + 0.5285f;
             Vector3 l = boundryRight.position;
-            float x5 = l.x = k;
+            l.x = k;
             boundryRight.position = l;
         }
         else if (screenRatio == "19.5/9")
@@ -866,11 +866,11 @@ public class Stage22Flow : MonoBehaviour
             defaultPosMaxX = 10.743f;
             float m = defaultPosMinX - 0.157f - 0.5285f;
             Vector3 n = boundryLeft.position;
-            float x6 = n.x = m;
+            n.x = m;
             boundryLeft.position = n;
             float o = defaultPosMaxX + 0.157f + 0.5285f;
             Vector3 p = boundryRight.position;
-            float x7 = p.x = o;
+            p.x = o;
             boundryRight.position = p;
         }
         gl.totleCount = 0;
@@ -896,11 +896,11 @@ public class Stage22Flow : MonoBehaviour
             defaultPosMaxX = 10.9f;
             float a = defaultPosMinX - 0.5285f + 0.083f;
             Vector3 b = boundryLeft.position;
-            float x = b.x = a;
+            b.x = a;
             boundryLeft.position = b;
             float c = defaultPosMaxX + 0.5285f - 0.083f;
             Vector3 d = boundryRight.position;
-            float x1 = d.x = c;
+            d.x = c;
             boundryRight.position = d;
         }
         else if (screenRatio == "4/3")
@@ -909,11 +909,11 @@ public class Stage22Flow : MonoBehaviour
             defaultPosMaxX = 10.9f;
             float e = defaultPosMinX - 0.5285f;
             Vector3 f = boundryLeft.position;
-            float x2 = f.x = e;
+            f.x = e;
             boundryLeft.position = f;
             float g = defaultPosMaxX + 0.5285f;
             Vector3 h = boundryRight.position;
-            float x3 = h.x = g;
+            h.x = g;
             boundryRight.position = h;
         }
         else if (screenRatio == "16/9")
@@ -922,11 +922,11 @@ public class Stage22Flow : MonoBehaviour
             defaultPosMaxX = 10.9f;
             float i = defaultPosMinX - 0.5285f;
             Vector3 j = boundryLeft.position;
-            float x4 = j.x = i;
+            j.x = i;
             boundryLeft.position = j;
             float k = defaultPosMaxX + 0.5285f;
             Vector3 l = boundryRight.position;
-            float x5 = l.x = k;
+            l.x = k;
             boundryRight.position = l;
         }
         else if (screenRatio == "19.5/9")
@@ -935,11 +935,11 @@ public class Stage22Flow : MonoBehaviour
             defaultPosMaxX = 10.743f;
             float m = defaultPosMinX - 0.157f - 0.5285f;
             Vector3 n = boundryLeft.position;
-            float x6 = n.x = m;
+            n.x = m;
             boundryLeft.position = n;
             float o = defaultPosMaxX + 0.157f + 0.5285f;
             Vector3 p = boundryRight.position;
-            float x7 = p.x = o;
+            p.x = o;
             boundryRight.position = p;
         }
         gl.totleCount = 0;

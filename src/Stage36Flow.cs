@@ -441,7 +441,7 @@ public class Stage36Flow : MonoBehaviour
                
                odc.x = odx;
                
-               var ocx = boundryLeft.localPosition = odc;
+               boundryLeft.localPosition = odc;
                
                
                var dsf = wave01_Trigger.localPosition;
@@ -453,7 +453,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                // The camera limits are taken from the boundaries' world positions after they move,
                // so they must be set after the localPosition writes. 0.5285 is the half-width used
@@ -475,7 +475,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                
                var df = wave01_Trigger.localPosition;
@@ -487,7 +487,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -504,7 +504,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                
                var df = wave01_Trigger.localPosition;
@@ -516,7 +516,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -533,7 +533,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                
                var df = wave01_Trigger.localPosition;
@@ -545,7 +545,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                // On 19.5/9 the camera limits are inset 0.68 on the left and 0.655 on the right
                // instead of 0.5285, so a wider screen still stays inside the same arena.
@@ -566,7 +566,7 @@ public class Stage36Flow : MonoBehaviour
             
             var dst1 = waveLocation.position;
             dst1.x = odfg;
-            var dfg = waveLocation.position = dst1;
+            waveLocation.position = dst1;
             
             // boundry02 is placed 0.137 right of this wave's bar. Waves 1, 3, 5 and 7 also move
             // bossBoundary to 0.026 left of the bar. Waves 2, 4, 6 and 8 leave bossBoundary where
@@ -576,14 +576,14 @@ public class Stage36Flow : MonoBehaviour
             var obgd = boundry02.position;
             obgd.x = dsw1;
             
-            var dfgg = boundry02.position = obgd;
+            boundry02.position = obgd;
             
             var obgp = bar01Trans.position.x - 0.026f;
             
             var osig = bossBoundary.position;
             osig.x = obgp;
             
-            var dfgh = bossBoundary.position = osig;
+            bossBoundary.position = osig;
             
             // Clearing the start flag before the coroutine starts keeps this block and the trigger
             // check from firing the wave again on later frames.
@@ -614,7 +614,7 @@ public class Stage36Flow : MonoBehaviour
                
                odc.x = odx;
                
-               var ocx = boundryLeft.localPosition = odc;
+               boundryLeft.localPosition = odc;
                
                var dsf = wave02_Trigger.localPosition;
                var osle = dsf.x;
@@ -625,7 +625,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -642,7 +642,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave02_Trigger.localPosition;
                var ose = df.x;
@@ -653,7 +653,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -670,7 +670,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave02_Trigger.localPosition;
                var ose = df.x;
@@ -681,7 +681,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -698,7 +698,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave02_Trigger.localPosition;
                var ose = df.x;
@@ -709,7 +709,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.68f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.655f;
@@ -725,14 +725,14 @@ public class Stage36Flow : MonoBehaviour
             
             var dst1 = waveLocation.position;
             dst1.x = odfg;
-            var dfg = waveLocation.position = dst1;
+            waveLocation.position = dst1;
             
             var dsw1 = bar02Trans.position.x + 0.137f;
             
             var obgd = boundry02.position;
             obgd.x = dsw1;
             
-            var dfgg = boundry02.position = obgd;
+            boundry02.position = obgd;
             
             wave02_start = false;
             StartCoroutine(ZombieWave());
@@ -761,7 +761,7 @@ public class Stage36Flow : MonoBehaviour
                
                odc.x = odx;
                
-               var ocx = boundryLeft.localPosition = odc;
+               boundryLeft.localPosition = odc;
                
                var dsf = wave03_Trigger.localPosition;
                var osle = dsf.x;
@@ -772,7 +772,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -789,7 +789,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave03_Trigger.localPosition;
                var ose = df.x;
@@ -800,7 +800,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -817,7 +817,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave03_Trigger.localPosition;
                var ose = df.x;
@@ -828,7 +828,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -845,7 +845,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave03_Trigger.localPosition;
                var ose = df.x;
@@ -856,7 +856,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.68f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.655f;
@@ -872,21 +872,21 @@ public class Stage36Flow : MonoBehaviour
             
             var dst1 = waveLocation.position;
             dst1.x = odfg;
-            var dfg = waveLocation.position = dst1;
+            waveLocation.position = dst1;
             
             var dsw1 = bar03Trans.position.x + 0.137f;
             
             var obgd = boundry02.position;
             obgd.x = dsw1;
             
-            var dfgg = boundry02.position = obgd;
+            boundry02.position = obgd;
             
             var obgp = bar03Trans.position.x - 0.026f;
             
             var osig = bossBoundary.position;
             osig.x = obgp;
             
-            var dfgh = bossBoundary.position = osig;
+            bossBoundary.position = osig;
             
             wave03_start = false;
             StartCoroutine(ZombieWave());
@@ -915,7 +915,7 @@ public class Stage36Flow : MonoBehaviour
                
                odc.x = odx;
                
-               var ocx = boundryLeft.localPosition = odc;
+               boundryLeft.localPosition = odc;
                
                var dsf = wave04_Trigger.localPosition;
                var osle = dsf.x;
@@ -926,7 +926,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -943,7 +943,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave04_Trigger.localPosition;
                var ose = df.x;
@@ -954,7 +954,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -971,7 +971,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave04_Trigger.localPosition;
                var ose = df.x;
@@ -982,7 +982,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -999,7 +999,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave04_Trigger.localPosition;
                var ose = df.x;
@@ -1010,7 +1010,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.68f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.655f;
@@ -1025,14 +1025,14 @@ public class Stage36Flow : MonoBehaviour
             
             var dst1 = waveLocation.position;
             dst1.x = odef;
-            var dfg = waveLocation.position = dst1;
+            waveLocation.position = dst1;
             
             var dsw1 = bar04Trans.position.x + 0.137f;
             
             var obgd = boundry02.position;
             obgd.x = dsw1;
             
-            var dfgg = boundry02.position = obgd;
+            boundry02.position = obgd;
             
             wave04_start = false;
             StartCoroutine(ZombieWave());
@@ -1061,7 +1061,7 @@ public class Stage36Flow : MonoBehaviour
                
                odc.x = odx;
                
-               var ocx = boundryLeft.localPosition = odc;
+               boundryLeft.localPosition = odc;
                
                var dsf = wave05_Trigger.localPosition;
                var osle = dsf.x;
@@ -1072,7 +1072,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1089,7 +1089,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave05_Trigger.localPosition;
                var ose = df.x;
@@ -1100,7 +1100,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1117,7 +1117,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave05_Trigger.localPosition;
                var ose = df.x;
@@ -1128,7 +1128,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1145,7 +1145,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave05_Trigger.localPosition;
                var ose = df.x;
@@ -1156,7 +1156,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.68f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.655f;
@@ -1171,14 +1171,14 @@ public class Stage36Flow : MonoBehaviour
             
             var dst1 = waveLocation.position;
             dst1.x = odef;
-            var dfg = waveLocation.position = dst1;
+            waveLocation.position = dst1;
             
             var dsw1 = bar05Trans.position.x + 0.137f;
             
             var obgd = boundry02.position;
             obgd.x = dsw1;
             
-            var dfgg = boundry02.position = obgd;
+            boundry02.position = obgd;
             
             var dsf1 = bar05Trans.position.x - 0.026f;
             
@@ -1214,7 +1214,7 @@ public class Stage36Flow : MonoBehaviour
                
                odc.x = odx;
                
-               var ocx = boundryLeft.localPosition = odc;
+               boundryLeft.localPosition = odc;
                
                var dsf = wave06_Trigger.localPosition;
                var osle = dsf.x;
@@ -1225,7 +1225,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1242,7 +1242,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave06_Trigger.localPosition;
                var ose = df.x;
@@ -1253,7 +1253,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1270,7 +1270,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave06_Trigger.localPosition;
                var ose = df.x;
@@ -1281,7 +1281,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1298,7 +1298,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave06_Trigger.localPosition;
                var ose = df.x;
@@ -1309,7 +1309,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.68f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.655f;
@@ -1324,14 +1324,14 @@ public class Stage36Flow : MonoBehaviour
             
             var dst1 = waveLocation.position;
             dst1.x = odef;
-            var dfg = waveLocation.position = dst1;
+            waveLocation.position = dst1;
             
             var dsw1 = bar06Trans.position.x + 0.137f;
             
             var obgd = boundry02.position;
             obgd.x = dsw1;
             
-            var dfgg = boundry02.position = obgd;
+            boundry02.position = obgd;
             
             wave06_start = false;
             // Waves 6 and 8 use ZombieWave02, which ends with a big zombie instead of a fourth
@@ -1362,7 +1362,7 @@ public class Stage36Flow : MonoBehaviour
                
                odc.x = odx;
                
-               var ocx = boundryLeft.localPosition = odc;
+               boundryLeft.localPosition = odc;
                
                var dsf = wave07_Trigger.localPosition;
                var osle = dsf.x;
@@ -1373,7 +1373,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1390,7 +1390,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave07_Trigger.localPosition;
                var ose = df.x;
@@ -1401,7 +1401,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1418,7 +1418,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave07_Trigger.localPosition;
                var ose = df.x;
@@ -1429,7 +1429,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1446,7 +1446,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave07_Trigger.localPosition;
                var ose = df.x;
@@ -1457,7 +1457,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.68f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.655f;
@@ -1472,14 +1472,14 @@ public class Stage36Flow : MonoBehaviour
             
             var dst1 = waveLocation.position;
             dst1.x = odf;
-            var dfg = waveLocation.position = dst1;
+            waveLocation.position = dst1;
             
             var dsw1 = bar07Trans.position.x + 0.137f;
             
             var obgd = boundry02.position;
             obgd.x = dsw1;
             
-            var dfgg = boundry02.position = obgd;
+            boundry02.position = obgd;
             
             var dsf1 = bar07Trans.position.x - 0.026f;
             
@@ -1515,7 +1515,7 @@ public class Stage36Flow : MonoBehaviour
                
                odc.x = odx;
                
-               var ocx = boundryLeft.localPosition = odc;
+               boundryLeft.localPosition = odc;
                
                var dsf = wave08_Trigger.localPosition;
                var osle = dsf.x;
@@ -1526,7 +1526,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1543,7 +1543,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave08_Trigger.localPosition;
                var ose = df.x;
@@ -1554,7 +1554,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1571,7 +1571,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave08_Trigger.localPosition;
                var ose = df.x;
@@ -1582,7 +1582,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.5285f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.5285f;
@@ -1599,7 +1599,7 @@ public class Stage36Flow : MonoBehaviour
                
                od2.x = od1;
                
-               var oc = boundryLeft.localPosition = od2;
+               boundryLeft.localPosition = od2;
                
                var df = wave08_Trigger.localPosition;
                var ose = df.x;
@@ -1610,7 +1610,7 @@ public class Stage36Flow : MonoBehaviour
                
                ods.x = oso;
                
-               var ods1 = boundryRight.localPosition = ods;
+               boundryRight.localPosition = ods;
                
                cameraCtrl.minPos.x = boundryLeft.position.x + 0.68f;
                cameraCtrl.maxPos.x = boundryRight.position.x - 0.655f;
@@ -1625,14 +1625,14 @@ public class Stage36Flow : MonoBehaviour
             
             var dst1 = waveLocation.position;
             dst1.x = odf;
-            var dfg = waveLocation.position = dst1;
+            waveLocation.position = dst1;
             
             var dsw1 = bar08Trans.position.x + 0.137f;
             
             var obgd = boundry02.position;
             obgd.x = dsw1;
             
-            var dfgg = boundry02.position = obgd;
+            boundry02.position = obgd;
             
             wave08_start = false;
             StartCoroutine(ZombieWave02());
@@ -1914,7 +1914,7 @@ public class Stage36Flow : MonoBehaviour
          if(playerTrans.position.x > zombiePos.x)
          {
             Vector3 odcvcx;
-            var bigVar = odcvcx = zombiePos;
+            odcvcx = zombiePos;
             
             float odfg;
             var odf = odfg = -0.0097f;
@@ -1939,7 +1939,7 @@ public class Stage36Flow : MonoBehaviour
             Vector3 odvdfg = odvdf = new Vector3(fg, 0, 0);
             
             Vector3 sdffg;
-            Vector3 sdffgg = sdffg = vbcx + odvdfg;
+            sdffg = vbcx + odvdfg;
             var odgpp = bigZombieInstance = PoolManager.Pools["Enemy"].Spawn(bigZombiePrefab, sdffg,
                         Quaternion.Euler(0, 0, 0));
          }
@@ -1975,7 +1975,7 @@ public class Stage36Flow : MonoBehaviour
             Vector3 odfgg = odfg = new Vector3(fgh, 0, 0);
             
             Vector3 sdfgh;
-            Vector3 sdfghj = sdfgh = efg + odfgg;
+            sdfgh = efg + odfgg;
             var odgrs = bigZombieInstance = PoolManager.Pools["Enemy"].Spawn(bigZombiePrefab, sdfgh,
                         Quaternion.Euler(0, 0, 0));
          }
@@ -2239,7 +2239,7 @@ public class Stage36Flow : MonoBehaviour
          var bspzp1 = bspzp = boundryLeft.position;
          float bspzpp;
          var bspzpd = bspzpp = bspzp1.x = pp;
-         var bspzpft = boundryLeft.position = bspzp1;
+         boundryLeft.position = bspzp1;
          
          float lp;
          var p = lp = wave08_Trigger.localPosition.x + 1.044381f - 0.083f;
@@ -2248,7 +2248,7 @@ public class Stage36Flow : MonoBehaviour
          float bdsffgs;
          var bspzpfd = bdsffgs = bdfgs1.x = p;
          
-         var bsdfg = boundryRight.localPosition = bdfgs1;
+         boundryRight.localPosition = bdfgs1;
          // defaultPosMaxX is read back from the world position after the local write, so the write
          // has to come first.
          defaultPosMaxX = boundryRight.position.x - 0.5285f;
@@ -2264,7 +2264,7 @@ public class Stage36Flow : MonoBehaviour
          var bspzp1 = bspzp = boundryLeft.position;
          float bspzpp;
          var bspzpd = bspzpp = bspzp1.x = pp;
-         var bspzpt = boundryLeft.position = bspzp1;
+         boundryLeft.position = bspzp1;
          
          float lp;
          var p = lp = wave08_Trigger.localPosition.x + 1.044381f;
@@ -2287,7 +2287,7 @@ public class Stage36Flow : MonoBehaviour
          var bspzp1 = bspzp = boundryLeft.position;
          float bspzpp;
          var bspzpd = bspzpp = bspzp1.x = pp;
-         var bspzpt = boundryLeft.position = bspzp1;
+         boundryLeft.position = bspzp1;
          
          float lp;
          var p = lp = wave08_Trigger.localPosition.x + 1.044381f;
@@ -2332,14 +2332,14 @@ public class Stage36Flow : MonoBehaviour
       var bg = xdgbd = boundry02.position;
       float dsffd;
       var dsffdg = dsffd = bg.x = sfgfg;
-      var dsffh = boundry02.position = bg;
+      boundry02.position = bg;
       
       int sdfhd = -10;
       Vector3 sdfds;
       var bsj = sdfds = bossBoundary.position;
       float dsffdfd;
       var dsffd1 = dsffdfd = bsj.x = sdfhd;
-      var dsffdf = bossBoundary.position = bsj;
+      bossBoundary.position = bsj;
 
       gl.totleCount    = 0;
       gl.killCount     = 0;
