@@ -214,23 +214,15 @@ public class Stage36Flow : MonoBehaviour
          cameraCtrl.minPos.x = 0.19f;
          cameraCtrl.maxPos.x = wave08_Trigger.position.x + 0.584f;
          
-         float dsfsd;
-         float cmd = dsfsd = (cameraCtrl.minPos.x - 0.5285f + 0.083f);
-         Vector3 cmdf;
-         Vector3 cmdfg = cmdf = boundryLeft.position;
-         float cmdfgh;
-         cmdfg.x = cmdfgh = cmd;
-         Vector3 cmdfghj;
-         boundryLeft.position = cmdfghj = cmdfg;
-         
-         float hello;
-         float bye = hello = (cameraCtrl.maxPos.x + 0.5285f - 0.083f);
-         Vector3 cmdfd;
-         Vector3 cmdfe = cmdfd = boundryRight.position;
-         float cmdfef;
-         cmdfe.x = cmdfef = bye;
-         Vector3 cmdfefg;
-         boundryRight.position = cmdfefg = cmdfe;
+         float leftX = cameraCtrl.minPos.x - 0.5285f + 0.083f;
+         Vector3 leftPos = boundryLeft.position;
+         leftPos.x = leftX;
+         boundryLeft.position = leftPos;
+
+         float rightX = cameraCtrl.maxPos.x + 0.5285f - 0.083f;
+         Vector3 rightPos = boundryRight.position;
+         rightPos.x = rightX;
+         boundryRight.position = rightPos;
       }
 
       else if(screenRatio == "4/3")
@@ -239,23 +231,15 @@ public class Stage36Flow : MonoBehaviour
          cameraCtrl.maxPos.x = wave08_Trigger.position.x + 0.584f;
 
          
-         float dsfs;
-         float cm = dsfs = (cameraCtrl.minPos.x - 0.5285f);
-         Vector3 cmde;
-         Vector3 cmdef = cmde = boundryLeft.position;
-         float cmdefg;
-         cmdef.x = cmdefg = cm;
-         Vector3 cmdefgh;
-         boundryLeft.position = cmdefgh = cmdef;
-         
-         float he;
-         float bi = he = (cameraCtrl.maxPos.x + 0.5285f);
-         Vector3 cmdfe;
-         Vector3 cmdfef = cmdfe = boundryRight.position;
-         float cmdfefg;
-         cmdfef.x = cmdfefg = bi;
-         Vector3 cmdfefgh;
-         boundryRight.position = cmdfefgh = cmdfef;
+         float leftX = cameraCtrl.minPos.x - 0.5285f;
+         Vector3 leftPos = boundryLeft.position;
+         leftPos.x = leftX;
+         boundryLeft.position = leftPos;
+
+         float rightX = cameraCtrl.maxPos.x + 0.5285f;
+         Vector3 rightPos = boundryRight.position;
+         rightPos.x = rightX;
+         boundryRight.position = rightPos;
       }
 
       else if(screenRatio == "16/9")
@@ -264,23 +248,15 @@ public class Stage36Flow : MonoBehaviour
          cameraCtrl.maxPos.x = wave08_Trigger.position.x + 0.584f;
 
          
-         float dsf;
-         float c = dsf = cameraCtrl.minPos.x - 0.5285f;
-         Vector3 cmd;
-         Vector3 cmde = cmd = boundryLeft.position;
-         float cmdef;
-         cmde.x = cmdef = c;
-         Vector3 cmdefg;
-         boundryLeft.position = cmdefg = cmde;
-         
-         float h;
-         float b = h = cameraCtrl.maxPos.x + 0.5285f;
-         Vector3 cmdf;
-         Vector3 cmdfe = cmdf = boundryRight.position;
-         float cmdfef;
-         cmdfe.x = cmdfef = b;
-         Vector3 cmdfefg;
-         boundryRight.position = cmdfefg = cmdfe;
+         float leftX = cameraCtrl.minPos.x - 0.5285f;
+         Vector3 leftPos = boundryLeft.position;
+         leftPos.x = leftX;
+         boundryLeft.position = leftPos;
+
+         float rightX = cameraCtrl.maxPos.x + 0.5285f;
+         Vector3 rightPos = boundryRight.position;
+         rightPos.x = rightX;
+         boundryRight.position = rightPos;
       }
 
       else if(screenRatio == "19.5/9")
@@ -1676,23 +1652,15 @@ public class Stage36Flow : MonoBehaviour
          // in one frame, it takes several frames to catch up.
          if(playerTrans.position.x > bg02Trans.position.x)
          {
-            float dsfsd;
-            var cmd = dsfsd = bg02Trans.position.x;
-            Vector3 cmdf;
-            var cmdfg = cmdf = bg01Trans.position;
-            float cmdfgh;
-            cmdfg.x = cmdfgh = cmd;
-            Vector3 cmdfghj;
-            var cmdfghjk = cmdfghj = bg01Trans.position = cmdfg;
-            
-            float hello;
-            var bye = hello = bg02Trans.position.x + 2.5447793f;
-            Vector3 cmdfd;
-            var cmdfe = cmdfd = bg02Trans.position;
-            float cmdfef;
-            cmdfef = cmdfe.x = bye;
-            Vector3 cmdfefg;
-            var cmdfefgh = cmdfefg = bg02Trans.position = cmdfe;
+            float bg01X = bg02Trans.position.x;
+            Vector3 bg01Pos = bg01Trans.position;
+            bg01Pos.x = bg01X;
+            bg01Trans.position = bg01Pos;
+
+            float bg02X = bg02Trans.position.x + 2.5447793f;
+            Vector3 bg02Pos = bg02Trans.position;
+            bg02Pos.x = bg02X;
+            bg02Trans.position = bg02Pos;
          }
          
          // This runs after the right-hand check in the same frame. Both can only fire together if
@@ -1700,23 +1668,15 @@ public class Stage36Flow : MonoBehaviour
          // sits to the right of bg01.
          if(playerTrans.position.x < bg01Trans.position.x)
          {
-            float dsfs;
-            var cm = dsfs = bg01Trans.position.x;
-            Vector3 cmde;
-            var cmdef = cmde = bg02Trans.position;
-            float cmdefg;
-            cmdef.x = cmdefg = cm;
-            Vector3 cmdefgh;
-            var hi = cmdefgh = bg02Trans.position = cmdef;
-            
-            float he;
-            var bi = he = bg01Trans.position.x - 2.5447793f;
-            Vector3 cmdfe;
-            var cmdfef = cmdfe = bg01Trans.position;
-            float cmdfefg;
-            cmdfef.x = cmdfefg = bi;
-            Vector3 cmdfefgh;
-            var cmdfefghi = cmdfefgh = bg01Trans.position = cmdfef;
+            float bg02X = bg01Trans.position.x;
+            Vector3 bg02Pos = bg02Trans.position;
+            bg02Pos.x = bg02X;
+            bg02Trans.position = bg02Pos;
+
+            float bg01X = bg01Trans.position.x - 2.5447793f;
+            Vector3 bg01Pos = bg01Trans.position;
+            bg01Pos.x = bg01X;
+            bg01Trans.position = bg01Pos;
          }
       }
    }
