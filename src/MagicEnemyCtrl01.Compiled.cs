@@ -6,9 +6,9 @@ using UnityEngine;
 
 public partial class MagicEnemyCtrl01 : MonoBehaviour
 {
-	internal sealed partial class agd : GenericGenerator<WaitForSeconds>
+	internal sealed partial class ApplyDamageFallThrowHitGenerator : GenericGenerator<WaitForSeconds>
 	{
-		internal sealed partial class age : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class ApplyDamageFallThrowHitEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			public override bool MoveNext()
 			{
@@ -19,118 +19,118 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 				case 1:
 					return false;
 				case 2:
-					fxd.gameObject.layer = 14;
+					owner.gameObject.layer = 14;
 					YieldDefault(1);
 					return false;
 				}
-				fxd.fallCount = 0;
-				fxd.testTime = 0;
-				fxd.ai = false;
-				fxd.fallDead = false;
-				fxd.fallAlive = true;
-				fxd.fall = true;
-				fxd.fallSpeedx = UnityEngine.Random.Range(0.2f, 0.3f);
+				owner.fallCount = 0;
+				owner.testTime = 0;
+				owner.ai = false;
+				owner.fallDead = false;
+				owner.fallAlive = true;
+				owner.fall = true;
+				owner.fallSpeedx = UnityEngine.Random.Range(0.2f, 0.3f);
 				// Random.Range with ints excludes the upper bound, so f is 0, 1 or 2 and one case
 				// always matches. fallCount is never left at 0 by these switches.
-				fxd.f = UnityEngine.Random.Range(0, 3);
+				owner.f = UnityEngine.Random.Range(0, 3);
 				// A grounded enemy gets more bounces than an airborne one. Here the ground table
 				// is 3, 3 or 4 and the air table is 2, 3 or 2.
-				if (fxd.isGround)
+				if (owner.isGround)
 				{
-					switch (fxd.f)
+					switch (owner.f)
 					{
 					case 0:
-						fxd.fallCount = 3;
+						owner.fallCount = 3;
 						break;
 					case 1:
-						fxd.fallCount = 3;
+						owner.fallCount = 3;
 						break;
 					case 2:
-						fxd.fallCount = 4;
+						owner.fallCount = 4;
 						break;
 					}
 				}
-				if (!fxd.isGround)
+				if (!owner.isGround)
 				{
-					switch (fxd.f)
+					switch (owner.f)
 					{
 					case 0:
-						fxd.fallCount = 2;
+						owner.fallCount = 2;
 						break;
 					case 1:
-						fxd.fallCount = 3;
+						owner.fallCount = 3;
 						break;
 					case 2:
-						fxd.fallCount = 2;
+						owner.fallCount = 2;
 						break;
 					}
 				}
 				// The throw variant of the first jump speed is used, unlike the plain hit falls.
-				fxd.FirstJumpSpeedThrow();
-				if (!fxd.isGround)
+				owner.FirstJumpSpeedThrow();
+				if (!owner.isGround)
 				{
-					fxd.jumpAir = true;
+					owner.jumpAir = true;
 				}
-				fxd.fallAnim = true;
+				owner.fallAnim = true;
 				// The launch direction comes from facing, not from the attacker: a scale.x of 0 or
 				// less sends the enemy toward +x.
-				if (fxd.thisAnimTrans.localScale.x <= 0)
+				if (owner.thisAnimTrans.localScale.x <= 0)
 				{
-					fxd.fallX = fxd.fallSpeedx;
+					owner.fallX = owner.fallSpeedx;
 				}
 				else
 				{
-					fxd.fallX = -fxd.fallSpeedx;
+					owner.fallX = -owner.fallSpeedx;
 				}
-				if (fxd.thisAnim.IsPlaying("Defense"))
+				if (owner.thisAnim.IsPlaying("Defense"))
 				{
-					fxd.thisAnim.Stop("Defense");
+					owner.thisAnim.Stop("Defense");
 				}
-				if (fxd.thisAnim.IsPlaying("Hurt01"))
+				if (owner.thisAnim.IsPlaying("Hurt01"))
 				{
-					fxd.thisAnim.Stop("Hurt01");
+					owner.thisAnim.Stop("Hurt01");
 				}
-				if (fxd.thisAnim.IsPlaying("Jump"))
+				if (owner.thisAnim.IsPlaying("Jump"))
 				{
-					fxd.thisAnim.Stop("Jump");
+					owner.thisAnim.Stop("Jump");
 				}
 				// The Hurt02–04 clips are only checked when JumpBuffter is not playing, and the
 				// else-if stops just the first one found playing.
-				if (!fxd.thisAnim.IsPlaying("JumpBuffter"))
+				if (!owner.thisAnim.IsPlaying("JumpBuffter"))
 				{
-					if (fxd.thisAnim.IsPlaying("Hurt02"))
+					if (owner.thisAnim.IsPlaying("Hurt02"))
 					{
-						fxd.thisAnim.Stop("Hurt02");
+						owner.thisAnim.Stop("Hurt02");
 					}
-					else if (fxd.thisAnim.IsPlaying("Hurt03"))
+					else if (owner.thisAnim.IsPlaying("Hurt03"))
 					{
-						fxd.thisAnim.Stop("Hurt03");
+						owner.thisAnim.Stop("Hurt03");
 					}
-					else if (fxd.thisAnim.IsPlaying("Hurt04"))
+					else if (owner.thisAnim.IsPlaying("Hurt04"))
 					{
-						fxd.thisAnim.Stop("Hurt04");
+						owner.thisAnim.Stop("Hurt04");
 					}
 				}
 				else
 				{
-					fxd.thisAnim.Stop("JumpBuffter");
+					owner.thisAnim.Stop("JumpBuffter");
 				}
-				if (fxd.thisAnim.IsPlaying("HurtR"))
+				if (owner.thisAnim.IsPlaying("HurtR"))
 				{
-					fxd.thisAnim.Stop("HurtR");
+					owner.thisAnim.Stop("HurtR");
 				}
 				// The dust burst is sized again on every fall. startSize is drawn from 0.04 to
 				// 0.05, both ends included.
-				fxd.par.emissionRate = 40f;
-				fxd.par.startSize = UnityEngine.Random.Range(0.04f, 0.05f);
-				fxd.par.Play();
+				owner.par.emissionRate = 40f;
+				owner.par.startSize = UnityEngine.Random.Range(0.04f, 0.05f);
+				owner.par.Play();
 				// StopCoroutine with a string only stops coroutines that were started by that same
 				// name.
-				fxd.StopCoroutine("Attack01");
-				fxd.StopCoroutine("Attack02");
-				fxd.StopCoroutine("Attack03");
-				fxd.StopCoroutine("Magic");
-				fxd.StopCoroutine("Throw");
+				owner.StopCoroutine("Attack01");
+				owner.StopCoroutine("Attack02");
+				owner.StopCoroutine("Attack03");
+				owner.StopCoroutine("Magic");
+				owner.StopCoroutine("Throw");
 				// The enemy stays on its current layer for 1.5 s, and state 2 then moves it to
 				// layer 14.
 				return Yield(2, new WaitForSeconds(1.5f));
@@ -1182,15 +1182,15 @@ public partial class MagicEnemyCtrl01 : MonoBehaviour
 		internal sealed partial class agy : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			/// <summary>
-			/// fya and fyb are set only by the constructor shown.
+			/// fya and owner are set only by the constructor shown.
 			/// </summary>
 			internal int fya;
 
-			internal MagicEnemyCtrl01 fyb;
+			internal MagicEnemyCtrl01 owner;
 
 			public agy(MagicEnemyCtrl01 self_)
 			{
-				fyb = self_;
+				owner = self_;
 			}
 		}
 	}
