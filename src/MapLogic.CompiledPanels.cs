@@ -23,10 +23,10 @@ public partial class MapLogic : MonoBehaviour
 					// already playing.
 					owner.settingAnim.Stop("Map_SettingMoveIn");
 					owner.settingAnim.Play("Map_SettingMoveIn");
-					mtu = 0;
-					mtv = owner.settingRootTrans.localPosition;
-					mtv.x = mtu;
-					owner.settingRootTrans.localPosition = mtv;
+					settingX = 0;
+					settingPosition = owner.settingRootTrans.localPosition;
+					settingPosition.x = settingX;
+					owner.settingRootTrans.localPosition = settingPosition;
 					return Yield(3, new WaitForSeconds(0.4f));
 				case 3:
 					// settingDrag is set only after the 0.4 s slide-in. The close routine needs
@@ -743,11 +743,11 @@ public partial class MapLogic : MonoBehaviour
 
 			internal Vector3 mxn;
 
-			internal MapLogic mxo;
+			internal MapLogic owner;
 
 			public don(MapLogic self_)
 			{
-				mxo = self_;
+				owner = self_;
 			}
 		}
 	}
@@ -915,8 +915,8 @@ public partial class MapLogic : MonoBehaviour
         [System.Serializable]
         internal sealed partial class TrophyToMapEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
-            internal int mso;
-            internal UnityEngine.Vector3 msp;
+            internal int trophyX;
+            internal UnityEngine.Vector3 trophyPosition;
             internal MapLogic self;
 
             public TrophyToMapEnumerator(MapLogic self_) { self = self_; }
@@ -950,10 +950,10 @@ public partial class MapLogic : MonoBehaviour
 					// The panel is pushed off-screen only after the 0.08 + 0.07 + 0.3 s waits, so
 					// it stays visible while the fades run. Map dragging comes back in the same
 					// step.
-					mso = 3000;
-					msp = self.trophyRootTrans.localPosition;
-					msp.x = mso;
-					self.trophyRootTrans.localPosition = msp;
+					trophyX = 3000;
+					trophyPosition = self.trophyRootTrans.localPosition;
+					trophyPosition.x = trophyX;
+					self.trophyRootTrans.localPosition = trophyPosition;
 					self.mapDrag = true;
 					// A drag threshold of 30 on the map and 5 inside panels makes small movements
 					// count as drags only while a panel is open.
@@ -1433,9 +1433,9 @@ public partial class MapLogic : MonoBehaviour
 		[Serializable]
 		internal sealed partial class MapToSettingEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
-			internal int mtu;
+			internal int settingX;
 
-			internal Vector3 mtv;
+			internal Vector3 settingPosition;
 
 			internal MapLogic owner;
 
