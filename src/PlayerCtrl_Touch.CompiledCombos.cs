@@ -70,14 +70,14 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                         // shake, orb or experience is given.
                         if (player.isGround)
                         {
-                            hsb = 0;
-                            for (; hsb < player.hits.Length; )
+                            i = 0;
+                            for (; i < player.hits.Length; )
                             {
-                                player.hit = player.hits[hsb];
+                                player.hit = player.hits[i];
                                 // Shake and zoom run at most once per swing, and only for the
                                 // first entry in hits. They are skipped when that first collider
                                 // is on layer 15, even if later ones are not.
-                                if (hsb == 0 && player.hit.collider.gameObject.layer != 15)
+                                if (i == 0 && player.hit.collider.gameObject.layer != 15)
                                 {
                                     player.Shake();
                                     player.cameraCtrl.Zoom();
@@ -96,16 +96,16 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                                 // reaches limitLevel.
                                 player.IncreaseOrb();
                                 if (player.hit.collider.gameObject.layer != 15 && player.hit.collider.gameObject.layer != 28 && player.eL.playerLevel < player.eL.limitLevel) player.IncreaseExp();
-                                hsb++;
+                                i++;
                             }
                         }
                         if (!player.isGround)
                         {
-                            hsb = 0;
-                            for (; hsb < player.hits.Length; )
+                            i = 0;
+                            for (; i < player.hits.Length; )
                             {
-                                player.hit = player.hits[hsb];
-                                if (hsb == 0 && player.hit.collider.gameObject.layer != 15)
+                                player.hit = player.hits[i];
+                                if (i == 0 && player.hit.collider.gameObject.layer != 15)
                                 {
                                     player.Shake();
                                     player.cameraCtrl.Zoom();
@@ -116,7 +116,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                                 player.hit.collider.SendMessage("StageAtk", player.atkPower, SendMessageOptions.DontRequireReceiver);
                                 player.IncreaseOrb();
                                 if (player.hit.collider.gameObject.layer != 15 && player.hit.collider.gameObject.layer != 28 && player.eL.playerLevel < player.eL.limitLevel) player.IncreaseExp();
-                                hsb++;
+                                i++;
                             }
                         }
                         // putTime is zeroed again after the hit, since 0.3 s have passed since the
@@ -622,14 +622,14 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     [Serializable]
     internal sealed partial class bhk : GenericGenerator<object>
     {
-        internal PlayerCtrl_Touch hst;
+        internal PlayerCtrl_Touch player;
         public bhk( PlayerCtrl_Touch self_ )
         {
-            hst = self_;
+            player = self_;
         }
         public override IEnumerator<object> GetEnumerator()
         {
-            return new bhl(hst);
+            return new bhl(player);
         }
 
         [Serializable]
@@ -637,10 +637,10 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
         {
             internal int hsu;
             internal int hsv;
-            internal PlayerCtrl_Touch hsw;
+            internal PlayerCtrl_Touch player;
             public bhl( PlayerCtrl_Touch self_ )
             {
-                hsw = self_;
+                player = self_;
             }
         }
     }
