@@ -68,14 +68,14 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                                 player.chargeSpinEfxInstance = null;
                             }
                             // Movement input is sampled once, before any wait, so turning the
-                            // stick during the wind-up doesn't change the choice. htn later
+                            // stick during the wind-up doesn't change the choice. dirTap later
                             // decides between the moving MagicRushG and a standing thunder cast.
                             // Any non-zero pad position, axis hv[0], or the A/D keys counts as
                             // moving.
                             if (player.movePad.padTouchPosition.x != 0 || player.movePad.padTouchPosition.y != 0 || UnityEngine.Input.GetAxis(player.hv[0]) != 0 || UnityEngine.Input.GetKey("a") || UnityEngine.Input.GetKey("d"))
-                                htn = true;
+                                dirTap = true;
                             else
-                                htn = false;
+                                dirTap = false;
                             player.thisAnimation["Magic02r"].speed = 0.8f;
                             if (!player.isGround)
                                 player.thisAnimation.Play("MagicAirR");
@@ -163,7 +163,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                                 {
                                     if (!(player.spLogic.sp < player.spLogic.fireExpSp))
                                     {
-                                        if (htn)
+                                        if (dirTap)
                                             player.StartCoroutine("MagicRushG");
                                         else
                                         {
@@ -188,7 +188,7 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
                                     // waits here.
                                     if (!(player.spLogic.sp < player.spLogic.fireExpSp))
                                     {
-                                        if (htn)
+                                        if (dirTap)
                                             player.StartCoroutine("MagicRushG");
                                         else
                                             player.magicLogic.ThunderKeep();
@@ -897,18 +897,18 @@ public partial class PlayerCtrl_Touch : MonoBehaviour
     [Serializable]
     internal sealed partial class bjd : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
-        internal PlayerCtrl_Touch hvm;
+        internal PlayerCtrl_Touch player;
 
-        public bjd(PlayerCtrl_Touch self_) => hvm = self_;
+        public bjd(PlayerCtrl_Touch self_) => player = self_;
 
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new bje(hvm);
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new bje(player);
 
         [Serializable]
         internal sealed partial class bje : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
-            internal PlayerCtrl_Touch hvn;
+            internal PlayerCtrl_Touch player;
 
-            public bje(PlayerCtrl_Touch self_) => hvn = self_;
+            public bje(PlayerCtrl_Touch self_) => player = self_;
         }
     }
 }
