@@ -3,9 +3,9 @@ using System.Collections;
 
 public partial class ShieldEnemyCtrl : MonoBehaviour
 {
-	internal sealed partial class alf : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed partial class ApplyDamageFallThrowGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
-		internal sealed partial class alg : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed partial class ApplyDamageFallThrowEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			/// <summary>
 			/// Runs one thrown knockback. State 0 is the first step, 2 resumes after the 0.8 s
@@ -25,7 +25,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 					{
 						// Runs only after the 0.8 s wait. Layer 14 holds until another routine,
 						// such as the recovery one, sets a different layer.
-						gee.gameObject.layer = 14;
+						owner.gameObject.layer = 14;
 						YieldDefault(1);
 						return false;
 					}
@@ -33,127 +33,127 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 					{
 						// Every knockback field is reset before the new values are picked, so a
 						// hit that lands during an earlier knockback starts from a known state.
-						gee.fallCount = 0;
-						gee.testTime = 0;
-						gee.ai = false;
-						gee.fallDead = false;
-						gee.fallAlive = true;
-						gee.fall = true;
-						gee.fallSpeedx = Random.Range(0.5f, 0.6f);
+						owner.fallCount = 0;
+						owner.testTime = 0;
+						owner.ai = false;
+						owner.fallDead = false;
+						owner.fallAlive = true;
+						owner.fall = true;
+						owner.fallSpeedx = Random.Range(0.5f, 0.6f);
 						// The int overload of Random.Range excludes the upper bound, so f is 0, 1
 						// or 2 and the tables below always assign fallCount.
-						gee.f = Random.Range(0, 3);
+						owner.f = Random.Range(0, 3);
 						// A grounded hit gets 5, 3 or 4 falls and an airborne hit gets 2, 3 or 2.
 						// Both tables must cover every value f can take, or fallCount stays at 0.
-						if (gee.isGround)
+						if (owner.isGround)
 						{
-							if (gee.f == 0)
+							if (owner.f == 0)
 							{
-								gee.fallCount = 5;
+								owner.fallCount = 5;
 							}
-							if (gee.f == 1)
+							if (owner.f == 1)
 							{
-								gee.fallCount = 3;
+								owner.fallCount = 3;
 							}
-							if (gee.f == 2)
+							if (owner.f == 2)
 							{
-								gee.fallCount = 4;
+								owner.fallCount = 4;
 							}
 						}
 						// This is tested separately rather than as an else. isGround is read again
 						// here, so the two tables never both apply only as long as nothing between
 						// them changes it.
-						if (!(gee.isGround))
+						if (!(owner.isGround))
 						{
-							if (gee.f == 0)
+							if (owner.f == 0)
 							{
-								gee.fallCount = 2;
+								owner.fallCount = 2;
 							}
-							if (gee.f == 1)
+							if (owner.f == 1)
 							{
-								gee.fallCount = 3;
+								owner.fallCount = 3;
 							}
-							if (gee.f == 2)
+							if (owner.f == 2)
 							{
-								gee.fallCount = 2;
+								owner.fallCount = 2;
 							}
 						}
 						// Called after fallSpeedx and fallCount are set, in case the launch uses
 						// them.
-						gee.FirstJumpSpeedThrow();
-						if (!(gee.isGround))
+						owner.FirstJumpSpeedThrow();
+						if (!(owner.isGround))
 						{
-							gee.jumpAir = true;
+							owner.jumpAir = true;
 						}
-						gee.fallAnim = true;
+						owner.fallAnim = true;
 						// The knockback direction follows the facing sign. Scale x above 0
 						// gives -fallSpeedx, for example -0.55; a scale of 0 or less gives 0.55.
-						if (!(gee.thisAnimTrans.localScale.x <= 0))
+						if (!(owner.thisAnimTrans.localScale.x <= 0))
 						{
-							gee.fallX = -gee.fallSpeedx;
+							owner.fallX = -owner.fallSpeedx;
 						}
 						else
 						{
-							gee.fallX = gee.fallSpeedx;
+							owner.fallX = owner.fallSpeedx;
 						}
-						if (gee.thisAnim.IsPlaying("Defense"))
+						if (owner.thisAnim.IsPlaying("Defense"))
 						{
-							gee.thisAnim.Stop("Defense");
+							owner.thisAnim.Stop("Defense");
 						}
-						if (gee.thisAnim.IsPlaying("Hurt01"))
+						if (owner.thisAnim.IsPlaying("Hurt01"))
 						{
-							gee.thisAnim.Stop("Hurt01");
+							owner.thisAnim.Stop("Hurt01");
 						}
-						if (gee.thisAnim.IsPlaying("Jump"))
+						if (owner.thisAnim.IsPlaying("Jump"))
 						{
-							gee.thisAnim.Stop("Jump");
+							owner.thisAnim.Stop("Jump");
 						}
-						if (gee.thisAnim.IsPlaying("JumpBuffter"))
+						if (owner.thisAnim.IsPlaying("JumpBuffter"))
 						{
-							gee.thisAnim.Stop("JumpBuffter");
+							owner.thisAnim.Stop("JumpBuffter");
 						}
 						// Hurt02 to Hurt04 are checked only when JumpBuffter_Def is not playing.
 						// If it is playing, a hurt clip that is also playing keeps running.
-						if (gee.thisAnim.IsPlaying("JumpBuffter_Def"))
+						if (owner.thisAnim.IsPlaying("JumpBuffter_Def"))
 						{
-							gee.thisAnim.Stop("JumpBuffter_Def");
+							owner.thisAnim.Stop("JumpBuffter_Def");
 						}
 						else
 						{
-							if (gee.thisAnim.IsPlaying("Hurt02"))
+							if (owner.thisAnim.IsPlaying("Hurt02"))
 							{
-								gee.thisAnim.Stop("Hurt02");
+								owner.thisAnim.Stop("Hurt02");
 							}
 							else
 							{
-								if (gee.thisAnim.IsPlaying("Hurt03"))
+								if (owner.thisAnim.IsPlaying("Hurt03"))
 								{
-									gee.thisAnim.Stop("Hurt03");
+									owner.thisAnim.Stop("Hurt03");
 								}
 								else
 								{
-									if (gee.thisAnim.IsPlaying("Hurt04"))
+									if (owner.thisAnim.IsPlaying("Hurt04"))
 									{
-										gee.thisAnim.Stop("Hurt04");
+										owner.thisAnim.Stop("Hurt04");
 									}
 								}
 							}
 						}
-						if (gee.thisAnim.IsPlaying("HurtR"))
+						if (owner.thisAnim.IsPlaying("HurtR"))
 						{
-							gee.thisAnim.Stop("HurtR");
+							owner.thisAnim.Stop("HurtR");
 						}
 						// The cast truncates toward zero, so 12.9 shows as 12.
-						gee.DamageTextThrow((int)ged);
-						gee.par.emissionRate = 40;
-						gee.par.startSize = Random.Range(0.04f, 0.05f);
-						gee.par.Play();
+						owner.DamageTextThrow((int)damage);
+						owner.par.emissionRate = 40;
+						owner.par.startSize = Random.Range(0.04f, 0.05f);
+						owner.par.Play();
 						// The attack coroutines are stopped by name. This only affects coroutines
 						// that were started with those same string names.
-						gee.StopCoroutine("Attack01");
-						gee.StopCoroutine("Attack02");
-						gee.StopCoroutine("Attack03");
-						gee.StopCoroutine("Throw");
+						owner.StopCoroutine("Attack01");
+						owner.StopCoroutine("Attack02");
+						owner.StopCoroutine("Attack03");
+						owner.StopCoroutine("Throw");
 						// Control returns here after 0.8 s, and resumes at case 2.
 						return Yield(2, new UnityEngine.WaitForSeconds(0.8f));
 					}
@@ -165,17 +165,17 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed class alh : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class ApplyDamageFallThrowHitGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		internal int damage;
 		
 		[System.Serializable]
-		internal sealed class ali : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class ApplyDamageFallThrowHitEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal int damage;
 			internal ShieldEnemyCtrl owner;
 			
-			public ali(int damage, ShieldEnemyCtrl self_)
+			public ApplyDamageFallThrowHitEnumerator(int damage, ShieldEnemyCtrl self_)
 			{
 				this.damage = damage;
 				owner = self_;
@@ -328,7 +328,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 			}
 		}
 		
-		public alh(int damage, ShieldEnemyCtrl self_)
+		public ApplyDamageFallThrowHitGenerator(int damage, ShieldEnemyCtrl self_)
 		{
 			this.damage = damage;
 			owner = self_;
@@ -340,21 +340,21 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 		/// </summary>
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ShieldEnemyCtrl.alh.ali(damage, owner);
+			return new ShieldEnemyCtrl.ApplyDamageFallThrowHitGenerator.ApplyDamageFallThrowHitEnumerator(damage, owner);
 		}
 		
 		internal ShieldEnemyCtrl owner;
 	}
 	
 	[System.Serializable]
-	internal sealed class alj : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class FallThrowGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		[System.Serializable]
-		internal sealed class alk : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class FallThrowEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal ShieldEnemyCtrl owner;
 			
-			public alk(ShieldEnemyCtrl self_)
+			public FallThrowEnumerator(ShieldEnemyCtrl self_)
 			{
 				owner = self_;
 			}
@@ -491,28 +491,28 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 			}
 		}
 		
-		public alj(ShieldEnemyCtrl self_)
+		public FallThrowGenerator(ShieldEnemyCtrl self_)
 		{
 			owner = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ShieldEnemyCtrl.alj.alk(owner);
+			return new ShieldEnemyCtrl.FallThrowGenerator.FallThrowEnumerator(owner);
 		}
 		
 		internal ShieldEnemyCtrl owner;
 	}
 	
 	[System.Serializable]
-	internal sealed class all : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class FallThrowDeadGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		[System.Serializable]
-		internal sealed class alm : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class FallThrowDeadEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal ShieldEnemyCtrl owner;
 			
-			public alm(ShieldEnemyCtrl self_)
+			public FallThrowDeadEnumerator(ShieldEnemyCtrl self_)
 			{
 				owner = self_;
 			}
@@ -659,29 +659,29 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 			}
 		}
 		
-		public all(ShieldEnemyCtrl self_)
+		public FallThrowDeadGenerator(ShieldEnemyCtrl self_)
 		{
 			owner = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ShieldEnemyCtrl.all.alm(owner);
+			return new ShieldEnemyCtrl.FallThrowDeadGenerator.FallThrowDeadEnumerator(owner);
 		}
 		
 		internal ShieldEnemyCtrl owner;
 	}
 	
 	[System.Serializable]
-	internal sealed class alp : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class AllowAtkGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		[System.Serializable]
-		internal sealed class alq : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class AllowAtkEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal float rollChance;
 			internal ShieldEnemyCtrl owner;
 			
-			public alq(ShieldEnemyCtrl self_)
+			public AllowAtkEnumerator(ShieldEnemyCtrl self_)
 			{
 				owner = self_;
 			}
@@ -733,28 +733,28 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 			}
 		}
 		
-		public alp(ShieldEnemyCtrl self_)
+		public AllowAtkGenerator(ShieldEnemyCtrl self_)
 		{
 			owner = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ShieldEnemyCtrl.alp.alq(owner);
+			return new ShieldEnemyCtrl.AllowAtkGenerator.AllowAtkEnumerator(owner);
 		}
 		
 		internal ShieldEnemyCtrl owner;
 	}
 	
 	[System.Serializable]
-	internal sealed class alr : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class ApplyDamageFallDeadGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		[System.Serializable]
-		internal sealed class als : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class ApplyDamageFallDeadEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal ShieldEnemyCtrl owner;
 			
-			public als(ShieldEnemyCtrl self_)
+			public ApplyDamageFallDeadEnumerator(ShieldEnemyCtrl self_)
 			{
 				owner = self_;
 			}
@@ -899,28 +899,28 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 			}
 		}
 		
-		public alr(ShieldEnemyCtrl self_)
+		public ApplyDamageFallDeadGenerator(ShieldEnemyCtrl self_)
 		{
 			owner = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ShieldEnemyCtrl.alr.als(owner);
+			return new ShieldEnemyCtrl.ApplyDamageFallDeadGenerator.ApplyDamageFallDeadEnumerator(owner);
 		}
 		
 		internal ShieldEnemyCtrl owner;
 	}
 	
 	[System.Serializable]
-	internal sealed class alt : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class ThrowOutDeadGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		[System.Serializable]
-		internal sealed class alu : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class ThrowOutDeadEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal ShieldEnemyCtrl owner;
 			
-			public alu(ShieldEnemyCtrl self_)
+			public ThrowOutDeadEnumerator(ShieldEnemyCtrl self_)
 			{
 				owner = self_;
 			}
@@ -1065,31 +1065,31 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 			}
 		}
 		
-		public alt(ShieldEnemyCtrl self_)
+		public ThrowOutDeadGenerator(ShieldEnemyCtrl self_)
 		{
 			owner = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ShieldEnemyCtrl.alt.alu(owner);
+			return new ShieldEnemyCtrl.ThrowOutDeadGenerator.ThrowOutDeadEnumerator(owner);
 		}
 		
 		internal ShieldEnemyCtrl owner;
 	}
 	
 	[System.Serializable]
-	internal sealed class alv : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class ApplyDamageFallDeadThrowGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		internal float damage;
 		
 		[System.Serializable]
-		internal sealed class alw : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class ApplyDamageFallDeadThrowEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal float damage;
 			internal ShieldEnemyCtrl owner;
 			
-			public alw(float damage, ShieldEnemyCtrl self_)
+			public ApplyDamageFallDeadThrowEnumerator(float damage, ShieldEnemyCtrl self_)
 			{
 				this.damage = damage;
 				owner = self_;
@@ -1228,7 +1228,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 			}
 		}
 		
-		public alv(float damage, ShieldEnemyCtrl self_)
+		public ApplyDamageFallDeadThrowGenerator(float damage, ShieldEnemyCtrl self_)
 		{
 			this.damage = damage;
 			owner = self_;
@@ -1236,7 +1236,7 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ShieldEnemyCtrl.alv.alw(damage, owner);
+			return new ShieldEnemyCtrl.ApplyDamageFallDeadThrowGenerator.ApplyDamageFallDeadThrowEnumerator(damage, owner);
 		}
 		
 		internal ShieldEnemyCtrl owner;
@@ -1248,13 +1248,13 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 		/// <summary>
 		/// Holds the damage value so each enumerator created below starts with the same value.
 		/// </summary>
-		internal float gfb;
+		internal float damage;
 		
 		[System.Serializable]
 		internal sealed partial class aly : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
-			internal float gfd;
-			internal ShieldEnemyCtrl gfe;
+			internal float damage;
+			internal ShieldEnemyCtrl owner;
 			
 			/// <summary>
 			/// Stores the damage and the owner for one run. Nothing else is set up until the first
@@ -1262,45 +1262,45 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 			/// </summary>
 			public aly(float damage, ShieldEnemyCtrl self_)
 			{
-				gfd = damage;
-				gfe = self_;
+				this.damage = damage;
+				owner = self_;
 			}
 		}
 		
 		public alx(float damage, ShieldEnemyCtrl self_)
 		{
-			gfb = damage;
-			gfc = self_;
+			this.damage = damage;
+			owner = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ShieldEnemyCtrl.alx.aly(gfb, gfc);
+			return new ShieldEnemyCtrl.alx.aly(damage, owner);
 		}
 		
-		internal ShieldEnemyCtrl gfc;
+		internal ShieldEnemyCtrl owner;
 	}
     [Serializable]
-    internal sealed class akj : GenericGenerator<object>
+    internal sealed class JumpAirGenerator : GenericGenerator<object>
     {
         internal ShieldEnemyCtrl owner;
 
-        public akj(ShieldEnemyCtrl self_)
+        public JumpAirGenerator(ShieldEnemyCtrl self_)
         {
             owner = self_;
         }
 
         public override IEnumerator<object> GetEnumerator()
         {
-            return new akk(owner);
+            return new JumpAirEnumerator(owner);
         }
 
         [Serializable]
-        internal sealed class akk : GenericGeneratorEnumerator<object>, IEnumerator
+        internal sealed class JumpAirEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
         {
             internal ShieldEnemyCtrl owner;
 
-            public akk(ShieldEnemyCtrl self_)
+            public JumpAirEnumerator(ShieldEnemyCtrl self_)
             {
                 owner = self_;
             }
@@ -1352,26 +1352,26 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ald : GenericGenerator<WaitForSeconds>
+    internal sealed class ApplyDamageFallGenerator : GenericGenerator<WaitForSeconds>
     {
         internal ShieldEnemyCtrl owner;
 
-        public ald(ShieldEnemyCtrl self_)
+        public ApplyDamageFallGenerator(ShieldEnemyCtrl self_)
         {
             owner = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new ale(owner);
+            return new ApplyDamageFallEnumerator(owner);
         }
 
         [Serializable]
-        internal sealed class ale : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class ApplyDamageFallEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal ShieldEnemyCtrl owner;
 
-            public ale(ShieldEnemyCtrl self_)
+            public ApplyDamageFallEnumerator(ShieldEnemyCtrl self_)
             {
                 owner = self_;
             }
@@ -1478,13 +1478,13 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed partial class alf : GenericGenerator<WaitForSeconds>
+    internal sealed partial class ApplyDamageFallThrowGenerator : GenericGenerator<WaitForSeconds>
     {
         internal float damage;
 
         internal ShieldEnemyCtrl owner;
 
-        public alf(float damage, ShieldEnemyCtrl self_)
+        public ApplyDamageFallThrowGenerator(float damage, ShieldEnemyCtrl self_)
         {
             this.damage = damage;
             owner = self_;
@@ -1492,23 +1492,23 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new alg(damage, owner);
+            return new ApplyDamageFallThrowEnumerator(damage, owner);
         }
 
         [Serializable]
-        internal sealed partial class alg : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed partial class ApplyDamageFallThrowEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             /// <summary>
             /// Holds the damage passed to the outer generator. The value is kept as a float.
             /// </summary>
-            internal float ged;
+            internal float damage;
 
-            internal ShieldEnemyCtrl gee;
+            internal ShieldEnemyCtrl owner;
 
-            public alg(float damage, ShieldEnemyCtrl self_)
+            public ApplyDamageFallThrowEnumerator(float damage, ShieldEnemyCtrl self_)
             {
-                ged = damage;
-                gee = self_;
+                this.damage = damage;
+                owner = self_;
             }
         }
     }
