@@ -272,38 +272,21 @@ namespace Game.Tests
 			Host.Step(2);
 			Assert.Same(spider.gameObject, gl.enemysSub[0]);
 
-			// The hero strikes from the left, facing right.
+			// The hero strikes from the left, facing right; a second blow of the combo lands in the same frame.
 			spider.gameObject.SendMessage("FlipL");
+			spider.gameObject.SendMessage("ProcessHp", 999);
 			spider.gameObject.SendMessage("ProcessHp", 999);
 			Host.Step(3);
 			Assert.False(spider.gameObject.activeSelf);
 			Assert.Null(gl.enemysSub[0]);
+			Assert.Equal(1, Active("Enemy", "SpiderEnemyDead"));
+			Assert.Equal(1, gl.killCountAdd);
 			SpiderEnemyDeadCtrl body = PoolManager.Pools["Enemy"].group.GetComponentInChildren<SpiderEnemyDeadCtrl>();
 			Assert.True(body.hp <= 0);
 			Assert.True(body.transform.position.x > 1);
 
 			Host.Run(2f);
 			Assert.False(body.gameObject.activeSelf);
-		}
-
-		[Fact]
-		public void ASpiderHitAgainAsItDiesLeavesOneBodyAndIsCountedOnce()
-		{
-			Fresh();
-			GameLogic gl = LayOutStage(1);
-			new GameObject("BoundryUp").transform.position = new Vector3(0, 0, 1);
-			new GameObject("BoundryDown").transform.position = new Vector3(0, 0, -1);
-			SpiderPrefabs();
-			SpiderEnemyCtrl spider = Spawn<SpiderEnemyCtrl>("SpiderEnemy", new Vector3(1, 0.1981766f, 0));
-			Host.Step(2);
-
-			// Two blows of one combo land in the frame that kills it.
-			spider.gameObject.SendMessage("ProcessHp", 999);
-			spider.gameObject.SendMessage("ProcessHp", 999);
-			Host.Step(3);
-			Assert.False(spider.gameObject.activeSelf);
-			Assert.Equal(1, Active("Enemy", "SpiderEnemyDead"));
-			Assert.Equal(1, gl.killCountAdd);
 		}
 
 		[Fact]
