@@ -934,11 +934,11 @@ public class SpiderBossCtrl : MonoBehaviour
 		    // width from its entry side.
 		    if(dashNum >= 5)
 		    {
-		    	if(thisAnimTrans.localScale.x > 0)
+		    	if(thisAnimTrans.localScale.x < 0)
 		    	{
 		    		if(thisTrans.position.x >= boundryLeft.position.x + (boundryRight.position.x - boundryLeft.position.x) / 3) StartCoroutine("DashStop");
 		    	}
-		    	else if(thisAnimTrans.localScale.x < 0)
+		    	else if(thisAnimTrans.localScale.x > 0)
 		    	{
 		    		if(thisTrans.position.x <= boundryRight.position.x - (boundryRight.position.x - boundryLeft.position.x) / 3) StartCoroutine("DashStop");
 		    	}
@@ -1802,9 +1802,9 @@ public class SpiderBossCtrl : MonoBehaviour
 			
 			if(fireTime >= fireInterval)
 			{
+				smallFireInstance = PoolManager.Pools["PublicPool"].Spawn(smallFirePrefab, thisTrans.position + new Vector3(Random.Range(-0.08f, 0.08f) , Random.Range(-0.08f, 0.04f), 0 ), Quaternion.Euler(0,0,0));
 				if(smallFireInstance != null)
 				{
-					smallFireInstance = PoolManager.Pools["PublicPool"].Spawn(smallFirePrefab, thisTrans.position + new Vector3(Random.Range(-0.08f, 0.08f) , Random.Range(-0.08f, 0.04f), 0 ), Quaternion.Euler(0,0,0));
 					
 					int dir;
 					dir = Random.Range(0,2);

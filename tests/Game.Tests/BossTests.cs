@@ -782,5 +782,38 @@ namespace Game.Tests
 			Assert.Same(enemy.transform, god.enemyTargetTrans);
 			Assert.InRange(Active("PublicPool", "SuperIce01"), 4, 14);
 		}
+
+		// The spider boss's dash ends after its fifth pass, once it has crossed a third of the arena
+		// from the wall it came in by, not at once beyond that wall.
+		[Fact]
+		public void SpiderBossDashEndsAThirdOfTheWayIntoTheArenaAfterItsLastPass()
+		{
+			Host.Reset(NewSave());
+			BossTestPlayer player;
+			SpiderBossCtrl boss = Fight<SpiderBossCtrl>(100, new Vector3(0.2f, 0.2f, 0), out player);
+			GameObject.Find("BoundryLeft").transform.position = new Vector3(-1, 0, 0);
+			GameObject.Find("BoundryRight").transform.position = new Vector3(1, 0, 0);
+			boss.SendMessage("CanMove");
+			boss.StartCoroutine("Dash");
+			Host.Run(2f);
+			Assert.Equal(14, boss.gameObject.layer);
+			for (int i = 0; i < 1200 && boss.gameObject.layer == 14; i++)
+				Host.Step();
+			Assert.Equal(9, boss.gameObject.layer);
+			Assert.InRange(boss.transform.position.x, -0.34f, 0.34f);
+		}
+
+		// A spider boss set burning trails small fires.
+		[Fact]
+		public void ABurningSpiderBossTrailsSmallFires()
+		{
+			Host.Reset(NewSave());
+			BossTestPlayer player;
+			SpiderBossCtrl boss = Fight<SpiderBossCtrl>(100, new Vector3(0.2f, 0.2f, 0), out player);
+			boss.SendMessage("CanMove");
+			boss.SendMessage("Burn", 3f);
+			Host.Run(1f);
+			Assert.NotEqual(0, Active("PublicPool", "SmallFire"));
+		}
 	}
 }
