@@ -770,7 +770,7 @@ public class Stage16Flow : MonoBehaviour
     }
 
     void UpdateColor (Color newColor) {
-        darkMat.SetColor ("_Tint", changeColor);
         changeColor = newColor;
+        darkMat.SetColor ("_Tint", changeColor);
     }
 }

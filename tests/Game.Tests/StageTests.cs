@@ -477,5 +477,23 @@ namespace Game.Tests
 			Assert.Equal("Bonus1", ES2.Load<string>("LoadLevel"));
 			Assert.Equal(new[] { "6", "Loading" }, Host.LoadedScenes.Take(2));
 		}
+
+		// The dark backdrop that stage 16 fades in as the hero's super move starts ends on its second colour.
+		[Fact]
+		public void Stage16sDarkBackdropFadesInToItsSecondColour()
+		{
+			Fresh();
+			ES2.Save(16, "Stage");
+			Host.LoadScene("16");
+			Stage16Flow flow = (Stage16Flow)Object.FindObjectOfType(typeof(Stage16Flow));
+			// The backdrop's material, which the Player leaves out.
+			flow.darkMat = new GameObject("DarkObject").AddComponent<MeshRenderer>().material;
+			flow.color1 = new Color(0, 0, 0, 1);
+			flow.color2 = new Color(0.2f, 0.2f, 0.3f, 1);
+			flow.SendMessage("DarkObjectIn");
+			Host.Run(0.5f);
+			var props = (Dictionary<string, object>)typeof(Material).GetField("m_props", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(flow.darkMat);
+			Assert.Equal(flow.color2, props["_Tint"]);
+		}
 	}
 }
