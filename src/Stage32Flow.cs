@@ -152,6 +152,8 @@ public class Stage32Flow : MonoBehaviour {
 		playerTrans = (Transform)GameObject.FindWithTag("Player").GetComponent(typeof(Transform));
 		playerCtrl = (PlayerCtrl_Touch)GameObject.FindWithTag("Player").GetComponent(typeof(PlayerCtrl_Touch));
 		marvelPrefab = PoolManager.Pools["PublicPool"].prefabs["Marvel"];
+		enemy03Prefab = PoolManager.Pools["Enemy"].prefabs["Enemy03"];
+		enemy03_2Prefab = PoolManager.Pools["Enemy"].prefabs["Enemy03_2"];
 		magicFlashPrefab = PoolManager.Pools["GamePool"].prefabs["MagicFlash"];
 		// Each screen shape sets the default camera limits and puts the invisible walls 0.5285
 		// outside them. For example, 3/2 pulls both walls in by 0.083, giving -0.1455 and 2.1455.

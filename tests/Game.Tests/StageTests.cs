@@ -495,5 +495,18 @@ namespace Game.Tests
 			var props = (Dictionary<string, object>)typeof(Material).GetField("m_props", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(flow.darkMat);
 			Assert.Equal(flow.color2, props["_Tint"]);
 		}
+
+		// A wave of stage 32 sends in the stage's common enemies from the Enemy pool.
+		[Fact]
+		public void Stage32sWaveSendsInTheCommonEnemies()
+		{
+			Fresh();
+			ES2.Save(32, "Stage");
+			Host.LoadScene("32");
+			Stage32Flow flow = (Stage32Flow)Object.FindObjectOfType(typeof(Stage32Flow));
+			Host.Step();
+			flow.SpawnEnemy_W01();
+			Assert.Equal(1, Spawned("Enemy"));
+		}
 	}
 }
