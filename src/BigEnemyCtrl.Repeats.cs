@@ -57,7 +57,7 @@ public partial class BigEnemyCtrl : MonoBehaviour
 
 		// The enemy is knocked away from the target: target to the right gives negative fallX, and
 		// scale.x is flipped to the matching sign so the sprite faces the target.
-		if (this.thisAnimTrans.position.x < this.targetTrans.position.x){
+		if (this.thisAnimTrans.position.x >= this.targetTrans.position.x){
 			this.fallX = this.fallSpeedx;
 			Vector3 scale = this.thisAnimTrans.localScale;
 			scale.x = 0.00089301f;
