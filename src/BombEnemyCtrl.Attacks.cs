@@ -502,13 +502,12 @@ public partial class BombEnemyCtrl : MonoBehaviour {
 
         fallAnim = true;
 
-        // Knockback pushes away from the target: when the enemy is left of it, fallX is positive
-        // and the body flies further left... no, it moves right toward +x; the sign only follows
-        // which side the target is on.
+        // Knockback pushes away from the target: when the enemy is left of it, fallX is negative
+        // and the body flies further left.
         if (thisAnimTrans.position.x < targetTrans.position.x)
-            fallX = fallSpeedx;
-        else
             fallX = -fallSpeedx;
+        else
+            fallX = fallSpeedx;
 
         if (thisAnim.IsPlaying("Defense"))
             thisAnim.Stop("Defense");
@@ -772,9 +771,9 @@ public partial class BombEnemyCtrl : MonoBehaviour {
         fallAnim = true;
 
         if (thisAnimTrans.position.x < targetTrans.position.x)
-            fallX = fallSpeedx;
-        else
             fallX = -fallSpeedx;
+        else
+            fallX = fallSpeedx;
 
         if (thisAnim.IsPlaying("Defense"))
             thisAnim.Stop("Defense");
@@ -861,9 +860,9 @@ public partial class BombEnemyCtrl : MonoBehaviour {
         fallAnim = true;
 
         if (thisAnimTrans.position.x < targetTrans.position.x)
-            fallX = fallSpeedx;
-        else
             fallX = -fallSpeedx;
+        else
+            fallX = fallSpeedx;
 
         if (thisAnim.IsPlaying("Defense"))
             thisAnim.Stop("Defense");
@@ -1018,9 +1017,9 @@ public partial class BombEnemyCtrl : MonoBehaviour {
         fallAnim = true;
 
         if (thisAnimTrans.position.x < targetTrans.position.x)
-            fallX = fallSpeedx;
-        else
             fallX = -fallSpeedx;
+        else
+            fallX = fallSpeedx;
 
         if (thisAnim.IsPlaying("Defense"))
             thisAnim.Stop("Defense");

@@ -1313,10 +1313,10 @@ public class OctopusEnemyCtrl : MonoBehaviour {
 		if (!isGround) jumpAir = true;
 		fallAnim = true;
 		
-		// The body is knocked away from the target. fallX is positive when the enemy is left of
-		// the target, so it flies further left only when it is on the right.
-		if (thisAnimTrans.position.x < targetTrans.position.x) fallX = fallSpeedx;
-		if (thisAnimTrans.position.x >= targetTrans.position.x) fallX = -fallSpeedx;
+		// The body is knocked away from the target. fallX is negative when the enemy is left of
+		// the target, so it flies further left.
+		if (thisAnimTrans.position.x < targetTrans.position.x) fallX = -fallSpeedx;
+		if (thisAnimTrans.position.x >= targetTrans.position.x) fallX = fallSpeedx;
 		
 		if (thisAnim.IsPlaying("Hurt01")) thisAnim.Stop("Hurt01");
 		else if (thisAnim.IsPlaying("Hurt02")) thisAnim.Stop("Hurt02");
@@ -1506,8 +1506,8 @@ public class OctopusEnemyCtrl : MonoBehaviour {
 		if (!isGround) jumpAir = true;
 		fallAnim = true;
 		
-		if (thisAnimTrans.position.x < targetTrans.position.x) fallX = fallSpeedx;
-		else fallX = -fallSpeedx;
+		if (thisAnimTrans.position.x < targetTrans.position.x) fallX = -fallSpeedx;
+		else fallX = fallSpeedx;
 		
 		if (thisAnim.IsPlaying("Hurt01")) thisAnim.Stop("Hurt01");
 		else if (thisAnim.IsPlaying("Hurt02")) thisAnim.Stop("Hurt02");
@@ -1558,8 +1558,8 @@ public class OctopusEnemyCtrl : MonoBehaviour {
 		if (!isGround) jumpAir = true;
 		fallAnim = true;
 		
-		if (thisAnimTrans.position.x < targetTrans.position.x) fallX = fallSpeedx;
-		else fallX = -fallSpeedx;
+		if (thisAnimTrans.position.x < targetTrans.position.x) fallX = -fallSpeedx;
+		else fallX = fallSpeedx;
 		
 		if (thisAnim.IsPlaying("Hurt01")) thisAnim.Stop("Hurt01");
 		else if (thisAnim.IsPlaying("Hurt02")) thisAnim.Stop("Hurt02");
@@ -1660,8 +1660,8 @@ public class OctopusEnemyCtrl : MonoBehaviour {
 		if (!isGround) jumpAir = true;
 		fallAnim = true;
 		
-		if (thisAnimTrans.position.x < targetTrans.position.x) fallX = fallSpeedx;
-		if (thisAnimTrans.position.x >= targetTrans.position.x) fallX = -fallSpeedx;
+		if (thisAnimTrans.position.x < targetTrans.position.x) fallX = -fallSpeedx;
+		if (thisAnimTrans.position.x >= targetTrans.position.x) fallX = fallSpeedx;
 		
 		if (thisAnim.IsPlaying("Hurt01")) thisAnim.Stop("Hurt01");
 		else if (thisAnim.IsPlaying("Hurt02")) thisAnim.Stop("Hurt02");

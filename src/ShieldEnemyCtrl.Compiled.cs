@@ -1433,11 +1433,11 @@ public partial class ShieldEnemyCtrl : MonoBehaviour
                 owner.fallAnim = true;
 
                 // The body is pushed away from the target. If this body is left of the target,
-                // fallX is positive and it slides right.
+                // fallX is negative and it slides left.
                 if (owner.thisAnimTrans.position.x < owner.targetTrans.position.x)
-                    owner.fallX = owner.fallSpeedx;
-                else
                     owner.fallX = -owner.fallSpeedx;
+                else
+                    owner.fallX = owner.fallSpeedx;
 
                 if (owner.thisAnim.IsPlaying("Defense"))
                     owner.thisAnim.Stop("Defense");

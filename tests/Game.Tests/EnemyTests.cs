@@ -450,6 +450,26 @@ namespace Game.Tests
 			Assert.True(enemy.gameObject.activeSelf);
 		}
 
+		// Knocked down by a blow from the player on its left, an enemy flies away from him, to the right.
+		[Theory]
+		[InlineData(typeof(BombEnemyCtrl), "Enemy03")]
+		[InlineData(typeof(OctopusEnemyCtrl), "Enemy09")]
+		public void AnEnemyKnockedDownFliesAwayFromThePlayer(Type type, string name)
+		{
+			Fresh();
+			GameLogic gl = LayOutStage(1);
+			gl.criRate = 0;
+			BombEnemyCtrl bomb = EnemyPrefab(type, name) as BombEnemyCtrl;
+			if (bomb != null)
+				bomb.rangeSprite.gameObject.AddComponent<MeshRenderer>();
+			Component enemy = Spawn<Transform>(name, new Vector3(1, 0.1981766f, 0)).GetComponent(type);
+			Host.Step(2);
+
+			enemy.SendMessage("ProcessHpFall", 10);
+			Host.Run(0.3f);
+			Assert.True(enemy.transform.position.x > 1.02f, "enemy at " + enemy.transform.position.x);
+		}
+
 		// The same enemy prefab, for a controller named by its type.
 		static MonoBehaviour EnemyPrefab(Type type, string name)
 		{
