@@ -420,10 +420,9 @@ public class SpiderBossCtrl : MonoBehaviour
     
     public virtual void Follow ()
 	{	
-		// The boss moves when it is more than 0.28 away in x. It also moves when it is nearly
-		// aligned in x (under 0.1) but more than 0.02 off in z. Between these bands it holds
-		// still, which prevents jitter.
-		if(Mathf.Abs(thisTrans.position.x - targetTrans.position.x) > 0.28f || (Mathf.Abs(thisTrans.position.x - targetTrans.position.x) < 0.1f && Mathf.Abs(thisTrans.position.z - targetTrans.position.z) > 0.02f))
+		// The boss moves when it is more than 0.28 away in x, under 0.1 away in x (too close to
+		// bite), or more than 0.02 off in z. Otherwise it holds still, which prevents jitter.
+		if(Mathf.Abs(thisTrans.position.x - targetTrans.position.x) > 0.28f || (Mathf.Abs(thisTrans.position.x - targetTrans.position.x) < 0.1f || Mathf.Abs(thisTrans.position.z - targetTrans.position.z) > 0.02f))
 		{
 			// The goal is a point 0.27 to the near side of the player, not the player itself. For
 			// example, boss at x 2 and player at x 1 gives dx = -1 + 0.27 = -0.73.

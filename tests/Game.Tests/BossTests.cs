@@ -803,6 +803,19 @@ namespace Game.Tests
 			Assert.InRange(boss.transform.position.x, -0.34f, 0.34f);
 		}
 
+		// Let loose beside a player a little off its depth line, the spider boss steps in line and bites.
+		[Fact]
+		public void SpiderBossStepsInLineWithAPlayerBesideItAndBites()
+		{
+			Host.Reset(NewSave());
+			BossTestPlayer player;
+			// The inspector's pace, which ProcessAnimation keeps once the boss runs.
+			SpiderBossCtrl boss = Fight<SpiderBossCtrl>(100, new Vector3(0.2f, 0.2f, 0.05f), out player, b => b.moveSpeed = 0.18f);
+			boss.SendMessage("CanMove");
+			Host.Run(6f);
+			Assert.Contains(player.hits, h => h.StartsWith("L"));
+		}
+
 		// A spider boss set burning trails small fires.
 		[Fact]
 		public void ABurningSpiderBossTrailsSmallFires()
